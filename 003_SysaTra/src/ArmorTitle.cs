@@ -1,0 +1,17 @@
+using System;
+[Serializable]
+public class ArmorTitle
+{
+    private string[] nameList;
+    public ArmorTitle() {
+        nameList = (string[]) (new string[] {
+         });
+    }
+    public EquipmentType toFilter(int titleIndex) {
+        int _switch8 = titleIndex;
+        if (_switch8 == 0) return EquipmentType.ARMOR_ACCESSORY; else if (_switch8 == 1) return EquipmentType.ARMOR_OUTER; else if (_switch8 == 2) return EquipmentType.ARMOR_PANTS; else if (_switch8 == 3) return EquipmentType.ARMOR_INNER; else throw new Exception(new System.Text.StringBuilder("unknown title type: ").Append(titleIndex).ToString());
+    }
+    public string[] NameList { get {
+        return nameList;
+    } }
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+using SysaTra;
+
+[System.Serializable]
+public class DebugUser : NMHBehaviour
+{
+	public DebugUser() {
+	}
+}

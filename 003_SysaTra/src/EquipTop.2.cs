@@ -1,0 +1,386 @@
+using UnityEngine;
+using System.Collections;
+using SysaTra;
+
+using System;
+using System.Collections.Generic;
+using Boo.Lang;
+
+[System.Serializable]
+public partial class EquipTop : NMHBehaviour {
+    
+    /// <summary>
+    /// Yields totalAttack for each slot type in owner.kbe, one value per entry, in kbe order; a
+    /// duplicate type yields its total twice and an empty kbe yields nothing.
+    /// </summary>
+    [System.Serializable()]
+    internal sealed class WorldPowerGenerator : Boo.Lang.GenericGenerator<int> {
+        
+        [System.Serializable()]
+        internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
+            
+            private EquipTop.aqu owner;
+            private IEnumerator<int> typeEnumerator;
+            private int current;
+            
+            public Enumerator(EquipTop.aqu owner) {
+                this.owner = owner;
+                this.Reset();
+            }
+            
+            public virtual void Reset() {
+                // kbe is read at Reset, not when the generator is built, so a later change to kbe
+                // shows up on the next enumeration.
+                typeEnumerator = ((IEnumerable<int>)(owner.kbe)).GetEnumerator();
+            }
+            
+            object System.Collections.IEnumerator.Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual int Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual bool MoveNext() {
+                int type;
+                if (typeEnumerator.MoveNext()) {
+                    type = typeEnumerator.Current;
+                    // Each int from kbe is cast to EquipmentType without a range check, so a value
+                    // outside the enum still reaches totalAttack.
+                    current = SysaTraModule.totalAttack(owner.kbg, ((EquipmentType)(type)));
+                    return true;
+                }
+                return false;
+            }
+            
+            public virtual object Clone() {
+                // The clone shares typeEnumerator with its source, so advancing one advances the
+                // other.
+                return MemberwiseClone();
+            }
+            
+            public virtual void Dispose() {
+                ((System.IDisposable)(typeEnumerator)).Dispose();
+            }
+        }
+        
+        internal EquipTop.aqu owner;
+        
+        public override IEnumerator<int> GetEnumerator() {
+            return new Enumerator(owner);
+        }
+    }
+    /// <summary>
+    /// Same walk over kbe as WorldPowerGenerator, but yields totalDefence for each slot type.
+    /// </summary>
+    [System.Serializable()]
+    internal sealed class WorldDefenceGenerator : Boo.Lang.GenericGenerator<int> {
+        
+        [System.Serializable()]
+        internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
+            
+            private EquipTop.aqu owner;
+            private IEnumerator<int> typeEnumerator;
+            private int current;
+            
+            public Enumerator(EquipTop.aqu owner) {
+                this.owner = owner;
+                this.Reset();
+            }
+            
+            public virtual void Reset() {
+                typeEnumerator = ((IEnumerable<int>)(owner.kbe)).GetEnumerator();
+            }
+            
+            object System.Collections.IEnumerator.Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual int Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual bool MoveNext() {
+                int type;
+                if (typeEnumerator.MoveNext()) {
+                    type = typeEnumerator.Current;
+                    // owner.kbg is read on every step, so a change to kbg during iteration affects
+                    // only the values after it.
+                    current = SysaTraModule.totalDefence(owner.kbg, ((EquipmentType)(type)));
+                    return true;
+                }
+                return false;
+            }
+            
+            public virtual object Clone() {
+                return MemberwiseClone();
+            }
+            
+            public virtual void Dispose() {
+                ((System.IDisposable)(typeEnumerator)).Dispose();
+            }
+        }
+        
+        internal EquipTop.aqu owner;
+        
+        public override IEnumerator<int> GetEnumerator() {
+            return new Enumerator(owner);
+        }
+    }
+    /// <summary>
+    /// Same walk over kbe as WorldPowerGenerator, but yields totalCost for each slot type.
+    /// </summary>
+    [System.Serializable()]
+    internal sealed class WorldCostGenerator : Boo.Lang.GenericGenerator<int> {
+        
+        [System.Serializable()]
+        internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
+            
+            private EquipTop.aqu owner;
+            private IEnumerator<int> typeEnumerator;
+            private int current;
+            
+            public Enumerator(EquipTop.aqu owner) {
+                this.owner = owner;
+                this.Reset();
+            }
+            
+            public virtual void Reset() {
+                typeEnumerator = ((IEnumerable<int>)(owner.kbe)).GetEnumerator();
+            }
+            
+            object System.Collections.IEnumerator.Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual int Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual bool MoveNext() {
+                int type;
+                if (typeEnumerator.MoveNext()) {
+                    type = typeEnumerator.Current;
+                    // Current keeps the last cost after MoveNext returns false; its value before
+                    // the first successful MoveNext is 0.
+                    current = SysaTraModule.totalCost(owner.kbg, ((EquipmentType)(type)));
+                    return true;
+                }
+                return false;
+            }
+            
+            public virtual object Clone() {
+                return MemberwiseClone();
+            }
+            
+            public virtual void Dispose() {
+                ((System.IDisposable)(typeEnumerator)).Dispose();
+            }
+        }
+        
+        internal EquipTop.aqu owner;
+        
+        public override IEnumerator<int> GetEnumerator() {
+            return new Enumerator(owner);
+        }
+    }
+    /// <summary>
+    /// Although named for power, this walks owner.kbe, not kbf, and yields totalPower for each slot
+    /// type in it.
+    /// </summary>
+    [System.Serializable()]
+    internal sealed class PartyPowerGenerator : Boo.Lang.GenericGenerator<int> {
+        
+        [System.Serializable()]
+        internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
+            
+            private EquipTop.aqu owner;
+            private IEnumerator<int> typeEnumerator;
+            private int current;
+            
+            public Enumerator(EquipTop.aqu owner) {
+                this.owner = owner;
+                this.Reset();
+            }
+            
+            public virtual void Reset() {
+                // kbe here, unlike the two Party generators that follow, which read kbf; sums come
+                // from the same kbg in every generator.
+                typeEnumerator = ((IEnumerable<int>)(owner.kbe)).GetEnumerator();
+            }
+            
+            object System.Collections.IEnumerator.Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual int Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual bool MoveNext() {
+                int type;
+                if (typeEnumerator.MoveNext()) {
+                    type = typeEnumerator.Current;
+                    current = SysaTraModule.totalPower(owner.kbg, ((EquipmentType)(type)));
+                    return true;
+                }
+                return false;
+            }
+            
+            public virtual object Clone() {
+                return MemberwiseClone();
+            }
+            
+            public virtual void Dispose() {
+                ((System.IDisposable)(typeEnumerator)).Dispose();
+            }
+        }
+        
+        internal EquipTop.aqu owner;
+        
+        public override IEnumerator<int> GetEnumerator() {
+            return new Enumerator(owner);
+        }
+    }
+    /// <summary>
+    /// Walks owner.kbf and yields totalDefence against kbg for each slot type; only the type list
+    /// differs from WorldDefenceGenerator.
+    /// </summary>
+    [System.Serializable()]
+    internal sealed class PartyDefenceGenerator : Boo.Lang.GenericGenerator<int> {
+        
+        [System.Serializable()]
+        internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
+            
+            private EquipTop.aqu owner;
+            private IEnumerator<int> typeEnumerator;
+            private int current;
+            
+            public Enumerator(EquipTop.aqu owner) {
+                this.owner = owner;
+                this.Reset();
+            }
+            
+            public virtual void Reset() {
+                // kbf must hold ints that cast to EquipmentType; the cast to IEnumerable<int>
+                // throws if the field is some other type.
+                typeEnumerator = ((IEnumerable<int>)(owner.kbf)).GetEnumerator();
+            }
+            
+            object System.Collections.IEnumerator.Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual int Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual bool MoveNext() {
+                int type;
+                if (typeEnumerator.MoveNext()) {
+                    type = typeEnumerator.Current;
+                    current = SysaTraModule.totalDefence(owner.kbg, ((EquipmentType)(type)));
+                    return true;
+                }
+                return false;
+            }
+            
+            public virtual object Clone() {
+                return MemberwiseClone();
+            }
+            
+            public virtual void Dispose() {
+                ((System.IDisposable)(typeEnumerator)).Dispose();
+            }
+        }
+        
+        internal EquipTop.aqu owner;
+        
+        public override IEnumerator<int> GetEnumerator() {
+            return new Enumerator(owner);
+        }
+    }
+    /// <summary>
+    /// Walks owner.kbf and yields totalCost against kbg for each slot type, so an empty kbf yields
+    /// no totals.
+    /// </summary>
+    [System.Serializable()]
+    internal sealed class PartyCostGenerator : Boo.Lang.GenericGenerator<int> {
+        
+        [System.Serializable()]
+        internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
+            
+            private EquipTop.aqu owner;
+            private IEnumerator<int> typeEnumerator;
+            private int current;
+            
+            public Enumerator(EquipTop.aqu owner) {
+                this.owner = owner;
+                this.Reset();
+            }
+            
+            public virtual void Reset() {
+                typeEnumerator = ((IEnumerable<int>)(owner.kbf)).GetEnumerator();
+            }
+            
+            object System.Collections.IEnumerator.Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual int Current {
+                get {
+                    return current;
+                }
+            }
+            
+            public virtual bool MoveNext() {
+                int type;
+                if (typeEnumerator.MoveNext()) {
+                    type = typeEnumerator.Current;
+                    // Each yielded value is a total from kbg for one type, with no state carried
+                    // between steps.
+                    current = SysaTraModule.totalCost(owner.kbg, ((EquipmentType)(type)));
+                    return true;
+                }
+                return false;
+            }
+            
+            public virtual object Clone() {
+                return MemberwiseClone();
+            }
+            
+            public virtual void Dispose() {
+                ((System.IDisposable)(typeEnumerator)).Dispose();
+            }
+        }
+        
+        internal EquipTop.aqu owner;
+        
+        public override IEnumerator<int> GetEnumerator() {
+            return new Enumerator(owner);
+        }
+    }
+}

@@ -1,0 +1,1021 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+public partial class NMHPVPMotions : NMHPVPMotionsBase {
+
+    /// <summary>
+    /// Arms the winner with the CHOISE_TOU item in the right hand. If getChar returns null for the
+    /// winner's index, the step does nothing and raises no error.
+    /// </summary>
+    internal IEnumerable<float> nih(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_TOU, AttachPosition.RIGHT_HAND);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Same as nih, but attaches CHOISE_TOU to the left hand. A sequence that runs both nih and nii
+    /// gives the winner one in each hand.
+    /// </summary>
+    internal IEnumerable<float> nii(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_TOU, AttachPosition.LEFT_HAND);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Clears whatever the loser holds. It runs before the throw motions, so the loser is
+    /// empty-handed while being thrown. A missing character is skipped.
+    /// </summary>
+    internal IEnumerable<float> nij(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getLoserIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.unequip();
+        return null;
+    }
+
+
+    /// <summary>
+    /// Starts the winner's throw animation. The false argument is passed through unchanged to
+    /// playCharMotion. Its pair is nil for the loser, and the two share the _6 suffix so both sides
+    /// play matching clips.
+    /// </summary>
+    internal IEnumerable<float> nik(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_nage_EX_N_6", false);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Loser's half of the throw, matched to nik by the shared _6 suffix. If only one of the two
+    /// clips is changed, the pair falls out of step.
+    /// </summary>
+    internal IEnumerable<float> nil(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_nage_EX_Y_6", false);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Camera clip for the throw. It has the same _6 suffix as the two character clips, so all
+    /// three belong together.
+    /// </summary>
+    internal IEnumerable<float> nim(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_nage_EX_6");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Unlike the steps above, this one hands back an object built from env, so its work is spread
+    /// over that sequence rather than done at the call.
+    /// </summary>
+    internal IEnumerable<float> nin(NMHPVPMotionsBase.Env env) => new bqn(env);
+
+
+    internal IEnumerable<float> nio(NMHPVPMotionsBase.Env env) => new bqp(env);
+
+
+    internal IEnumerable<float> nip(NMHPVPMotionsBase.Env env) => new bqr(env);
+
+
+    internal IEnumerable<float> niq(NMHPVPMotionsBase.Env env) => new bqt(env);
+
+
+    /// <summary>
+    /// Disarms the winner after the throw. A null character is skipped, so the step is safe to run
+    /// when the slot is empty.
+    /// </summary>
+    internal IEnumerable<float> nir(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.unequip();
+        return null;
+    }
+
+
+    /// <summary>
+    /// Disarms the loser as well, so neither side carries a weapon into the next scene.
+    /// </summary>
+    internal IEnumerable<float> nis(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getLoserIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.unequip();
+        return null;
+    }
+
+
+    /// <summary>
+    /// Plain victory pose for the winner. niw below does the same thing and uses the same clip.
+    /// </summary>
+    internal IEnumerable<float> nit(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_win", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> niu(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_win");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Same body as nir. It clears the winner's hands before the unarmed victory pose in niw.
+    /// </summary>
+    internal IEnumerable<float> niv(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.unequip();
+        return null;
+    }
+
+
+    /// <summary>
+    /// Same work as nit. It is kept as its own method so each sequence can list its own step.
+    /// </summary>
+    internal IEnumerable<float> niw(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_win", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nix(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_win");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Gives the winner CHOISE_ZAN without an attach position, unlike the TOU and SHA steps, which
+    /// name a hand.
+    /// </summary>
+    internal IEnumerable<float> niy(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Gun variant of the victory pose. It is paired with the cam_win_gun camera in nja.
+    /// </summary>
+    internal IEnumerable<float> niz(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_win_gun", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nja(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_win_gun");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Arms the winner with CHOISE_SHA in the right hand. njc does the same for the left hand.
+    /// </summary>
+    internal IEnumerable<float> njb(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_SHA, AttachPosition.RIGHT_HAND);
+        return null;
+    }
+
+
+    internal IEnumerable<float> njc(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_SHA, AttachPosition.LEFT_HAND);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Throw-style victory pose. It is paired with cam_win_nage in nje.
+    /// </summary>
+    internal IEnumerable<float> njd(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_win_nage", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nje(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_win_nage");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Same as nih: CHOISE_TOU in the winner's right hand. It is repeated here for a different
+    /// sequence.
+    /// </summary>
+    internal IEnumerable<float> njf(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_TOU, AttachPosition.RIGHT_HAND);
+        return null;
+    }
+
+
+    internal IEnumerable<float> njg(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_TOU, AttachPosition.LEFT_HAND);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Loser's death motion. The same clip is played again in njk, njn and njq.
+    /// </summary>
+    internal IEnumerable<float> njh(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_dead", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nji(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_dead");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Clears the loser's hands before the death motion in njk.
+    /// </summary>
+    internal IEnumerable<float> njj(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getLoserIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.unequip();
+        return null;
+    }
+
+
+    internal IEnumerable<float> njk(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_dead", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> njl(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_dead");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Clears the winner's hands. The loser then plays the death clip.
+    /// </summary>
+    internal IEnumerable<float> njm(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.unequip();
+        return null;
+    }
+
+
+    internal IEnumerable<float> njn(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_dead", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> njo(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_dead");
+        return null;
+    }
+
+
+    internal IEnumerable<float> njp(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.unequip();
+        return null;
+    }
+
+
+    internal IEnumerable<float> njq(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_dead", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> njr(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_dead");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Clears the winner's hands before the tie clips that follow.
+    /// </summary>
+    internal IEnumerable<float> njs(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.unequip();
+        return null;
+    }
+
+
+    /// <summary>
+    /// Winner half of the aiko pair. It must start together with nju, whose clip has the same name
+    /// but ends in _N.
+    /// </summary>
+    internal IEnumerable<float> njt(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_aiko_Y", false);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Loser half of the aiko pair, matched to njt.
+    /// </summary>
+    internal IEnumerable<float> nju(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_aiko_N", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> njv(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_aiko");
+        return null;
+    }
+
+
+    /// <summary>
+    /// Second aiko camera clip. It is separate from cam_aiko so the two can be used as different
+    /// steps.
+    /// </summary>
+    internal IEnumerable<float> njw(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_aiko_2");
+        return null;
+    }
+
+
+    internal IEnumerable<float> njx(NMHPVPMotionsBase.Env env) => new bqv(env);
+
+
+    internal IEnumerable<float> njy(NMHPVPMotionsBase.Env env) => new bqx(env);
+
+
+    /// <summary>
+    /// Arms both sides with CHOISE_ZAN: the winner here, the loser in nka. Both must hold the item
+    /// before the tuba motions run.
+    /// </summary>
+    internal IEnumerable<float> njz(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Loser's CHOISE_ZAN. It is needed because the tuba clips animate both fighters holding an
+    /// item.
+    /// </summary>
+    internal IEnumerable<float> nka(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getLoserIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Winner half of the tuba pair, matched with nkc by the _Y and _N suffixes.
+    /// </summary>
+    internal IEnumerable<float> nkb(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_tuba_Y", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkc(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_tuba_N", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkd(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_tuba");
+        return null;
+    }
+
+
+    internal IEnumerable<float> nke(NMHPVPMotionsBase.Env env) => new bqz(env);
+
+
+    internal IEnumerable<float> nkf(NMHPVPMotionsBase.Env env) => new brb(env);
+
+
+    /// <summary>
+    /// Repeats the CHOISE_ZAN arming for another tuba sequence. The blocks at nkn, nku and nlb
+    /// repeat the same pattern.
+    /// </summary>
+    internal IEnumerable<float> nkg(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkh(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getLoserIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nki(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_tuba_Y", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkj(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_tuba_N", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkk(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_tuba");
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkl(NMHPVPMotionsBase.Env env) => new brd(env);
+
+
+    internal IEnumerable<float> nkm(NMHPVPMotionsBase.Env env) => new brf(env);
+
+
+    internal IEnumerable<float> nkn(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nko(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getLoserIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkp(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_tuba_Y", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkq(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_tuba_N", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkr(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_tuba");
+        return null;
+    }
+
+
+    internal IEnumerable<float> nks(NMHPVPMotionsBase.Env env) => new brh(env);
+
+
+    internal IEnumerable<float> nkt(NMHPVPMotionsBase.Env env) => new brj(env);
+
+
+    internal IEnumerable<float> nku(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkv(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getLoserIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkw(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getWinnerIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_tuba_Y", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkx(NMHPVPMotionsBase.Env env) {
+        int index;
+        index = env.getLoserIndex();
+        env.playCharMotion(index, "Assets_3d/mot_ken_tuba_N", false);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nky(NMHPVPMotionsBase.Env env) {
+        env.playCameraMotion("Assets_3d/cam_tuba");
+        return null;
+    }
+
+
+    internal IEnumerable<float> nkz(NMHPVPMotionsBase.Env env) => new brl(env);
+
+
+    internal IEnumerable<float> nla(NMHPVPMotionsBase.Env env) => new brn(env);
+
+
+    internal IEnumerable<float> nlb(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getWinnerIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    internal IEnumerable<float> nlc(NMHPVPMotionsBase.Env env) {
+        int index;
+        NMHPVPMotionsBase.Chara chara;
+        index = env.getLoserIndex();
+        chara = env.getChar(index);
+        if( chara != null ) chara.equip(Message.CHOISE_ZAN);
+        return null;
+    }
+
+
+    /// <summary>
+    /// Shared holder whose nld field receives the step list. Every builder below writes into the
+    /// same nld field of the holder it was given. If several builders share one holder, the list
+    /// built last replaces the earlier ones.
+    /// </summary>
+    [Serializable]
+    internal class bdx {
+        /// <summary>
+        /// Null until some builder's Invoke runs. After that it holds the most recent list.
+        /// </summary>
+        internal List<CompilerGenerated.bzj> nld;
+
+        public bdx() {
+        }
+    }
+
+    /// <summary>
+    /// Builds a four-step list. The list order is the order in which the steps are added, so
+    /// reordering the Add calls changes the order of the steps.
+    /// </summary>
+    [Serializable]
+    internal class bdy {
+        internal NMHPVPMotions.bdx nle;
+        internal NMHPVPMotions nlf;
+
+        public bdy(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nle = a;
+            nlf = b;
+        }
+
+        /// <summary>
+        /// Each call makes a fresh list and stores it in the holder. A second call gives a new list
+        /// and drops the one built before, rather than adding to it. Example: two calls give two
+        /// separate four-item lists, and the holder keeps the second.
+        /// </summary>
+        public List<CompilerGenerated.bzj> Invoke() {
+            nle.nld = new List<CompilerGenerated.bzj>();
+            nle.nld.Add(new CompilerGenerated.bzj(nlf.mse));
+            nle.nld.Add(new CompilerGenerated.bzj(nlf.msf));
+            nle.nld.Add(new CompilerGenerated.bzj(nlf.msh));
+            nle.nld.Add(new CompilerGenerated.bzj(nlf.msi));
+            return nle.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bdz {
+        internal NMHPVPMotions.bdx nlg;
+        internal NMHPVPMotions nlh;
+
+        public bdz(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nlg = a;
+            nlh = b;
+        }
+
+        /// <summary>
+        /// Three-step list. Like the others, it overwrites the holder's nld on every call.
+        /// </summary>
+        public List<CompilerGenerated.bzj> Invoke() {
+            nlg.nld = new List<CompilerGenerated.bzj>();
+            nlg.nld.Add(new CompilerGenerated.bzj(nlh.msj));
+            nlg.nld.Add(new CompilerGenerated.bzj(nlh.msk));
+            nlg.nld.Add(new CompilerGenerated.bzj(nlh.msl));
+            return nlg.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bea {
+        internal NMHPVPMotions.bdx nli;
+        internal NMHPVPMotions nlj;
+
+        public bea(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nli = a;
+            nlj = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nli.nld = new List<CompilerGenerated.bzj>();
+            nli.nld.Add(new CompilerGenerated.bzj(nlj.msm));
+            nli.nld.Add(new CompilerGenerated.bzj(nlj.msn));
+            nli.nld.Add(new CompilerGenerated.bzj(nlj.mso));
+            return nli.nld;
+        }
+    }
+
+    [Serializable]
+    internal class beb {
+        internal NMHPVPMotions.bdx nlk;
+        internal NMHPVPMotions nll;
+
+        public beb(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nlk = a;
+            nll = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nlk.nld = new List<CompilerGenerated.bzj>();
+            nlk.nld.Add(new CompilerGenerated.bzj(nll.msp));
+            nlk.nld.Add(new CompilerGenerated.bzj(nll.msq));
+            nlk.nld.Add(new CompilerGenerated.bzj(nll.msr));
+            nlk.nld.Add(new CompilerGenerated.bzj(nll.mss));
+            return nlk.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bec {
+        internal NMHPVPMotions nlm;
+        internal NMHPVPMotions.bdx nln;
+
+        /// <summary>
+        /// The constructor arguments come in the opposite order here (motions first, holder
+        /// second), unlike most of the other builders. Callers must pass them in that order.
+        /// </summary>
+        public bec(NMHPVPMotions a, NMHPVPMotions.bdx b) {
+            nlm = a;
+            nln = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nln.nld = new List<CompilerGenerated.bzj>();
+            nln.nld.Add(new CompilerGenerated.bzj(nlm.mst));
+            nln.nld.Add(new CompilerGenerated.bzj(nlm.msu));
+            nln.nld.Add(new CompilerGenerated.bzj(nlm.msv));
+            nln.nld.Add(new CompilerGenerated.bzj(nlm.msw));
+            return nln.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bed {
+        internal NMHPVPMotions.bdx nlo;
+        internal NMHPVPMotions nlp;
+
+        public bed(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nlo = a;
+            nlp = b;
+        }
+
+        /// <summary>
+        /// Eight steps. The count is set only by the number of Add calls, and nothing checks it
+        /// against any other list.
+        /// </summary>
+        public List<CompilerGenerated.bzj> Invoke() {
+            nlo.nld = new List<CompilerGenerated.bzj>();
+            nlo.nld.Add(new CompilerGenerated.bzj(nlp.msx));
+            nlo.nld.Add(new CompilerGenerated.bzj(nlp.msy));
+            nlo.nld.Add(new CompilerGenerated.bzj(nlp.msz));
+            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mta));
+            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mtb));
+            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mtc));
+            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mtd));
+            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mte));
+            return nlo.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bee {
+        internal NMHPVPMotions.bdx nlq;
+        internal NMHPVPMotions nlr;
+
+        public bee(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nlq = a;
+            nlr = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nlq.nld = new List<CompilerGenerated.bzj>();
+            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtg));
+            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mth));
+            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mti));
+            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtj));
+            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtk));
+            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtl));
+            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtm));
+            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtn));
+            return nlq.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bef {
+        internal NMHPVPMotions nls;
+        internal NMHPVPMotions.bdx nlt;
+
+        /// <summary>
+        /// Again takes the motions object first and the holder second.
+        /// </summary>
+        public bef(NMHPVPMotions a, NMHPVPMotions.bdx b) {
+            nls = a;
+            nlt = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nlt.nld = new List<CompilerGenerated.bzj>();
+            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtp));
+            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtq));
+            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtr));
+            nlt.nld.Add(new CompilerGenerated.bzj(nls.mts));
+            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtt));
+            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtu));
+            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtv));
+            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtw));
+            return nlt.nld;
+        }
+    }
+
+    [Serializable]
+    internal class beg {
+        internal NMHPVPMotions.bdx nlu;
+        internal NMHPVPMotions nlv;
+
+        public beg(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nlu = a;
+            nlv = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nlu.nld = new List<CompilerGenerated.bzj>();
+            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mty));
+            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mtz));
+            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mua));
+            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mub));
+            nlu.nld.Add(new CompilerGenerated.bzj(nlv.muc));
+            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mud));
+            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mue));
+            nlu.nld.Add(new CompilerGenerated.bzj(nlv.muf));
+            return nlu.nld;
+        }
+    }
+
+    [Serializable]
+    internal class beh {
+        internal NMHPVPMotions.bdx nlw;
+        internal NMHPVPMotions nlx;
+
+        public beh(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nlw = a;
+            nlx = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nlw.nld = new List<CompilerGenerated.bzj>();
+            nlw.nld.Add(new CompilerGenerated.bzj(nlx.muh));
+            nlw.nld.Add(new CompilerGenerated.bzj(nlx.mui));
+            nlw.nld.Add(new CompilerGenerated.bzj(nlx.muj));
+            nlw.nld.Add(new CompilerGenerated.bzj(nlx.muk));
+            nlw.nld.Add(new CompilerGenerated.bzj(nlx.mul));
+            nlw.nld.Add(new CompilerGenerated.bzj(nlx.mum));
+            nlw.nld.Add(new CompilerGenerated.bzj(nlx.mun));
+            nlw.nld.Add(new CompilerGenerated.bzj(nlx.muo));
+            return nlw.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bei {
+        internal NMHPVPMotions.bdx nly;
+        internal NMHPVPMotions nlz;
+
+        public bei(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nly = a;
+            nlz = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nly.nld = new List<CompilerGenerated.bzj>();
+            nly.nld.Add(new CompilerGenerated.bzj(nlz.muq));
+            nly.nld.Add(new CompilerGenerated.bzj(nlz.mur));
+            nly.nld.Add(new CompilerGenerated.bzj(nlz.mus));
+            nly.nld.Add(new CompilerGenerated.bzj(nlz.mut));
+            nly.nld.Add(new CompilerGenerated.bzj(nlz.muu));
+            nly.nld.Add(new CompilerGenerated.bzj(nlz.muv));
+            nly.nld.Add(new CompilerGenerated.bzj(nlz.muw));
+            nly.nld.Add(new CompilerGenerated.bzj(nlz.mux));
+            return nly.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bej {
+        internal NMHPVPMotions.bdx nma;
+        internal NMHPVPMotions nmb;
+
+        public bej(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nma = a;
+            nmb = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nma.nld = new List<CompilerGenerated.bzj>();
+            nma.nld.Add(new CompilerGenerated.bzj(nmb.muz));
+            nma.nld.Add(new CompilerGenerated.bzj(nmb.mva));
+            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvb));
+            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvc));
+            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvd));
+            nma.nld.Add(new CompilerGenerated.bzj(nmb.mve));
+            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvf));
+            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvg));
+            return nma.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bek {
+        internal NMHPVPMotions.bdx nmc;
+        internal NMHPVPMotions nmd;
+
+        public bek(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nmc = a;
+            nmd = b;
+        }
+
+        /// <summary>
+        /// Nine steps, one more than the eight-step builders above it.
+        /// </summary>
+        public List<CompilerGenerated.bzj> Invoke() {
+            nmc.nld = new List<CompilerGenerated.bzj>();
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvi));
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvj));
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvk));
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvl));
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvm));
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvn));
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvo));
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvp));
+            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvq));
+            return nmc.nld;
+        }
+    }
+
+    [Serializable]
+    internal class bel {
+        internal NMHPVPMotions.bdx nme;
+        internal NMHPVPMotions nmf;
+
+        public bel(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nme = a;
+            nmf = b;
+        }
+
+        public List<CompilerGenerated.bzj> Invoke() {
+            nme.nld = new List<CompilerGenerated.bzj>();
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvs));
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvt));
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvu));
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvv));
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvw));
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvx));
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvy));
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvz));
+            nme.nld.Add(new CompilerGenerated.bzj(nmf.mwa));
+            return nme.nld;
+        }
+    }
+
+    [Serializable]
+    internal partial class bem {
+        /// <summary>
+        /// Holds the same pair of fields as the other builders. Its list-building code is part of
+        /// this class but not in this file.
+        /// </summary>
+        internal NMHPVPMotions.bdx nmg;
+        internal NMHPVPMotions nmh;
+
+        public bem(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+            nmg = a;
+            nmh = b;
+        }
+    }
+}

@@ -1,0 +1,664 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using Sequence = System.Collections.Generic.IEnumerable<float>;
+using BString = RIJanMahjong.SingleByteStringName;
+using RIJanMahjong;
+
+[System.Serializable]
+public partial class NMHPVPMotions : NMHPVPMotionsBase {
+
+  /// <summary>
+  /// Registers every play set for this fight. Each set is built, added to playSetData, and its name
+  /// is added to playSetNames. The static animSetSerialNo is then bumped once, so the counter rises
+  /// by one per set. Because the counter is static, it also keeps counting across instances and
+  /// across repeated calls.
+  /// </summary>
+  public override void initTableSub(){
+    // Both motion keys are created here as empty lists before any set is registered.
+    // playWinnerDeadMotion and playLoserWinMotion later play these keys by name. Calling this
+    // method again replaces both lists with new empty ones.
+    motions["Assets_3d/mot_dead"] = new List<MTNM.Motion>();
+    motions["Assets_3d/mot_win"] = new List<MTNM.Motion>();
+
+    // Each name is the specname followed by a colon and a number, for example "default:23" for
+    // specname "default". playSetNames receives that full name, not specname. When adding a set,
+    // keep the name, specname and playSetNames entry in step.
+    var ps = new PlaySetData("default:23" , Style.NONE, Message.NO_MSG);
+    ps.specname = "default";
+    // The body generator is a lambda, so the motion is only produced when the set is played, not
+    // at registration time.
+    ps.bodyGenerator = u => {
+      return playWinnerDeadMotion(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("default:23");
+    NMHPVPMotions.animSetSerialNo++;
+
+    // This idling set uses Style.NONE. The three idling sets that follow cover ASSASSIN, HITMAN
+    // and GRAPPLER with the same message.
+    ps = new PlaySetData("idling/non-style:31" , Style.NONE, Message.IDLING);
+    ps.specname = "idling/non-style";
+    ps.bodyGenerator = u => {
+      return playWinnerDeadMotion(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("idling/non-style:31");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("idling/assassin:36" , Style.ASSASSIN, Message.IDLING);
+    ps.specname = "idling/assassin";
+    ps.bodyGenerator = u => {
+      // Only the assassin idling set wraps its body. On failure it logs the unit's motion key info
+      // and rethrows, so the caller still sees the failure.
+      try {
+      return playWinnerDeadMotion(u);
+      } catch (System.Exception e) {
+        Debug.Log(u.getMotionKeysInfo());
+        throw e;
+      }
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("idling/assassin:36");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("idling/hitman:41" , Style.HITMAN, Message.IDLING);
+    ps.specname = "idling/hitman";
+    ps.bodyGenerator = u => {
+      return playWinnerDeadMotion(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("idling/hitman:41");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("idling/grappler:47" , Style.GRAPPLER, Message.IDLING);
+    ps.specname = "idling/grappler";
+    ps.bodyGenerator = u => {
+      return playWinnerDeadMotion(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("idling/grappler:47");
+    NMHPVPMotions.animSetSerialNo++;
+
+    // The seven "zan" sets share Style.NONE and CHOISE_ZAN and differ only by guard on cond.combo.
+    // The guards split the combo count into disjoint ranges: <=1, then exactly 2 through 6, then
+    // >=7. Every integer combo therefore matches exactly one set. For example, combo 0 or a
+    // negative value falls to combo1, and combo 12 falls to combo7. The "sha" and "tou" groups
+    // below use the same split.
+    ps = new PlaySetData("zan/combo1:57",  Style.NONE, Message.CHOISE_ZAN);
+    ps.specname = "zan/combo1";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_023from_000_to_001_CHOISE_ZAN(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("zan/combo1:57");
+    NMHPVPMotions.animSetSerialNo++;
+    // The guard is assigned after the set has already been added to playSetData. Sets without a
+    // guard line, such as the idling, finish, tie and clash sets, never get one in this method.
+    ps.guard = cond => cond.combo <= 1;
+
+    ps = new PlaySetData("zan/combo2:68",  Style.NONE, Message.CHOISE_ZAN);
+    ps.specname = "zan/combo2";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_027from_001_to_002_CHOISE_ZAN(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("zan/combo2:68");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 2;
+
+    ps = new PlaySetData("zan/combo3:79",  Style.NONE, Message.CHOISE_ZAN);
+    ps.specname = "zan/combo3";
+    ps.bodyGenerator = u => {
+      return bb0003_motion_035from_002_to_001_CHOISE_ZAN(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("zan/combo3:79");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 3;
+
+    ps = new PlaySetData("zan/combo4:90",  Style.NONE, Message.CHOISE_ZAN);
+    ps.specname = "zan/combo4";
+    ps.bodyGenerator = u => {
+      return bb0003_motion_039from_001_to_002_CHOISE_ZAN(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("zan/combo4:90");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 4;
+
+    ps = new PlaySetData("zan/combo5:101",  Style.NONE, Message.CHOISE_ZAN);
+    ps.specname = "zan/combo5";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_043from_002_to_001_CHOISE_ZAN(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("zan/combo5:101");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 5;
+
+    ps = new PlaySetData("zan/combo6:112",  Style.NONE, Message.CHOISE_ZAN);
+    ps.specname = "zan/combo6";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_047from_001_to_002_CHOISE_ZAN(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("zan/combo6:112");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 6;
+
+    ps = new PlaySetData("zan/combo7:123",  Style.NONE, Message.CHOISE_ZAN);
+    ps.specname = "zan/combo7";
+    ps.bodyGenerator = u => {
+      return bb0003_motion_051from_002_to_001_CHOISE_ZAN(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("zan/combo7:123");
+    NMHPVPMotions.animSetSerialNo++;
+    // The upper bound is open, so any combo from 7 upward reuses this motion.
+    ps.guard = cond => cond.combo >= 7;
+
+    // This group repeats the zan combo ranges for CHOISE_SHA. If one group's thresholds change,
+    // the others stay as they are unless they are changed too.
+    ps = new PlaySetData("sha/combo1:134",  Style.NONE, Message.CHOISE_SHA);
+    ps.specname = "sha/combo1";
+    ps.bodyGenerator = u => {
+      return bb0005_motion_055from_000_to_001_CHOISE_SHA(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("sha/combo1:134");
+    NMHPVPMotions.animSetSerialNo++;
+    // A combo of 1 or less, including 0, selects the opening sha motion.
+    ps.guard = cond => cond.combo <= 1;
+
+    ps = new PlaySetData("sha/combo2:146",  Style.NONE, Message.CHOISE_SHA);
+    ps.specname = "sha/combo2";
+    ps.bodyGenerator = u => {
+      return bb0005_motion_057from_001_to_002_CHOISE_SHA(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("sha/combo2:146");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 2;
+
+    ps = new PlaySetData("sha/combo3:158",  Style.NONE, Message.CHOISE_SHA);
+    ps.specname = "sha/combo3";
+    ps.bodyGenerator = u => {
+      return bb0004_motion_067from_002_to_001_CHOISE_SHA(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("sha/combo3:158");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 3;
+
+    ps = new PlaySetData("sha/combo4:170",  Style.NONE, Message.CHOISE_SHA);
+    ps.specname = "sha/combo4";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_068from_001_to_002_CHOISE_SHA(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("sha/combo4:170");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 4;
+
+    ps = new PlaySetData("sha/combo5:182",  Style.NONE, Message.CHOISE_SHA);
+    ps.specname = "sha/combo5";
+    ps.bodyGenerator = u => {
+      return bb0003_motion_072from_002_to_001_CHOISE_SHA(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("sha/combo5:182");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 5;
+
+    ps = new PlaySetData("sha/combo6:194",  Style.NONE, Message.CHOISE_SHA);
+    ps.specname = "sha/combo6";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_076from_001_to_002_CHOISE_SHA(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("sha/combo6:194");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 6;
+
+    ps = new PlaySetData("sha/combo7:206",  Style.NONE, Message.CHOISE_SHA);
+    ps.specname = "sha/combo7";
+    ps.bodyGenerator = u => {
+      return bb0003_motion_080from_002_to_001_CHOISE_SHA(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("sha/combo7:206");
+    NMHPVPMotions.animSetSerialNo++;
+    // The upper bound is open, so any sha combo from 7 upward reuses this motion.
+    ps.guard = cond => cond.combo >= 7;
+
+    // This group repeats the same combo ranges for CHOISE_TOU.
+    ps = new PlaySetData("tou/combo1:218",  Style.NONE, Message.CHOISE_TOU);
+    ps.specname = "tou/combo1";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_084from_000_to_001_CHOISE_TOU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tou/combo1:218");
+    NMHPVPMotions.animSetSerialNo++;
+    // A combo of 1 or less, including 0, selects the opening tou motion.
+    ps.guard = cond => cond.combo <= 1;
+
+    ps = new PlaySetData("tou/combo2:229",  Style.NONE, Message.CHOISE_TOU);
+    ps.specname = "tou/combo2";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_086from_001_to_002_CHOISE_TOU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tou/combo2:229");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 2;
+
+    ps = new PlaySetData("tou/combo3:240",  Style.NONE, Message.CHOISE_TOU);
+    ps.specname = "tou/combo3";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_090from_002_to_001_CHOISE_TOU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tou/combo3:240");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 3;
+
+    ps = new PlaySetData("tou/combo4:251",  Style.NONE, Message.CHOISE_TOU);
+    ps.specname = "tou/combo4";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_092from_001_to_002_CHOISE_TOU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tou/combo4:251");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 4;
+
+    ps = new PlaySetData("tou/combo5:262",  Style.NONE, Message.CHOISE_TOU);
+    ps.specname = "tou/combo5";
+    ps.bodyGenerator = u => {
+      return bb0003_motion_096from_002_to_001_CHOISE_TOU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tou/combo5:262");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 5;
+
+    ps = new PlaySetData("tou/combo6:273",  Style.NONE, Message.CHOISE_TOU);
+    ps.specname = "tou/combo6";
+    ps.bodyGenerator = u => {
+      return bb0002_motion_098from_001_to_002_CHOISE_TOU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tou/combo6:273");
+    NMHPVPMotions.animSetSerialNo++;
+    ps.guard = cond => cond.combo == 6;
+
+    ps = new PlaySetData("tou/combo7:284",  Style.NONE, Message.CHOISE_TOU);
+    ps.specname = "tou/combo7";
+    ps.bodyGenerator = u => {
+      return bb0007_motion_102from_002_to_001_CHOISE_TOU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tou/combo7:284");
+    NMHPVPMotions.animSetSerialNo++;
+    // The upper bound is open, so any tou combo from 7 upward reuses this motion.
+    ps.guard = cond => cond.combo >= 7;
+
+    // The HISSATSU_TAME sets are one Style.NONE set plus one set per style, with no guard. The
+    // assassin set's name is spelled "assasin1", and that spelling is used consistently in both
+    // the name and specname.
+    ps = new PlaySetData("3ren-tame/default:297",  Style.NONE, Message.HISSATSU_TAME);
+    ps.specname = "3ren-tame/default";
+    ps.bodyGenerator = u => {
+      return bb0008_motion_109from_000_to_001_HISSATSU_TAME(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-tame/default:297");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-tame/assasin1:306",  Style.ASSASSIN, Message.HISSATSU_TAME);
+    ps.specname = "3ren-tame/assasin1";
+    ps.bodyGenerator = u => {
+      return bb0008_motion_116from_001_to_002_HISSATSU_TAME(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-tame/assasin1:306");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-tame/hitman1:315",  Style.HITMAN, Message.HISSATSU_TAME);
+    ps.specname = "3ren-tame/hitman1";
+    ps.bodyGenerator = u => {
+      return bb0008_motion_123from_001_to_002_HISSATSU_TAME(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-tame/hitman1:315");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-tame/grappler1:325",  Style.GRAPPLER, Message.HISSATSU_TAME);
+    ps.specname = "3ren-tame/grappler1";
+    ps.bodyGenerator = u => {
+      return bb0008_motion_130from_001_to_002_HISSATSU_TAME(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-tame/grappler1:325");
+    NMHPVPMotions.animSetSerialNo++;
+
+    // The HISSATSU sets give each of the three styles six sets, numbered 1 to 6, under the same
+    // message and style with no guard. Sets that share a style and message here differ only in the
+    // motion they play.
+    ps = new PlaySetData("3ren-hissatsu/default:336",  Style.NONE, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/default";
+    ps.bodyGenerator = u => {
+      return bb0008_motion_137from_000_to_001_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/default:336");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/assassin1:345",  Style.ASSASSIN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/assassin1";
+    ps.bodyGenerator = u => {
+      return bb0010_motion_145from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/assassin1:345");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/assassin2:356",  Style.ASSASSIN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/assassin2";
+    ps.bodyGenerator = u => {
+      return bb0014_motion_156from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/assassin2:356");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/assassin3:368",  Style.ASSASSIN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/assassin3";
+    ps.bodyGenerator = u => {
+      return bb0009_motion_167from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/assassin3:368");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/assassin4:378",  Style.ASSASSIN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/assassin4";
+    ps.bodyGenerator = u => {
+      return bb0013_motion_176from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/assassin4:378");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/assassin5:392",  Style.ASSASSIN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/assassin5";
+    ps.bodyGenerator = u => {
+      return bb0009_motion_187from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/assassin5:392");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/assassin6:404",  Style.ASSASSIN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/assassin6";
+    ps.bodyGenerator = u => {
+      return bb0010_motion_195from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/assassin6:404");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/hitman1:417",  Style.HITMAN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/hitman1";
+    ps.bodyGenerator = u => {
+      return bb0014_motion_208from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/hitman1:417");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/hitman2:431",  Style.HITMAN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/hitman2";
+    ps.bodyGenerator = u => {
+      return bb0017_motion_218from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/hitman2:431");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/hitman3:444",  Style.HITMAN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/hitman3";
+    ps.bodyGenerator = u => {
+      return bb0009_motion_231from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/hitman3:444");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/hitman4:458",  Style.HITMAN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/hitman4";
+    ps.bodyGenerator = u => {
+      return bb0019_motion_240from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/hitman4:458");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/hitman5:472",  Style.HITMAN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/hitman5";
+    ps.bodyGenerator = u => {
+      return bb0015_motion_252from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/hitman5:472");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/hitman6:488",  Style.HITMAN, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/hitman6";
+    ps.bodyGenerator = u => {
+      return bb0009_motion_264from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/hitman6:488");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/grappler1:504",  Style.GRAPPLER, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/grappler1";
+    ps.bodyGenerator = u => {
+      return bb0010_motion_276from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/grappler1:504");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/grappler2:516",  Style.GRAPPLER, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/grappler2";
+    ps.bodyGenerator = u => {
+      return bb0011_motion_284from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/grappler2:516");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/grappler3:529",  Style.GRAPPLER, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/grappler3";
+    ps.bodyGenerator = u => {
+      return bb0012_motion_295from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/grappler3:529");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/grappler4:540",  Style.GRAPPLER, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/grappler4";
+    ps.bodyGenerator = u => {
+      return bb0012_motion_302from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/grappler4:540");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/grappler5:552",  Style.GRAPPLER, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/grappler5";
+    ps.bodyGenerator = u => {
+      return bb0012_motion_310from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/grappler5:552");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("3ren-hissatsu/grappler6:563",  Style.GRAPPLER, Message.HISSATSU);
+    ps.specname = "3ren-hissatsu/grappler6";
+    ps.bodyGenerator = u => {
+      return bb0008_motion_317from_001_to_002_HISSATSU(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("3ren-hissatsu/grappler6:563");
+    NMHPVPMotions.animSetSerialNo++;
+
+    // The WIN_FINISH and LOSE_FINISH sets each have one Style.NONE set and one set per style.
+    ps = new PlaySetData("finish-win/default:580", Style.NONE, Message.WIN_FINISH);
+    ps.specname = "finish-win/default";
+    ps.bodyGenerator = u => {
+      return bb0020_motion_324from_000_to_001_WIN_FINISH(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("finish-win/default:580");
+    NMHPVPMotions.animSetSerialNo++ ;
+
+    ps = new PlaySetData("finish-win/assassin:586", Style.ASSASSIN, Message.WIN_FINISH);
+    ps.specname = "finish-win/assassin";
+    ps.bodyGenerator = u => {
+      return bb0013_motion_331from_001_to_002_WIN_FINISH(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("finish-win/assassin:586");
+    NMHPVPMotions.animSetSerialNo++ ;
+
+    ps = new PlaySetData("finish-win/hitman:592", Style.HITMAN, Message.WIN_FINISH);
+    ps.specname = "finish-win/hitman";
+    ps.bodyGenerator = u => {
+      return bb0016_motion_338from_001_to_002_WIN_FINISH(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("finish-win/hitman:592");
+    NMHPVPMotions.animSetSerialNo++ ;
+
+    ps = new PlaySetData("finish-win/grappler:599",  Style.GRAPPLER, Message.WIN_FINISH);
+    ps.specname = "finish-win/grappler";
+    ps.bodyGenerator = u => {
+      return bb0017_motion_345from_001_to_002_WIN_FINISH(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("finish-win/grappler:599");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("finish-lose/default:609",  Style.NONE, Message.LOSE_FINISH);
+    ps.specname = "finish-lose/default";
+    ps.bodyGenerator = u => {
+      return bb0018_motion_352from_001_to_002_LOSE_FINISH(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("finish-lose/default:609");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("finish-lose/assassin:615",  Style.ASSASSIN, Message.LOSE_FINISH);
+    ps.specname = "finish-lose/assassin";
+    ps.bodyGenerator = u => {
+      return bb0017_motion_359from_001_to_002_LOSE_FINISH(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("finish-lose/assassin:615");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("finish-lose/hitman:621",  Style.HITMAN, Message.LOSE_FINISH);
+    ps.specname = "finish-lose/hitman";
+    ps.bodyGenerator = u => {
+      return bb0017_motion_366from_001_to_002_LOSE_FINISH(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("finish-lose/hitman:621");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("finish-lose/grappler:627",  Style.GRAPPLER, Message.LOSE_FINISH);
+    ps.specname = "finish-lose/grappler";
+    ps.bodyGenerator = u => {
+      return bb0017_motion_373from_001_to_002_LOSE_FINISH(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("finish-lose/grappler:627");
+    NMHPVPMotions.animSetSerialNo++;
+
+    // The TIE message has only a Style.NONE set. No style-specific tie set is registered here.
+    ps = new PlaySetData("aiko/default:636",  Style.NONE, Message.TIE);
+    ps.specname = "aiko/default";
+    ps.bodyGenerator = u => {
+      return bb0041_motion_376from_000_to_001_TIE(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("aiko/default:636");
+    NMHPVPMotions.animSetSerialNo++;
+
+    // The TSUBAZERI sets follow the same pattern: one Style.NONE set and one set per style.
+    ps = new PlaySetData("tsubazeri/default:682",  Style.NONE, Message.TSUBAZERI);
+    ps.specname = "tsubazeri/default";
+    ps.bodyGenerator = u => {
+      return bb0042_motion_393from_000_to_001_TSUBAZERI(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tsubazeri/default:682");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("tsubazeri/assassin:692",  Style.ASSASSIN, Message.TSUBAZERI);
+    ps.specname = "tsubazeri/assassin";
+    ps.bodyGenerator = u => {
+      return bb0043_motion_397from_001_to_002_TSUBAZERI(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tsubazeri/assassin:692");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("tsubazeri/hitman:702",  Style.HITMAN, Message.TSUBAZERI);
+    ps.specname = "tsubazeri/hitman";
+    ps.bodyGenerator = u => {
+      return bb0046_motion_401from_001_to_002_TSUBAZERI(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tsubazeri/hitman:702");
+    NMHPVPMotions.animSetSerialNo++;
+
+    ps = new PlaySetData("tsubazeri/grappler:712",  Style.GRAPPLER, Message.TSUBAZERI);
+    ps.specname = "tsubazeri/grappler";
+    ps.bodyGenerator = u => {
+      return bb0048_motion_405from_001_to_002_TSUBAZERI(u);
+    };
+    playSetData.Add(ps);
+    this.playSetNames.Add("tsubazeri/grappler:712");
+    NMHPVPMotions.animSetSerialNo++;
+  }
+
+  /// <summary>
+  /// Plays the "Assets_3d/mot_dead" key on the character at the winner index. The false argument is
+  /// passed through to playCharMotion unchanged. The method returns null rather than a sequence, so
+  /// callers get no float steps from it.
+  /// </summary>
+  internal Sequence playWinnerDeadMotion(Env env){
+    // The index comes from env, so the motion always targets whichever side env reports as the
+    // winner at the time of the call.
+    int wi = env.getWinnerIndex();
+    env.playCharMotion(wi, "Assets_3d/mot_dead", false);
+    return null;
+  }
+
+  /// <summary>
+  /// Plays the "Assets_3d/mot_win" key on the character at the loser index, and likewise returns
+  /// null. None of the sets registered in initTableSub use this method.
+  /// </summary>
+  internal Sequence playLoserWinMotion(Env env){
+    int li = env.getLoserIndex();
+    env.playCharMotion(li, "Assets_3d/mot_win", false);
+    return null;
+  }
+}

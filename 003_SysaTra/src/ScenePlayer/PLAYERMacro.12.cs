@@ -1,0 +1,268 @@
+using System;
+using System.Runtime.CompilerServices;
+using Boo.Lang;
+using Boo.Lang.Compiler;
+using Boo.Lang.Compiler.Ast;
+using Boo.Lang.Compiler.Ast.Visitors;
+using Boo.Lang.Compiler.Steps;
+using Boo.Lang.Compiler.Util;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace ScenePlayer
+{
+public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
+{
+    public sealed partial class PdmgMacro : LexicalInfoPreservingGeneratorMacro
+    {
+        internal sealed partial class __Enumerator1 : GenericGenerator<Node>
+        {
+			
+            internal sealed partial class __Enumerator2 : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+            {
+                /// <summary>
+                /// Resumes the generator by state: 0 builds and yields one statement, 1 is
+                /// finished, and 2 or 3 mean one statement was already yielded, so the enumerator
+                /// settles to its finished default and stops.
+                /// </summary>
+                public override bool MoveNext ()
+                {
+                    switch (this._state)
+                    {
+                    case 0: break;
+                    case 1:
+                        return false;
+                    case 2:
+                    case 3:
+                        this.YieldDefault(1);
+                        return false;
+                    }
+                    // A null macro statement cannot be expanded; the error names the macro rather
+                    // than the field.
+                    if (null == this.ioq)
+                        throw new ArgumentNullException("pdmg");
+                    // The statement is stored on the owning macro before matching, so parent
+                    // lookups made during this expansion see the current invocation.
+                    this.ior.__macro = this.ioq;
+                    this.ins = this.ioq;
+                    if (this.ins is MacroStatement)
+                    {
+                        this.inu = this.ins;
+                        // Only the form pdmg(expr) with exactly one expression argument is
+                        // accepted; any other shape falls through to the mismatch exception at the
+                        // end.
+                        if (this.inu.Name == "pdmg" && 1 == this.inu.Arguments.Count && this.inu.Arguments[0] is Expression)
+                        {
+                            this.inv = this.inu.Arguments[0];
+                            // With a body, the generated code runs that body only when the life
+                            // left after damage reaches zero; without one, the damage is applied
+                            // and nothing else is generated.
+                            if (null != this.ioq.Body)
+                            {
+                                // Builds "if not noDamageMode:" so damage is skipped entirely
+                                // while damage is switched off.
+                                this.ioh = new IfStatement(LexicalInfo.Empty);
+                                this.inx = new UnaryExpression(LexicalInfo.Empty);
+                                this.inx.Operator = UnaryOperatorType.LogicalNot;
+                                this.inw = new ReferenceExpression(LexicalInfo.Empty);
+                                this.inw.Name = "noDamageMode";
+                                this.inx.Operand = this.inw;
+                                this.ioh.Condition = this.inx;
+                                this.iog = new Block(LexicalInfo.Empty);
+                                this.iof = new IfStatement(LexicalInfo.Empty);
+                                // The comparison is decLife(...) <= 0, so the body also runs when
+                                // life falls below zero, not only when it lands exactly on zero.
+                                this.iod = new BinaryExpression(LexicalInfo.Empty);
+                                this.iod.Operator = BinaryOperatorType.LessThanOrEqual;
+                                this.iob = new MethodInvocationExpression(LexicalInfo.Empty);
+                                this.inz = new MemberReferenceExpression(LexicalInfo.Empty);
+                                this.inz.Name = "decLife";
+                                this.iny = new ReferenceExpression(LexicalInfo.Empty);
+                                this.iny.Name = "BossUI";
+                                this.inz.Target = this.iny;
+                                this.iob.Target = this.inz;
+                                Expression[] damageArguments = new Expression[2];
+                                // First argument to BossUI.decLife is the literal 0 as a plain
+                                // int, since IsLong is false; the second is the damage expression
+                                // from the macro.
+                                this.ioa = new IntegerLiteralExpression(LexicalInfo.Empty);
+                                this.ioa.Value = 0L;
+                                this.ioa.IsLong = false;
+                                damageArguments[0] = this.ioa;
+                                // Lifting the argument expression places it as written into the
+                                // generated call, so an expression such as 5 * n is evaluated at
+                                // runtime, not at expansion.
+                                damageArguments[1] = Expression.Lift(this.inv);
+                                this.iob.Arguments = ExpressionCollection.FromArray(damageArguments);
+                                this.iod.Left = this.iob;
+                                this.ioc = new IntegerLiteralExpression(LexicalInfo.Empty);
+                                this.ioc.Value = 0L;
+                                this.ioc.IsLong = false;
+                                this.iod.Right = this.ioc;
+                                this.iof.Condition = this.iod;
+                                this.ioe = new Block(LexicalInfo.Empty);
+                                // The macro body becomes the only statement of the inner true
+                                // block.
+                                this.ioe.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)this.ioq.Body)) });
+                                this.iof.TrueBlock = this.ioe;
+                                this.iog.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Statement)this.iof) });
+                                this.ioh.TrueBlock = this.iog;
+                                // State 2 marks that the body-bearing form was yielded; the next
+                                // MoveNext ends the sequence.
+                                return this.Yield(2, this.ioh);
+                            }
+                            // Body-less form: "if not noDamageMode: BossUI.decLife(0, expr)", with
+                            // the returned life ignored.
+                            this.iop = new IfStatement(LexicalInfo.Empty);
+                            this.ioj = new UnaryExpression(LexicalInfo.Empty);
+                            this.ioj.Operator = UnaryOperatorType.LogicalNot;
+                            this.ioi = new ReferenceExpression(LexicalInfo.Empty);
+                            this.ioi.Name = "noDamageMode";
+                            this.ioj.Operand = this.ioi;
+                            this.iop.Condition = this.ioj;
+                            this.ioo = new Block(LexicalInfo.Empty);
+                            this.ion = new MethodInvocationExpression(LexicalInfo.Empty);
+                            this.iol = new MemberReferenceExpression(LexicalInfo.Empty);
+                            this.iol.Name = "decLife";
+                            this.iok = new ReferenceExpression(LexicalInfo.Empty);
+                            this.iok.Name = "BossUI";
+                            this.iol.Target = this.iok;
+                            this.ion.Target = this.iol;
+                            Expression[] callArguments = new Expression[2];
+                            this.iom = new IntegerLiteralExpression(LexicalInfo.Empty);
+                            this.iom.Value = 0L;
+                            this.iom.IsLong = false;
+                            callArguments[0] = this.iom;
+                            callArguments[1] = Expression.Lift(this.inv);
+                            this.ion.Arguments = ExpressionCollection.FromArray(callArguments);
+                            // The call is wrapped as an expression statement because a block holds
+                            // statements, not bare expressions.
+                            this.ioo.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Expression)this.ion) });
+                            this.iop.TrueBlock = this.ioo;
+                            // State 3 mirrors state 2 for the body-less form; both finish on the
+                            // next call.
+                            return this.Yield(3, this.iop);
+                        }
+                    }
+                    // Reached when the statement is not a pdmg macro or has the wrong argument
+                    // count or kind.
+                    throw new Exception("`pdmg` macro invocation argument(s) did not match definition: `pdmg((e as Boo.Lang.Compiler.Ast.Expression))`");
+                }
+				
+            }
+			
+        }
+        
+    }
+	
+    [Serializable]
+    public sealed partial class EdmgMacro : LexicalInfoPreservingGeneratorMacro
+    {
+        [Serializable]
+        internal sealed partial class __Enumerator3 : GenericGenerator<Node>
+        {
+			
+            [Serializable]
+            internal sealed partial class __Enumerator4 : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+            {
+                internal MacroStatement edmgs;
+                internal MacroStatement edmg;
+                internal Expression e;
+                internal ReferenceExpression r2id_64;
+                internal UnaryExpression pp_100;
+                internal ReferenceExpression r2id_67;
+                internal MemberReferenceExpression mre_26;
+                internal IntegerLiteralExpression ile_40;
+                internal MethodInvocationExpression mie_2;
+                internal IntegerLiteralExpression ile_41;
+                internal BinaryExpression be_7;
+                internal Block b_7;
+                internal IfStatement is_24;
+                internal Block b_6;
+                internal IfStatement is_23;
+                internal ReferenceExpression r2id_65;
+                internal UnaryExpression pp_101;
+                internal ReferenceExpression r2id_66;
+                internal MemberReferenceExpression mre_25;
+                internal IntegerLiteralExpression ile_39;
+                internal MethodInvocationExpression mie_1;
+                internal Block b_8;
+                internal IfStatement is_25;
+                internal MacroStatement ____macroStatement_966;
+                internal PLAYERMacro.EdmgMacro ___self;
+
+                /// <summary>
+                /// Keeps the macro statement and the owning macro so that each enumeration starts
+                /// from the same input.
+                /// </summary>
+                public __Enumerator4 (MacroStatement edmg, PLAYERMacro.EdmgMacro self_)
+                {
+                    ____macroStatement_966 = edmg;
+                    ___self = self_;
+                }
+            }
+			
+            /// <summary>
+            /// Each enumeration gets a fresh enumerator, so the generated nodes can be produced
+            /// again from the start.
+            /// </summary>
+            public override IEnumerator<Node> GetEnumerator()
+            {
+                return new PLAYERMacro.EdmgMacro.__Enumerator3.__Enumerator4(____macroStatement3, ___self);
+            }
+            
+            internal MacroStatement ____macroStatement3;
+            internal PLAYERMacro.EdmgMacro ___self;
+
+            public __Enumerator3 (MacroStatement edmg, PLAYERMacro.EdmgMacro self_)
+            {
+                ____macroStatement3 = edmg;
+                ___self = self_;
+            }
+        }
+		
+        private MacroStatement __macro;
+        private MacroStatement __PLAYER;
+	    public EdmgMacro()
+	    {
+	    }
+		
+        public EdmgMacro(CompilerContext context) : 
+                base(context)
+        {
+            if (null == context)
+                throw new ArgumentNullException("context");
+        }
+		
+        protected override IEnumerable<Node> ExpandGeneratorImpl (MacroStatement edmg) => new __Enumerator3(edmg, this);
+        /// <summary>
+        /// Only the generator path is supported; the older single-statement expansion always
+        /// throws.
+        /// </summary>
+        protected override Statement ExpandImpl (MacroStatement edmg)
+        {
+            throw new NotImplementedException("Boo installed version is older than the new macro syntax 'edmg' is using. Read BOO-1077 for more info.");
+        }
+        
+        /// <summary>
+        /// Finds the enclosing PLAYER macro lazily and caches it. It reads __macro, so it works
+        /// only after an expansion has stored the current statement, and a null result is looked up
+        /// again on every access.
+        /// </summary>
+        private MacroStatement PLAYER
+        {
+            get
+            {
+                if ((null == this.__PLAYER))
+                {
+                    this.__PLAYER = this.__macro.GetParentMacroByName("PLAYER");
+                }
+				return this.__PLAYER;
+            }
+        }
+        
+    }
+}
+}

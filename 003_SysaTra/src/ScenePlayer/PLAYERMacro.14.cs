@@ -1,0 +1,602 @@
+using System;
+using System.Collections;
+using Boo.Lang;
+using Boo.Lang.Compiler;
+using Boo.Lang.Compiler.Ast;
+
+namespace ScenePlayer
+{
+    public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
+    {
+        public sealed partial class UiMacro : LexicalInfoPreservingGeneratorMacro
+        {
+            internal sealed partial class alz : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+            {
+                internal sealed partial class ama : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, IEnumerator
+                {
+                    public override bool MoveNext()
+                    {
+                        switch (_state)
+                        {
+                            case 0:
+                            {
+                                if ((iqp == null))
+                                {
+                                    throw new System.ArgumentNullException("ui");
+                                }
+                                // Stores the statement being expanded on the enclosing macro, so
+                                // members that read the current macro see this invocation.
+                                iqq.__macro = iqp;
+                                ipx = iqp.Arguments;
+                                ipy = ((System.Collections.ICollection)(ipx)).Count;
+                                // Every ui form needs at least a command word and a target, so
+                                // fewer than two arguments stops compilation before either is
+                                // read.
+                                if ((ipy < 2))
+                                {
+                                    throw new System.Exception("invalid arguments for ui");
+                                }
+                                // The first argument picks the command and the second names the
+                                // interface element; both are reduced to strings here, so the
+                                // element name is emitted as a string literal rather than as the
+                                // original expression.
+                                ipz = PLAYERMacro.StringValue(((NodeCollection<Expression>)(ipx))[0]);
+                                iqa = PLAYERMacro.StringValue(((NodeCollection<Expression>)(ipx))[1]);
+                                // The command word is compared exactly, so case matters: "On"
+                                // falls through to the unknown-command error.
+                                if ((ipz == "on"))
+                                {
+                                    iqd = new MethodInvocationExpression(LexicalInfo.Empty);
+                                    iqc = new MemberReferenceExpression(LexicalInfo.Empty);
+                                    iqc.Name = "enable";
+                                    iqb = new ReferenceExpression(LexicalInfo.Empty);
+                                    iqb.Name = "BossUI";
+                                    iqc.Target = iqb;
+                                    iqd.Target = iqc;
+                                    // "ui on X" becomes BossUI.enable("X"), with only the element
+                                    // name passed; any arguments after the second are ignored by
+                                    // this form.
+                                    iqd.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa)});
+                                    // State 2 is not handled by the switch, so the next MoveNext
+                                    // goes to the default branch, which ends the sequence; each
+                                    // expansion yields exactly one node.
+                                    return Yield(2, iqd);
+                                }
+                                if ((ipz == "off"))
+                                {
+                                    iqg = new MethodInvocationExpression(LexicalInfo.Empty);
+                                    iqf = new MemberReferenceExpression(LexicalInfo.Empty);
+                                    iqf.Name = "disable";
+                                    iqe = new ReferenceExpression(LexicalInfo.Empty);
+                                    iqe.Name = "BossUI";
+                                    iqf.Target = iqe;
+                                    iqg.Target = iqf;
+                                    // "ui off X" is the mirror of "on" and emits
+                                    // BossUI.disable("X").
+                                    iqg.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa)});
+                                    return Yield(3, iqg);
+                                }
+                                if ((ipz == "text"))
+                                {
+                                    // Unlike on and off, text needs exactly three arguments:
+                                    // command, element and the text value. Two or four stop
+                                    // compilation.
+                                    if ((ipy != 3))
+                                    {
+                                        throw new System.Exception("ui text takes 3 arguments");
+                                    }
+                                    iqj = new MethodInvocationExpression(LexicalInfo.Empty);
+                                    iqi = new MemberReferenceExpression(LexicalInfo.Empty);
+                                    iqi.Name = "SetText";
+                                    iqh = new ReferenceExpression(LexicalInfo.Empty);
+                                    iqh.Name = "BossUI";
+                                    iqi.Target = iqh;
+                                    iqj.Target = iqi;
+                                    // The third argument is lifted as it was written, not turned
+                                    // into a string, so it can be any expression the script can
+                                    // evaluate at run time.
+                                    iqj.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa), Expression.Lift(((NodeCollection<Expression>)(ipx))[2])});
+                                    return Yield(4, iqj);
+                                }
+                                // Slider and life share one code path and differ only in the
+                                // method name put on BossUI.
+                                if ((ipz == "slider") || (ipz == "life"))
+                                {
+                                    if ((ipz == "slider"))
+                                    {
+                                        iqk = new ReferenceExpression("SetSliderValue");
+                                    }
+                                    else
+                                    {
+                                        iqk = new ReferenceExpression("SetLife");
+                                    }
+                                    if ((ipy == 3))
+                                    {
+                                        iqm = new MethodInvocationExpression(LexicalInfo.Empty);
+                                        iql = new ReferenceExpression(LexicalInfo.Empty);
+                                        iql.Name = "BossUI";
+                                        // The method name is a ReferenceExpression, so LiftName
+                                        // turns it into the member name of BossUI.SetSliderValue
+                                        // or BossUI.SetLife.
+                                        iqm.Target = new MemberReferenceExpression(iql, CodeSerializer.LiftName(iqk));
+                                        // Three arguments give a two-argument call, such as "ui
+                                        // slider bar 5" becoming BossUI.SetSliderValue("bar", 5).
+                                        iqm.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa), Expression.Lift(((NodeCollection<Expression>)(ipx))[2])});
+                                        return Yield(5, iqm);
+                                    }
+                                    if ((ipy == 4))
+                                    {
+                                        iqo = new MethodInvocationExpression(LexicalInfo.Empty);
+                                        iqn = new ReferenceExpression(LexicalInfo.Empty);
+                                        iqn.Name = "BossUI";
+                                        iqo.Target = new MemberReferenceExpression(iqn, CodeSerializer.LiftName(iqk));
+                                        // Four arguments pass the third and fourth through
+                                        // unchanged, so "ui life boss 3 10" becomes
+                                        // BossUI.SetLife("boss", 3, 10).
+                                        iqo.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa), Expression.Lift(((NodeCollection<Expression>)(ipx))[2]), Expression.Lift(((NodeCollection<Expression>)(ipx))[3])});
+                                        return Yield(6, iqo);
+                                    }
+                                    // This message names only slider, though the same count rule
+                                    // and error apply to life.
+                                    throw new System.Exception("ui slider takes 3 or 4 arguments");
+                                }
+                                // Any command word other than on, off, text, slider or life ends
+                                // up here, with the word added to the message.
+                                throw new System.Exception(Boo.Lang.Runtime.RuntimeServices.op_Addition("unknown ui command:", (object)ipz));
+                            }
+                            case 1:
+                            {
+                                return false;
+                            }
+                            default:
+                            {
+                                // Any state other than 0 or 1 marks the enumerator finished, so
+                                // later MoveNext calls return false through case 1.
+                                YieldDefault(1);
+                                return false;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Expands "stoptimer" into the single statement pauseTimer = true. The name pauseTimer is
+        /// resolved in the scope where the macro is used, so that scope must define it.
+        /// </summary>
+        [Serializable]
+        public sealed class StoptimerMacro : LexicalInfoPreservingGeneratorMacro
+        {
+            private MacroStatement __macro;
+            
+            private MacroStatement playerMacro;
+            
+            public StoptimerMacro()
+            {
+            }
+            
+            public StoptimerMacro(CompilerContext context) : 
+                    base(context)
+            {
+                if ((context == null))
+                {
+                    throw new System.ArgumentNullException("context");
+                }
+            }
+            
+            /// <summary>
+            /// Expansion is lazy: nothing is built or checked until the compiler enumerates the
+            /// generator.
+            /// </summary>
+            protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(MacroStatement stoptimer)
+            {
+                return new StoptimerGenerator(stoptimer, this);
+            }
+            
+            /// <summary>
+            /// Only the generator form is supported; the single-statement expansion path always
+            /// throws.
+            /// </summary>
+            protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(MacroStatement stoptimer)
+            {
+                throw new System.NotImplementedException("Boo installed version is older than the new macro syntax \'stoptimer\' is using. Read BOO-1077 for more info.");
+            }
+            
+            /// <summary>
+            /// Looked up once and cached. It reads __macro, which is only set once enumeration has
+            /// begun, so reading it before then dereferences null.
+            /// </summary>
+            private MacroStatement PLAYER
+            {
+                get
+                {
+                    if ((playerMacro == null))
+                    {
+                        playerMacro = __macro.GetParentMacroByName("PLAYER");
+                    }
+                    return playerMacro;
+                }
+            }
+            
+            [Serializable]
+            internal sealed class StoptimerGenerator : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+            {
+                internal MacroStatement macro;
+                
+                internal StoptimerMacro owner;
+                
+                public StoptimerGenerator(MacroStatement stoptimer, StoptimerMacro self_)
+                {
+                    macro = stoptimer;
+                    owner = self_;
+                }
+                
+                public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
+                {
+                    // Each enumeration gets a fresh enumerator, so enumerating twice builds two
+                    // separate assignment nodes.
+                    return new StoptimerEnumerator(macro, owner);
+                }
+                
+                [Serializable]
+                internal sealed class StoptimerEnumerator : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, IEnumerator
+                {
+                    internal ReferenceExpression pauseTimerReference;
+                    
+                    internal BoolLiteralExpression pauseValue;
+                    
+                    internal BinaryExpression assignment;
+                    
+                    internal MacroStatement macro;
+                    
+                    internal StoptimerMacro owner;
+                    
+                    public StoptimerEnumerator(MacroStatement stoptimer, StoptimerMacro self_)
+                    {
+                        macro = stoptimer;
+                        owner = self_;
+                    }
+                    
+                    public override bool MoveNext()
+                    {
+                        switch (_state)
+                        {
+                            case 0:
+                            {
+                                if ((macro == null))
+                                {
+                                    throw new System.ArgumentNullException("stoptimer");
+                                }
+                                // Must run before anything reads PLAYER, because that property
+                                // looks up parents from this field.
+                                owner.__macro = macro;
+                                assignment = new BinaryExpression(LexicalInfo.Empty);
+                                assignment.Operator = BinaryOperatorType.Assign;
+                                pauseTimerReference = new ReferenceExpression(LexicalInfo.Empty);
+                                pauseTimerReference.Name = "pauseTimer";
+                                assignment.Left = pauseTimerReference;
+                                pauseValue = new BoolLiteralExpression(LexicalInfo.Empty);
+                                pauseValue.Value = true;
+                                assignment.Right = pauseValue;
+                                // The node is built from scratch with empty lexical info; the base
+                                // macro type is the one that carries source positions over.
+                                return Yield(2, assignment);
+                            }
+                            case 1:
+                            {
+                                return false;
+                            }
+                            default:
+                            {
+                                YieldDefault(1);
+                                return false;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Expands "starttimer" into pauseTimer = false, the reverse of stoptimer. The two macros
+        /// must agree on the field name.
+        /// </summary>
+        [Serializable]
+        public sealed class StarttimerMacro : LexicalInfoPreservingGeneratorMacro
+        {
+            private MacroStatement __macro;
+            
+            private MacroStatement playerMacro;
+            
+            public StarttimerMacro()
+            {
+            }
+            
+            public StarttimerMacro(CompilerContext context) : 
+                    base(context)
+            {
+                if ((context == null))
+                {
+                    throw new System.ArgumentNullException("context");
+                }
+            }
+            
+            protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(MacroStatement starttimer)
+            {
+                return new StarttimerGenerator(starttimer, this);
+            }
+            
+            protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(MacroStatement starttimer)
+            {
+                throw new System.NotImplementedException("Boo installed version is older than the new macro syntax \'starttimer\' is using. Read BOO-1077 for more info.");
+            }
+            
+            private MacroStatement PLAYER
+            {
+                get
+                {
+                    if ((playerMacro == null))
+                    {
+                        playerMacro = __macro.GetParentMacroByName("PLAYER");
+                    }
+                    return playerMacro;
+                }
+            }
+            
+            [Serializable]
+            internal sealed class StarttimerGenerator : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+            {
+                internal MacroStatement macro;
+                
+                internal StarttimerMacro owner;
+                
+                public StarttimerGenerator(MacroStatement starttimer, StarttimerMacro self_)
+                {
+                    macro = starttimer;
+                    owner = self_;
+                }
+                
+                public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
+                {
+                    return new StarttimerEnumerator(macro, owner);
+                }
+                
+                [Serializable]
+                internal sealed class StarttimerEnumerator : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, IEnumerator
+                {
+                    internal ReferenceExpression pauseTimerReference;
+                    
+                    internal BoolLiteralExpression pauseValue;
+                    
+                    internal BinaryExpression assignment;
+                    
+                    internal MacroStatement macro;
+                    
+                    internal StarttimerMacro owner;
+                    
+                    public StarttimerEnumerator(MacroStatement starttimer, StarttimerMacro self_)
+                    {
+                        macro = starttimer;
+                        owner = self_;
+                    }
+                    
+                    public override bool MoveNext()
+                    {
+                        switch (_state)
+                        {
+                            case 0:
+                            {
+                                if ((macro == null))
+                                {
+                                    throw new System.ArgumentNullException("starttimer");
+                                }
+                                owner.__macro = macro;
+                                assignment = new BinaryExpression(LexicalInfo.Empty);
+                                assignment.Operator = BinaryOperatorType.Assign;
+                                pauseTimerReference = new ReferenceExpression(LexicalInfo.Empty);
+                                pauseTimerReference.Name = "pauseTimer";
+                                assignment.Left = pauseTimerReference;
+                                pauseValue = new BoolLiteralExpression(LexicalInfo.Empty);
+                                // False resumes the timer. Changing the name on line 333 without
+                                // changing it in stoptimer would split the two onto different
+                                // fields.
+                                pauseValue.Value = false;
+                                assignment.Right = pauseValue;
+                                return Yield(2, assignment);
+                            }
+                            case 1:
+                            {
+                                return false;
+                            }
+                            default:
+                            {
+                                YieldDefault(1);
+                                return false;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Expands "logo_win" into BossUI.enable("/Logowin"), the same call "ui on" emits but with
+        /// a fixed element path.
+        /// </summary>
+        [Serializable]
+        public sealed class Logo_winMacro : LexicalInfoPreservingGeneratorMacro
+        {
+            private MacroStatement __macro;
+            
+            private MacroStatement playerMacro;
+            
+            public Logo_winMacro()
+            {
+            }
+            
+            public Logo_winMacro(CompilerContext context) : 
+                    base(context)
+            {
+                if ((context == null))
+                {
+                    throw new System.ArgumentNullException("context");
+                }
+            }
+            
+            protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(MacroStatement logo_win)
+            {
+                return new LogoWinGenerator(logo_win, this);
+            }
+            
+            protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(MacroStatement logo_win)
+            {
+                throw new System.NotImplementedException("Boo installed version is older than the new macro syntax \'logo_win\' is using. Read BOO-1077 for more info.");
+            }
+            
+            private MacroStatement PLAYER
+            {
+                get
+                {
+                    if ((playerMacro == null))
+                    {
+                        playerMacro = __macro.GetParentMacroByName("PLAYER");
+                    }
+                    return playerMacro;
+                }
+            }
+            
+            [Serializable]
+            internal sealed class LogoWinGenerator : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+            {
+                internal MacroStatement macro;
+                
+                internal Logo_winMacro owner;
+                
+                public LogoWinGenerator(MacroStatement logo_win, Logo_winMacro self_)
+                {
+                    macro = logo_win;
+                    owner = self_;
+                }
+                
+                public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
+                {
+                    return new LogoWinEnumerator(macro, owner);
+                }
+                
+                [Serializable]
+                internal sealed class LogoWinEnumerator : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, IEnumerator
+                {
+                    internal ReferenceExpression targetReference;
+                    
+                    internal MemberReferenceExpression memberReference;
+                    
+                    internal StringLiteralExpression logoPath;
+                    
+                    internal MethodInvocationExpression invocation;
+                    
+                    internal MacroStatement macro;
+                    
+                    internal Logo_winMacro owner;
+                    
+                    public LogoWinEnumerator(MacroStatement logo_win, Logo_winMacro self_)
+                    {
+                        macro = logo_win;
+                        owner = self_;
+                    }
+                    
+                    public override bool MoveNext()
+                    {
+                        switch (_state)
+                        {
+                            case 0:
+                            {
+                                if ((macro == null))
+                                {
+                                    throw new System.ArgumentNullException("logo_win");
+                                }
+                                owner.__macro = macro;
+                                invocation = new MethodInvocationExpression(LexicalInfo.Empty);
+                                memberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                                memberReference.Name = "enable";
+                                targetReference = new ReferenceExpression(LexicalInfo.Empty);
+                                targetReference.Name = "BossUI";
+                                memberReference.Target = targetReference;
+                                invocation.Target = memberReference;
+                                logoPath = new StringLiteralExpression(LexicalInfo.Empty);
+                                // This path is hard-coded; renaming that element in the scene
+                                // means changing it here too.
+                                logoPath.Value = "/Logowin";
+                                // The argument is a fresh string literal, so nothing from the
+                                // macro's own arguments reaches the call and any that are given
+                                // are ignored.
+                                invocation.Arguments = ExpressionCollection.FromArray(new Expression[] {logoPath});
+                                return Yield(2, invocation);
+                            }
+                            case 1:
+                            {
+                                return false;
+                            }
+                            default:
+                            {
+                                YieldDefault(1);
+                                return false;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        [Serializable]
+        public sealed partial class Logo_loseMacro : LexicalInfoPreservingGeneratorMacro
+        {
+            private MacroStatement __macro;
+            
+            private MacroStatement playerMacro;
+            
+            public Logo_loseMacro()
+            {
+            }
+            
+            public Logo_loseMacro(CompilerContext context) : 
+                    base(context)
+            {
+                if ((context == null))
+                {
+                    throw new System.ArgumentNullException("context");
+                }
+            }
+            
+            /// <summary>
+            /// Its generator only keeps the statement and this macro instance; what is emitted is
+            /// defined in the rest of the partial class.
+            /// </summary>
+            protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(MacroStatement logo_lose)
+            {
+                return new amh(logo_lose, this);
+            }
+            
+            protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(MacroStatement logo_lose)
+            {
+                throw new System.NotImplementedException("Boo installed version is older than the new macro syntax \'logo_lose\' is using. Read BOO-1077 for more info.");
+            }
+            
+            private MacroStatement PLAYER
+            {
+                get
+                {
+                    if ((playerMacro == null))
+                    {
+                        playerMacro = __macro.GetParentMacroByName("PLAYER");
+                    }
+                    return playerMacro;
+                }
+            }
+            
+            [Serializable]
+            internal sealed partial class amh : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+            {
+                internal MacroStatement irr;
+                
+                internal Logo_loseMacro irs;
+            }
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Collections;
+using System.Text;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+using LitJson;
+
+namespace SysaTra
+{
+	//AreaCheck
+	[Serializable]
+	public class APIRespAreaCheck : APIResponseBaseClass
+	{
+
+		private 	 JsonData	_resp;
+
+		public APIRespAreaCheck( JsonData resp )
+		{
+			// A null reply is rejected here, so the accessors can assume _resp is set.
+			if (resp == null) {
+				throw new AssertionFailedException("resp != null");
+			}
+			_resp = resp;
+		}
+
+
+		/// <summary>
+		/// The @ prefix is needed because checked is a C# keyword; the JSON key stays "checked".
+		/// </summary>
+		public bool @checked
+		{
+			get
+			{
+				bool ret = default(bool);
+				try {
+					// A missing or non-boolean "checked" reads as false.
+					ret = (bool)getJsonField( _resp, "checked" );
+				} catch (Exception) {
+				}
+				return ret;
+			}
+			set
+			{
+				_resp["checked"] = value;
+			}
+		}
+		public JsonData Json
+		{
+			get
+			{
+				return _resp;
+			}
+		}
+		public bool contains( System.String key )
+		{
+			IDictionary localDictionary = ((_resp as IDictionary));
+			return localDictionary.Contains(key);
+		}
+		public static JsonData getJsonField( JsonData d, System.String n )
+		{
+			JsonData ret = null;
+			if (((IDictionary)(d)).Contains(n)) {
+				ret = d[n];
+			}
+			else {
+				string msg = new StringBuilder("no key ").Append(n).Append(" found").ToString().ToString();
+				NetLogger.NetLog(msg);
+				UnityEngine.Debug.LogError(msg);
+				TestFlightSDK.Log(msg);
+				ret = null;
+			}
+			return ret;
+		}
+	}
+}

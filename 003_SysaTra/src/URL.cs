@@ -1,0 +1,84 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Url
+{
+    [NonSerialized]
+    protected static string DEV_SERVER = "dev-server.example";
+
+    [NonSerialized]
+    protected static string REL_SERVER = "web.example";
+
+    [NonSerialized]
+    public static string BASE_URI = "http://" + HOST_NAME;
+
+    [NonSerialized]
+    public static string BASE_WEB_SITE = BASE_URI + "/nmh_static/";
+
+    [NonSerialized]
+    public static string TOP_URI = BASE_WEB_SITE + "top.html";
+
+    [NonSerialized]
+    public static string HELP_URI = BASE_WEB_SITE + "help.html";
+
+    [NonSerialized]
+    public static int ASSET_BUNDLE_VERSION = 1;
+
+    [NonSerialized]
+    private static string _ASSET_BUNDLE_URL_IOS= "http://203.0.113.10/syretix/bundles/ios/";
+
+    [NonSerialized]
+    private static string _ASSET_BUNDLE_URL_ANDROID= "http://203.0.113.10/syretix/bundles/android/";
+
+    [NonSerialized]
+    public static string ASSET_BUNDLE_LOCAL_PATH = "Assets/ResourcesExt/bundles/";
+
+    [NonSerialized]
+    public static string ASSET_BUNDLE_SOURCE_DIR = "Assets/ResourcesExt/All";
+
+    public static string HOST_NAME
+    {
+        get
+        {
+            // Inside the editor this returns the development server. Every other run gets the
+            // release server.
+            return (!Application.isEditor) ? REL_SERVER : DEV_SERVER;
+        }
+    }
+
+    public static string ASSET_BUNDLE_URL_IOS
+    {
+        get
+        {
+            return _ASSET_BUNDLE_URL_IOS;
+        }
+        set
+        {
+            _ASSET_BUNDLE_URL_IOS = value;
+        }
+    }
+
+    public static string ASSET_BUNDLE_URL_ANDROID
+    {
+        get
+        {
+            return _ASSET_BUNDLE_URL_ANDROID;
+        }
+        set
+        {
+            _ASSET_BUNDLE_URL_ANDROID = value;
+        }
+    }
+
+    public static string AssetBundleBaseURL()
+    {
+        return ASSET_BUNDLE_URL_ANDROID;
+    }
+
+    public static string AssetBundleLocalPath()
+    {
+        // This gives "Assets/ResourcesExt/bundles/android/".
+        return ASSET_BUNDLE_LOCAL_PATH + "android/";
+    }
+}
