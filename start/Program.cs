@@ -1,0 +1,57 @@
+// The Unity player's part, and no more: loads the first scene (or the one that --scene names), runs frames,
+// and reads the device's input and screen as commands from stdin or --script FILE:
+//   tap NAME, press BUTTON, drag DX DY, wait SECONDS, show, quit
+using System;
+using System.IO;
+using System.Globalization;
+using UnityEngine;
+
+static class Program
+{
+	static int Main(string[] args)
+	{
+		string scene = "s_startup", script = null;
+		for (int i = 0; i + 1 < args.Length; i++)
+		{
+			if (args[i] == "--scene") scene = args[++i];
+			else if (args[i] == "--script") script = args[++i];
+		}
+		System.Reflection.Assembly.Load("Game");
+		EngineHost.SceneLoader = LoadScene;
+		Application.LoadLevel(scene);
+		EngineHost.Frame();
+		EngineHost.Frame();
+
+		TextReader input = script != null ? new StreamReader(script) : Console.In;
+		string line;
+		while (!EngineHost.QuitRequested && (line = input.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) continue;
+			string rest = line.Trim().Substring(words[0].Length).Trim();
+			switch (words[0])
+			{
+				case "tap":
+					if (!EngineHost.Tap(rest)) Console.WriteLine("no active object " + rest);
+					break;
+				case "press": EngineHost.Press(rest); break;
+				case "drag": EngineHost.Drag(Number(words[1]), Number(words[2])); break;
+				case "wait": EngineHost.RunSeconds(Number(rest)); break;
+				case "show": Console.Write(EngineHost.Show()); break;
+				case "quit": return 0;
+				default: Console.WriteLine("unknown command: " + words[0]); break;
+			}
+		}
+		return 0;
+	}
+
+	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
+
+	// A scene's contents: the behaviour class that the scene's name names, on an object of its own.
+	static void LoadScene(string name)
+	{
+		Type behaviour = EngineHost.FindBehaviour(name);
+		if (behaviour != null) EngineHost.Place(behaviour);
+		else Console.WriteLine("no scene " + name);
+	}
+}

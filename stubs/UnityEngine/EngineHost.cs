@@ -1,0 +1,88 @@
+// The host's side of the engine stand-in, for the start program and the tests: the scene hook, frames,
+// the device's input (tap, press, drag) and the screen (the active tree, printed).
+using System;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		// Called with a scene's name when Application.LoadLevel(Additive) loads it: the host places its contents.
+		public static Action<string> SceneLoader { get { return Engine.sceneHook; } set { Engine.sceneHook = value; } }
+		public static bool QuitRequested { get { return Engine.quit; } }
+		public static string[] Errors { get { return Engine.errors.ToArray(); } }
+
+		// Empties the scene and starts time again, as a new run of the player.
+		public static void Reset()
+		{
+			foreach (GameObject g in Engine.sceneObjects.ToArray()) Engine.DestroyNow(g);
+			Engine.pendingDestroys.Clear();
+			Engine.pendingLevels.Clear();
+			Engine.errors.Clear();
+			Engine.gui.Clear();
+			Engine.quit = false;
+			Time.timeScale = 1f;
+			Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0f;
+			Time.frameCount = 0;
+			Input.mouseHeld = false;
+			Application.loadedLevelName = "";
+		}
+
+		public static void Frame() { Engine.Frame(); }
+		public static void RunFrames(int frames) { for (int i = 0; i < frames && !Engine.quit; i++) Engine.Frame(); }
+		// Frames for this many seconds of the device's clock.
+		public static void RunSeconds(float seconds) { RunFrames((int)Math.Ceiling(seconds / Time.step - 1e-3)); }
+		public static bool RunUntil(Func<bool> condition, int maxFrames)
+		{
+			for (int i = 0; i < maxFrames && !Engine.quit; i++)
+			{
+				if (condition()) return true;
+				Engine.Frame();
+			}
+			return condition();
+		}
+
+		// A scene object that isn't here, holding this behaviour: its serialized object fields get blanks.
+		public static GameObject Place(Type behaviour)
+		{
+			GameObject g = new GameObject(behaviour.Name) { isPlaceholder = true };
+			g.AddComponent(behaviour);
+			return g;
+		}
+		public static Type FindBehaviour(string className) { return Engine.FindType(className); }
+
+		// A button (Fire1, Fire2, Fire3...) pressed for one frame.
+		public static void Press(string button)
+		{
+			Input.down.Add(button);
+			Input.held.Add(button);
+			Engine.Frame();
+		}
+		// The mouse pressed, moved by dx, dy pixels in one frame, and released on the next.
+		public static void Drag(float dx, float dy)
+		{
+			Input.mouseDown = Input.mouseHeld = true;
+			Input.mouseDelta = new Vector2(dx, dy);
+			Engine.Frame();
+			Input.mouseHeld = false;
+			Input.mouseUp = true;
+			Engine.Frame();
+		}
+		// A tap on the active object of that name or path: the mouse pressed on it for a frame and released.
+		public static bool Tap(string nameOrPath)
+		{
+			GameObject target = GameObject.Find(nameOrPath);
+			if (target == null) return false;
+			Input.tapped = target;
+			Input.mouseDown = Input.mouseHeld = true;
+			Engine.Frame();
+			Input.mouseHeld = false;
+			Input.mouseUp = true;
+			Engine.Frame();
+			Input.tapped = null;
+			return true;
+		}
+
+		public static string Show() { return Engine.Show(); }
+	}
+}
