@@ -6,7 +6,7 @@ public class AnimationHook : NMHBehaviour
 {
 	// for use Unity events
 	
-	protected byl		handler = null;
+	protected System.Action		handler = null;
 
 	public AnimationHook()
 
@@ -21,7 +21,7 @@ public class AnimationHook : NMHBehaviour
 	//
 	// handler 初期化
 	//
-	public void init(byl handler)
+	public void init(System.Action handler)
 	{
 		this.handler = handler;
 	}

@@ -4,9 +4,17 @@ using System;
 
 using Boo.Lang;
 using UnityEngine;
+using LitJson;
 
-[System.Serializable]
 public partial class AssetBundleMaster : MasterDataWithID {
+    
+    /// <summary>
+    /// The closure the generator reads: kay is the JSON array whose elements become the names.
+    /// </summary>
+    [System.Serializable()]
+    internal class aqs {
+        internal JsonData kay;
+    }
     
     /// <summary>
     /// Lazily yields owner.kay[i].ToString() for each index of owner.kay, so each name is built

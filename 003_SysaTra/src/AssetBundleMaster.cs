@@ -7,7 +7,7 @@ using LitJson;
 //
 /////
 [System.Serializable]
-public class AssetBundleMaster : MasterDataWithID
+public partial class AssetBundleMaster : MasterDataWithID
 {
     private string[] _init_b_list;
     private string[] _tuto_b_list;

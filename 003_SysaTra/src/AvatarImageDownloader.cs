@@ -37,7 +37,7 @@ public class AvatarImageDownloader : NMHBehaviour
 	}
 
 	#region public functions
-	static public void Request(string url, object @params, bzh handler)
+	static public void Request(string url, object @params, System.Action<UIAtlas, object> handler)
 	{
 		AvatarImageDownloader loader = Instance();
 
@@ -169,11 +169,11 @@ public class AvatarImageDownloader : NMHBehaviour
 
 		public int id;
 		public string url;
-		public bzh  handler;
+		public System.Action<UIAtlas, object>  handler;
 		public object @params;
 		public WWW www = null;
 
-		public Req(string url, object @params, bzh handler)
+		public Req(string url, object @params, System.Action<UIAtlas, object> handler)
 		{
 			// Ids come from a shared counter, and Equals compares only ids, so Remove on the
 			// processing list finds this exact request.
@@ -222,7 +222,7 @@ public class AvatarImageDownloader : NMHBehaviour
 		}
 	}
 
-	private void request(string url, object _params, bzh handler)
+	private void request(string url, object _params, System.Action<UIAtlas, object> handler)
 	{
 		Req req = new Req(url, _params, handler);
 

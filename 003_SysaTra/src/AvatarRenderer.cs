@@ -163,7 +163,7 @@ public class AvatarRenderer : NMHBehaviour
 	Camera createCamera(string[] layer, bool withLight, Color lightColor)
 	{
 		GameObject ngo = new GameObject("<avatar camera>");
-		AddChild(gameObject, ngo);
+		gameObject.AddChild(ngo);
 
 		Camera c = ngo.SetComponent<Camera>();
 		c.clearFlags = CameraClearFlags.Color ;

@@ -128,12 +128,12 @@ public class BonusPoint : NMHBehaviour
 			}
 			// The row index travels as the button parameter and is unboxed in the handler, so each
 			// button knows its row without capturing the loop variable.
-			manipulator._incButton.set(i, new CompilerGenerated.byy((object param) =>
+			manipulator._incButton.set(i, new System.Action<object>((object param) =>
 			{
 				this.addPoint(RuntimeServices.UnboxInt32(param), 1);
 				SoundTable.play_statusUp();
 			}));
-			manipulator._decButton.set(i, new CompilerGenerated.byy((object param) =>
+			manipulator._decButton.set(i, new System.Action<object>((object param) =>
 			{
 				this.addPoint(RuntimeServices.UnboxInt32(param), -1);
 				SoundTable.play_statusDown();
@@ -141,7 +141,7 @@ public class BonusPoint : NMHBehaviour
 		}
 		// Reset hands every allocated point back to the pool, e.g. total 5 with bonus {2,0,3}
 		// becomes total 10 with bonus {0,0,0}.
-		this._reset.set(null, CompilerGenerated.bzu.Adapt(new CompilerGenerated.byl(() =>
+		this._reset.set(null, CompilerGenerated.bzu.Adapt(new System.Action(() =>
 		{
 			for (int k = 0; k < this._bonus.Length; k++)
 			{
@@ -152,7 +152,7 @@ public class BonusPoint : NMHBehaviour
 			SoundTable.play_statusReset();
 		})));
 		bool applied = false;
-		this._apply.set(null, CompilerGenerated.bzu.Adapt(new CompilerGenerated.byl(() =>
+		this._apply.set(null, CompilerGenerated.bzu.Adapt(new System.Action(() =>
 		{
 			SoundTable.play_statusComplete();
 			applied = true;
@@ -172,7 +172,7 @@ public class BonusPoint : NMHBehaviour
 			args.ap_max = this._bonus[0];
 			args.fp_max = this._bonus[1];
 			args.dp_max = this._bonus[2];
-			CompilerGenerated.bzf onSuccess = new CompilerGenerated.bzf((SyretixApiResponse respbody) =>
+			System.Action<SyretixApiResponse> onSuccess = new System.Action<SyretixApiResponse>((SyretixApiResponse respbody) =>
 			{
 				SysaTra.APIRespAssignStatus response = new SysaTra.APIRespAssignStatus(respbody.result);
 				int status = respbody.status;
@@ -245,7 +245,7 @@ public class BonusPoint : NMHBehaviour
 				}
 				finished = true;
 			});
-			CompilerGenerated.byv onError = new CompilerGenerated.byv((OsaError errcode) =>
+			System.Action<OsaError> onError = new System.Action<OsaError>((OsaError errcode) =>
 			{
 				PopupBoard.CommunicationError(errcode, "my_room");
 				finished = true;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using NMHBoo;
 using Boo.Lang;
 using Boo.Lang.Runtime;
-using NMH;
 using System.Collections;
 using LitJson;
 
@@ -69,7 +67,7 @@ public class BossResultWin : NMHBehaviour {
 			if( expAdd  > 0 ) popup.AddText( "EXP:+" + expAdd + "(" + prevExp + "→" + exp + ")" );
 			if( goldAdd > 0 ) popup.AddText( "LB$:+" + goldAdd + "(" + prevGold + "→" + gold + ")" );
 
-			popup.SetButton( 0, "OK", OnPressed );
+			popup.SetButton( 0, "OK", CompilerGenerated.bzu.Adapt(OnPressed) );
         }
 
 		yield return null;

@@ -427,8 +427,9 @@ public class CharModel : NMHMotionChar, ICharModel
 		// those slots is skipped and never overrides them. An armour entry that maps to any other
 		// slot overwrites that slot, and a later entry wins over an earlier one. Non-armour
 		// positions are skipped.
-		foreach (EquipMaster e in eqids)
+		foreach (int eqid in eqids)
 		{
+			EquipMaster e = MasterDB.getEquipMaster(((uint)(eqid)));
 			if ((EnumsModule.isArmorType(((EquipmentType)((int)(e.position)))) == false))
 			{
 				continue;

@@ -88,7 +88,7 @@ public class CollectionRetriever : EmptyRetriever
 			bool apiend2 = false;
 			SyretixCollectionListGetApiArgs syretixCollectionListGetApiArgs = new SyretixCollectionListGetApiArgs();
 			syretixCollectionListGetApiArgs.user_id = user_id;
-			SyretixApi.Response onOK = delegate(SyretixApiResponse respbody)
+			System.Action<SyretixApiResponse> onOK = delegate(SyretixApiResponse respbody)
 			{
 				SysaTra.APIRespCollectionListGet aPIRespCollectionListGet = new SysaTra.APIRespCollectionListGet(respbody.result);
 				SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
@@ -156,7 +156,7 @@ public class CollectionRetriever : EmptyRetriever
 				}
 				apiend = true;
 			};
-			SyretixApi.CommErrHandler onNG = delegate(OsaError errcode)
+			System.Action<OsaError> onNG = delegate(OsaError errcode)
 			{
 				PopupBoard.CommunicationError(errcode, "my_room");
 				apiend = true;
@@ -217,7 +217,7 @@ public class CollectionRetriever : EmptyRetriever
 
 	public override  WindowChild.CType itemType(object data)
 	{
-		return (mode != Mode.series) ? WindowChild.CType.COLLECTION_ITEM : WindowChild.CType.COLLECTION_SERIES;
+		return (mode != Mode.series) ? WindowChild.CType.ITEM : WindowChild.CType.SERIES;
 	}
 
 	public override  void setItem(WindowChild item, object data)

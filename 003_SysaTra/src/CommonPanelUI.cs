@@ -385,6 +385,12 @@ public class CommonPanelUI : NMHBehaviour
         }
         return ret;
     }
+
+    // The T on the object that getObject finds (throws like getObject when the object is missing).
+    public static T getComponent<T>(string name) where T : Component
+    {
+        return getObject(name).GetComponent<T>();
+    }
     
     /// <summary>
     /// The root is activated first so that GameObject.Find, which skips inactive objects, can reach
@@ -417,7 +423,7 @@ public class CommonPanelUI : NMHBehaviour
                 CommonPanelUI self__ = (CommonPanelUI)this;
                 self__.closeWebView();
             }))));
-            tmp3_.GetComponent<UIMessageSender>().SetHandler(CompilerGenerated.bzt.Adapt(new CompilerGenerated.byl(tmp4_)));
+            tmp3_.GetComponent<UIMessageSender>().SetHandler(CompilerGenerated.bzt.Adapt(new System.Action(tmp4_)));
         }
         // The close button and panel stay hidden until enable() or openWebView.
         self_.closeButton.SetActiveRecursively((bool)(false));
@@ -431,7 +437,7 @@ public class CommonPanelUI : NMHBehaviour
     public void Start()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_._helpButton.SetHandler(CompilerGenerated.bzt.Adapt(new CompilerGenerated.byl(()=>
+        self_._helpButton.SetHandler(CompilerGenerated.bzt.Adapt(new System.Action(()=>
         {
             CommonPanelUI self__ = (CommonPanelUI)this;
             // Opens help only if no web view exists and no tutorial is running; closing destroys
@@ -511,7 +517,7 @@ public class CommonPanelUI : NMHBehaviour
     /// Ignored while the panel is disabled or when idx is outside 0..BOTTOM_ICON_NUM-1; enable()
     /// clears earlier handlers before e is added.
     /// </summary>
-    public void EnableBottomIcon(int idx, string spritename, string desciption, CompilerGenerated.byl e)
+    public void EnableBottomIcon(int idx, string spritename, string desciption, System.Action e)
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
         if (!(self_.activated))
@@ -525,7 +531,7 @@ public class CommonPanelUI : NMHBehaviour
         CommonPanelUI.Icon i = (CommonPanelUI.Icon)(self_.bottomIcons[idx]);
         i.enable();
         i.sprite.spriteName = (string)(spritename);
-        i.sound = SoundTable.qgj();
+        i.sound = SoundTable.clip_bottomIcon(); // the bottom icon sound (obfuscated getter qgj)
         i.addHandler(CompilerGenerated.bzu.Adapt(e));
         i.text.text = (string)(desciption);
         // The new mark is shown only on the icon whose sprite is "icon_smaho", following

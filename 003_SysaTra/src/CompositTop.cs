@@ -1,14 +1,14 @@
 using UnityEngine;
 
 [System.Serializable]
-public class CompositTop : BRARITIXBehaviour {
+public class CompositTop : NMHBehaviour {
 	
 	public Transform 			メイン装備表示位置					   ;
 	public WindowRoot			サブ装備表示ウィンドウ				   ;
-	public BRARITIXLabel				タイトルテキスト					   ;
-	public BRARITIXLabel				サブタイトルテキスト				   ;
-	public BRARITIXLabel				サブ装備タイトルテキスト				;
-	public BRARITIXLabel				サブ装備さぶタイトルテキスト			   ;
+	public NMHLabel				タイトルテキスト					   ;
+	public NMHLabel				サブタイトルテキスト				   ;
+	public NMHLabel				サブ装備タイトルテキスト				;
+	public NMHLabel				サブ装備さぶタイトルテキスト			   ;
 	public WindowChild.Button	合成ボタン							;
 	
 	
@@ -55,10 +55,10 @@ public class CompositTop : BRARITIXBehaviour {
 	/// </summary>
 	public Transform 			MainItemPos						{ get { return メイン装備表示位置;					} }
 	public WindowRoot			SubWindow						{ get { return サブ装備表示ウィンドウ;				} }
-	public BRARITIXLabel				Title							{ get { return タイトルテキスト;						} }
-	public BRARITIXLabel				Subtitle						{ get { return サブタイトルテキスト;					} }
-	public BRARITIXLabel				SubWindowTitle					{ get { return サブ装備タイトルテキスト;				} }
-	public BRARITIXLabel				SubWindowSubTitle				{ get { return サブ装備さぶタイトルテキスト;			} }
+	public NMHLabel				Title							{ get { return タイトルテキスト;						} }
+	public NMHLabel				Subtitle						{ get { return サブタイトルテキスト;					} }
+	public NMHLabel				SubWindowTitle					{ get { return サブ装備タイトルテキスト;				} }
+	public NMHLabel				SubWindowSubTitle				{ get { return サブ装備さぶタイトルテキスト;			} }
 	public WindowChild.Button	CompositButton					{ get { return 合成ボタン;							} }
 
 		

@@ -6,32 +6,30 @@ using System.Collections;
 using System;
 using Boo.Lang;
 
-[System.Serializable]
 public partial class CostTable : NMHBehaviour {
 
     /// <summary>
-    /// Yields every equipment in owner.kqf whose position equals owner.kqe, in list order; none
+    /// Yields every equipment in owner.alleqs whose position equals owner.type, in list order; none
     /// match gives an empty sequence.
     /// </summary>
-    [System.Serializable()]
-    internal sealed class EquipmentAtPositionGenerator : Boo.Lang.GenericGenerator<SysaTra.APIRespEquipment> {
+    internal sealed partial class EquipmentsOfType : Boo.Lang.GenericGenerator<SysaTra.APIRespEquipment> {
         
         [System.Serializable()]
         internal class Enumerator : System.IDisposable, System.Collections.Generic.IEnumerator<SysaTra.APIRespEquipment>, System.ICloneable {
             
-            private CostTable.auh owner;
+            private CostTable.EquipmentQuery owner;
             private IEnumerator<SysaTra.APIRespEquipment> equipmentEnumerator;
             private SysaTra.APIRespEquipment element;
             
-            public Enumerator(CostTable.auh owner) {
+            public Enumerator(CostTable.EquipmentQuery owner) {
                 this.owner = owner;
                 this.Reset();
             }
             
             public virtual void Reset() {
-                // A null kqf throws here, in the constructor, since Reset runs during
+                // A null alleqs throws here, in the constructor, since Reset runs during
                 // construction.
-                equipmentEnumerator = ((IEnumerable<SysaTra.APIRespEquipment>)(owner.kqf)).GetEnumerator();
+                equipmentEnumerator = ((IEnumerable<SysaTra.APIRespEquipment>)(owner.alleqs)).GetEnumerator();
             }
             
             object System.Collections.IEnumerator.Current {
@@ -49,9 +47,9 @@ public partial class CostTable : NMHBehaviour {
             public virtual bool MoveNext() {
                 while (equipmentEnumerator.MoveNext()) {
                     var e = equipmentEnumerator.Current;
-                    // kqe is read again on each comparison, so changing it mid-walk changes which
+                    // type is read again on each comparison, so changing it mid-walk changes which
                     // later items match.
-                    if (e.position == (int)owner.kqe) {
+                    if (e.position == (int)owner.type) {
                         element = e;
                         return true;
                     }
@@ -68,12 +66,6 @@ public partial class CostTable : NMHBehaviour {
             public virtual void Dispose() {
                 ((System.IDisposable)(equipmentEnumerator)).Dispose();
             }
-        }
-        
-        internal CostTable.auh owner;
-        
-        public override IEnumerator<SysaTra.APIRespEquipment> GetEnumerator() {
-            return new Enumerator(owner);
         }
     }
 }

@@ -41,7 +41,7 @@ public class DialogController : MonoBehaviour
     public void DisableDialog()
     {
         dialogClose = true;
-        BRARITIXBehaviour.disableGameObject(dialog);
+        NMHBehaviour.disableGameObject(dialog);
     }
     
     public void OnDialogPressed()
@@ -90,7 +90,7 @@ public class DialogController : MonoBehaviour
 
         if ( dialog != null )
         {
-            BRARITIXBehaviour.enableGameObject( dialog );
+            NMHBehaviour.enableGameObject( dialog );
             dialog.SendMessage("Play",true);
 
             // Sets the dialog's scale to x 0.5 and y 0.2 right after "Play" is sent with true.
@@ -116,7 +116,7 @@ public class DialogController : MonoBehaviour
     {
         if(dialogClose)
         {
-            BRARITIXBehaviour.disableGameObject(dialog);
+            NMHBehaviour.disableGameObject(dialog);
 			if(!string.IsNullOrEmpty(callOnClosed))
 				SendMessageUpwards(callOnClosed);
 		}

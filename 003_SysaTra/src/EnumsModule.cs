@@ -8,11 +8,11 @@ public static class EnumsModule
 			// NONE and DUMMY are the only types treated as invalid here.
 			return e==EquipmentType.NONE || e==EquipmentType.DUMMY;
 		}
-		static public bool isWeaponType(EquipmentType e)
+		static public bool isWeaponType(this EquipmentType e)
 		{
 			return (e==EquipmentType.WEAPON_ASSASSIN || e==EquipmentType.WEAPON_HITMAN || e== EquipmentType.WEAPON_GRAPPLER);
 		}
-		static public bool isArmorType(EquipmentType e)
+		static public bool isArmorType(this EquipmentType e)
 		{
 			return e== EquipmentType.ARMOR_OUTER || e== EquipmentType.ARMOR_PANTS
 				|| e==EquipmentType.ARMOR_INNER || e==EquipmentType.ARMOR_ACCESSORY
@@ -84,7 +84,7 @@ public static class EnumsModule
 		/// Display labels. Unlisted types, including NONE and DUMMY, give "???" instead of
 		/// throwing, so this is usable on any value.
 		/// </summary>
-		[Boo.Lang.Extension] static public string ReadableString(EquipmentType type)
+		[Boo.Lang.Extension] static public string ReadableString(this EquipmentType type)
 		{
 				switch (type) {
 				case EquipmentType.WEAPON_ASSASSIN:
@@ -110,10 +110,16 @@ public static class EnumsModule
 						return "???";
 				}			
 		}
+		// The Japanese name of a type, as WeaponTitle builds its titles with; the same labels as
+		// ReadableString.
+		[Boo.Lang.Extension] static public string ToJapanese(this EquipmentType type)
+		{
+				return ReadableString(type);
+		}
 		/// <summary>
 		/// Unlike the mapping methods above, an unknown style gives "???" rather than an exception.
 		/// </summary>
-		[Boo.Lang.Extension] static public string ReadableString(Style style)
+		[Boo.Lang.Extension] static public string ReadableString(this Style style)
 		{
 				switch (style) {
 				case Style.ASSASSIN:

@@ -6,8 +6,18 @@ using System;
 using System.Collections.Generic;
 using Boo.Lang;
 
-[System.Serializable]
 public partial class EquipTop : NMHBehaviour {
+    
+    /// <summary>
+    /// The closure the generators read: kbe holds the weapon slot types, kbf the armour slot types,
+    /// and kbg the equipment the totals are taken from.
+    /// </summary>
+    [System.Serializable()]
+    internal class aqu {
+        internal IEnumerable<int> kbe;
+        internal IEnumerable<int> kbf;
+        internal APIRespEquipment[] kbg;
+    }
     
     /// <summary>
     /// Yields totalAttack for each slot type in owner.kbe, one value per entry, in kbe order; a

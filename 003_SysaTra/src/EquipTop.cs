@@ -3,59 +3,59 @@ using System.Linq;
 using SysaTra;
 
 [System.Serializable]
-public class EquipTop : BRARITIXBehaviour
+public partial class EquipTop : NMHBehaviour
 {
 	public bool		でバッグテスト				  ;
-	public BRARITIXLabel	総武器攻撃力表示				 ;
-	public BRARITIXLabel	総武器コスト表示				 ;
-	public BRARITIXLabel	総防具防御力表示				 ;
-	public BRARITIXLabel	総防具コスト表示				 ;
+	public NMHLabel	総武器攻撃力表示				 ;
+	public NMHLabel	総武器コスト表示				 ;
+	public NMHLabel	総防具防御力表示				 ;
+	public NMHLabel	総防具コスト表示				 ;
 	public WindowChild.Button[]	武器ボタン		  ;
 	public WindowChild.Button	武器自動装備ボタン	  ;
-	public BRARITIXLabel[]	各武器攻撃力表示			  ;
-	public BRARITIXLabel[]	各武器防御力表示			  ;
-	public BRARITIXLabel[]	各武器POW表示				  ;
-	public BRARITIXLabel[]	各武器コスト表示				;
-	public BRARITIXLabel[]	各武器装備数表示				;
+	public NMHLabel[]	各武器攻撃力表示			  ;
+	public NMHLabel[]	各武器防御力表示			  ;
+	public NMHLabel[]	各武器POW表示				  ;
+	public NMHLabel[]	各武器コスト表示				;
+	public NMHLabel[]	各武器装備数表示				;
 	public WindowChild.Button[]	防具ボタン		  ;
 	public WindowChild.Button	防具自動装備ボタン	  ;
-	public BRARITIXLabel[]	各防具防御力表示			  ;
-	public BRARITIXLabel[]	各防具コスト表示				;
-	public BRARITIXLabel[]	各防具装備数表示				;
+	public NMHLabel[]	各防具防御力表示			  ;
+	public NMHLabel[]	各防具コスト表示				;
+	public NMHLabel[]	各防具装備数表示				;
 
 	public bool				_debug
 		{ get { return でバッグテスト; } }
-	public BRARITIXLabel			_weaponTotalAttack
+	public NMHLabel			_weaponTotalAttack
 		{ get { return 総武器攻撃力表示; } }
-	public BRARITIXLabel			_weaponTotalCost
+	public NMHLabel			_weaponTotalCost
 		{ get { return 総武器コスト表示; } }
-	public BRARITIXLabel			_armorTotalDefence
+	public NMHLabel			_armorTotalDefence
 		{ get { return 総防具防御力表示; } }
-	public BRARITIXLabel			_armorTotalCost
+	public NMHLabel			_armorTotalCost
 		{ get { return 総防具コスト表示; } }
 	public WindowChild.Button[]
 		_weaponButton { get { return 武器ボタン; } }
 	public WindowChild.Button
 		_weaponAutoButton { get { return 武器自動装備ボタン; } }
-	public BRARITIXLabel[]
+	public NMHLabel[]
 		_weaponAttack { get { return 各武器攻撃力表示; } }
-	public BRARITIXLabel[]
+	public NMHLabel[]
 		_weaponDefence { get { return 各武器防御力表示; } }
-	public BRARITIXLabel[]
+	public NMHLabel[]
 		_weaponPow { get { return 各武器POW表示; } }
-	public BRARITIXLabel[]
+	public NMHLabel[]
 		_weaponCost { get { return 各武器コスト表示; } }
-	public BRARITIXLabel[]
+	public NMHLabel[]
 		_weaponNum { get { return 各武器装備数表示; } }
 	public WindowChild.Button[]
 		_armorButton { get { return 防具ボタン; } }
 	public WindowChild.Button
 		_armorAutoButton { get { return 防具自動装備ボタン; } }
-	public BRARITIXLabel[]
+	public NMHLabel[]
 		_armorDefence { get { return 各防具防御力表示; } }
-	public BRARITIXLabel[]
+	public NMHLabel[]
 		_armorCost { get { return 各防具コスト表示; } }
-	public BRARITIXLabel[]
+	public NMHLabel[]
 		_armorNum { get { return 各防具装備数表示; } }
 	
 	/// <summary>
@@ -82,17 +82,17 @@ public class EquipTop : BRARITIXBehaviour
 		// assigned.
 		var bbs = _weaponButton.Concat(new[]{ _weaponAutoButton }).Concat(_armorButton).Concat(new[]{ _armorAutoButton }).ToArray();
 		for(int i = 0; i < bbs.Length; i++)
-			bbs[i].set(null,() => {});
+			bbs[i].set(null,_ => {});
 	}
 	
 	public void setWeaponAutoButton(Action handler)
 	{
-		_weaponAutoButton.set(handler);
+		_weaponAutoButton.set(CompilerGenerated.bzu.Adapt(handler));
 	}
 	
 	public void setArmorAutoButton(Action handler)
 	{
-		_armorAutoButton.set(handler);
+		_armorAutoButton.set(CompilerGenerated.bzu.Adapt(handler));
 	}
 	
 	/// <summary>

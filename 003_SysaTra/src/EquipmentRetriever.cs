@@ -63,7 +63,7 @@ public class EquipmentRetriever : EquipmentRetrieverBase
 		syretixEquipListApiArgs.sort = (int)aPIEquipSort;
 		syretixEquipListApiArgs.excludes = _excludeIDs;
 		syretixEquipListApiArgs.lvmax_filter = (int)_lvMaxFilter;
-		SyretixApi.Response onOK = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> onOK = delegate(SyretixApiResponse respbody)
 		{
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
 			if (status == SyretixApiResponse.Status.OK)
@@ -130,7 +130,7 @@ public class EquipmentRetriever : EquipmentRetrieverBase
 			}
 			responded = true;
 		};
-		SyretixApi.CommErrHandler onNG = delegate(OsaError errcode)
+		System.Action<OsaError> onNG = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			responded = true;

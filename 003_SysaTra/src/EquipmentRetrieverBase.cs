@@ -146,9 +146,9 @@ public class EquipmentRetrieverBase : EmptyRetriever
 	public override  WindowChild.CType itemType(object data)
 	{
 		SysaTra.APIRespEquipment aPIRespEquipment = data as SysaTra.APIRespEquipment;
-		// An item whose position is 9 is drawn as a super art; anything else, null included, uses
-		// the weapon row.
-		return (aPIRespEquipment == null || aPIRespEquipment.position != 9) ? WindowChild.CType.WEAPON_LIST_ITEM : WindowChild.CType.SUPER_ARTS_LIST_ITEM;
+		// An item whose position is 9 (a super art) is drawn in the text item row; anything else,
+		// null included, uses the equipment row.
+		return (aPIRespEquipment == null || aPIRespEquipment.position != 9) ? WindowChild.CType.EQUIP : WindowChild.CType.ITEM;
 	}
 
 	public override  void setItem(WindowChild c, object data)

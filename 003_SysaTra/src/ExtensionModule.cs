@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public static class ExtensionModule
 {
-        [Boo.Lang.Extension]static public void SetParent(GameObject child, GameObject parent)
+        [Boo.Lang.Extension]static public void SetParent(this GameObject child, GameObject parent)
         {
                 if (child==null) {
                         throw new System.Exception("SetParent( child=null )");
@@ -16,7 +16,7 @@ public static class ExtensionModule
 		        child.transform.parent = parent.transform;
         }
 
-        [Boo.Lang.Extension]static public void AddChild(GameObject parent, GameObject child)
+        [Boo.Lang.Extension]static public void AddChild(this GameObject parent, GameObject child)
         {
                 if (child==null) {
                         throw new System.Exception("AddChild( child=null )");
@@ -29,7 +29,7 @@ public static class ExtensionModule
 
 
 
-        [Boo.Lang.Extension]static public GameObject GetParent(GameObject obj)
+        [Boo.Lang.Extension]static public GameObject GetParent(this GameObject obj)
         {
                 if (obj!=null)
                         return obj.transform.parent.gameObject;
@@ -40,7 +40,7 @@ public static class ExtensionModule
         /// This is an iterator, so the null check and the child count run only when enumeration
         /// starts, not at the call. The count is read once at that point.
         /// </summary>
-        [Boo.Lang.Extension]static public IEnumerable<GameObject> Children(GameObject parent)
+        [Boo.Lang.Extension]static public IEnumerable<GameObject> Children(this GameObject parent)
         {
                 if (parent==null) {
                         throw new System.Exception("Children( parent=null )");
@@ -56,7 +56,7 @@ public static class ExtensionModule
         /// FindInDescendants to search deeper.
         /// </summary>
         [Boo.Lang.Extension]
-        static public GameObject FindByName(GameObject o, string n)
+        static public GameObject FindByName(this GameObject o, string n)
         {
                 if (o==null) throw new System.Exception("null is passed to FindByName");
                 Transform tr = o.transform;
@@ -71,7 +71,7 @@ public static class ExtensionModule
         }
         
         [Boo.Lang.Extension]
-        static public T FindComponentByObjName<T>(GameObject o, string objname) where T : Component
+        static public T FindComponentByObjName<T>(this GameObject o, string objname) where T : Component
         {
             GameObject child = FindByName(o, objname);
             T com = child.GetComponent<T>();
@@ -80,7 +80,18 @@ public static class ExtensionModule
             return com;
         }
 
-        [Boo.Lang.Extension]static public GameObject FindByNameNoErr(GameObject o, string n)
+        /// <summary>
+        /// Like FindComponentByObjName, but a missing child or component gives null, as the
+        /// callers check.
+        /// </summary>
+        [Boo.Lang.Extension]
+        static public T FindComponentByName<T>(this GameObject o, string objname) where T : Component
+        {
+            GameObject child = FindByNameNoErr(o, objname);
+            return child != null ? child.GetComponent<T>() : null;
+        }
+
+        [Boo.Lang.Extension]static public GameObject FindByNameNoErr(this GameObject o, string n)
         {
                 if (o==null)
                         return null;
@@ -94,7 +105,7 @@ public static class ExtensionModule
         }
         
         [Boo.Lang.Extension]
-        static public T FindComponent<T>(GameObject obj) where T:Component
+        static public T FindComponent<T>(this GameObject obj) where T:Component
         {
             T com = obj.GetComponent<T>();
             if (com == null)
@@ -104,7 +115,7 @@ public static class ExtensionModule
 
 
         [Boo.Lang.Extension]
-        static public int Height(UIRoot o)
+        static public int Height(this UIRoot o)
         {
                 // Uses the live screen height in automatic mode, else the configured height. The
                 // result is never below 2.
@@ -112,25 +123,25 @@ public static class ExtensionModule
         }
 
         [Boo.Lang.Extension]
-        static public void SetLocalPosition(GameObject o, float x, float y, float z)
+        static public void SetLocalPosition(this GameObject o, float x, float y, float z)
         {
                 if (o!=null)
                         o.transform.localPosition = new Vector3(x, y, z);
         }
         [Boo.Lang.Extension]
-        static public void SetLocalPosition(GameObject o, Vector3 pos)
+        static public void SetLocalPosition(this GameObject o, Vector3 pos)
         {
                 if (o!=null)
                         o.transform.localPosition = pos;
         }
         [Boo.Lang.Extension]
-        static public void SetLocalScale(GameObject o, Vector3 pos)
+        static public void SetLocalScale(this GameObject o, Vector3 pos)
         {
                 if (o!=null)
                         o.transform.localScale = pos;
         }
         [Boo.Lang.Extension]
-        static public void SetLocalScale(GameObject o, float x, float y, float z)
+        static public void SetLocalScale(this GameObject o, float x, float y, float z)
         {
                 if (o!=null)
                         o.transform.localScale = new Vector3(x, y, z);
@@ -138,7 +149,7 @@ public static class ExtensionModule
 
 
         [Boo.Lang.Extension]
-        static public void SetLocalRotation(GameObject o, Quaternion rot)
+        static public void SetLocalRotation(this GameObject o, Quaternion rot)
         {
                 if (o!=null)
                         o.transform.localRotation = rot;
@@ -146,31 +157,31 @@ public static class ExtensionModule
 
 
         [Boo.Lang.Extension]
-        static public Vector3 LocalScale(GameObject o)
+        static public Vector3 LocalScale(this GameObject o)
         {
                 return o.transform.localScale;
         }
 
         [Boo.Lang.Extension]
-        static public Vector3 LocalPosition(GameObject o)
+        static public Vector3 LocalPosition(this GameObject o)
         {
                 return o.transform.localPosition;
         }
 
         [Boo.Lang.Extension]
-        static public Vector3 Position(GameObject o)
+        static public Vector3 Position(this GameObject o)
         {
                 return o.transform.position;
         }
 
 
         [Boo.Lang.Extension]
-        static public void SetPosition(GameObject o,Vector3 pos)
+        static public void SetPosition(this GameObject o,Vector3 pos)
         {
                 o.transform.position = pos;
         }
         [Boo.Lang.Extension]
-        static public void SetPosition(GameObject o,float x,float y,float z)
+        static public void SetPosition(this GameObject o,float x,float y,float z)
         {
                 o.transform.position = new Vector3(x, y, z);
         }
@@ -180,7 +191,7 @@ public static class ExtensionModule
         /// Returns the existing component if present and adds one only when missing, so repeated
         /// calls never stack duplicates.
         /// </summary>
-        [Boo.Lang.Extension]static public T SetComponent<T>(GameObject o) where T : Component
+        [Boo.Lang.Extension]static public T SetComponent<T>(this GameObject o) where T : Component
         {
                 T comp = o.GetComponent<T>();
                 if (comp==null) {
@@ -191,7 +202,7 @@ public static class ExtensionModule
         }
 
         // object ctype
-        [Boo.Lang.Extension]static public Component SetComponent(GameObject o, System.Type ctype)
+        [Boo.Lang.Extension]static public Component SetComponent(this GameObject o, System.Type ctype)
         {
                 Component comp = o.GetComponent(ctype);
                 if (comp==null) {
@@ -208,7 +219,7 @@ public static class ExtensionModule
         /// grandchild wins. Returns null for a null t or no match.
         /// </summary>
         [Boo.Lang.Extension]
-                static public Transform FindTransformInDescendants(Transform t, string objname)
+                static public Transform FindTransformInDescendants(this Transform t, string objname)
         {
                 if (t==null)
                         return null;
@@ -229,15 +240,23 @@ public static class ExtensionModule
         }
 
         [Boo.Lang.Extension]
-        static public GameObject FindInDescendants(GameObject go, string objname)
+        static public GameObject FindInDescendants(this GameObject go, string objname)
         {
                 Transform c = FindTransformInDescendants(go.transform, objname);
                 return c!=null ? c.gameObject : null;
         }
 
+        // The component of the first descendant named objname; null if there is none.
+        [Boo.Lang.Extension]
+        static public T FindComponentInDescendants<T>(this GameObject go, string objname) where T : Component
+        {
+                GameObject c = FindInDescendants(go, objname);
+                return c!=null ? c.GetComponent<T>() : null;
+        }
+
 
 	[Boo.Lang.Extension]
-	static public void SetSpriteImage(UISprite spr, string atlasPath, string spriteName)
+	static public void SetSpriteImage(this UISprite spr, string atlasPath, string spriteName)
 	{
         if (spr==null)
             return;
@@ -284,7 +303,7 @@ public static class ExtensionModule
 	}
 
 	[Boo.Lang.Extension]
-	static public void SetSpriteImage(UISprite spr, string spriteName)
+	static public void SetSpriteImage(this UISprite spr, string spriteName)
 	/* カッコの後ろにコロンが入っているとき
 	 * コロンより前に書かれた，アトラスのホストオブジェクト名をリソースパスからアトラスを検索し，
 	 * コロンより後に書かれたスプライト名をアトラスから検索する．
@@ -309,7 +328,7 @@ public static class ExtensionModule
 
 
 	[Boo.Lang.Extension]
-	static public string StripQuote(string s)
+	static public string StripQuote(this string s)
 	{
 		// Removes at most one quote from each end. "\"a\"" gives "a", and a lone "\"" gives an
 		// empty string.
@@ -321,7 +340,7 @@ public static class ExtensionModule
 	//数値配列のデバッグ用．スラッシュ区切りの数列を返す．配列をそのまま文字列変換すると
 	//System.Int32[] なんて出るけど，やっぱり中身の表示がほしいよね．
 	[Boo.Lang.Extension]
-	static public string ToReadableString<T>(T[] ids)
+	static public string ToReadableString<T>(this T[] ids)
 	{
 		if (System.Object.ReferenceEquals(ids,null)) {
 			return "<null>";
@@ -338,7 +357,7 @@ public static class ExtensionModule
 
 
     [Boo.Lang.Extension]
-    static public void ShiftZ(UIWidget c, float sz)
+    static public void ShiftZ(this UIWidget c, float sz)
     {
         if (c == null)
             return;
@@ -353,7 +372,7 @@ public static class ExtensionModule
 	/// "あいうえお" with 2 gives "あい\nうえ\nお\n". Empty text gives an empty string.
 	/// </summary>
 	[Boo.Lang.Extension]
-	static public string WrapText(string text, int lim1line)
+	static public string WrapText(this string text, int lim1line)
 	{
 	   string s= "。、」』］】｝）)]}"; //last char
 	   string t= "「『（(【[［{"; //first char
@@ -388,7 +407,7 @@ public static class ExtensionModule
     /* LIM is like 22 and the chars are fit in!
      * */
     [Boo.Lang.Extension]
-    static public string WrapTextW(string text, int lim1line)
+    static public string WrapTextW(this string text, int lim1line)
     {
         string a = string.Empty;
         int sz = 0;
@@ -411,7 +430,7 @@ public static class ExtensionModule
 
 
     [Boo.Lang.Extension]
-    static public string TrimW(string text, int limit)
+    static public string TrimW(this string text, int limit)
     {
         int sz = 0;
         string res = string.Empty;
@@ -428,7 +447,7 @@ public static class ExtensionModule
     }
 
     [Boo.Lang.Extension]
-    static public void ClearAndTrim<T>(List<T> c) //remove elem, then give back memory
+    static public void ClearAndTrim<T>(this List<T> c) //remove elem, then give back memory
     {
         if (c == null) return;
         c.Clear(); //clear elem
@@ -436,7 +455,7 @@ public static class ExtensionModule
     }
 
     [Boo.Lang.Extension]
-    static public void ClearAndTrim<T>(Boo.Lang.List<T> c)
+    static public void ClearAndTrim<T>(this Boo.Lang.List<T> c)
     {
         if (c == null) return;
         // Only cleared here; no trim step is applied to this list type.
@@ -444,7 +463,7 @@ public static class ExtensionModule
     }
 
     [Boo.Lang.Extension]
-    static public string FileBasename(string path)
+    static public string FileBasename(this string path)
     {
         // Splits on '/' only. "a/b/c.png" gives "c.png", and a trailing slash gives an empty
         // string.

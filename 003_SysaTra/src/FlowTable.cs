@@ -15,7 +15,7 @@ public class FlowTable : FlowBase2 {
    /// calls addScreen, so a name that is already taken throws during start-up instead of silently
    /// replacing an earlier screen. The order of the blocks is only the order of registration.
    /// </summary>
-   public override void
+   protected override void
       DoInitialize()
    {
       /// fields =!=!=!=!
@@ -1219,11 +1219,11 @@ public class FlowTable : FlowBase2 {
             // Button text and handler share an index. The three choices are 0 to 2, and a text
             // added without a handler at the same index gets no action.
             lastOpenedPopup().SetButtonText( 0, "はい" );
-            lastOpenedPopup().AddEventHandler( 0, delegate() { ChangeScreen( "boss_intro"       ); } );
+            lastOpenedPopup().AddEventHandler( 0, delegate { ChangeScreen( "boss_intro"       ); } );
             lastOpenedPopup().SetButtonText( 1, "いいえ" );
-            lastOpenedPopup().AddEventHandler( 1, delegate() { ChangeScreen( "mission_select"   ); } );
+            lastOpenedPopup().AddEventHandler( 1, delegate { ChangeScreen( "mission_select"   ); } );
             lastOpenedPopup().SetButtonText( 2, "ショップ" );
-            lastOpenedPopup().AddEventHandler( 2, delegate() { ChangeScreen( "shop_gacha"       ); } );
+            lastOpenedPopup().AddEventHandler( 2, delegate { ChangeScreen( "shop_gacha"       ); } );
 
             int index = 0;
             setBottomIcon( index, "icon_home" , delegate () { ChangeScreen( "my_room"            ); }, false );
@@ -1925,7 +1925,7 @@ public class FlowTable : FlowBase2 {
             lastOpenedPopup().Title = "ステ振り";
             lastOpenedPopup().AddText( "ステータスポイントがありません。");
             lastOpenedPopup().SetButtonText( 0, "OK" );
-            lastOpenedPopup().AddEventHandler( 0, delegate() {
+            lastOpenedPopup().AddEventHandler( 0, delegate {
                ChangeScreen( "sumaho_select" );
             } );
 

@@ -32,11 +32,11 @@ public class FlowUtil {
 	}
 
 	// キーボード入力...
-	static public SoftKeyboard keyboardInput(string guide,SoftKeyboard.GetTextCallback handler) {
+	static public SoftKeyboard keyboardInput(string guide,SoftKeyboard.OnReceiveMessage handler) {
 		// With no default value given, the keyboard starts prefilled with "1".
 		return keyboardInput(guide,"1",handler);
 	}
-	static public SoftKeyboard keyboardInput(string guide, string defValue, SoftKeyboard.GetTextCallback handler) {
+	static public SoftKeyboard keyboardInput(string guide, string defValue, SoftKeyboard.OnReceiveMessage handler) {
 		GameObject go = new GameObject("__Keyboard__");
 		// Two SoftKeyboard components end up on the object. Only the second one is configured and
 		// returned.

@@ -90,7 +90,7 @@ public class FriendCandidatesRetriever : FriendRetrieverBase
 		SyretixFriendSearchApiArgs args = new SyretixFriendSearchApiArgs();
 		args.limit = num;
 
-		SuccessCallback onSucc = delegate (SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> onSucc = delegate (SyretixApiResponse respbody)
 		{
 			SyretixFriendSearchApiArgs aa = args;
 			
@@ -101,7 +101,7 @@ public class FriendCandidatesRetriever : FriendRetrieverBase
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)code;
 			switch (status)
 			{
-			case SyretixApiResponse.Status.NONE:
+			case SyretixApiResponse.Status.OK:
 				UserData ud = UserData.Instance();
 				// Each player-state update is wrapped separately, so a missing or malformed key
 				// does not block the others or the list update.
@@ -146,7 +146,7 @@ public class FriendCandidatesRetriever : FriendRetrieverBase
 		};
 		
 		// Transport failures end loading the same way, and they also leave people null.
-		ErrorCallback onErr = delegate (OsaError errcode)
+		System.Action<OsaError> onErr = delegate (OsaError errcode)
 		{
 			PopupBoard.CommunicationError( errcode, "my_room" );
 			respFlg = true;
@@ -208,7 +208,7 @@ public class FriendUnconfirmedRetriever : FriendRetrieverBase
 		args.limit  = num;
 	
 		
-		SuccessCallback onSucc = delegate (SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> onSucc = delegate (SyretixApiResponse respbody)
 		{
 			SyretixFriendReceiveGetApiArgs aa = args;
 			
@@ -217,7 +217,7 @@ public class FriendUnconfirmedRetriever : FriendRetrieverBase
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)code;
 			switch (status)
 			{
-			case SyretixApiResponse.Status.NONE:
+			case SyretixApiResponse.Status.OK:
 				UserData ud = UserData.Instance();
 				try { JsonData plup = respbody.result["playerUpdate"]; if (plup != null) ud.updatePlayerUpdate(plup); }
 				catch (System.Exception e) { }
@@ -252,7 +252,7 @@ public class FriendUnconfirmedRetriever : FriendRetrieverBase
 			respFlg = true;
 		};
 		
-		ErrorCallback onErr = delegate (OsaError errcode)
+		System.Action<OsaError> onErr = delegate (OsaError errcode)
 		{
 			PopupBoard.CommunicationError( errcode, "my_room" );
 			respFlg = true;
@@ -320,7 +320,7 @@ public class FriendListRetriever : FriendRetrieverBase
 		args.limit  = num;
 	
 		
-		SuccessCallback onSucc = delegate (SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> onSucc = delegate (SyretixApiResponse respbody)
 		{
 			SyretixFriendListGetApiArgs aa = args;
 			
@@ -329,7 +329,7 @@ public class FriendListRetriever : FriendRetrieverBase
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)code;
 			switch (status)
 			{
-			case SyretixApiResponse.Status.NONE:
+			case SyretixApiResponse.Status.OK:
 				UserData ud = UserData.Instance();
 				try { JsonData plup = respbody.result["playerUpdate"]; if (plup != null) ud.updatePlayerUpdate(plup); }
 				catch (System.Exception e) { }
@@ -369,7 +369,7 @@ public class FriendListRetriever : FriendRetrieverBase
 			respFlg = true;
 		};
 		
-		ErrorCallback onErr = delegate (OsaError errcode)
+		System.Action<OsaError> onErr = delegate (OsaError errcode)
 		{
 			PopupBoard.CommunicationError( errcode, "my_room" );
 			respFlg = true;
@@ -427,7 +427,7 @@ public class FriendMyRequestRetriever : FriendRetrieverBase
 		args.limit  = num;
 	
 		
-		SuccessCallback onSucc = delegate (SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> onSucc = delegate (SyretixApiResponse respbody)
 		{
 			SyretixFriendRequestGetApiArgs aa = args;
 			
@@ -436,7 +436,7 @@ public class FriendMyRequestRetriever : FriendRetrieverBase
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)code;
 			switch (status)
 			{
-			case SyretixApiResponse.Status.NONE:
+			case SyretixApiResponse.Status.OK:
 				UserData ud = UserData.Instance();
 				try { JsonData plup = respbody.result["playerUpdate"]; if (plup != null) ud.updatePlayerUpdate(plup); }
 				catch (System.Exception e) { }
@@ -471,7 +471,7 @@ public class FriendMyRequestRetriever : FriendRetrieverBase
 			respFlg = true;
 		};
 		
-		ErrorCallback onErr = delegate (OsaError errcode)
+		System.Action<OsaError> onErr = delegate (OsaError errcode)
 		{
 			PopupBoard.CommunicationError( errcode, "my_room" );
 			respFlg = true;

@@ -530,10 +530,7 @@ public class GachaMain : NMHBehaviour
 	public void setPlayWaitHandler(Condition c) => _playWaitHandler = c;
 	
 	private Callback _playEndHandler;
-	/// <summary>
-	/// The Condition result is discarded; it is wrapped only so it can be stored as a Callback.
-	/// </summary>
-	public void setPlayEndHandler(Condition c) => _playEndHandler = () => c();
+	public void setPlayEndHandler(Callback c) => _playEndHandler = c;
 	
 	private Callback _playStartHandler;
 	public void setPlayStartHandler(Callback c) => _playStartHandler = c;
@@ -550,13 +547,13 @@ public class GachaMain : NMHBehaviour
 			// With two or more buttons, button 0 goes back and button 1 starts; with one button it
 			// only starts.
 			if(_1stPopup.ButtonNum >= 2){
-				_1stPopup.SetButton(0, BackButtonText1stPop, goBack);
-				_1stPopup.SetButton(1, OkButtonText1stPop, () => {
+				_1stPopup.SetButton(0, BackButtonText1stPop, CompilerGenerated.bzu.Adapt(goBack));
+				_1stPopup.SetButton(1, OkButtonText1stPop, _ => {
 					if(_playHandler != null) _playHandler();
 					started = true;
 				});
 			}else{
-				_1stPopup.SetButton(0, OkButtonText1stPop, () => {
+				_1stPopup.SetButton(0, OkButtonText1stPop, _ => {
 					if(_playHandler != null) _playHandler();
 					started = true;
 				});
@@ -645,14 +642,14 @@ public class GachaMain : NMHBehaviour
 			item.initPop(curPop);
 			
 			if(i == pop2ndMax - 1){
-				curPop.SetButton(0, "OK", goNext);
+				curPop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(goNext));
 				// The loop ends here without waiting, so UI2ndPopInit runs right after the last
 				// popup is set up, not after it is closed.
 				continue;
 			}
 			
 			nextClicked = false;
-			curPop.SetButton(0, "次", () => nextClicked = true);
+			curPop.SetButton(0, "次", _ => nextClicked = true);
 			
 			while(!nextClicked){
 				yield return null;

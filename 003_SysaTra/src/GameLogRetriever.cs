@@ -105,8 +105,8 @@ public partial class GameLogRetriever : EmptyRetriever
 
 	public override object[] getData()
 	{
-		// gameLogItems builds the rows from _response, so call this only after isDone.
-		return (SysaTra.APIRespGameLog[])Boo.Lang.Builtins.array(typeof(SysaTra.APIRespGameLog), gameLogItems());
+		// The rows come from _response, so call this only after isDone.
+		return (SysaTra.APIRespGameLog[])Boo.Lang.Builtins.array(typeof(SysaTra.APIRespGameLog), _response.gameLogs);
 	}
 
 	public override string[] titles(int tabIndex)

@@ -35,7 +35,7 @@ public class GameOptions : NMHBehaviour
 		this.bgmOption.BodyText = ExtensionModule.WrapText(text, 15);
 		// Button 0 turns BGM off and button 1 turns it on; the button for the current state is
 		// drawn dark with no action.
-		this.onOffButton(0, gd.bgm_enabled, "OFF", new CompilerGenerated.byl(() =>
+		this.onOffButton(0, gd.bgm_enabled, "OFF", new System.Action(() =>
 		{
 			// Re-read at press time, since the captured settings may be stale after a change.
 			gd = GameData.instance();
@@ -48,7 +48,7 @@ public class GameOptions : NMHBehaviour
 			Debug.Log(message);
 			TestFlightSDK.Log(message);
 		}));
-		this.onOffButton(1, !gd.bgm_enabled, "ON", new CompilerGenerated.byl(() =>
+		this.onOffButton(1, !gd.bgm_enabled, "ON", new System.Action(() =>
 		{
 			gd = GameData.instance();
 			if (!gd.bgm_enabled)
@@ -69,16 +69,16 @@ public class GameOptions : NMHBehaviour
 	/// The handler is passed as the parameter and only invokeAction runs it, so the disabled button
 	/// ignores presses.
 	/// </summary>
-	public void onOffButton(int id, bool enabled, string label, CompilerGenerated.byl h)
+	public void onOffButton(int id, bool enabled, string label, System.Action h)
 	{
 		if (enabled)
 		{
-			this.bgmOption.setButton(id, label, h, new CompilerGenerated.byy(this.invokeAction));
+			this.bgmOption.setButton(id, label, h, new System.Action<object>(this.invokeAction));
 			this.bgmOption.setButtonColor(id, this.intColor(125, 240, 49));
 		}
 		else
 		{
-			this.bgmOption.setButton(id, label, h, new CompilerGenerated.byy(this.ignoreAction));
+			this.bgmOption.setButton(id, label, h, new System.Action<object>(this.ignoreAction));
 			this.bgmOption.setButtonNoAction(id);
 			this.bgmOption.setButtonColor(id, this.intColor(63, 120, 25));
 		}
@@ -108,11 +108,11 @@ public class GameOptions : NMHBehaviour
 			NMHBehaviour.resetNGUIComponents(((Component)confirm).gameObject);
 			confirm.Subtitle = string.Empty;
 			int answer = 0;
-			confirm.setButton(0, "OK", CompilerGenerated.bzu.Adapt(new CompilerGenerated.byl(() =>
+			confirm.setButton(0, "OK", CompilerGenerated.bzu.Adapt(new System.Action(() =>
 			{
 				answer = 1;
 			})));
-			confirm.setButton(1, "戻る", CompilerGenerated.bzu.Adapt(new CompilerGenerated.byl(() =>
+			confirm.setButton(1, "戻る", CompilerGenerated.bzu.Adapt(new System.Action(() =>
 			{
 				answer = 2;
 			})));
@@ -151,7 +151,7 @@ public class GameOptions : NMHBehaviour
 	}
 	internal void invokeAction(object p)
 	{
-		CompilerGenerated.byl action = p as CompilerGenerated.byl;
+		System.Action action = p as System.Action;
 		if (action != null)
 		{
 			action();

@@ -199,7 +199,7 @@ public partial class GotsRetriever : EmptyRetriever
 					}
 					status = 1;
 				}
-			}, delegate(object p)
+			}, delegate(OsaError p)
 			{
 				traceLog("GotsRtrv7/" + processIdx + ": get text fail " + gots.player.id + "/" + gots.comment);
 				status = -1;
@@ -218,6 +218,18 @@ public partial class GotsRetriever : EmptyRetriever
 		// filterGots receives every entry together with those that were blocked or whose text
 		// failed.
 		getGots = (SysaTra.APIRespGots[])Boo.Lang.Builtins.array(typeof(SysaTra.APIRespGots), filterGots(receivedGots, gotsWithYosoApi));
+	}
+
+	// The entries of all, in order, less those set aside (blocked, or whose text failed).
+	private static System.Collections.Generic.IEnumerable<SysaTra.APIRespGots> filterGots(SysaTra.APIRespGots[] all, Boo.Lang.List<SysaTra.APIRespGots> excluded)
+	{
+		foreach (SysaTra.APIRespGots gots in all)
+		{
+			if (!excluded.Contains(gots))
+			{
+				yield return gots;
+			}
+		}
 	}
 
 	public override bool isDone()

@@ -62,7 +62,7 @@ public class GotzWindow : NMHBehaviour {
 	}
 
 	private bool commentMode = false;
-	private Events.EventAction1<string> commentSetHandler;
+	private System.Action<string> commentSetHandler;
 	private int personID = 0;
 
 	//行数制限付きテキスト
@@ -109,7 +109,7 @@ public class GotzWindow : NMHBehaviour {
 
     bool setBackgroundFlag;	//ゴッツでは不要
 
-    private Events.EventAction endHandler;				//終了ハンドラ
+    private System.Action endHandler;				//終了ハンドラ
 
     /// <summary>
     /// 背景描画制御リクエスト保管場所
@@ -174,7 +174,7 @@ public class GotzWindow : NMHBehaviour {
 
     //ゴッツ画面開始
     //endHandlerは終了した時に呼び出される
-    public void startGotsMode(int pid, Events.EventAction endHandler) {
+    public void startGotsMode(int pid, System.Action endHandler) {
 		// The same default fills both the input field and the stored text, so opening the dialog
 		// and confirming at once sends the default comment.
 		this.inputText = this.text = this.defaultText();
@@ -190,7 +190,7 @@ public class GotzWindow : NMHBehaviour {
     }
 
 	//コメント入力画面開始
-    public void startCommentMode(string t, Events.EventAction1<string> setHandler, Events.EventAction endHandler) {
+    public void startCommentMode(string t, System.Action<string> setHandler, System.Action endHandler) {
         this.commentMode = true;
         this.commentSetHandler = setHandler;
 		if (String.IsNullOrEmpty(t)) {
@@ -357,21 +357,21 @@ public class GotzWindow : NMHBehaviour {
     private void fixedTextColor() {
     }
 
-    private void okButton(string okLabel, Events.EventAction okHandler) {
+    private void okButton(string okLabel, System.Action okHandler) {
         //OKボタンは非表示にする
         if (String.IsNullOrEmpty(okLabel) || okHandler == null) this.Buttons[0].activate(false);
-        else this.Buttons[0].set(okLabel, null, okHandler);
+        else this.Buttons[0].set(okLabel, null, CompilerGenerated.bzu.Adapt(okHandler));
     }
 
-    private void cancelButton(string label, Events.EventAction handler) {
-        this.Buttons[1].set(label, null, handler);
+    private void cancelButton(string label, System.Action handler) {
+        this.Buttons[1].set(label, null, CompilerGenerated.bzu.Adapt(handler));
     }
 
-    private void activateClosebutton(string label, Events.EventAction handler) {
+    private void activateClosebutton(string label, System.Action handler) {
         // Only the third button stays visible as the close button; the OK and cancel buttons are
         // hidden.
         for (int i = 0; i < 3; ++i) {
-            if (i == 2) this.Buttons[i].set(label, null, handler);
+            if (i == 2) this.Buttons[i].set(label, null, CompilerGenerated.bzu.Adapt(handler));
             else this.Buttons[i].activate(false);
         }
     }
@@ -397,7 +397,7 @@ public class GotzWindow : NMHBehaviour {
         if (UnityEngine.Application.isEditor) {
         } else {
 			//Action<body>
-            Events.EventAction1<object> succ = (object param) => {
+            System.Action<object> succ = (object param) => {
 				var errcode = param as OsaError;
                 // A 404 from the blacklist request means the sender is not listed; any other
                 // answer, including success, is treated as blocked.
@@ -410,7 +410,7 @@ public class GotzWindow : NMHBehaviour {
                 }
             };
 			//Action<errinfo>
-            Events.EventAction1<object> fail = (object param) => {
+            System.Action<object> fail = (object param) => {
 				// A failed blacklist request does not block sending; it counts as not listed.
 				bstat = BlackListState.NOT_IN_BLACKLIST;
             };
@@ -465,12 +465,12 @@ public class GotzWindow : NMHBehaviour {
 			comment_id = text_id
 		};
 
-		Events.EventAction1<SyretixApiResponse> apiSucc = (SyretixApiResponse respbody)=> {
+		System.Action<SyretixApiResponse> apiSucc = (SyretixApiResponse respbody)=> {
 			//通信到達
 			var apiresp = new SysaTra.APIRespGotsDo(respbody.result);
 			int stat = respbody.status;
 			var enumst = (SyretixApiResponse.Status)stat;
-			if (respbody.status == (int)SyretixApiResponse.Status.SUCCESS) {
+			if (respbody.status == (int)SyretixApiResponse.Status.OK) {
 				krn = UserData.Instance();
 				//playerUpdate
 				try {
@@ -511,7 +511,7 @@ public class GotzWindow : NMHBehaviour {
 			//processdone
 			recived = true;
 		};
-		Events.EventAction1<OsaError> apiFail = (OsaError errcode)=> {
+		System.Action<OsaError> apiFail = (OsaError errcode)=> {
 			//通信リクエスト発行失敗
 			error = true;
 			
@@ -562,12 +562,12 @@ public class GotzWindow : NMHBehaviour {
 			textdata_id = r.TextID
 		};
 
-		Events.EventAction1<SyretixApiResponse> succ = (SyretixApiResponse respbody)=> {
+		System.Action<SyretixApiResponse> succ = (SyretixApiResponse respbody)=> {
 			//通信到達
 			var apiresp = new SysaTra.APIRespProfileCommentSet(respbody.result);
 			int stat = respbody.status;
 			var enumst = (SyretixApiResponse.Status)stat;
-			if (respbody.status == (int)SyretixApiResponse.Status.SUCCESS) {
+			if (respbody.status == (int)SyretixApiResponse.Status.OK) {
 				var krn = UserData.Instance();
 				//playerUpdate
 				try {
@@ -603,7 +603,7 @@ public class GotzWindow : NMHBehaviour {
 			//非同期処理着地
 			recived = true;
 		};
-		Events.EventAction1<OsaError> fail = (OsaError errcode)=> {
+		System.Action<OsaError> fail = (OsaError errcode)=> {
 			//通信リクエスト発行失敗
 			//非同期処理着地
 			recived = true;
@@ -627,7 +627,7 @@ public class GotzWindow : NMHBehaviour {
         commCreateErrDlg.Title = "通信エラーです";
 		if (this.commentMode) commCreateErrDlg.Text = "コメントできませんでした(" + idstr + ")";
 		else commCreateErrDlg.Text = "ゴッツできませんでした(" + idstr + ")";
-        commCreateErrDlg.SetButton(0, "OK", ()=> { this.theEnd(); });
+        commCreateErrDlg.SetButton(0, "OK", _=> { this.theEnd(); });
         commCreateErrDlg.AddCloseHandler(0);
         // The window is destroyed at once; the OK callback still calls theEnd to restore the
         // background and run the end handler.
@@ -643,9 +643,9 @@ public class GotzWindow : NMHBehaviour {
 /// </summary>
 [Serializable]
 public class GotzInputHandler : NMHBehaviour {
-	Events.EventAction handler = null;
+	System.Action handler = null;
 	
-	public void setHandler(Events.EventAction h) {handler = h;}
+	public void setHandler(System.Action h) {handler = h;}
 	
     public void OnSubmit() {
 		// With no handler set, Enter does nothing.

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 [System.Serializable]
-public class LightMapDatabase : BRARITIXBehaviour
+public class LightMapDatabase : NMHBehaviour
 {
     [System.Serializable]
     public class TexSet

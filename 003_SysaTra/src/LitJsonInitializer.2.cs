@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-[Serializable]
-public class LitJsonInitializer
+// [Serializable] stands on the other half, LitJsonInitializer.cs.
+public partial class LitJsonInitializer
 {
     /// <summary>
     /// Properties come before fields in the output. Only public instance and static members are

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Reflection;
 
 [System.Serializable]
-public class LitJsonInitializer
+public partial class LitJsonInitializer
 {	
 	/// <summary>
 	/// Runs at startup and throws on the first member it cannot find, so the remaining checks do

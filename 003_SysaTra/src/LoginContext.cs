@@ -88,6 +88,13 @@ public class LoginContext: MonoBehaviour {
 			return errorMessage_;
 		}
 	}
+
+	// This device's id (AssetBundleObject names bundles with it).
+	public string deviceID {
+		get {
+			return SystemInfo.deviceUniqueIdentifier;
+		}
+	}
 	
 	/// <summary>
 	/// Resets every per-attempt flag so a new login or a logout starts from nothing.
@@ -119,12 +126,12 @@ public class LoginContext: MonoBehaviour {
 		this.__osa_util.login(onLoginSuccess, ((OsaError error) => onLoginError(error)), () => onLoginCancel());
 	}
 	
-	public void logout(SuccessCbType.Delegate succ, OsaErrorCbType.Delegate fail) {
+	public void logout(System.Action<bool> succ, System.Action<object> fail) {
 		OpenSocialUtil osu = OpenSocialUtil.getInstance();
 		osu.logout(delegate(bool b) {
 			this.clearFields();
 			succ(b);
-		}, delegate(object p) {
+		}, delegate(OsaError p) {
 			fail(p);
 		});
 	}

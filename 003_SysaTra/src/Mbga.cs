@@ -130,16 +130,16 @@ public class Mbga : PlatformBase {
     }
 
     public override ApiRequest makeLogoutRequest(OpenSocialUtil osa_util,
-                                                 ApiCallback onSuccess,
-                                                 ApiCallback onError) {
+                                                 Action<object> onSuccess,
+                                                 Action<OsaError> onError) {
         return new MbgaLogoutRequest(osa_util,
                                      onSuccess,
                                      onError);
     }
 
     public override ApiRequest makeAuthlizeRequest(OpenSocialUtil osa_util,
-                                                   ApiCallback onSuccess,
-                                                   ApiCallback onError) {
+                                                   Action<object> onSuccess,
+                                                   Action<OsaError> onError) {
         return new MbgaAuthRequest(osa_util
                                    , MbgaSettings.URL_REQ_TEMP
                                    , MbgaSettings.URL_REQ_TOKEN
@@ -150,8 +150,8 @@ public class Mbga : PlatformBase {
     public override ApiRequest makePersonApiRequest(OpenSocialUtil osa_util,
                                                     string userId,
                                                     string[] fields,
-                                                    ApiCallback onSuccess,
-                                                    ApiCallback onError) {
+                                                    Action<object> onSuccess,
+                                                    Action<OsaError> onError) {
         return new MbgaPersonRequest(osa_util,
                                      userId,
                                      fields,
@@ -162,8 +162,8 @@ public class Mbga : PlatformBase {
     public override ApiRequest makePeopleApiRequest(OpenSocialUtil osa_util,
                                                     string[] userIds,
                                                     string[] fields,
-                                                    ApiCallback onSuccess,
-                                                    ApiCallback onError) {
+                                                    Action<object> onSuccess,
+                                                    Action<OsaError> onError) {
         return new MbgaPeopleRequest(osa_util,
                                      userIds,
                                      fields,
@@ -177,8 +177,8 @@ public class Mbga : PlatformBase {
                                                      int offset,
                                                      int limit,
                                                      bool filterByhasApp,
-                                                     ApiCallback onSuccess,
-                                                     ApiCallback onError) {
+                                                     Action<object> onSuccess,
+                                                     Action<OsaError> onError) {
         return new MbgaFriendsRequest(osa_util,
                                       userId,
                                       fields,
@@ -194,8 +194,8 @@ public class Mbga : PlatformBase {
                                                        string targetId,
                                                        int offset,
                                                        int limit,
-                                                       ApiCallback onSuccess,
-                                                       ApiCallback onError) {
+                                                       Action<object> onSuccess,
+                                                       Action<OsaError> onError) {
         return new MbgaBlacklistRequest(osa_util,
                                         ownerId,
                                         targetId,
@@ -207,8 +207,8 @@ public class Mbga : PlatformBase {
 
     public override ApiRequest makeNGWordApiRequest(OpenSocialUtil osa_util,
                                                     string text,
-                                                    ApiCallback onSuccess,
-                                                    ApiCallback onError) {
+                                                    Action<object> onSuccess,
+                                                    Action<OsaError> onError) {
         return new MbgaProfanityRequest(osa_util,
                                         text,
                                         onSuccess,
@@ -218,8 +218,8 @@ public class Mbga : PlatformBase {
     public override ApiRequest makeTextDataGetApiRequest(OpenSocialUtil osa_util,
                                                          string group,
                                                          string[] entryIds,
-                                                         ApiCallback onSuccess,
-                                                         ApiCallback onError) {
+                                                         Action<object> onSuccess,
+                                                         Action<OsaError> onError) {
         return new MbgaTextDataGetRequest(osa_util,
                                           group,
                                           entryIds,
@@ -230,8 +230,8 @@ public class Mbga : PlatformBase {
     public override ApiRequest makeTextDataCreateApiRequest(OpenSocialUtil osa_util,
                                                             string group,
                                                             TextData textdata,
-                                                            ApiCallback onSuccess,
-                                                            ApiCallback onError) {
+                                                            Action<object> onSuccess,
+                                                            Action<OsaError> onError) {
         return new MbgaTextDataCreateRequest(osa_util,
                                              group,
                                              textdata,
@@ -243,8 +243,8 @@ public class Mbga : PlatformBase {
                                                             string group,
                                                             string entryId,
                                                             TextData textdata,
-                                                            ApiCallback onSuccess,
-                                                            ApiCallback onError) {
+                                                            Action<object> onSuccess,
+                                                            Action<OsaError> onError) {
         return new MbgaTextDataUpdateRequest(osa_util,
                                              group,
                                              entryId,
@@ -256,8 +256,8 @@ public class Mbga : PlatformBase {
     public override ApiRequest makeTextDataDeleteApiRequest(OpenSocialUtil osa_util,
                                                             string group,
                                                             string entryId,
-                                                            ApiCallback onSuccess,
-                                                            ApiCallback onError) {
+                                                            Action<object> onSuccess,
+                                                            Action<OsaError> onError) {
         return new MbgaTextDataDeleteRequest(osa_util,
                                              group,
                                              entryId,
@@ -266,19 +266,19 @@ public class Mbga : PlatformBase {
     }
 
     public override ApiRequest openPayConfirmDialog(OpenSocialUtil osa_util, string paymentId,
-                                                    ApiConfirmResultCallback onSuccess,
-                                                    ApiCallback onError) {
+                                                    Action<string, bool> onSuccess,
+                                                    Action<OsaError> onError) {
         return new MbgaPaymentContinue(osa_util,
                                        paymentId,
                                        onSuccess,
                                        onError);
     }
 
-    public override void launchPortalApp(ApiCallVoidResult onPortalDismiss) {
+    public override void launchPortalApp(Action onPortalDismiss) {
         MobageService.launchPortalApp(onPortalDismiss);
     }
 
-    public override void getBalance(ApiCallback onSuccess, ApiCallback onError) {
+    public override void getBalance(Action<object> onSuccess, Action<object> onError) {
         MobageService.getBalance(onSuccess, onError);
     }
 
@@ -286,30 +286,30 @@ public class Mbga : PlatformBase {
     /// The open callback only logs the picked ids; the caller hears back only through onInviteSent
     /// and onDismiss.
     /// </summary>
-    public override void invite(int maxPerSelect, ApiCallResult onInviteSent, ApiCallVoidResult onDismiss) {
-        ApiCallResult onOpen = delegate(List<string> data) {
+    public override void invite(int maxPerSelect, Action<List<string>> onInviteSent, Action onDismiss) {
+        Action<List<string>> onOpen = delegate(List<string> data) {
             Log("picked:" + data);
         };
         MobageService.openFriendPicker(maxPerSelect, onOpen, onInviteSent, onDismiss);
     }
 
-    public override void buyGameCurrency(ApiCallVoidResult onDismiss) {
+    public override void buyGameCurrency(Action onDismiss) {
         MobageService.showBankUI(onDismiss);
     }
 
-    public override void openDocumentTypeLegal(ApiCallVoidResult onDismiss) {
+    public override void openDocumentTypeLegal(Action onDismiss) {
         // The enum values 0, 1 and 2 are passed to the SDK as plain ints, so their order must not
         // change.
         int docType = (int)MBG_DOCUMENT_TYPE.MBG_LEGAL;
         MobageJPService.openDocument(docType, onDismiss);
     }
 
-    public override void openDocumentTypeAgreement(ApiCallVoidResult onDismiss) {
+    public override void openDocumentTypeAgreement(Action onDismiss) {
         int docType = (int)MBG_DOCUMENT_TYPE.MBG_AGREEMENT;
         MobageJPService.openDocument(docType, onDismiss);
     }
 
-    public override void openDocumentTypeContact(ApiCallVoidResult onDismiss) {
+    public override void openDocumentTypeContact(Action onDismiss) {
         int docType = (int)MBG_DOCUMENT_TYPE.MBG_CONTACT;
         MobageJPService.openDocument(docType, onDismiss);
     }
@@ -344,7 +344,7 @@ public class Mbga : PlatformBase {
 
 [Serializable]
 public class MbgaApiRequest : ApiRequest {
-    public MbgaApiRequest(OpenSocialUtil osa_util, ApiCallback onSuccess, ApiCallback onError)
+    public MbgaApiRequest(OpenSocialUtil osa_util, Action<object> onSuccess, Action<OsaError> onError)
         : base(osa_util, onSuccess, onError) {
     }
 
@@ -511,7 +511,7 @@ public class MbgaAuthRequest : MbgaApiRequest {
     private string __url_auth;
     private bool __request_end;
 
-    public MbgaAuthRequest(OpenSocialUtil osa_util, string urlTemp, string urlAuth, ApiCallback onSuccess, ApiCallback onError)
+    public MbgaAuthRequest(OpenSocialUtil osa_util, string urlTemp, string urlAuth, Action<object> onSuccess, Action<OsaError> onError)
         : base(osa_util, onSuccess, onError) {
         __url_temp = urlTemp;
         __url_auth = urlAuth;
@@ -572,7 +572,7 @@ public class MbgaBlacklistRequest : MbgaApiRequest {
     private int __limit;
 
     public MbgaBlacklistRequest(OpenSocialUtil osa_util, string ownerId, string targetId, int offset, int limit,
-                                ApiCallback onSuccess, ApiCallback onError)
+                                Action<object> onSuccess, Action<OsaError> onError)
         : base(osa_util, onSuccess, onError) {
         __owner_id = ownerId;
         __target_id = targetId;
@@ -648,7 +648,7 @@ public class MbgaLogoutRequest : MbgaApiRequest {
     private bool __success;
     private bool __request_end;
 
-    public MbgaLogoutRequest(OpenSocialUtil osa_util, ApiCallback onSuccess, ApiCallback onError)
+    public MbgaLogoutRequest(OpenSocialUtil osa_util, Action<object> onSuccess, Action<OsaError> onError)
         : base(osa_util, onSuccess, onError) {
         __success = false;
         __request_end = true;
@@ -690,9 +690,9 @@ public class MbgaPaymentContinue : MbgaApiRequest {
     private bool __success;
     private bool __request_end;
     private string __transaction_id;
-    private ApiConfirmResultCallback __onSuccessCB;
+    private Action<string, bool> __onSuccessCB;
 
-    public MbgaPaymentContinue(OpenSocialUtil osa_util, string transaction_id, ApiConfirmResultCallback onSuccess, ApiCallback onError)
+    public MbgaPaymentContinue(OpenSocialUtil osa_util, string transaction_id, Action<string, bool> onSuccess, Action<OsaError> onError)
         : this(osa_util, transaction_id, onSuccess, onError, new MbgaPaymentContinue[1]) {
     }
 
@@ -701,7 +701,7 @@ public class MbgaPaymentContinue : MbgaApiRequest {
     /// that the body fills at once; it then forwards the result to __onSuccess, which adds the
     /// confirm flag.
     /// </summary>
-    private MbgaPaymentContinue(OpenSocialUtil osa_util, string transaction_id, ApiConfirmResultCallback onSuccess, ApiCallback onError, MbgaPaymentContinue[] self)
+    private MbgaPaymentContinue(OpenSocialUtil osa_util, string transaction_id, Action<string, bool> onSuccess, Action<OsaError> onError, MbgaPaymentContinue[] self)
         : base(osa_util, delegate(object data) { self[0].__onSuccess(data); }, onError) {
         // Fill the slot before anything can invoke the success delegate; until then self[0] is
         // null and the forwarded call would throw.
@@ -764,7 +764,7 @@ public class MbgaPaymentContinue : MbgaApiRequest {
 
 [Serializable]
 public class MbgaPersonRequestBase : MbgaApiRequest {
-    public MbgaPersonRequestBase(OpenSocialUtil osa_util, ApiCallback onSuccess, ApiCallback onError)
+    public MbgaPersonRequestBase(OpenSocialUtil osa_util, Action<object> onSuccess, Action<OsaError> onError)
         : base(osa_util, onSuccess, onError) {
     }
 
@@ -802,7 +802,7 @@ public class MbgaPersonRequest : MbgaPersonRequestBase {
     private string __user_id;
     private List<string> __fields;
 
-    public MbgaPersonRequest(OpenSocialUtil osa_util, string userId, string[] fields, ApiCallback onSuccess, ApiCallback onError)
+    public MbgaPersonRequest(OpenSocialUtil osa_util, string userId, string[] fields, Action<object> onSuccess, Action<OsaError> onError)
         : base(osa_util, onSuccess, onError) {
         __user_id = userId;
         __fields = MbgaPersonRequestBase.arrayFieldToList(fields);
@@ -839,7 +839,7 @@ public class MbgaPeopleRequest : MbgaPersonRequestBase {
     /// <summary>
     /// userIds must not be null; the loop reads it before any check.
     /// </summary>
-    public MbgaPeopleRequest(OpenSocialUtil osa_util, string[] userIds, string[] fields, ApiCallback onSuccess, ApiCallback onError)
+    public MbgaPeopleRequest(OpenSocialUtil osa_util, string[] userIds, string[] fields, Action<object> onSuccess, Action<OsaError> onError)
         : base(osa_util, onSuccess, onError) {
         __user_ids = new List<string>();
         foreach (string userId in userIds) {

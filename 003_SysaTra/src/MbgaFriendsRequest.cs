@@ -17,7 +17,7 @@ public class MbgaFriendsRequest : MbgaPersonRequestBase
 	
 	public MbgaFriendsRequest(OpenSocialUtil osa_util, string userId, string[] fields,
 							  int offset, int limit,bool filterByhasApp,
-							  OnSuccess onSuccess, OnError onError) : base(osa_util, onSuccess, onError) {
+							  Action<object> onSuccess, Action<OsaError> onError) : base(osa_util, onSuccess, onError) {
 		__user_id = userId;
 		__offset = offset;
 		__limit = limit;

@@ -11,7 +11,7 @@ public class MbgaProfanityRequest : MbgaApiRequest
 	private string __text;
 	
 	public MbgaProfanityRequest(OpenSocialUtil osa_util, string text,
-						   OnSuccess onSuccess, OnError onError) : base(osa_util, onSuccess, onError) {
+						   Action<object> onSuccess, Action<OsaError> onError) : base(osa_util, onSuccess, onError) {
 		__text = text;
 	}
 

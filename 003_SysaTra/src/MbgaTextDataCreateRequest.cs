@@ -12,7 +12,7 @@ public class MbgaTextDataCreateRequest : MbgaTextDataRequestBase
 
 	public MbgaTextDataCreateRequest(OpenSocialUtil osa_util, string groupName,
 									 TextData textdata,
-						   			 OnSuccess onSuccess, OnError onError) : base(osa_util, groupName, onSuccess, onError) {
+						   			 Action<object> onSuccess, Action<OsaError> onError) : base(osa_util, groupName, onSuccess, onError) {
 		__textdata = new MobageText();
 		__textdata.data = textdata.data;
 		__textdata.writerId  = textdata.writerId;

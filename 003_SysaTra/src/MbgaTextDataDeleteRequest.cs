@@ -11,7 +11,7 @@ public class MbgaTextDataDeleteRequest : MbgaTextDataRequestBase
 	private string __entry_id;
 	
 	public MbgaTextDataDeleteRequest(OpenSocialUtil osa_util, string groupName, string entryId,
-						   			 OnSuccess onSuccess, OnError onError) : base(osa_util, groupName, onSuccess, onError) {
+						   			 Action<object> onSuccess, Action<OsaError> onError) : base(osa_util, groupName, onSuccess, onError) {
 		__entry_id = entryId;
 	}
 

@@ -11,7 +11,7 @@ public class MbgaTextDataGetRequest : MbgaTextDataRequestBase
 	private List<string> __entry_ids;
 
 	public MbgaTextDataGetRequest(OpenSocialUtil osa_util, string groupName, string[] entryIds,
-						   OnSuccess onSuccess, OnError onError) : base(osa_util, groupName, onSuccess, onError) {
+						   Action<object> onSuccess, Action<OsaError> onError) : base(osa_util, groupName, onSuccess, onError) {
 		// Copies the ids so later changes to the caller's array do not alter the request; a null
 		// array throws here.
 		__entry_ids = new List<string>();

@@ -11,7 +11,7 @@ public class MbgaTextDataRequestBase : MbgaApiRequest
 	protected String __group;
 
 	public MbgaTextDataRequestBase(OpenSocialUtil osa_util, string groupName,
-						   OnSuccess onSuccess, OnError onError) : base (osa_util, onSuccess, onError) {
+						   Action<object> onSuccess, Action<OsaError> onError) : base (osa_util, onSuccess, onError) {
 		__group = groupName;
 	}
 	

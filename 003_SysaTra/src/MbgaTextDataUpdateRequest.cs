@@ -13,7 +13,7 @@ public class MbgaTextDataUpdateRequest : MbgaTextDataRequestBase
 
 	public MbgaTextDataUpdateRequest(OpenSocialUtil osa_util, string groupName, string entryId,
 									 TextData textdata,
-						   			 OnSuccess onSuccess, OnError onError) : base(osa_util, groupName, onSuccess, onError) {
+						   			 Action<object> onSuccess, Action<OsaError> onError) : base(osa_util, groupName, onSuccess, onError) {
 		__entry_id = entryId;
 		__textdata = new MobageText();
 		// Only data, parent and owner are sent; the writer is left unset.

@@ -6,7 +6,6 @@ using SysaTra;
 using System;
 using Boo.Lang;
 
-[System.Serializable]
 public partial class MissionMain : MonoBehaviour {
     
     /// <summary>
@@ -16,16 +15,30 @@ public partial class MissionMain : MonoBehaviour {
     [System.Serializable()]
     internal class HealItemQuery {
         
+        // The item list whose heal items are walked.
+        internal SysaTra.APIRespItemListGet kep;
+        
+        /// <summary>
+        /// The heal items of the given item list, in list order.
+        /// </summary>
+        internal static SysaTra.APIRespItemListGetElement[] Of(SysaTra.APIRespItemListGet list) {
+            HealItemQuery query = new HealItemQuery();
+            query.kep = list;
+            HealItemGenerator generator = new HealItemGenerator();
+            generator.owner = query;
+            return (SysaTra.APIRespItemListGetElement[])Builtins.array(typeof(SysaTra.APIRespItemListGetElement), generator);
+        }
+        
         [System.Serializable()]
         internal sealed class HealItemGenerator : Boo.Lang.GenericGenerator<SysaTra.APIRespItemListGetElement> {
             [System.Serializable()]
             internal class Enumerator : System.IDisposable, System.Collections.Generic.IEnumerator<SysaTra.APIRespItemListGetElement>, System.ICloneable {
             
-                private MissionMain.asd owner;
+                private MissionMain.HealItemQuery owner;
                 private IEnumerator<SysaTra.APIRespItemListGetElement> itemEnumerator;
                 private SysaTra.APIRespItemListGetElement element;
             
-                public Enumerator(MissionMain.asd owner) {
+                public Enumerator(MissionMain.HealItemQuery owner) {
                     this.owner = owner;
                     this.Reset();
                 }
@@ -76,7 +89,7 @@ public partial class MissionMain : MonoBehaviour {
                 }
             }
             
-            internal MissionMain.asd owner;
+            internal MissionMain.HealItemQuery owner;
             
             public override IEnumerator<SysaTra.APIRespItemListGetElement> GetEnumerator() {
                 return new Enumerator(owner);

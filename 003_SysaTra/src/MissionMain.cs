@@ -183,6 +183,9 @@ public partial class MissionMain : MonoBehaviour
         OUT_OF_MAP,
         
     }
+
+    // The events waiting for main() to handle them, oldest first (addEvent / popEvent).
+    private List<_Event> eventQueue;
         
     private static int HEAL_ITEM_ID = 1; 
     
@@ -424,9 +427,9 @@ public partial class MissionMain : MonoBehaviour
                                 
                                 try {
                                     // 実際のメイン処理
-                                    var itemlist = packedResp.Elements;
-                                    // Only the first element of the item list is read as the
-                                    // recovery item count; an empty list gives 0.
+                                    var itemlist = HealItemQuery.Of(packedResp);
+                                    // The first heal-item entry holds the recovery item count;
+                                    // none owned gives 0.
                                     this.recoverItemNum = (0 < itemlist.Length) ? itemlist[0].num : 0;
                                     for(int i=0; i<itemlist.Length; i++)
                                         UnityEngine.Debug.Log("item "+itemlist[i].master_id+" num="+itemlist[i].num);
@@ -700,7 +703,7 @@ public partial class MissionMain : MonoBehaviour
         tutorialButtonState = TutoButtonState.PRESSED;
         
         debugReport("selectDoMission");
-        SoundTable.qhg();
+        SoundTable.clip_missionDo(); // a clip getter (obfuscated qhg) read for nothing: it loads the table before the mission sound plays
         disactivateButton();
         addEvent(_Event.DO_MISSION);
     }
@@ -1143,13 +1146,13 @@ public partial class MissionMain : MonoBehaviour
         // ポップアップの要素セットアップ
         var popup = popupBoard.GetComponent<PopupBoard>();
         // コンプのボタンをセットする / 共通ボタン
-        popup.SetButton( 0, new PopupBoard.ButtonHandler(onCompleteDialogPressed) );
+        popup.SetButton( 0, CompilerGenerated.bzu.Adapt(new System.Action(onCompleteDialogPressed)) );
 
         if (0 < recoverItemNum) // AP回復のボタンをセットする / 行動回復
         {
             // The count is appended to the existing sub-text each time the popup is built.
             popup._subText[0].text += recoverItemNum;
-            popup.SetButton(1, new PopupBoard.ButtonHandler1(onHeal));
+            popup.SetButton(1, new System.Action<object>(onHeal));
         }
         else
         {
@@ -1161,7 +1164,7 @@ public partial class MissionMain : MonoBehaviour
         }
         
         // ボタンをセットする / ゲットAP
-        popup.SetButton(2, new PopupBoard.ButtonHandler1(onGotoShop));
+        popup.SetButton(2, new System.Action<object>(onGotoShop));
     }
     
     public void onCompleteDialogPressed()

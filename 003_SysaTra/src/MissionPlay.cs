@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 [System.Serializable]
-public class MissionPlay : BRARITIXBehaviour
+public class MissionPlay : NMHBehaviour
 {
   public void Start()
   {

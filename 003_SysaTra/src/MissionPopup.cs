@@ -3,7 +3,7 @@ using System.Text;
 using UnityEngine;
 
 [System.Serializable]
-public class MissionPopup : BRARITIXBehaviour
+public class MissionPopup : NMHBehaviour
 {
   public GameObject label;
 
@@ -83,7 +83,7 @@ public class MissionPopup : BRARITIXBehaviour
     if (label != null)
     {
       // Shows three lines, e.g. exp 10, gold 5, rp 2 gives "+10exp", "+5LB$", "+2RP".
-      label.GetComponent<BRARITIXLabel>().text = new StringBuilder("+").Append(exp_add)
+      label.GetComponent<NMHLabel>().text = new StringBuilder("+").Append(exp_add)
         .Append("exp\n+").Append(gold_add).Append("LB$\n+").Append(rp_add).Append("RP")
         .ToString();
     }

@@ -10,7 +10,7 @@ using Boo.Lang.Runtime;
 /// since areaNo stays -1 until then.
 /// </summary>
 [Serializable]
-public class MissionSelectView : BRARITIXBehaviour
+public class MissionSelectView : NMHBehaviour
 {
 	public MissionSelectView3D[] ミッション3D;
 	public WindowChild[] ボス表示プレハブ;
@@ -140,13 +140,13 @@ public class MissionSelectView : BRARITIXBehaviour
 		this.root2D.setSelect(index);
 	}
 
-	public WindowChild addMission(object param, MissionSelectView_mission_delegate_handler handler)
+	public WindowChild addMission(object param, System.Action<object> handler)
 	{
 		if (areaNo < 0) throw new Exception("addMission() before initArea()");
  		return this.root2D.addMission(param, handler);
 	}
 
-	public WindowChild addMission(MissionSelectView_mission_delegate_handler handler)
+	public WindowChild addMission(System.Action<object> handler)
 	{
 		if (areaNo < 0) throw new Exception("addMission() before initArea()");
 		return this.root2D.addMission(null, handler);
@@ -158,13 +158,13 @@ public class MissionSelectView : BRARITIXBehaviour
 		return this.root2D.addMission(null, null);
 	}
 
-	public WindowChild addBoss(object param, MissionSelectView_mission_delegate_handler handler)
+	public WindowChild addBoss(object param, System.Action<object> handler)
 	{
 		if (areaNo < 0) throw new Exception("addMission() before initArea()");
  		return this.root2D.addBoss(areaNo, param, handler);
 	}
 
-	public WindowChild addBoss(MissionSelectView_mission_delegate_handler handler)
+	public WindowChild addBoss(System.Action<object> handler)
 	{
 		if (areaNo < 0) throw new Exception("addMission() before initArea()");
  		return this.root2D.addBoss(areaNo, null, handler);

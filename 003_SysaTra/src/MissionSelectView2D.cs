@@ -7,7 +7,7 @@ using Boo.Lang.Runtime;
 
 // ミッション見取り図（2D部分）
 [Serializable]
-public class MissionSelectView2D : BRARITIXBehaviour
+public class MissionSelectView2D : NMHBehaviour
 {
 	/// <summary>
 	/// Per-entry title and progress text for the marker, plus whether the entry is a boss.
@@ -34,7 +34,7 @@ public class MissionSelectView2D : BRARITIXBehaviour
 	public Camera		カメラ;
 	public WindowChild	位置表示マーカー;
 	public	GameObject	左矢印, 右矢印;
-	public	BRARITIXLabel	エリア名;
+	public	NMHLabel	エリア名;
 	public 	GameObject	missionTop, bossTop;
 	
 	public Vector3 _rootPos { get { return this.基点位置; }}
@@ -45,7 +45,7 @@ public class MissionSelectView2D : BRARITIXBehaviour
 	public WindowChild _marker { get { return this.位置表示マーカー; }}
 	public GameObject _leftArrow { get { return this.左矢印; }}
 	public GameObject _rightArrow { get { return this.右矢印; }}
-	public BRARITIXLabel	_areaName { get { return this.エリア名; }}
+	public NMHLabel	_areaName { get { return this.エリア名; }}
 	
 	List<WindowChild> objects = new List<WindowChild>();
 	
@@ -100,14 +100,14 @@ public class MissionSelectView2D : BRARITIXBehaviour
 		self_.setBossView(false);
 	}
 	
-	public WindowChild addMission(object param, MissionSelectView_mission_delegate_handler handler)
+	public WindowChild addMission(object param, System.Action<object> handler)
 	{
 		var self_ = this;
 		var markerInfo = new MarkerInfo(string.Empty, string.Empty, false);
 		return self_.addPrefab(missionPrefabs, markerInfo, param, handler);
 	}
 
-	public WindowChild addBoss(int area_no, object param, MissionSelectView_mission_delegate_handler handler)
+	public WindowChild addBoss(int area_no, object param, System.Action<object> handler)
 	{
 		// Returns null, adding nothing, when the area has no boss prefab, so entry indices stay
 		// unchanged.
@@ -145,7 +145,7 @@ public class MissionSelectView2D : BRARITIXBehaviour
 	/// Each new entry goes one step further right; with a step of 600, entries sit at x = 0, 600,
 	/// 1200 from the base.
 	/// </summary>
-	WindowChild addPrefab(WindowChild @base, MarkerInfo marker, object param, MissionSelectView_mission_delegate_handler handler)
+	WindowChild addPrefab(WindowChild @base, MarkerInfo marker, object param, System.Action<object> handler)
 	{
 		var self_ = this;
 		
@@ -155,7 +155,7 @@ public class MissionSelectView2D : BRARITIXBehaviour
 		ExtensionModule.SetParent(o, self_._panel.gameObject);
 		ExtensionModule.SetLocalPosition(o, curPos);
 		ExtensionModule.SetLocalScale(o, new Vector3(1, 1, 1));
-		BRARITIXBehaviour.setLayerRecursively(o, "AREASELECT2D");
+		NMHBehaviour.setLayerRecursively(o, "AREASELECT2D");
 		
 		// 次の位置を決める
 		curPos.x += self_._xstep;

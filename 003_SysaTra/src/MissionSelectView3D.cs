@@ -6,7 +6,7 @@ using Boo.Lang.Runtime;
 
 // 3D背景
 [Serializable]
-public class MissionSelectView3D : BRARITIXBehaviour
+public class MissionSelectView3D : NMHBehaviour
 {
 	public int		ライトマップ番号;
 	public Camera[]	カメラ;
@@ -121,7 +121,7 @@ public class MissionSelectView3D : BRARITIXBehaviour
 		{
 			o = instantiateResource(@"AREA01");
 		}
-		BRARITIXBehaviour.setLayerRecursively(self_.gameObject, @"3D");
+		NMHBehaviour.setLayerRecursively(self_.gameObject, @"3D");
 		
 		// 実カメラを作成
 		GameObject cobj = new GameObject();

@@ -30,7 +30,7 @@ public class MobaFriendsRetriever : FriendListRetriever
 			{
 				friends = (PersonData[])Boo.Lang.Builtins.array(typeof(PersonData), list);
 			}
-		}, delegate(object o)
+		}, delegate(OsaError o)
 		{
 			PopupBoard.CommunicationError("Mobageにアクセスできません。", "my_room");
 		});

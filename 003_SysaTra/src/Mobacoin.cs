@@ -14,8 +14,8 @@ public class Mobacoin : MonoBehaviour
 	/// </summary>
 	public void Start()
 	{
-		GameObject bg = BRARITIXBehaviour.findGameObjectWithPath("mobacoinMenu/button_mobacoin_and");
-		GameObject bn = BRARITIXBehaviour.findGameObjectWithPath("mobacoinMenu/button_mobacoin");
+		GameObject bg = NMHBehaviour.findGameObjectWithPath("mobacoinMenu/button_mobacoin_and");
+		GameObject bn = NMHBehaviour.findGameObjectWithPath("mobacoinMenu/button_mobacoin");
 		if (bn != null) bn.SetActiveRecursively(false);
 		
 		bg.name = "button_mobacoin";

@@ -430,4 +430,62 @@ public class NMHBehaviour : MonoBehaviour {
 		}
 		return am;
 	}
+
+	// Hooks that subclasses override; the defaults do nothing.
+	public virtual void Awake() {
+	}
+
+	public virtual void Start() {
+	}
+
+	// ScenePlayer.Player hooks.
+	public virtual void awakeSub() {
+	}
+
+	public virtual void Initialize() {
+	}
+
+	public virtual void doUpdate() {
+	}
+
+	protected virtual string InitialState() {
+		return string.Empty;
+	}
+
+	// Screen hooks (ScreenBinder).
+	public virtual void Open() {
+	}
+
+	public virtual void Close() {
+	}
+
+	public virtual bool IsReady() {
+		return true;
+	}
+
+	protected virtual bool reload() {
+		return false;
+	}
+
+	protected virtual int getGotsRoutinePersonID() {
+		return 0;
+	}
+
+	// Tutorial hook (TutorialBase).
+	protected virtual void initializeTable() {
+	}
+
+	// PvP motion hooks (NMHPVPMotionsBase).
+	public virtual void StartSub() {
+	}
+
+	public virtual void initTableSub() {
+	}
+
+	// Flow hooks (AppFlow.FlowBase2).
+	protected virtual void DoInitialize() {
+	}
+
+	public virtual void OnUIMessage(string param) {
+	}
 }

@@ -1057,5 +1057,35 @@ public NextMotionCue(NMHPVPMotionsBase.Env env)
 {
 this.env = env;
 }
+public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
+{
+return new NMHPVPMotions.NextMotionCue.Enumerator(env);
+}
+/// <summary>
+/// Its body is lost: this one takes a single step, as the effect cues do, and ends on the next
+/// call.
+/// </summary>
+[System.Serializable]
+internal sealed class Enumerator : GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
+{
+internal NMHPVPMotionsBase.Env env;
+public Enumerator(NMHPVPMotionsBase.Env env)
+{
+this.env = env;
+}
+public override bool MoveNext()
+{
+switch (_state)
+{
+case 1:
+	return false;
+case 2:
+	base.YieldDefault(1);
+	return false;
+default:
+	return base.YieldDefault(2);
+}
+}
+}
 }
 }

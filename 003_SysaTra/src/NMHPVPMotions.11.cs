@@ -8,9 +8,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
 	internal sealed partial class bml : GenericGenerator<float>
 	{
+		internal NMHPVPMotionsBase.Env nxt;
+
+		public bml(NMHPVPMotionsBase.Env env)
+		{
+			nxt = env;
+		}
+
 		/// <summary>
-		/// The enumerator is built from nxt rather than from a field set in a constructor here;
-		/// each call returns a fresh enumerator, so the cue can be run more than once.
+		/// The enumerator is built from nxt; each call returns a fresh enumerator, so the cue can be
+		/// run more than once.
 		/// </summary>
 		public override IEnumerator<float> GetEnumerator()
 		{
@@ -1172,6 +1179,35 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		public override IEnumerator<float> GetEnumerator()
 		{
 			return new bog(env);
+		}
+
+		/// <summary>
+		/// bof's enumerator. Its body is lost; this one takes the single step of the effect cues
+		/// above and ends on the next call.
+		/// </summary>
+		[Serializable]
+		internal sealed class bog : GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
+		{
+			internal NMHPVPMotionsBase.Env env;
+
+			public bog(NMHPVPMotionsBase.Env env)
+			{
+				this.env = env;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+						return false;
+					case 2:
+						YieldDefault(1);
+						return false;
+					default:
+						return YieldDefault(2);
+				}
+			}
 		}
 	}
 }

@@ -6,6 +6,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
     internal sealed partial class bqd : GenericGenerator<float>
     {
+        internal Env environment;
+
+        public bqd(Env env)
+        {
+            environment = env;
+        }
+
+        public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
+        {
+            return new bqe(environment);
+        }
+
         /// <summary>
         /// Two-step state machine: the first MoveNext yields a delay of 1.0 and moves to state 2;
         /// the second plays the sound and ends. The sound is never started on the first call.

@@ -5,6 +5,21 @@ using jp.mbga.unity_client;
 public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
 
+	// mse and msf open the default set in the shape of the later kati steps: the winner takes the
+	// N clip, the loser the Y clip.
+	internal IEnumerable<float> mse(NMHPVPMotionsBase.Env env)
+	{
+		int winnerIndex = env.getWinnerIndex();
+		env.playCharMotion(winnerIndex, "Assets_3d/mot_gun_kati_N_1", false);
+		return null;
+	}
+	internal IEnumerable<float> msf(NMHPVPMotionsBase.Env env)
+	{
+		int loserIndex = env.getLoserIndex();
+		env.playCharMotion(loserIndex, "Assets_3d/mot_gun_kati_Y_1", false);
+		return null;
+	}
+
 	internal IEnumerable<float> msh(NMHPVPMotionsBase.Env env)
 	{
 		// With a reversed camera this step plays the same clip through playCameraMotionReverse.
@@ -493,6 +508,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		return WaitTime(env, 2f);
 		}
 
+	internal IEnumerable<float> mul(NMHPVPMotionsBase.Env env)
+	{
+		// Back to the first stance, as the zan/combo1 step with mot_ken_ready_1 does.
+		int winnerIndex = env.getWinnerIndex();
+		env.playCharMotion(winnerIndex, "Assets_3d/mot_ken_ready_1", false);
+		return WaitTime(env, 2f);
+		}
+
 
 	internal IEnumerable<float> mum(NMHPVPMotionsBase.Env env)
 	{
@@ -942,10 +965,28 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		return null;
 	}
 
-	/// <summary>
-	/// This equip group has no kati and wait steps in between, unlike the earlier groups; it goes
-	/// straight from the _4 camera step to the next set of equips.
-	/// </summary>
+	// mwp/mwq and mwz/mxa: the wait and the shooting step, as in the _2 and _3 groups.
+	internal IEnumerable<float> mwp(NMHPVPMotionsBase.Env env)
+	{
+		return WaitTime(env, 2.433333f);
+		}
+
+	internal IEnumerable<float> mwq(NMHPVPMotionsBase.Env env)
+	{
+
+		int loserIndex = env.getLoserIndex();
+		int winnerIndex = env.getWinnerIndex();
+
+		env.playCharMotion(winnerIndex, "Assets_3d/mot_gun_ready_3");
+		env.playCameraMotion("Assets_3d/cam_gun_ready_3");
+		env.playCharMotion(winnerIndex, "Assets_3d/mot_gun_shoot_3");
+		env.playCharMotion(loserIndex, "Assets_3d/mot_gun_hit_3");
+
+		// shothit
+		env.shotHit(loserIndex, winnerIndex, 2f);
+		return WaitTime(env, 3f);
+		}
+
 	internal IEnumerable<float> mwr(NMHPVPMotionsBase.Env env)
 	{
 		int winnerIndex = env.getWinnerIndex();
@@ -1007,6 +1048,27 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		return null;
 	}
 
+	internal IEnumerable<float> mwz(NMHPVPMotionsBase.Env env)
+	{
+		return WaitTime(env, 2.433333f);
+		}
+
+	internal IEnumerable<float> mxa(NMHPVPMotionsBase.Env env)
+	{
+
+		int loserIndex = env.getLoserIndex();
+		int winnerIndex = env.getWinnerIndex();
+
+		env.playCharMotion(winnerIndex, "Assets_3d/mot_gun_ready_3");
+		env.playCameraMotion("Assets_3d/cam_gun_ready_3");
+		env.playCharMotion(winnerIndex, "Assets_3d/mot_gun_shoot_3");
+		env.playCharMotion(loserIndex, "Assets_3d/mot_gun_hit_3");
+
+		// shothit
+		env.shotHit(loserIndex, winnerIndex, 2f);
+		return WaitTime(env, 3f);
+		}
+
 	internal IEnumerable<float> mxb(NMHPVPMotionsBase.Env env)
 	{
 		int winnerIndex = env.getWinnerIndex();
@@ -1056,5 +1118,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		return null;
 	}
 
+	/// <summary>
+	/// A step that only waits: one wait of the given seconds, then the end.
+	/// </summary>
+	internal IEnumerable<float> WaitTime(NMHPVPMotionsBase.Env env, float seconds)
+	{
+		yield return seconds;
+	}
 
 }

@@ -918,4 +918,26 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		env.playCharMotion(l, "Assets_3d/mot_ken_EX_Y_3", false);
 		return null;
 	}
+
+	// The shared reaction sounds of the steps above: the loser's damage sound and the winner's
+	// attack sound, each after its cue's own wait.
+	internal IEnumerable<float> _throwReact_loserSE(Env env)
+	{
+		return new LightDamageSound(env);
+	}
+
+	internal IEnumerable<float> _throwReact_winnerSE(Env env)
+	{
+		return new SlamSound(env);
+	}
+
+	internal IEnumerable<float> _slashReact_loserSE(Env env)
+	{
+		return new DelayedDamageSound(env);
+	}
+
+	internal IEnumerable<float> _slashReact_winnerSE(Env env)
+	{
+		return new Sasu2Sound(env);
+	}
 }

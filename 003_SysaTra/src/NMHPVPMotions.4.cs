@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+// The delay steps below hand on the float waits of Env.delay.
+using IEnumerator = System.Collections.Generic.IEnumerator<float>;
 
 public partial class NMHPVPMotions : NMHPVPMotionsBase {
 	/// <summary>

@@ -85,16 +85,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     /// Unlike the steps above, this one hands back an object built from env, so its work is spread
     /// over that sequence rather than done at the call.
     /// </summary>
-    internal IEnumerable<float> nin(NMHPVPMotionsBase.Env env) => new bqn(env);
+    internal IEnumerable<float> nin(NMHPVPMotionsBase.Env env) => new HeadStarHitEffectGenerator(env);
 
 
-    internal IEnumerable<float> nio(NMHPVPMotionsBase.Env env) => new bqp(env);
+    internal IEnumerable<float> nio(NMHPVPMotionsBase.Env env) => new LongSoundGenerator(env);
 
 
-    internal IEnumerable<float> nip(NMHPVPMotionsBase.Env env) => new bqr(env);
+    internal IEnumerable<float> nip(NMHPVPMotionsBase.Env env) => new MatX4SoundGenerator(env);
 
 
-    internal IEnumerable<float> niq(NMHPVPMotionsBase.Env env) => new bqt(env);
+    internal IEnumerable<float> niq(NMHPVPMotionsBase.Env env) => new KyupiinSoundGenerator(env);
 
 
     /// <summary>
@@ -413,10 +413,10 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
 
-    internal IEnumerable<float> njx(NMHPVPMotionsBase.Env env) => new bqv(env);
+    internal IEnumerable<float> njx(NMHPVPMotionsBase.Env env) => new NearLightningEffectGenerator(env);
 
 
-    internal IEnumerable<float> njy(NMHPVPMotionsBase.Env env) => new bqx(env);
+    internal IEnumerable<float> njy(NMHPVPMotionsBase.Env env) => new HajikareSoundGenerator(env);
 
 
     /// <summary>
@@ -472,10 +472,10 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
 
-    internal IEnumerable<float> nke(NMHPVPMotionsBase.Env env) => new bqz(env);
+    internal IEnumerable<float> nke(NMHPVPMotionsBase.Env env) => new LightningEffectGenerator1(env);
 
 
-    internal IEnumerable<float> nkf(NMHPVPMotionsBase.Env env) => new brb(env);
+    internal IEnumerable<float> nkf(NMHPVPMotionsBase.Env env) => new TubazerieyeSoundGenerator1(env);
 
 
     /// <summary>
@@ -524,10 +524,10 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
 
-    internal IEnumerable<float> nkl(NMHPVPMotionsBase.Env env) => new brd(env);
+    internal IEnumerable<float> nkl(NMHPVPMotionsBase.Env env) => new LightningEffectGenerator2(env);
 
 
-    internal IEnumerable<float> nkm(NMHPVPMotionsBase.Env env) => new brf(env);
+    internal IEnumerable<float> nkm(NMHPVPMotionsBase.Env env) => new TubazerieyeSoundGenerator2(env);
 
 
     internal IEnumerable<float> nkn(NMHPVPMotionsBase.Env env) {
@@ -572,10 +572,10 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
 
-    internal IEnumerable<float> nks(NMHPVPMotionsBase.Env env) => new brh(env);
+    internal IEnumerable<float> nks(NMHPVPMotionsBase.Env env) => new LightningEffectGenerator3(env);
 
 
-    internal IEnumerable<float> nkt(NMHPVPMotionsBase.Env env) => new brj(env);
+    internal IEnumerable<float> nkt(NMHPVPMotionsBase.Env env) => new TubazerieyeSoundGenerator3(env);
 
 
     internal IEnumerable<float> nku(NMHPVPMotionsBase.Env env) {
@@ -620,10 +620,10 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
 
-    internal IEnumerable<float> nkz(NMHPVPMotionsBase.Env env) => new brl(env);
+    internal IEnumerable<float> nkz(NMHPVPMotionsBase.Env env) => new LightningEffectGenerator4(env);
 
 
-    internal IEnumerable<float> nla(NMHPVPMotionsBase.Env env) => new brn(env);
+    internal IEnumerable<float> nla(NMHPVPMotionsBase.Env env) => new TubazerieyeSoundGenerator4(env);
 
 
     internal IEnumerable<float> nlb(NMHPVPMotionsBase.Env env) {
@@ -656,7 +656,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// <summary>
         /// Null until some builder's Invoke runs. After that it holds the most recent list.
         /// </summary>
-        internal List<CompilerGenerated.bzj> nld;
+        internal List<NMHPVPMotionsBase.MotionEvent> nld;
 
         public bdx() {
         }
@@ -681,12 +681,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// and drops the one built before, rather than adding to it. Example: two calls give two
         /// separate four-item lists, and the holder keeps the second.
         /// </summary>
-        public List<CompilerGenerated.bzj> Invoke() {
-            nle.nld = new List<CompilerGenerated.bzj>();
-            nle.nld.Add(new CompilerGenerated.bzj(nlf.mse));
-            nle.nld.Add(new CompilerGenerated.bzj(nlf.msf));
-            nle.nld.Add(new CompilerGenerated.bzj(nlf.msh));
-            nle.nld.Add(new CompilerGenerated.bzj(nlf.msi));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nle.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nle.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlf.mse));
+            nle.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlf.msf));
+            nle.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlf.msh));
+            nle.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlf.msi));
             return nle.nld;
         }
     }
@@ -704,11 +704,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// <summary>
         /// Three-step list. Like the others, it overwrites the holder's nld on every call.
         /// </summary>
-        public List<CompilerGenerated.bzj> Invoke() {
-            nlg.nld = new List<CompilerGenerated.bzj>();
-            nlg.nld.Add(new CompilerGenerated.bzj(nlh.msj));
-            nlg.nld.Add(new CompilerGenerated.bzj(nlh.msk));
-            nlg.nld.Add(new CompilerGenerated.bzj(nlh.msl));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nlg.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nlg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlh.msj));
+            nlg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlh.msk));
+            nlg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlh.msl));
             return nlg.nld;
         }
     }
@@ -723,11 +723,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nlj = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nli.nld = new List<CompilerGenerated.bzj>();
-            nli.nld.Add(new CompilerGenerated.bzj(nlj.msm));
-            nli.nld.Add(new CompilerGenerated.bzj(nlj.msn));
-            nli.nld.Add(new CompilerGenerated.bzj(nlj.mso));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nli.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nli.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlj.msm));
+            nli.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlj.msn));
+            nli.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlj.mso));
             return nli.nld;
         }
     }
@@ -742,12 +742,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nll = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nlk.nld = new List<CompilerGenerated.bzj>();
-            nlk.nld.Add(new CompilerGenerated.bzj(nll.msp));
-            nlk.nld.Add(new CompilerGenerated.bzj(nll.msq));
-            nlk.nld.Add(new CompilerGenerated.bzj(nll.msr));
-            nlk.nld.Add(new CompilerGenerated.bzj(nll.mss));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nlk.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nlk.nld.Add(new NMHPVPMotionsBase.MotionEvent(nll.msp));
+            nlk.nld.Add(new NMHPVPMotionsBase.MotionEvent(nll.msq));
+            nlk.nld.Add(new NMHPVPMotionsBase.MotionEvent(nll.msr));
+            nlk.nld.Add(new NMHPVPMotionsBase.MotionEvent(nll.mss));
             return nlk.nld;
         }
     }
@@ -766,12 +766,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nln = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nln.nld = new List<CompilerGenerated.bzj>();
-            nln.nld.Add(new CompilerGenerated.bzj(nlm.mst));
-            nln.nld.Add(new CompilerGenerated.bzj(nlm.msu));
-            nln.nld.Add(new CompilerGenerated.bzj(nlm.msv));
-            nln.nld.Add(new CompilerGenerated.bzj(nlm.msw));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nln.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nln.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlm.mst));
+            nln.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlm.msu));
+            nln.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlm.msv));
+            nln.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlm.msw));
             return nln.nld;
         }
     }
@@ -790,16 +790,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// Eight steps. The count is set only by the number of Add calls, and nothing checks it
         /// against any other list.
         /// </summary>
-        public List<CompilerGenerated.bzj> Invoke() {
-            nlo.nld = new List<CompilerGenerated.bzj>();
-            nlo.nld.Add(new CompilerGenerated.bzj(nlp.msx));
-            nlo.nld.Add(new CompilerGenerated.bzj(nlp.msy));
-            nlo.nld.Add(new CompilerGenerated.bzj(nlp.msz));
-            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mta));
-            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mtb));
-            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mtc));
-            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mtd));
-            nlo.nld.Add(new CompilerGenerated.bzj(nlp.mte));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nlo.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.msx));
+            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.msy));
+            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.msz));
+            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mta));
+            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mtb));
+            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mtc));
+            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mtd));
+            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mte));
             return nlo.nld;
         }
     }
@@ -814,16 +814,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nlr = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nlq.nld = new List<CompilerGenerated.bzj>();
-            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtg));
-            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mth));
-            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mti));
-            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtj));
-            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtk));
-            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtl));
-            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtm));
-            nlq.nld.Add(new CompilerGenerated.bzj(nlr.mtn));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nlq.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtg));
+            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mth));
+            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mti));
+            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtj));
+            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtk));
+            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtl));
+            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtm));
+            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtn));
             return nlq.nld;
         }
     }
@@ -841,16 +841,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nlt = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nlt.nld = new List<CompilerGenerated.bzj>();
-            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtp));
-            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtq));
-            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtr));
-            nlt.nld.Add(new CompilerGenerated.bzj(nls.mts));
-            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtt));
-            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtu));
-            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtv));
-            nlt.nld.Add(new CompilerGenerated.bzj(nls.mtw));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nlt.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtp));
+            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtq));
+            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtr));
+            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mts));
+            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtt));
+            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtu));
+            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtv));
+            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtw));
             return nlt.nld;
         }
     }
@@ -865,16 +865,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nlv = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nlu.nld = new List<CompilerGenerated.bzj>();
-            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mty));
-            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mtz));
-            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mua));
-            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mub));
-            nlu.nld.Add(new CompilerGenerated.bzj(nlv.muc));
-            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mud));
-            nlu.nld.Add(new CompilerGenerated.bzj(nlv.mue));
-            nlu.nld.Add(new CompilerGenerated.bzj(nlv.muf));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nlu.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mty));
+            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mtz));
+            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mua));
+            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mub));
+            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.muc));
+            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mud));
+            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mue));
+            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.muf));
             return nlu.nld;
         }
     }
@@ -889,16 +889,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nlx = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nlw.nld = new List<CompilerGenerated.bzj>();
-            nlw.nld.Add(new CompilerGenerated.bzj(nlx.muh));
-            nlw.nld.Add(new CompilerGenerated.bzj(nlx.mui));
-            nlw.nld.Add(new CompilerGenerated.bzj(nlx.muj));
-            nlw.nld.Add(new CompilerGenerated.bzj(nlx.muk));
-            nlw.nld.Add(new CompilerGenerated.bzj(nlx.mul));
-            nlw.nld.Add(new CompilerGenerated.bzj(nlx.mum));
-            nlw.nld.Add(new CompilerGenerated.bzj(nlx.mun));
-            nlw.nld.Add(new CompilerGenerated.bzj(nlx.muo));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nlw.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.muh));
+            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.mui));
+            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.muj));
+            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.muk));
+            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.mul));
+            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.mum));
+            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.mun));
+            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.muo));
             return nlw.nld;
         }
     }
@@ -913,16 +913,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nlz = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nly.nld = new List<CompilerGenerated.bzj>();
-            nly.nld.Add(new CompilerGenerated.bzj(nlz.muq));
-            nly.nld.Add(new CompilerGenerated.bzj(nlz.mur));
-            nly.nld.Add(new CompilerGenerated.bzj(nlz.mus));
-            nly.nld.Add(new CompilerGenerated.bzj(nlz.mut));
-            nly.nld.Add(new CompilerGenerated.bzj(nlz.muu));
-            nly.nld.Add(new CompilerGenerated.bzj(nlz.muv));
-            nly.nld.Add(new CompilerGenerated.bzj(nlz.muw));
-            nly.nld.Add(new CompilerGenerated.bzj(nlz.mux));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nly.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.muq));
+            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.mur));
+            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.mus));
+            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.mut));
+            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.muu));
+            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.muv));
+            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.muw));
+            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.mux));
             return nly.nld;
         }
     }
@@ -937,16 +937,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nmb = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nma.nld = new List<CompilerGenerated.bzj>();
-            nma.nld.Add(new CompilerGenerated.bzj(nmb.muz));
-            nma.nld.Add(new CompilerGenerated.bzj(nmb.mva));
-            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvb));
-            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvc));
-            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvd));
-            nma.nld.Add(new CompilerGenerated.bzj(nmb.mve));
-            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvf));
-            nma.nld.Add(new CompilerGenerated.bzj(nmb.mvg));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nma.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.muz));
+            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mva));
+            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvb));
+            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvc));
+            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvd));
+            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mve));
+            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvf));
+            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvg));
             return nma.nld;
         }
     }
@@ -964,17 +964,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// <summary>
         /// Nine steps, one more than the eight-step builders above it.
         /// </summary>
-        public List<CompilerGenerated.bzj> Invoke() {
-            nmc.nld = new List<CompilerGenerated.bzj>();
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvi));
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvj));
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvk));
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvl));
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvm));
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvn));
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvo));
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvp));
-            nmc.nld.Add(new CompilerGenerated.bzj(nmd.mvq));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nmc.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvi));
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvj));
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvk));
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvl));
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvm));
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvn));
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvo));
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvp));
+            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvq));
             return nmc.nld;
         }
     }
@@ -989,17 +989,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             nmf = b;
         }
 
-        public List<CompilerGenerated.bzj> Invoke() {
-            nme.nld = new List<CompilerGenerated.bzj>();
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvs));
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvt));
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvu));
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvv));
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvw));
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvx));
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvy));
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mvz));
-            nme.nld.Add(new CompilerGenerated.bzj(nmf.mwa));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            nme.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvs));
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvt));
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvu));
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvv));
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvw));
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvx));
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvy));
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvz));
+            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mwa));
             return nme.nld;
         }
     }

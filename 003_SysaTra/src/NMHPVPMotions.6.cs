@@ -6,18 +6,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// This writes a brand-new list into nmg.nld and returns that same list. Anything still
 		/// holding the old list keeps the old contents. Entries are added in a fixed order of nine.
 		/// </summary>
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			nmg.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwc));
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwd));
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwe));
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwf));
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwg));
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwh));
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwi));
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwj));
-			nmg.nld.Add(new CompilerGenerated.bzj(braritix.mwk));
+			nmg.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwc));
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwd));
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwe));
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwf));
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwg));
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwh));
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwi));
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwj));
+			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwk));
 			return nmg.nld;
 		}
 	}
@@ -47,21 +47,21 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// This builds nine entries from owner's members in the order listed. Reordering the Add
 		/// calls changes the order of the returned list.
 		/// </summary>
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
 			// This replaces locals.nld on the shared bdx instead of adding to it. When several
 			// builders share one bdx, the list from the last Invoke called is the one left in
 			// locals.nld.
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwm));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwn));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwo));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwp));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwq));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwr));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mws));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwt));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwu));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwm));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwn));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwo));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwp));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwq));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwr));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mws));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwt));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwu));
 			return locals.nld;
 		}
 	}
@@ -79,18 +79,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mww));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwx));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwy));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mwz));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxa));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxb));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxc));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxd));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxe));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mww));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwx));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwy));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwz));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxa));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxb));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxc));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxd));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxe));
 			return locals.nld;
 		}
 	}
@@ -108,18 +108,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxg));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxh));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxi));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxj));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxk));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxl));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxm));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxn));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxo));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxg));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxh));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxi));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxj));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxk));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxl));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxm));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxn));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxo));
 			return locals.nld;
 		}
 	}
@@ -137,18 +137,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxq));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxr));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxs));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxt));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxu));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxv));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxw));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxx));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mxy));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxq));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxr));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxs));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxt));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxu));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxv));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxw));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxx));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxy));
 			return locals.nld;
 		}
 	}
@@ -170,17 +170,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// This builds eight entries. The count differs between builders, so callers must not
 		/// assume a fixed length.
 		/// </summary>
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mya));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myb));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myc));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myd));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mye));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myf));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myg));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myh));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mya));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myb));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myc));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myd));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mye));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myf));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myg));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myh));
 			return locals.nld;
 		}
 	}
@@ -198,17 +198,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myj));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myk));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myl));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mym));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myn));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myo));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myp));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myq));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myj));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myk));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myl));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mym));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myn));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myo));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myp));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myq));
 			return locals.nld;
 		}
 	}
@@ -226,17 +226,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mys));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myt));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myu));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myv));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myw));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myx));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myy));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.myz));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mys));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myt));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myu));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myv));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myw));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myx));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myy));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myz));
 			return locals.nld;
 		}
 	}
@@ -254,17 +254,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzb));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzc));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzd));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mze));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzf));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzg));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzh));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzi));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzb));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzc));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzd));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mze));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzf));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzg));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzh));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzi));
 			return locals.nld;
 		}
 	}
@@ -282,17 +282,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzk));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzl));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzm));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzn));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzo));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzp));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzq));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzr));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzk));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzl));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzm));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzn));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzo));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzp));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzq));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzr));
 			return locals.nld;
 		}
 	}
@@ -310,17 +310,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzt));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzu));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzv));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzw));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzx));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzy));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.mzz));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.naa));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzt));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzu));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzv));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzw));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzx));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzy));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzz));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naa));
 			return locals.nld;
 		}
 	}
@@ -338,17 +338,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nac));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nad));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nae));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.naf));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nag));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nah));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nai));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.naj));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nac));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nad));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nae));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naf));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nag));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nah));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nai));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naj));
 			return locals.nld;
 		}
 	}
@@ -369,15 +369,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// <summary>
 		/// This builds only six entries, fewer than most builders here.
 		/// </summary>
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nal));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nam));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nan));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nao));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nap));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.naq));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nal));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nam));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nan));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nao));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nap));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naq));
 			return locals.nld;
 		}
 	}
@@ -395,15 +395,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nar));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nas));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nat));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nau));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nav));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.naw));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nar));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nas));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nat));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nau));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nav));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naw));
 			return locals.nld;
 		}
 	}
@@ -421,16 +421,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nax));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nay));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.naz));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nba));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbb));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbc));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbd));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nax));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nay));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naz));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nba));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbb));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbc));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbd));
 			return locals.nld;
 		}
 	}
@@ -448,16 +448,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbe));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbf));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbg));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbh));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbi));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbj));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbk));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbe));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbf));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbg));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbh));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbi));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbj));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbk));
 			return locals.nld;
 		}
 	}
@@ -475,15 +475,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbl));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbm));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbn));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbo));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbp));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbq));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbl));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbm));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbn));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbo));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbp));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbq));
 			return locals.nld;
 		}
 	}
@@ -501,18 +501,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbr));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbs));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbt));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbu));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbv));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbw));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbx));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nby));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nbz));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbr));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbs));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbt));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbu));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbv));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbw));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbx));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nby));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbz));
 			return locals.nld;
 		}
 	}
@@ -534,19 +534,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.locals = locals;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nca));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncb));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncc));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncd));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nce));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncf));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncg));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nch));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nci));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncj));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nca));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncb));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncc));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncd));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nce));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncf));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncg));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nch));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nci));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncj));
 			return locals.nld;
 		}
 	}
@@ -564,17 +564,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nck));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncl));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncm));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncn));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nco));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncp));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncq));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncr));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nck));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncl));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncm));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncn));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nco));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncp));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncq));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncr));
 			return locals.nld;
 		}
 	}
@@ -596,22 +596,22 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.locals = locals;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncs));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nct));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncu));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncv));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncw));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncx));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncy));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ncz));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nda));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndb));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncs));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nct));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncu));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncv));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncw));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncx));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncy));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncz));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nda));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndb));
 			// This builds twelve entries, the longest list in this file.
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndc));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndd));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndc));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndd));
 			return locals.nld;
 		}
 	}
@@ -629,18 +629,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nde));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndf));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndg));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndh));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndi));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndj));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndk));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndl));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndm));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nde));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndf));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndg));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndh));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndi));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndj));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndk));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndl));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndm));
 			return locals.nld;
 		}
 	}
@@ -658,19 +658,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			this.owner = owner;
 		}
 
-		public System.Collections.Generic.List<CompilerGenerated.bzj> Invoke()
+		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<CompilerGenerated.bzj>();
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndn));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndo));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndp));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndq));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndr));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.nds));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndt));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndu));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndv));
-			locals.nld.Add(new CompilerGenerated.bzj(owner.ndw));
+			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndn));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndo));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndp));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndq));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndr));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nds));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndt));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndu));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndv));
+			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndw));
 			return locals.nld;
 		}
 	}

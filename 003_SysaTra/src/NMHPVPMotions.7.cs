@@ -1,13 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang;
 using UnityEngine;
 
 public partial class NMHPVPMotions : NMHPVPMotionsBase {
     internal partial class bfp {
-        internal sealed partial class bfq : GenericGenerator<float> {
-            internal sealed partial class bfr : GenericGeneratorEnumerator<float>, IEnumerator {
+        internal sealed partial class bfq : Boo.Lang.GenericGenerator<float> {
+            internal sealed partial class bfr : Boo.Lang.GenericGeneratorEnumerator<float>, IEnumerator {
                 // 指定の待ち時間の後に効果音
                 public override bool MoveNext() {
                     // The step runs in two calls. The first call yields a wait and moves to state
@@ -45,14 +44,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
             // This replaces the list held in the shared closure. Every sequence class writes the
             // same closure.nld field, so the most recent Invoke on that closure decides what it
             // holds. The returned list is that same object.
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ndx));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ndy));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ndz));
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndx));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndy));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndz));
             // count rises in step with i, so the branch below depends only on whether the index is
             // even or odd.
             int count = 0;
@@ -64,19 +63,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
                 // a bfm step. The same array and index are handed over, so each step reads its own
                 // delay from delays[i].
                 if (count % 2 == 0) {
-                    closure.nld.Add(new CompilerGenerated.bzj(new NMHPVPMotions.bfj(delays, i).Invoke));
+                    closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.bfj(delays, i).Invoke));
                 } else {
-                    closure.nld.Add(new CompilerGenerated.bzj(new NMHPVPMotions.bfm(delays, i).Invoke));
+                    closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.bfm(delays, i).Invoke));
                 }
                 // Each bfj or bfm step is followed at once by a bfp step for the same index, so
                 // the order alternates step, bfp, step, bfp across the whole run.
-                closure.nld.Add(new CompilerGenerated.bzj(new NMHPVPMotions.bfp(delays, i).Invoke));
+                closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.bfp(delays, i).Invoke));
                 count++;
             }
             // These closing steps come after all twelve delayed steps.
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nea));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.neb));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nec));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nea));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neb));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nec));
             return closure.nld;
         }
     }
@@ -94,19 +93,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ned));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nee));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nef));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.neg));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.neh));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nei));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nej));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nek));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nel));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nem));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nen));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ned));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nee));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nef));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neg));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neh));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nei));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nej));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nek));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nel));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nem));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nen));
             return closure.nld;
         }
     }
@@ -119,20 +118,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.neo));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nep));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.neq));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ner));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nes));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.net));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.neu));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nev));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nex));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ney));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nez));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfa));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neo));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nep));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neq));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ner));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nes));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.net));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neu));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nev));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nex));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ney));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nez));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfa));
             return closure.nld;
         }
     }
@@ -145,20 +144,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfb));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfc));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfd));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfe));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nff));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfg));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfh));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfi));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfj));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfk));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfl));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfm));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfb));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfc));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfd));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfe));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nff));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfg));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfh));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfi));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfj));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfk));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfl));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfm));
             return closure.nld;
         }
     }
@@ -171,22 +170,22 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfn));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfo));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfp));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfq));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfr));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfs));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nft));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfu));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfv));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfw));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfx));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfy));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nfz));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nga));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfn));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfo));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfp));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfq));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfr));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfs));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nft));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfu));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfv));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfw));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfx));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfy));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfz));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nga));
             return closure.nld;
         }
     }
@@ -199,20 +198,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngb));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngc));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngd));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nge));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngf));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngg));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngh));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngi));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngj));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngk));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngl));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngm));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngb));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngc));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngd));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nge));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngf));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngg));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngh));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngi));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngj));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngk));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngl));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngm));
             return closure.nld;
         }
     }
@@ -225,18 +224,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngn));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngo));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngp));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngq));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngr));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngs));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngt));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngu));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngv));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngw));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngn));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngo));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngp));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngq));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngr));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngs));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngt));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngu));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngv));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngw));
             return closure.nld;
         }
     }
@@ -249,19 +248,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngx));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngy));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.ngz));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nha));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhb));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhc));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhd));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhe));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhf));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhg));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhh));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngx));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngy));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngz));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nha));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhb));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhc));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhd));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhe));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhf));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhg));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhh));
             return closure.nld;
         }
     }
@@ -274,17 +273,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhi));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhj));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhk));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhl));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhm));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhn));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nho));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhp));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhq));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhi));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhj));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhk));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhl));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhm));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhn));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nho));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhp));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhq));
             return closure.nld;
         }
     }
@@ -301,18 +300,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
             this.closure = closure;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhr));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhs));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nht));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhu));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhv));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhw));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhx));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhy));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nhz));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nia));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhr));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhs));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nht));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhu));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhv));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhw));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhx));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhy));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhz));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nia));
             return closure.nld;
         }
     }
@@ -325,17 +324,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nib));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nic));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nid));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nie));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nif));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nig));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nih));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nii));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nij));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nib));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nic));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nid));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nie));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nif));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nig));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nih));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nii));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nij));
             return closure.nld;
         }
     }
@@ -348,17 +347,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nik));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nil));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nim));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nin));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nio));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nip));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.niq));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nir));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nis));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nik));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nil));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nim));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nin));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nio));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nip));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niq));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nir));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nis));
             return closure.nld;
         }
     }
@@ -371,11 +370,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nit));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.niu));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.niv));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nit));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niu));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niv));
             return closure.nld;
         }
     }
@@ -388,11 +387,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.niw));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nix));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.niy));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niw));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nix));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niy));
             return closure.nld;
         }
     }
@@ -408,12 +407,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
             this.closure = closure;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.niz));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nja));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njb));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njc));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niz));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nja));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njb));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njc));
             return closure.nld;
         }
     }
@@ -426,12 +425,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njd));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nje));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njf));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njg));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njd));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nje));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njf));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njg));
             return closure.nld;
         }
     }
@@ -444,11 +443,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njh));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nji));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njj));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njh));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nji));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njj));
             return closure.nld;
         }
     }
@@ -461,11 +460,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njk));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njl));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njm));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njk));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njl));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njm));
             return closure.nld;
         }
     }
@@ -478,11 +477,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njn));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njo));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njp));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njn));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njo));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njp));
             return closure.nld;
         }
     }
@@ -495,11 +494,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njq));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njr));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njs));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njq));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njr));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njs));
             return closure.nld;
         }
     }
@@ -516,23 +515,23 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// <summary>
         /// The list always holds seven steps. Only the third one varies.
         /// </summary>
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njt));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nju));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njt));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nju));
             // Range with int arguments excludes the upper bound, so the result is 0 or 1 and each
             // branch is taken about half the time. A new choice is made on every Invoke, so the
             // same sequence can differ between plays.
             if (UnityEngine.Random.Range(0, 2) == 0) {
-                closure.nld.Add(new CompilerGenerated.bzj(motions.njv));
+                closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njv));
             } else {
-                closure.nld.Add(new CompilerGenerated.bzj(motions.njw));
+                closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njw));
             }
             // The steps after the branch are the same whichever branch was taken.
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njx));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njy));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.njz));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nka));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njx));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njy));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njz));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nka));
             return closure.nld;
         }
     }
@@ -545,15 +544,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkb));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkc));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkd));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nke));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkf));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkg));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkh));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkb));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkc));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkd));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nke));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkf));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkg));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkh));
             return closure.nld;
         }
     }
@@ -566,15 +565,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nki));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkj));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkk));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkl));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkm));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkn));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nko));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nki));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkj));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkk));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkl));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkm));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkn));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nko));
             return closure.nld;
         }
     }
@@ -587,15 +586,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
             this.motions = motions;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkp));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkq));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkr));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nks));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkt));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nku));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkv));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkp));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkq));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkr));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nks));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkt));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nku));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkv));
             return closure.nld;
         }
     }
@@ -612,15 +611,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
             this.closure = closure;
         }
-        public List<CompilerGenerated.bzj> Invoke() {
-            closure.nld = new List<CompilerGenerated.bzj>();
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkw));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkx));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nky));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nkz));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nla));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nlb));
-            closure.nld.Add(new CompilerGenerated.bzj(motions.nlc));
+        public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
+            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkw));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkx));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nky));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkz));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nla));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nlb));
+            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nlc));
             return closure.nld;
         }
     }
@@ -630,7 +629,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     /// again, and each new enumerator plays the effect once more.
     /// </summary>
     [Serializable]
-    internal sealed class StarHitEffect : GenericGenerator<float> {
+    internal sealed class StarHitEffect : Boo.Lang.GenericGenerator<float> {
         internal NMHPVPMotionsBase.Env env;
         public StarHitEffect(NMHPVPMotionsBase.Env env) {
             this.env = env;
@@ -640,7 +639,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             return new NMHPVPMotions.StarHitEffect.Enumerator(env);
         }
         [Serializable]
-        internal sealed class Enumerator : GenericGeneratorEnumerator<float>, IEnumerator {
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, IEnumerator {
             internal EffectPlayer effectPlayer;
             internal NMHPVPMotionsBase.Env env;
             public Enumerator(NMHPVPMotionsBase.Env env) {
@@ -676,7 +675,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     /// plays it again.
     /// </summary>
     [Serializable]
-    internal sealed class MissileHitEffect : GenericGenerator<float> {
+    internal sealed class MissileHitEffect : Boo.Lang.GenericGenerator<float> {
         internal NMHPVPMotionsBase.Env env;
         public MissileHitEffect(NMHPVPMotionsBase.Env env) {
             this.env = env;
@@ -685,7 +684,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             return new NMHPVPMotions.MissileHitEffect.Enumerator(env);
         }
         [Serializable]
-        internal sealed class Enumerator : GenericGeneratorEnumerator<float>, IEnumerator {
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, IEnumerator {
             internal EffectPlayer effectPlayer;
             internal NMHPVPMotionsBase.Env env;
             public Enumerator(NMHPVPMotionsBase.Env env) {
@@ -724,7 +723,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     /// This is a damage sound that plays after a 0.2 wait. Each enumeration plays it once.
     /// </summary>
     [Serializable]
-    internal sealed class DelayedDamageSound : GenericGenerator<float> {
+    internal sealed class DelayedDamageSound : Boo.Lang.GenericGenerator<float> {
         internal NMHPVPMotionsBase.Env env;
         public DelayedDamageSound(NMHPVPMotionsBase.Env env) {
             this.env = env;
@@ -733,7 +732,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             return new NMHPVPMotions.DelayedDamageSound.Enumerator(env);
         }
         [Serializable]
-        internal sealed class Enumerator : GenericGeneratorEnumerator<float>, IEnumerator {
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, IEnumerator {
             internal NMHPVPMotionsBase.Env env;
             public Enumerator(NMHPVPMotionsBase.Env env) {
                 this.env = env;

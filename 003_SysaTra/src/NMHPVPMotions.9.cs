@@ -6,6 +6,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
 	internal sealed partial class bit : Boo.Lang.GenericGenerator<float>
 	{
+		internal NMHPVPMotionsBase.Env nth;
+
 		/// <summary>
 		/// Keeps the environment so each call to GetEnumerator can start a fresh run over the same
 		/// battle context.

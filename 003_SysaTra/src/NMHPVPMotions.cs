@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Sequence = System.Collections.Generic.IEnumerable<float>;
-using BString = RIJanMahjong.SingleByteStringName;
-using RIJanMahjong;
 
 [System.Serializable]
 public partial class NMHPVPMotions : NMHPVPMotionsBase {
@@ -11,15 +9,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
   /// <summary>
   /// Registers every play set for this fight. Each set is built, added to playSetData, and its name
   /// is added to playSetNames. The static animSetSerialNo is then bumped once, so the counter rises
-  /// by one per set. Because the counter is static, it also keeps counting across instances and
-  /// across repeated calls.
+  /// by one per set; initTable sets it to 0 before it calls this method.
   /// </summary>
   public override void initTableSub(){
+    // Each set's body is built by its builder class (NMHPVPMotions.5-.7, in the order of the sets
+    // below); all of them keep their list in this one holder.
+    var locals = new bdx();
+
     // Both motion keys are created here as empty lists before any set is registered.
     // playWinnerDeadMotion and playLoserWinMotion later play these keys by name. Calling this
     // method again replaces both lists with new empty ones.
-    motions["Assets_3d/mot_dead"] = new List<MTNM.Motion>();
-    motions["Assets_3d/mot_win"] = new List<MTNM.Motion>();
+    motions["Assets_3d/mot_dead"] = new List<MotionEvent>();
+    motions["Assets_3d/mot_win"] = new List<MotionEvent>();
 
     // Each name is the specname followed by a colon and a number, for example "default:23" for
     // specname "default". playSetNames receives that full name, not specname. When adding a set,
@@ -28,8 +29,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps.specname = "default";
     // The body generator is a lambda, so the motion is only produced when the set is played, not
     // at registration time.
-    ps.bodyGenerator = u => {
-      return playWinnerDeadMotion(u);
+    ps.bodyGenerator = () => {
+      return new bdy(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("default:23");
@@ -39,8 +40,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // and GRAPPLER with the same message.
     ps = new PlaySetData("idling/non-style:31" , Style.NONE, Message.IDLING);
     ps.specname = "idling/non-style";
-    ps.bodyGenerator = u => {
-      return playWinnerDeadMotion(u);
+    ps.bodyGenerator = () => {
+      return new bdz(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("idling/non-style:31");
@@ -48,13 +49,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("idling/assassin:36" , Style.ASSASSIN, Message.IDLING);
     ps.specname = "idling/assassin";
-    ps.bodyGenerator = u => {
-      // Only the assassin idling set wraps its body. On failure it logs the unit's motion key info
-      // and rethrows, so the caller still sees the failure.
+    ps.bodyGenerator = () => {
+      // Only the assassin idling set wraps its body. On failure it logs the motion keys and
+      // rethrows, so the caller still sees the failure.
       try {
-      return playWinnerDeadMotion(u);
+      return new bea(locals, this).Invoke();
       } catch (System.Exception e) {
-        Debug.Log(u.getMotionKeysInfo());
+        Debug.Log(string.Join(",", new List<string>(motions.Keys).ToArray()));
         throw e;
       }
     };
@@ -64,8 +65,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("idling/hitman:41" , Style.HITMAN, Message.IDLING);
     ps.specname = "idling/hitman";
-    ps.bodyGenerator = u => {
-      return playWinnerDeadMotion(u);
+    ps.bodyGenerator = () => {
+      return new beb(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("idling/hitman:41");
@@ -73,8 +74,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("idling/grappler:47" , Style.GRAPPLER, Message.IDLING);
     ps.specname = "idling/grappler";
-    ps.bodyGenerator = u => {
-      return playWinnerDeadMotion(u);
+    ps.bodyGenerator = () => {
+      return new bec(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("idling/grappler:47");
@@ -87,8 +88,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // below use the same split.
     ps = new PlaySetData("zan/combo1:57",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo1";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_023from_000_to_001_CHOISE_ZAN(u);
+    ps.bodyGenerator = () => {
+      return new bed(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo1:57");
@@ -99,8 +100,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("zan/combo2:68",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo2";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_027from_001_to_002_CHOISE_ZAN(u);
+    ps.bodyGenerator = () => {
+      return new bee(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo2:68");
@@ -109,8 +110,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("zan/combo3:79",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo3";
-    ps.bodyGenerator = u => {
-      return bb0003_motion_035from_002_to_001_CHOISE_ZAN(u);
+    ps.bodyGenerator = () => {
+      return new bef(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo3:79");
@@ -119,8 +120,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("zan/combo4:90",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo4";
-    ps.bodyGenerator = u => {
-      return bb0003_motion_039from_001_to_002_CHOISE_ZAN(u);
+    ps.bodyGenerator = () => {
+      return new beg(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo4:90");
@@ -129,8 +130,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("zan/combo5:101",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo5";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_043from_002_to_001_CHOISE_ZAN(u);
+    ps.bodyGenerator = () => {
+      return new beh(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo5:101");
@@ -139,8 +140,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("zan/combo6:112",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo6";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_047from_001_to_002_CHOISE_ZAN(u);
+    ps.bodyGenerator = () => {
+      return new bei(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo6:112");
@@ -149,8 +150,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("zan/combo7:123",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo7";
-    ps.bodyGenerator = u => {
-      return bb0003_motion_051from_002_to_001_CHOISE_ZAN(u);
+    ps.bodyGenerator = () => {
+      return new bej(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo7:123");
@@ -162,8 +163,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // the others stay as they are unless they are changed too.
     ps = new PlaySetData("sha/combo1:134",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo1";
-    ps.bodyGenerator = u => {
-      return bb0005_motion_055from_000_to_001_CHOISE_SHA(u);
+    ps.bodyGenerator = () => {
+      return new bek(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo1:134");
@@ -173,8 +174,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("sha/combo2:146",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo2";
-    ps.bodyGenerator = u => {
-      return bb0005_motion_057from_001_to_002_CHOISE_SHA(u);
+    ps.bodyGenerator = () => {
+      return new bel(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo2:146");
@@ -183,8 +184,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("sha/combo3:158",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo3";
-    ps.bodyGenerator = u => {
-      return bb0004_motion_067from_002_to_001_CHOISE_SHA(u);
+    ps.bodyGenerator = () => {
+      return new bem(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo3:158");
@@ -193,8 +194,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("sha/combo4:170",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo4";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_068from_001_to_002_CHOISE_SHA(u);
+    ps.bodyGenerator = () => {
+      return new ben(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo4:170");
@@ -203,8 +204,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("sha/combo5:182",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo5";
-    ps.bodyGenerator = u => {
-      return bb0003_motion_072from_002_to_001_CHOISE_SHA(u);
+    ps.bodyGenerator = () => {
+      return new beo(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo5:182");
@@ -213,8 +214,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("sha/combo6:194",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo6";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_076from_001_to_002_CHOISE_SHA(u);
+    ps.bodyGenerator = () => {
+      return new bep(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo6:194");
@@ -223,8 +224,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("sha/combo7:206",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo7";
-    ps.bodyGenerator = u => {
-      return bb0003_motion_080from_002_to_001_CHOISE_SHA(u);
+    ps.bodyGenerator = () => {
+      return new beq(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo7:206");
@@ -235,8 +236,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // This group repeats the same combo ranges for CHOISE_TOU.
     ps = new PlaySetData("tou/combo1:218",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo1";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_084from_000_to_001_CHOISE_TOU(u);
+    ps.bodyGenerator = () => {
+      return new ber(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo1:218");
@@ -246,8 +247,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tou/combo2:229",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo2";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_086from_001_to_002_CHOISE_TOU(u);
+    ps.bodyGenerator = () => {
+      return new bes(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo2:229");
@@ -256,8 +257,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tou/combo3:240",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo3";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_090from_002_to_001_CHOISE_TOU(u);
+    ps.bodyGenerator = () => {
+      return new bet(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo3:240");
@@ -266,8 +267,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tou/combo4:251",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo4";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_092from_001_to_002_CHOISE_TOU(u);
+    ps.bodyGenerator = () => {
+      return new beu(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo4:251");
@@ -276,8 +277,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tou/combo5:262",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo5";
-    ps.bodyGenerator = u => {
-      return bb0003_motion_096from_002_to_001_CHOISE_TOU(u);
+    ps.bodyGenerator = () => {
+      return new bev(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo5:262");
@@ -286,8 +287,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tou/combo6:273",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo6";
-    ps.bodyGenerator = u => {
-      return bb0002_motion_098from_001_to_002_CHOISE_TOU(u);
+    ps.bodyGenerator = () => {
+      return new bew(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo6:273");
@@ -296,8 +297,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tou/combo7:284",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo7";
-    ps.bodyGenerator = u => {
-      return bb0007_motion_102from_002_to_001_CHOISE_TOU(u);
+    ps.bodyGenerator = () => {
+      return new bex(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo7:284");
@@ -310,8 +311,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // the name and specname.
     ps = new PlaySetData("3ren-tame/default:297",  Style.NONE, Message.HISSATSU_TAME);
     ps.specname = "3ren-tame/default";
-    ps.bodyGenerator = u => {
-      return bb0008_motion_109from_000_to_001_HISSATSU_TAME(u);
+    ps.bodyGenerator = () => {
+      return new bey(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-tame/default:297");
@@ -319,8 +320,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-tame/assasin1:306",  Style.ASSASSIN, Message.HISSATSU_TAME);
     ps.specname = "3ren-tame/assasin1";
-    ps.bodyGenerator = u => {
-      return bb0008_motion_116from_001_to_002_HISSATSU_TAME(u);
+    ps.bodyGenerator = () => {
+      return new bez(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-tame/assasin1:306");
@@ -328,8 +329,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-tame/hitman1:315",  Style.HITMAN, Message.HISSATSU_TAME);
     ps.specname = "3ren-tame/hitman1";
-    ps.bodyGenerator = u => {
-      return bb0008_motion_123from_001_to_002_HISSATSU_TAME(u);
+    ps.bodyGenerator = () => {
+      return new bfa(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-tame/hitman1:315");
@@ -337,8 +338,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-tame/grappler1:325",  Style.GRAPPLER, Message.HISSATSU_TAME);
     ps.specname = "3ren-tame/grappler1";
-    ps.bodyGenerator = u => {
-      return bb0008_motion_130from_001_to_002_HISSATSU_TAME(u);
+    ps.bodyGenerator = () => {
+      return new bfb(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-tame/grappler1:325");
@@ -349,8 +350,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // motion they play.
     ps = new PlaySetData("3ren-hissatsu/default:336",  Style.NONE, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/default";
-    ps.bodyGenerator = u => {
-      return bb0008_motion_137from_000_to_001_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new bfc(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/default:336");
@@ -358,8 +359,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/assassin1:345",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin1";
-    ps.bodyGenerator = u => {
-      return bb0010_motion_145from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new bfd(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin1:345");
@@ -367,8 +368,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/assassin2:356",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin2";
-    ps.bodyGenerator = u => {
-      return bb0014_motion_156from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new bfe(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin2:356");
@@ -376,8 +377,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/assassin3:368",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin3";
-    ps.bodyGenerator = u => {
-      return bb0009_motion_167from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new bff(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin3:368");
@@ -385,8 +386,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/assassin4:378",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin4";
-    ps.bodyGenerator = u => {
-      return bb0013_motion_176from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new bfg(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin4:378");
@@ -394,8 +395,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/assassin5:392",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin5";
-    ps.bodyGenerator = u => {
-      return bb0009_motion_187from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new bfh(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin5:392");
@@ -403,8 +404,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/assassin6:404",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin6";
-    ps.bodyGenerator = u => {
-      return bb0010_motion_195from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new bfi(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin6:404");
@@ -412,8 +413,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/hitman1:417",  Style.HITMAN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/hitman1";
-    ps.bodyGenerator = u => {
-      return bb0014_motion_208from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new StrikeSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/hitman1:417");
@@ -421,8 +422,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/hitman2:431",  Style.HITMAN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/hitman2";
-    ps.bodyGenerator = u => {
-      return bb0017_motion_218from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence1(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/hitman2:431");
@@ -430,8 +431,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/hitman3:444",  Style.HITMAN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/hitman3";
-    ps.bodyGenerator = u => {
-      return bb0009_motion_231from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence2(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/hitman3:444");
@@ -439,8 +440,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/hitman4:458",  Style.HITMAN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/hitman4";
-    ps.bodyGenerator = u => {
-      return bb0019_motion_240from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence3(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/hitman4:458");
@@ -448,8 +449,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/hitman5:472",  Style.HITMAN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/hitman5";
-    ps.bodyGenerator = u => {
-      return bb0015_motion_252from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence4(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/hitman5:472");
@@ -457,8 +458,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/hitman6:488",  Style.HITMAN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/hitman6";
-    ps.bodyGenerator = u => {
-      return bb0009_motion_264from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence5(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/hitman6:488");
@@ -466,8 +467,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/grappler1:504",  Style.GRAPPLER, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/grappler1";
-    ps.bodyGenerator = u => {
-      return bb0010_motion_276from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence6(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/grappler1:504");
@@ -475,8 +476,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/grappler2:516",  Style.GRAPPLER, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/grappler2";
-    ps.bodyGenerator = u => {
-      return bb0011_motion_284from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence7(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/grappler2:516");
@@ -484,8 +485,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/grappler3:529",  Style.GRAPPLER, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/grappler3";
-    ps.bodyGenerator = u => {
-      return bb0012_motion_295from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence8(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/grappler3:529");
@@ -493,8 +494,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/grappler4:540",  Style.GRAPPLER, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/grappler4";
-    ps.bodyGenerator = u => {
-      return bb0012_motion_302from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence9(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/grappler4:540");
@@ -502,8 +503,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/grappler5:552",  Style.GRAPPLER, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/grappler5";
-    ps.bodyGenerator = u => {
-      return bb0012_motion_310from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence10(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/grappler5:552");
@@ -511,8 +512,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("3ren-hissatsu/grappler6:563",  Style.GRAPPLER, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/grappler6";
-    ps.bodyGenerator = u => {
-      return bb0008_motion_317from_001_to_002_HISSATSU(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence11(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/grappler6:563");
@@ -521,8 +522,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // The WIN_FINISH and LOSE_FINISH sets each have one Style.NONE set and one set per style.
     ps = new PlaySetData("finish-win/default:580", Style.NONE, Message.WIN_FINISH);
     ps.specname = "finish-win/default";
-    ps.bodyGenerator = u => {
-      return bb0020_motion_324from_000_to_001_WIN_FINISH(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence12(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("finish-win/default:580");
@@ -530,8 +531,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("finish-win/assassin:586", Style.ASSASSIN, Message.WIN_FINISH);
     ps.specname = "finish-win/assassin";
-    ps.bodyGenerator = u => {
-      return bb0013_motion_331from_001_to_002_WIN_FINISH(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence13(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("finish-win/assassin:586");
@@ -539,8 +540,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("finish-win/hitman:592", Style.HITMAN, Message.WIN_FINISH);
     ps.specname = "finish-win/hitman";
-    ps.bodyGenerator = u => {
-      return bb0016_motion_338from_001_to_002_WIN_FINISH(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence14(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("finish-win/hitman:592");
@@ -548,8 +549,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("finish-win/grappler:599",  Style.GRAPPLER, Message.WIN_FINISH);
     ps.specname = "finish-win/grappler";
-    ps.bodyGenerator = u => {
-      return bb0017_motion_345from_001_to_002_WIN_FINISH(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence15(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("finish-win/grappler:599");
@@ -557,8 +558,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("finish-lose/default:609",  Style.NONE, Message.LOSE_FINISH);
     ps.specname = "finish-lose/default";
-    ps.bodyGenerator = u => {
-      return bb0018_motion_352from_001_to_002_LOSE_FINISH(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence16(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("finish-lose/default:609");
@@ -566,8 +567,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("finish-lose/assassin:615",  Style.ASSASSIN, Message.LOSE_FINISH);
     ps.specname = "finish-lose/assassin";
-    ps.bodyGenerator = u => {
-      return bb0017_motion_359from_001_to_002_LOSE_FINISH(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence17(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("finish-lose/assassin:615");
@@ -575,8 +576,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("finish-lose/hitman:621",  Style.HITMAN, Message.LOSE_FINISH);
     ps.specname = "finish-lose/hitman";
-    ps.bodyGenerator = u => {
-      return bb0017_motion_366from_001_to_002_LOSE_FINISH(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence18(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("finish-lose/hitman:621");
@@ -584,8 +585,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("finish-lose/grappler:627",  Style.GRAPPLER, Message.LOSE_FINISH);
     ps.specname = "finish-lose/grappler";
-    ps.bodyGenerator = u => {
-      return bb0017_motion_373from_001_to_002_LOSE_FINISH(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence19(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("finish-lose/grappler:627");
@@ -594,8 +595,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // The TIE message has only a Style.NONE set. No style-specific tie set is registered here.
     ps = new PlaySetData("aiko/default:636",  Style.NONE, Message.TIE);
     ps.specname = "aiko/default";
-    ps.bodyGenerator = u => {
-      return bb0041_motion_376from_000_to_001_TIE(u);
+    ps.bodyGenerator = () => {
+      return new RandomBranchSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("aiko/default:636");
@@ -604,8 +605,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // The TSUBAZERI sets follow the same pattern: one Style.NONE set and one set per style.
     ps = new PlaySetData("tsubazeri/default:682",  Style.NONE, Message.TSUBAZERI);
     ps.specname = "tsubazeri/default";
-    ps.bodyGenerator = u => {
-      return bb0042_motion_393from_000_to_001_TSUBAZERI(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence20(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tsubazeri/default:682");
@@ -613,8 +614,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tsubazeri/assassin:692",  Style.ASSASSIN, Message.TSUBAZERI);
     ps.specname = "tsubazeri/assassin";
-    ps.bodyGenerator = u => {
-      return bb0043_motion_397from_001_to_002_TSUBAZERI(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence21(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tsubazeri/assassin:692");
@@ -622,8 +623,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tsubazeri/hitman:702",  Style.HITMAN, Message.TSUBAZERI);
     ps.specname = "tsubazeri/hitman";
-    ps.bodyGenerator = u => {
-      return bb0046_motion_401from_001_to_002_TSUBAZERI(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence22(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tsubazeri/hitman:702");
@@ -631,8 +632,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     ps = new PlaySetData("tsubazeri/grappler:712",  Style.GRAPPLER, Message.TSUBAZERI);
     ps.specname = "tsubazeri/grappler";
-    ps.bodyGenerator = u => {
-      return bb0048_motion_405from_001_to_002_TSUBAZERI(u);
+    ps.bodyGenerator = () => {
+      return new MotionSequence23(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tsubazeri/grappler:712");
@@ -654,7 +655,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
   /// <summary>
   /// Plays the "Assets_3d/mot_win" key on the character at the loser index, and likewise returns
-  /// null. None of the sets registered in initTableSub use this method.
+  /// null. None of the sets registered in initTableSub use this method or playWinnerDeadMotion.
   /// </summary>
   internal Sequence playLoserWinMotion(Env env){
     int li = env.getLoserIndex();

@@ -393,7 +393,7 @@ public class NMHPVPMotionsBase: NMHBehaviour
              }
         }
 
-        public void playCharMotion(int cidx, string motion, bool loop) {
+        public void playCharMotion(int cidx, string motion, bool loop = false) {
             Chara ch = getChar(cidx);
             if (ch == null || motion == null) return;
 
@@ -411,6 +411,39 @@ public class NMHPVPMotionsBase: NMHBehaviour
 
         public Chara getChar(int cidx) {
             return parent.getChar(cidx);
+        }
+
+        /// <summary>
+        /// Waits the given number of frames: one zero wait a frame, as exec reads it.
+        /// </summary>
+        public IEnumerator<float> delay(int frames) {
+            for (int i = 0; i < frames; i++)
+                yield return 0.0f;
+        }
+
+        /// <summary>
+        /// A shot from the winner's gun: after the wait, a spark at the winner's right hand and the
+        /// hit on the loser's waist.
+        /// </summary>
+        public void shotHit(int loserIdx, int winnerIdx, float wait) {
+            Chara l = getChar(loserIdx);
+            Chara w = getChar(winnerIdx);
+            if (w != null && w.charModel != null) {
+                EffectPlayer shot = createEffectPlayer();
+                shot.Play("Effects/Prefabs/PAR_BlastHitA", wait, 0.3f);
+                shot.BoneName = "WPN_R";
+                shot.Model = w.charModel;
+                shot.Sticky = false;
+                shot.OffsetOnBone = Vector3.zero;
+            }
+            if (l != null && l.charModel != null) {
+                EffectPlayer hit = createEffectPlayer();
+                hit.Play("Effects/Prefabs/PAR_MissleHitA", wait, 0.5f);
+                hit.BoneName = "Waist";
+                hit.Model = l.charModel;
+                hit.Sticky = false;
+                hit.OffsetOnBone = Vector3.zero;
+            }
         }
 
         public Chara winner() {
@@ -559,7 +592,11 @@ public class NMHPVPMotionsBase: NMHBehaviour
 
     protected Env  env;
     protected List<PlaySetData> playSetData = new List<PlaySetData>();
-    protected int animSetSerialNo = 0;
+    /// <summary>
+    /// Counts the sets of the table last built: initTable sets it to 0 and each registered set adds
+    /// one.
+    /// </summary>
+    protected static int animSetSerialNo = 0;
 
     protected List<string> mPlaySetNames = new List<string>();
 

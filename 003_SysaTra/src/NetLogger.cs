@@ -197,7 +197,7 @@ public class NetLogger : MonoBehaviour {
 		logger.netLog (text);
 	}
 	
-	public static void AppLog(string text, string src, int line) {
+	public static void AppLog(string text, string src, int line = 0) { // 0: no line given
 		NetLogger logger = NetLogger.Instance();
 		if(logger == null)return;
 		LogData ld = new LogData();

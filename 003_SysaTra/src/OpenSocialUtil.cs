@@ -35,7 +35,7 @@ public class OpenSocialUtil : MonoBehaviour
 	private static bool __initialized = false;
 
 	[NonSerialized]
-	private static OnError __error_callback = null;
+	private static Action<OsaError> __error_callback = null;
 
 	[NonSerialized]
 	private static float __api_timeout_period = 0F;
@@ -53,11 +53,11 @@ public class OpenSocialUtil : MonoBehaviour
 	public int communityButtonWidth;
 	public int communityButtonHeight;
 	private List<object> __requests;
-	private OnLoginSuccess __login_callback_success;
-	private OnError __login_callback_error;
-	private OnCancel __login_callback_cancel;
-	private OnLogoutSuccess __logout_callback_success;
-	private OnAuthSuccess __auth_callback_success;
+	private Action<int> __login_callback_success;
+	private Action<OsaError> __login_callback_error;
+	private Action __login_callback_cancel;
+	private Action<bool> __logout_callback_success;
+	private Action<string> __auth_callback_success;
 
 	private static void Log(string text)
 	{
@@ -104,7 +104,7 @@ public class OpenSocialUtil : MonoBehaviour
 		get { return (__platform == null) ? string.Empty: __platform.app_id; }
 	}
 
-	static public OnError error_callback
+	static public Action<OsaError> error_callback
 	{
 		get { return __error_callback; }
 	}
@@ -146,9 +146,9 @@ public class OpenSocialUtil : MonoBehaviour
 			}
 			// Login results from the platform arrive through these static handlers.
 			__platform.initialize(
-				new OnAuthSuccess(onLoginSuccess),
-				new OnError(onLoginError),
-				new OnCancel(onLoginCancel));
+				new Action<string>(onLoginSuccess),
+				new Action<OsaError>(onLoginError),
+				new Action(onLoginCancel));
 			// Set after platform init so a throw leaves initialization to be retried.
 			__initialized = true;
 		}
@@ -170,7 +170,7 @@ public class OpenSocialUtil : MonoBehaviour
 		Log("initialize end");
 	}
 
-	static public void setErrorCallback( OnError func)
+	static public void setErrorCallback( Action<OsaError> func)
 	{
 		__error_callback = func;
 		Log("setErrorCallback");
@@ -216,7 +216,7 @@ public class OpenSocialUtil : MonoBehaviour
 		__requests.Add( request );
 	}
 
-	public void login(OnLoginSuccess onSuccess, OnError onError, OnCancel onCancel)
+	public void login(Action<int> onSuccess, Action<OsaError> onError, Action onCancel)
 	{
 		Log("call login");
 		// Only one pending login is tracked; a second call replaces earlier callbacks.
@@ -240,7 +240,7 @@ public class OpenSocialUtil : MonoBehaviour
 		Log("login success");
 	}
 
-	static public void onLoginError( System.Object err )
+	static public void onLoginError( OsaError err )
 	{
 		// A failed or cancelled login clears the viewer id.
 		__viewer_id = null;
@@ -262,11 +262,11 @@ public class OpenSocialUtil : MonoBehaviour
 		Log("login cancel");
 	}
 
-	public void logout(OnLogoutSuccess onSuccess, OnError onError)
+	public void logout(Action<bool> onSuccess, Action<OsaError> onError)
 	{
 		Log("call logout");
 		__logout_callback_success = onSuccess;
-		ApiRequest request = __platform.makeLogoutRequest(this, new OnSuccess(onLogoutSuccess), onError);
+		ApiRequest request = __platform.makeLogoutRequest(this, new Action<object>(onLogoutSuccess), onError);
         addRequest(request);
 	}
 	
@@ -284,10 +284,10 @@ public class OpenSocialUtil : MonoBehaviour
 		Log("logout success");
 	}
 
-	public void authorize(OnAuthSuccess onSuccess, OnError onError)
+	public void authorize(Action<string> onSuccess, Action<OsaError> onError)
 	{
 		__auth_callback_success = onSuccess;
-		ApiRequest request = __platform.makeAuthlizeRequest(this, new OnSuccess(onAuthSuccess), onError);
+		ApiRequest request = __platform.makeAuthlizeRequest(this, new Action<object>(onAuthSuccess), onError);
         addRequest(request);
 	}
 	
@@ -302,43 +302,43 @@ public class OpenSocialUtil : MonoBehaviour
 		Log("authorize success");
 	}
 	
-	public void openPayConfirmDialog(string paymentId, OnSuccessVoid onSuccess, OnError onError)
+	public void openPayConfirmDialog(string paymentId, Action<string, bool> onSuccess, Action<OsaError> onError)
 	{
 		ApiRequest request = __platform.openPayConfirmDialog(this, paymentId, onSuccess, onError);
         addRequest(request);
 	}
 
-	public void launchPortalApp(OnPortalDismiss onPortalDismiss)
+	public void launchPortalApp(Action onPortalDismiss)
 	{
 		__platform.launchPortalApp(onPortalDismiss);
 	}
 
-	public void getBalance(OnSuccess onSuccess, OnError onError)
+	public void getBalance(Action<object> onSuccess, Action<object> onError)
 	{
 		__platform.getBalance(onSuccess, onError);
 	}
 	
-	public void invite(int maxPerSelect, OnInviteSent onInviteSent, OnDismiss onDismiss)
+	public void invite(int maxPerSelect, Action<System.Collections.Generic.List<string>> onInviteSent, Action onDismiss)
 	{
 		__platform.invite(maxPerSelect, onInviteSent, onDismiss);
 	}
 	
-	public void buyGameCurrency(OnDismiss onDismiss)
+	public void buyGameCurrency(Action onDismiss)
 	{
 		__platform.buyGameCurrency(onDismiss);
 	}
 	
-	public void openDocumentTypeLegal(OnDismiss onDismiss)
+	public void openDocumentTypeLegal(Action onDismiss)
 	{
 		__platform.openDocumentTypeLegal(onDismiss);
 	}
 
-	public void openDocumentTypeAgreement(OnDismiss onDismiss)
+	public void openDocumentTypeAgreement(Action onDismiss)
 	{
 		__platform.openDocumentTypeAgreement(onDismiss);
 	}
 
-	public void openDocumentTypeContact(OnDismiss onDismiss)
+	public void openDocumentTypeContact(Action onDismiss)
 	{
 		__platform.openDocumentTypeContact(onDismiss);
 	}
@@ -353,13 +353,19 @@ public class OpenSocialUtil : MonoBehaviour
 		return __platform.showBalanceDialog(rect);
 	}
 
+	// The time stamp that the shop's logListGet sends as "ods": seconds since 1970-01-01 UTC.
+	public string getTimeStamp()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+	}
+
 	public ApiRequest makePersonApiRequest(int userId, string[] fields,
-										   OnSuccess onSuccess, OnError onError){
+										   Action<object> onSuccess, Action<OsaError> onError){
 		return __platform.makePersonApiRequest(this, userId.ToString(), fields, onSuccess, onError);
 	}
 	
 	public ApiRequest makePeopleApiRequest(int[] userIds, string[] fields,
-											OnSuccess onSuccess, OnError onError){
+											Action<object> onSuccess, Action<OsaError> onError){
 		// The id array grows one element per id; an empty input yields an empty array.
 		string[] id_strs = new string[0];
 		foreach(int userId in userIds)
@@ -372,11 +378,11 @@ public class OpenSocialUtil : MonoBehaviour
 
 	public ApiRequest makeFriendsApiRequest(int userId, string[] fields,
 											int offset, int limit, bool filterByhasApp,
-										   OnSuccess onSuccess, OnError onError){
+										   Action<object> onSuccess, Action<OsaError> onError){
 		return __platform.makeFriendsApiRequest(this, userId.ToString(), fields, offset, limit, filterByhasApp, onSuccess, onError);
 	}
 	
-	public ApiRequest makeBlacklistApiRequest(int ownerId, int targetId,int offset, int limit, OnSuccess onSuccess, OnError onError){
+	public ApiRequest makeBlacklistApiRequest(int ownerId, int targetId,int offset, int limit, Action<object> onSuccess, Action<OsaError> onError){
 		string ownerId_str = null;
 		string targetId_str = null;
 		// Ids of zero or less are sent as null, meaning no owner or target filter.
@@ -392,21 +398,21 @@ public class OpenSocialUtil : MonoBehaviour
 	}
 	
 	public ApiRequest makeNGWordApiRequest(string text,
-								    OnSuccess onSuccess,
-									OnError onError){
+								    Action<object> onSuccess,
+									Action<OsaError> onError){
 		return __platform.makeNGWordApiRequest(this, text, onSuccess, onError);
 	}
 
 	public ApiRequest makeTextDataGetApiRequest(string group, string[] entryIds,
-							 	   OnSuccess onSuccess,
-								   OnError onError){
+							 	   Action<object> onSuccess,
+								   Action<OsaError> onError){
 		return __platform.makeTextDataGetApiRequest(this, group, entryIds,
 													onSuccess, onError);
 	}
 	
 	public ApiRequest makeTextDataCreateApiRequest(string group, string data, int ownerId, int parentId,
-							 	   OnSuccess onSuccess,
-								   OnError onError){
+							 	   Action<object> onSuccess,
+								   Action<OsaError> onError){
 		TextData textdata = new TextData();
 		textdata.data = data;
 		// Ids of zero or less are left unset and later sent as empty strings.
@@ -425,8 +431,8 @@ public class OpenSocialUtil : MonoBehaviour
 	}
 	
 	public ApiRequest makeTextDataUpdateApiRequest(string group, string entryId, string data, int ownerId, int parentId,
-							 	   OnSuccess onSuccess,
-								   OnError onError){
+							 	   Action<object> onSuccess,
+								   Action<OsaError> onError){
 		TextData textdata = new TextData();
 		textdata.data = data;
 		if(0 < ownerId)
@@ -442,8 +448,8 @@ public class OpenSocialUtil : MonoBehaviour
 	}
 
 	public ApiRequest makeTextDataDeleteApiRequest(string group, string entryId,
-							 	   OnSuccess onSuccess,
-								   OnError onError){
+							 	   Action<object> onSuccess,
+								   Action<OsaError> onError){
 		return __platform.makeTextDataDeleteApiRequest(this, group, entryId,
 													onSuccess, onError);
 	}

@@ -52,7 +52,7 @@ public class WeaponAllUndistinguishRetriever : EquipmentRetrieverBase
 		{
 			SysaTra.APIRespEquipListAll res = new SysaTra.APIRespEquipListAll(respbody.result);
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
-			if (status == SyretixApiResponse.Status.Success)
+			if (status == SyretixApiResponse.Status.OK)
 			{
 				// Each player-data update has its own try block, so a missing or malformed key
 				// skips only that update and the list response is still stored below.
@@ -182,7 +182,7 @@ public class ArmorAllUndistinguishRetriever : EquipmentRetrieverBase
 		{
 			SysaTra.APIRespEquipListAll res = new SysaTra.APIRespEquipListAll(respbody.result);
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
-			if (status == SyretixApiResponse.Status.Success)
+			if (status == SyretixApiResponse.Status.OK)
 			{
 				UserData d = UserData.Instance();
 				try
@@ -314,14 +314,14 @@ public class TutorialEqRetriever : EquipmentRetrieverBase
 	public override object[] getData()
 	{
 		// isOtherMode selects the other set of tutorial equipment instead of the player's own.
-		List<SysaTra.APIRespEquipment> l = ((!isOtherMode) ? TutorialEquipments.GetEquips() : TutorialEquipments.GetOthers());
+		System.Collections.Generic.List<SysaTra.APIRespEquipment> l = ((!isOtherMode) ? TutorialEquipments.GetEquips() : TutorialEquipments.GetOthers());
 		// NONE returns every item as a typed array. Any other value keeps only the items whose
 		// master position equals the filter value.
 		if (filter == EquipmentType.NONE)
 		{
 			return (SysaTra.APIRespEquipment[])Builtins.array(typeof(SysaTra.APIRespEquipment), l);
 		}
-		List<object> filtered = new List<object>();
+		System.Collections.Generic.List<object> filtered = new System.Collections.Generic.List<object>();
 		foreach (SysaTra.APIRespEquipment eq in l)
 		{
 			if (eq.master.position == (uint)filter)
@@ -360,7 +360,7 @@ public class EquipmentAllRetriever : EquipmentRetrieverBase
 		withoutAttack = EnumsModule.isArmorType(type);
 	}
 
-	public EquipmentAllRetriever(EquipmentType type, APILvMaxFilter lvMaxFilter, Action<WindowChild, object> setItemMethod)
+	public EquipmentAllRetriever(EquipmentType type, APILvMaxFilter lvMaxFilter, Action<WindowChild, SysaTra.APIRespEquipment> setItemMethod)
 	{
 		_lvMaxFilter = APILvMaxFilter.NONE;
 		_type = type;
@@ -420,7 +420,7 @@ public class EquipmentAllRetriever : EquipmentRetrieverBase
 		{
 			SysaTra.APIRespEquipListAll res = new SysaTra.APIRespEquipListAll(respbody.result);
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
-			if (status == SyretixApiResponse.Status.Success)
+			if (status == SyretixApiResponse.Status.OK)
 			{
 				UserData d = UserData.Instance();
 				try
@@ -613,7 +613,7 @@ public class EquipmentRetrieverToggle : EquipmentRetriever
 		withoutAttack = EnumsModule.isArmorType(type);
 	}
 
-	public EquipmentRetrieverToggle(EquipmentType type, int[] excludeIDs, CallbackSetting setting, Action<WindowChild, object> setItemMethod)
+	public EquipmentRetrieverToggle(EquipmentType type, int[] excludeIDs, CallbackSetting setting, Action<WindowChild, SysaTra.APIRespEquipment> setItemMethod)
 		: base(type, excludeIDs)
 	{
 		if (setting == null)

@@ -1,5 +1,6 @@
 using UnityEngine;
-using CompilerGenerated;
+using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Default platform that does nothing: every request builder returns null and every dialog hook
@@ -9,9 +10,9 @@ using CompilerGenerated;
 [System.Serializable]
 public class PlatformBase
 {
-	protected byn _login_callback_success = null;
-	protected byv _login_callback_error = null;
-	protected byl _login_callback_cancel = null;
+	protected Action<string> _login_callback_success = null;
+	protected Action<OsaError> _login_callback_error = null;
+	protected Action _login_callback_cancel = null;
 	
 	public PlatformBase()
 	{
@@ -26,7 +27,7 @@ public class PlatformBase
 	/// Callbacks are stored before initializePlatform runs, so an override may start login and
 	/// report through them straight away.
 	/// </summary>
-	public void initialize(byn onLoginSuccess, byv onLoginError, byl onLoginCancel)
+	public void initialize(Action<string> onLoginSuccess, Action<OsaError> onLoginError, Action onLoginCancel)
 	{
 		_login_callback_success = onLoginSuccess;
 		_login_callback_error   = onLoginError;
@@ -47,52 +48,52 @@ public class PlatformBase
 		return;
 	}
 	
-	virtual public ApiRequest makeLogoutRequest(OpenSocialUtil osa_util, byy onSuccess, byv onError)
+	virtual public ApiRequest makeLogoutRequest(OpenSocialUtil osa_util, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makeAuthlizeRequest(OpenSocialUtil osa_util, byy onSuccess, byv onError)
+	virtual public ApiRequest makeAuthlizeRequest(OpenSocialUtil osa_util, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makePersonApiRequest(OpenSocialUtil osa_util, string userId, string[] fields, byy onSuccess, byv onError)
+	virtual public ApiRequest makePersonApiRequest(OpenSocialUtil osa_util, string userId, string[] fields, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makePeopleApiRequest(OpenSocialUtil osa_util, string[] userIds, string[] fields, byy onSuccess, byv onError)
+	virtual public ApiRequest makePeopleApiRequest(OpenSocialUtil osa_util, string[] userIds, string[] fields, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makeFriendsApiRequest(OpenSocialUtil osa_util, string userId, string[] fields, int offset, int limit, bool filterByhasApp, byy onSuccess, byv onError)
+	virtual public ApiRequest makeFriendsApiRequest(OpenSocialUtil osa_util, string userId, string[] fields, int offset, int limit, bool filterByhasApp, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
 	virtual public ApiRequest makeBlacklistApiRequest(
-		OpenSocialUtil osa_util, string ownerId, string targetId, int offset, int limit, byy onSuccess, byv onError)
+		OpenSocialUtil osa_util, string ownerId, string targetId, int offset, int limit, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makeNGWordApiRequest(OpenSocialUtil osa_util, string text, byy onSuccess, byv onError)
+	virtual public ApiRequest makeNGWordApiRequest(OpenSocialUtil osa_util, string text, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makeTextDataGetApiRequest(OpenSocialUtil osa_util, string group, string[] entryIds, byy onSuccess, byv onError)
+	virtual public ApiRequest makeTextDataGetApiRequest(OpenSocialUtil osa_util, string group, string[] entryIds, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makeTextDataCreateApiRequest(OpenSocialUtil osa_util, string group, TextData textdata, byy onSuccess, byv onError)
+	virtual public ApiRequest makeTextDataCreateApiRequest(OpenSocialUtil osa_util, string group, TextData textdata, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makeTextDataUpdateApiRequest(OpenSocialUtil osa_util, string group, string entryId, TextData textdata, byy onSuccess, byv onError)
+	virtual public ApiRequest makeTextDataUpdateApiRequest(OpenSocialUtil osa_util, string group, string entryId, TextData textdata, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest makeTextDataDeleteApiRequest(OpenSocialUtil osa_util, string group, string entryId, byy onSuccess, byv onError)
+	virtual public ApiRequest makeTextDataDeleteApiRequest(OpenSocialUtil osa_util, string group, string entryId, Action<object> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
-	virtual public ApiRequest openPayConfirmDialog(OpenSocialUtil osa_util, string paymentId, byu onSuccess, byv onError)
+	virtual public ApiRequest openPayConfirmDialog(OpenSocialUtil osa_util, string paymentId, Action<string, bool> onSuccess, Action<OsaError> onError)
 	{
 		return null;
 	}
@@ -115,7 +116,7 @@ public class PlatformBase
 	//
 	// ポータルを起動する
 	//
-	virtual public void launchPortalApp(byl onPortalDismiss)
+	virtual public void launchPortalApp(Action onPortalDismiss)
 	{
 		return;
 	}
@@ -123,7 +124,7 @@ public class PlatformBase
 	//
 	// バランス情報を取得する
 	//
-	public virtual void getBalance(byy onSuccess, byy onError)
+	public virtual void getBalance(Action<object> onSuccess, Action<object> onError)
 	{
 		return;
 	}
@@ -132,7 +133,7 @@ public class PlatformBase
 	// 招待を出す
 	//
 	virtual
-	public void invite(int maxPerSelect, bzg onInviteSent, byl onDismiss)
+	public void invite(int maxPerSelect, Action<List<string>> onInviteSent, Action onDismiss)
 	{
 		return;
 	}
@@ -141,7 +142,7 @@ public class PlatformBase
 	// よく分かりませんが、買い物を起動する
 	//
 	virtual
-	public void buyGameCurrency(byl onDismiss)
+	public void buyGameCurrency(Action onDismiss)
 	{
 		return;
 	}
@@ -150,7 +151,7 @@ public class PlatformBase
 	// 規約を表示する
 	//
 	virtual
-	public void openDocumentTypeLegal(byl onDismiss)
+	public void openDocumentTypeLegal(Action onDismiss)
 	{
 		return;
 	}
@@ -159,7 +160,7 @@ public class PlatformBase
 	// 利用規約を表示する
 	//
 	virtual
-	public void openDocumentTypeAgreement(byl onDismiss)
+	public void openDocumentTypeAgreement(Action onDismiss)
 	{
 		return;
 	}
@@ -168,7 +169,7 @@ public class PlatformBase
 	// お問い合わせページを表示する
 	//
 	virtual
-	public void openDocumentTypeContact(byl onDismiss)
+	public void openDocumentTypeContact(Action onDismiss)
 	{
 		return;
 	}

@@ -38,7 +38,7 @@ public class PopupBoard : NMHBehaviour
 
     private bool fatalErrorPop;
 
-    private Proc1 fatalErrorHandler;
+    private System.Action<object> fatalErrorHandler;
 
     private object fatalErrorHandlerParam;
 
@@ -180,7 +180,7 @@ public class PopupBoard : NMHBehaviour
             int a = ((int)(0));
             foreach (WindowChild.Button ub in this._buttonInfo as WindowChild.Button[])
             {
-                ub.set(new StringBuilder("ぼ").Append(((int)(a))).ToString(), (object)a, new Proc1(delegate(object p)
+                ub.set(new StringBuilder("ぼ").Append(((int)(a))).ToString(), (object)a, new System.Action<object>(delegate(object p)
                 {
                     int n = (int)Boo.Lang.Runtime.RuntimeServices.UnboxInt32(p);
                 }));
@@ -340,7 +340,7 @@ public class PopupBoard : NMHBehaviour
     /// Besides replacing the handler, this enables the button and picks its sound by slot: 0
     /// decide, 1 back, 2 confirm, 3 and 4 the two-choice sounds, anything higher decide.
     /// </summary>
-    private void SetEventHandler(int buttonId, Proc1 handler)
+    private void SetEventHandler(int buttonId, System.Action<object> handler)
     {
         if (buttonId < 0 || buttonId >= this._buttonInfo.Length)
         {
@@ -396,7 +396,7 @@ public class PopupBoard : NMHBehaviour
     /// This overload only replaces the handler; it neither enables the button nor sets its sound,
     /// though SetButton with a parameter enables it first through SetButtonText.
     /// </summary>
-    private void SetEventHandler(int buttonId, object param, Proc1 handler)
+    private void SetEventHandler(int buttonId, object param, System.Action<object> handler)
     {
         if (0 > buttonId || buttonId >= this._buttonInfo.Length)
         {
@@ -410,18 +410,18 @@ public class PopupBoard : NMHBehaviour
         }
     }
 
-    public void SetButton(int buttonId, string text, Proc1 handler)
+    public void SetButton(int buttonId, string text, System.Action<object> handler)
     {
         this.SetButtonText(((int)(buttonId)), text);
         this.SetEventHandler(((int)(buttonId)), handler);
     }
 
-    public void SetButton(int buttonId, Proc1 handler)
+    public void SetButton(int buttonId, System.Action<object> handler)
     {
         this.SetEventHandler(((int)(buttonId)), handler);
     }
 
-    public void SetButton(int buttonId, string text, object param, Proc1 handler)
+    public void SetButton(int buttonId, string text, object param, System.Action<object> handler)
     {
         this.SetButtonText(((int)(buttonId)), text);
         this.SetEventHandler(((int)(buttonId)), param, handler);
@@ -430,7 +430,7 @@ public class PopupBoard : NMHBehaviour
     /// <summary>
     /// Adds to the existing handlers rather than replacing them, and does not enable the button.
     /// </summary>
-    public void AddEventHandler(int buttonId, Proc1 handler)
+    public void AddEventHandler(int buttonId, System.Action<object> handler)
     {
         if (buttonId < 0 || buttonId >= this._buttonInfo.Length)
         {
@@ -444,7 +444,7 @@ public class PopupBoard : NMHBehaviour
         }
     }
 
-    public void AddEventHandler(int buttonId, object param, Proc1 handler)
+    public void AddEventHandler(int buttonId, object param, System.Action<object> handler)
     {
         if (buttonId < 0 || buttonId >= this._buttonInfo.Length)
         {
@@ -464,7 +464,7 @@ public class PopupBoard : NMHBehaviour
     /// </summary>
     public void SetCloseHandler(int buttonId)
     {
-        this.SetEventHandler(((int)(buttonId)), new Proc1(delegate(object p)
+        this.SetEventHandler(((int)(buttonId)), new System.Action<object>(delegate(object p)
         {
             PopupBoard popupBoard = this;
             popupBoard.destroyMe();
@@ -473,7 +473,7 @@ public class PopupBoard : NMHBehaviour
 
     public void AddCloseHandler(int buttonId)
     {
-        this.AddEventHandler(((int)(buttonId)), new Proc1(delegate(object p)
+        this.AddEventHandler(((int)(buttonId)), new System.Action<object>(delegate(object p)
         {
             PopupBoard popupBoard = this;
             popupBoard.destroyMe();
@@ -603,7 +603,7 @@ public class PopupBoard : NMHBehaviour
         return component;
     }
 
-    public static PopupBoard Error(String title, String msg, String scene, Proc0 okmethod)
+    public static PopupBoard Error(String title, String msg, String scene, System.Action okmethod)
     {
         // Order matters: existing popups, the web view and the loading indicator go first so the
         // error board is the only UI left to interact with.
@@ -616,12 +616,12 @@ public class PopupBoard : NMHBehaviour
         component.Title = title;
         component.Text = ExtensionModule.WrapText(msg, ((int)(18)));
         String str = "";
-        Proc1 void0 = null;
+        System.Action<object> void0 = null;
         // With no okmethod the scene name rides along as the handler parameter and
         // OnErrorConfirmed changes to it; a null scene means OK only re-enables input.
         if (okmethod == null)
         {
-            Proc1 proc1 = new Proc1(PopupBoard.OnErrorConfirmed);
+            System.Action<object> proc1 = new System.Action<object>(PopupBoard.OnErrorConfirmed);
             void0 = proc1;
             str = (String)scene;
             component.SetButton(((int)(0)), "OK", (object)scene, proc1);
@@ -630,7 +630,7 @@ public class PopupBoard : NMHBehaviour
         {
             // Custom OK path: input is re-enabled before okmethod runs, and the board's GameObject
             // is destroyed afterwards, so okmethod still sees the board alive.
-            void0 = new Proc1(delegate(object p)
+            void0 = new System.Action<object>(delegate(object p)
             {
                 UICamera.enableAll();
                 okmethod();
@@ -681,7 +681,7 @@ public class PopupBoard : NMHBehaviour
         // Relogin statuses are checked before reboot statuses; both close the app and drop the
         // caller's msg and scene, showing only the mapped message. Other statuses append msg on a
         // new line and go to scene.
-        return !PopupBoard.IsReloginError(s) ? (!PopupBoard.IsRebootError(s) ? PopupBoard.Error("通信エラー(api)", RuntimeServices.op_Addition(RuntimeServices.op_Addition(str, "\n"), msg), scene) : PopupBoard.Error("通信エラー", str, null, new Proc0(PopupBoard.QuitForReboot))) : PopupBoard.Error("通信エラー", str, null, new Proc0(PopupBoard.QuitForRelogin));
+        return !PopupBoard.IsReloginError(s) ? (!PopupBoard.IsRebootError(s) ? PopupBoard.Error("通信エラー(api)", RuntimeServices.op_Addition(RuntimeServices.op_Addition(str, "\n"), msg), scene) : PopupBoard.Error("通信エラー", str, null, new System.Action(PopupBoard.QuitForReboot))) : PopupBoard.Error("通信エラー", str, null, new System.Action(PopupBoard.QuitForRelogin));
     }
 
     private static void QuitForRelogin()
@@ -712,12 +712,12 @@ public class PopupBoard : NMHBehaviour
         return PopupBoard.Error("通信エラー(etc)", msg, scene);
     }
 
-    public static PopupBoard CommunicationError(String msg, Proc0 okmethod)
+    public static PopupBoard CommunicationError(String msg, System.Action okmethod)
     {
         return PopupBoard.Error("通信エラー(etc)", msg, null, okmethod);
     }
 
-    public static PopupBoard CommunicationError(String title, String msg, Proc0 okmethod)
+    public static PopupBoard CommunicationError(String title, String msg, System.Action okmethod)
     {
         return PopupBoard.Error(title, msg, null, okmethod);
     }

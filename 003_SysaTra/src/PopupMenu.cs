@@ -9,13 +9,13 @@ using Path = System.IO.Path;
 using GameObject = UnityEngine.GameObject;
 
 [Serializable()]
-public class PopupMenu : BRARITIXBehaviour
+public class PopupMenu : NMHBehaviour
 {
     [Serializable()]
     public class Item
     {
         public GameObject obj;
-        public CompilerGenerated.Calling_closure_2_handler handler;
+        public System.Action<int> handler;
         public float width;
         public float height;
     }
@@ -62,7 +62,7 @@ public class PopupMenu : BRARITIXBehaviour
             offy = checked((int)(offy - itemheight));
         }
     }
-    public virtual void AddMenu(string text, CompilerGenerated.Calling_closure_2_handler hdlr)
+    public virtual void AddMenu(string text, System.Action<int> hdlr)
     {
         var _this = this;
         GameObject popupMenuItemObj = instantiateResource("UI/PopupMenuItem", "menubar");
@@ -82,7 +82,7 @@ public class PopupMenu : BRARITIXBehaviour
         ExtensionModule.AddChild(root, popupMenuItemObj);
         // The item's size comes from its collider, so the layout follows the clickable area.
         items.Add(new PopupMenu.Item() { obj = popupMenuItemObj, handler = hdlr, height = bc.size.y, width = bc.size.x });
-        ExtensionModule.FindByName(popupMenuItemObj, "Text").GetComponent<BRARITIXLabel>().text = text;
+        ExtensionModule.FindByName(popupMenuItemObj, "Text").GetComponent<NMHLabel>().text = text;
         _this.AdjustRootSize();
     }
     public virtual void OnUIMessage(string param)

@@ -438,14 +438,14 @@ public partial class Profile : NMHBehaviour
 		this.setEmpty();
 		if (HonorButton != null)
 		{
-			HonorButton.addHandler(delegate()
+			HonorButton.addHandler(delegate
 			{
 				AppFlow.FlowBase2.throwEvent("honor");
 			});
 		}
 		if (SpArtsButton != null)
 		{
-			SpArtsButton.addHandler(delegate()
+			SpArtsButton.addHandler(delegate
 			{
 				AppFlow.FlowBase2.throwEvent("hissatsu");
 			});
@@ -454,7 +454,7 @@ public partial class Profile : NMHBehaviour
 		{
 			// The comment button opens the comment editor. The confirm callback updates only
 			// _commentText and the wrapped label.
-			CommentButton.set(delegate()
+			CommentButton.set(delegate
 			{
 				GameObject gameObject = NMHBehaviour.instantiateResource("UI/GotzWindowMain");
 				if (gameObject == null)
@@ -501,7 +501,7 @@ public partial class Profile : NMHBehaviour
 		});
 		if (StatusLevelButton != null)
 		{
-			StatusLevelButton.addHandler(delegate()
+			StatusLevelButton.addHandler(delegate
 			{
 				this.setupStatusWindow();
 				StartCoroutine(
@@ -514,28 +514,28 @@ public partial class Profile : NMHBehaviour
 		}
 		if (StatusGotsButton != null)
 		{
-			StatusGotsButton.addHandler(delegate()
+			StatusGotsButton.addHandler(delegate
 			{
 				AppFlow.FlowBase2.throwEvent("status_gots");
 			});
 		}
 		if (HistoryButton != null)
 		{
-			HistoryButton.addHandler(delegate()
+			HistoryButton.addHandler(delegate
 			{
 				AppFlow.FlowBase2.throwEvent("history");
 			});
 		}
 		if (CollectionButton != null)
 		{
-			CollectionButton.addHandler(delegate()
+			CollectionButton.addHandler(delegate
 			{
 				AppFlow.FlowBase2.throwEvent("collection");
 			});
 		}
 		if (RankButton != null)
 		{
-			RankButton.addHandler(delegate()
+			RankButton.addHandler(delegate
 			{
 				AppFlow.FlowBase2.throwEvent("rank");
 			});
@@ -571,7 +571,7 @@ public partial class Profile : NMHBehaviour
 		}
 		if (handler != null)
 		{
-			button.addHandler(delegate()
+			button.addHandler(delegate
 			{
 				handler();
 			});
@@ -1170,7 +1170,7 @@ public partial class Profile : NMHBehaviour
 		_subWindowOpenped = false;
 		((Component)SubWindow).gameObject.SetActiveRecursively(true);
 		_subWindowWaitFlag = true;
-		SubWindow.setBodyButton(delegate()
+		SubWindow.setBodyButton(delegate
 		{
 			_subWindowWaitFlag = false;
 		});
@@ -1229,7 +1229,7 @@ public partial class Profile : NMHBehaviour
 		WishWindow wish_wnd = WishWindow;
 		wish_wnd.Title = "ウィッシュリスト";
 		_subWindowWaitFlag = true;
-		wish_wnd.setCloseButton(delegate()
+		wish_wnd.setCloseButton(delegate
 		{
 			_subWindowWaitFlag = false;
 		});
@@ -1467,6 +1467,32 @@ public partial class Profile : NMHBehaviour
 		public override IEnumerator<SyretixWantsSetApiArgs.WantItem> GetEnumerator()
 		{
 			return new WantItemGenerator.Enumerator(_wishes);
+		}
+
+		/// <summary>
+		/// One WantItem a step for each wish, in order.
+		/// </summary>
+		[Serializable]
+		internal sealed class Enumerator : GenericGeneratorEnumerator<SyretixWantsSetApiArgs.WantItem>, IEnumerator
+		{
+			internal SysaTra.APIRespWantItem[] wishes;
+
+			internal int index;
+
+			public Enumerator(SysaTra.APIRespWantItem[] wishes)
+			{
+				this.wishes = wishes;
+			}
+
+			public override bool MoveNext()
+			{
+				if (index < wishes.Length)
+				{
+					return Yield(2, wishes[index++].toApiArg);
+				}
+				YieldDefault(1);
+				return false;
+			}
 		}
 	}
 }

@@ -30,9 +30,11 @@ public class ItemRetriever : EmptyRetriever
 		canSendOnly = true;
 	}
 	
-	public void setNoTicket()
+	// Returns the retriever so that it can be passed on in the same expression (ScreenItemUse).
+	public ItemRetriever setNoTicket()
 	{
 		withTicket = false;
+		return this;
 	}
 	
 	public override string[] sortTypes(int tabIndex)
@@ -58,7 +60,7 @@ public class ItemRetriever : EmptyRetriever
 	public override void request(int tabIndex, int titleIndex, int sortIndex, int top, int num)
 	{
 		SyretixItemListGetApiArgs syretixItemListGetApiArgs = new SyretixItemListGetApiArgs();
-		SuccessParam finishBlock2 = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> finishBlock2 = delegate(SyretixApiResponse respbody)
 		{
 			APIRespItemListGet aPIRespItemListGet = new APIRespItemListGet(respbody.result);
 			int num3;
@@ -137,7 +139,7 @@ public class ItemRetriever : EmptyRetriever
 		};
 		// Transport failure: no status is available, so the OsaError code goes to the popup, and
 		// response is left untouched.
-		FailParam failBlock2 = delegate(OsaError errcode)
+		System.Action<OsaError> failBlock2 = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			SystemProgram.GetCommonPanelUI().endNowLoading();
@@ -232,7 +234,7 @@ public class ItemOthersRetriever : ItemRetriever
 	{
 		SyretixItemListGetApiArgsEx syretixItemListGetApiArgsEx = new SyretixItemListGetApiArgsEx();
 		syretixItemListGetApiArgsEx.user_id = _userID;
-		SuccessParam finishBlock2 = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> finishBlock2 = delegate(SyretixApiResponse respbody)
 		{
 			APIRespItemListGet aPIRespItemListGet = new APIRespItemListGet(respbody.result);
 			int num3;
@@ -298,7 +300,7 @@ public class ItemOthersRetriever : ItemRetriever
 			}
 			}
 		};
-		FailParam failBlock2 = delegate(OsaError errcode)
+		System.Action<OsaError> failBlock2 = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			SystemProgram.GetCommonPanelUI().endNowLoading();
@@ -334,7 +336,7 @@ public class PresentRetriever : EmptyRetriever
 		// Paging passes straight through: top=20, num=10 asks the server for gifts 21 to 30.
 		syretixPresentListGetApiArgs.offset = top;
 		syretixPresentListGetApiArgs.limit = num;
-		SuccessParam finishBlock2 = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> finishBlock2 = delegate(SyretixApiResponse respbody)
 		{
 			APIRespPresentListGet aPIRespPresentListGet = new APIRespPresentListGet(respbody.result);
 			int num3;
@@ -400,7 +402,7 @@ public class PresentRetriever : EmptyRetriever
 			}
 			}
 		};
-		FailParam failBlock2 = delegate(OsaError errcode)
+		System.Action<OsaError> failBlock2 = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			SystemProgram.GetCommonPanelUI().endNowLoading();
@@ -558,7 +560,7 @@ public class PvpOpponentRetrieverByLevel : PvpOpponentRetrieverBase
 		syretixBattleListGetApiArgsEx.collection = 0;
 		syretixBattleListGetApiArgsEx.limit = num;
 		syretixBattleListGetApiArgsEx.offset = top;
-		SuccessParam finishBlock2 = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> finishBlock2 = delegate(SyretixApiResponse respbody)
 		{
 			APIRespBattleListGet aPIRespBattleListGet = new APIRespBattleListGet(respbody.result);
 			int num3;
@@ -624,7 +626,7 @@ public class PvpOpponentRetrieverByLevel : PvpOpponentRetrieverBase
 			}
 			}
 		};
-		FailParam failBlock2 = delegate(OsaError errcode)
+		System.Action<OsaError> failBlock2 = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			SystemProgram.GetCommonPanelUI().endNowLoading();
@@ -660,7 +662,7 @@ public class PvpOpponentRetrieverByFateful : PvpOpponentRetrieverBase
 		syretixBattleListGetApiArgsEx.type = 2;
 		syretixBattleListGetApiArgsEx.limit = num;
 		syretixBattleListGetApiArgsEx.offset = top;
-		SuccessParam finishBlock2 = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> finishBlock2 = delegate(SyretixApiResponse respbody)
 		{
 			APIRespBattleListGet aPIRespBattleListGet = new APIRespBattleListGet(respbody.result);
 			int num3;
@@ -726,7 +728,7 @@ public class PvpOpponentRetrieverByFateful : PvpOpponentRetrieverBase
 			}
 			}
 		};
-		FailParam failBlock2 = delegate(OsaError errcode)
+		System.Action<OsaError> failBlock2 = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			SystemProgram.GetCommonPanelUI().endNowLoading();
@@ -771,7 +773,7 @@ public class PvpOpponentRetrieverByCollection : PvpOpponentRetrieverBase
 		syretixBattleListGetApiArgsEx.collection = _collectionID;
 		syretixBattleListGetApiArgsEx.limit = num;
 		syretixBattleListGetApiArgsEx.offset = top;
-		SuccessParam finishBlock2 = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> finishBlock2 = delegate(SyretixApiResponse respbody)
 		{
 			APIRespBattleListGet aPIRespBattleListGet = new APIRespBattleListGet(respbody.result);
 			int num3;
@@ -837,7 +839,7 @@ public class PvpOpponentRetrieverByCollection : PvpOpponentRetrieverBase
 			}
 			}
 		};
-		FailParam failBlock2 = delegate(OsaError errcode)
+		System.Action<OsaError> failBlock2 = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			SystemProgram.GetCommonPanelUI().endNowLoading();

@@ -68,7 +68,7 @@ public class SAfterCharMake : NMHBehaviour
       bool avatarimgset_isdone = false;
       bool avatarimgset_iserror = false;
       SyretixAvatarImageSetApiArgs avatarimgset = new SyretixAvatarImageSetApiArgs{avatar_image = img_base64, user_id = prx.mId};
-      CompilerGenerated.bzf onok_avatarimg = delegate(SyretixApiResponse respbody)
+      System.Action<SyretixApiResponse> onok_avatarimg = delegate(SyretixApiResponse respbody)
         {
           SyretixAvatarImageSetApiArgs args = avatarimgset;
           SysaTra.APIRespAvatarImageSet resp = new SysaTra.APIRespAvatarImageSet(respbody.result);
@@ -128,7 +128,7 @@ public class SAfterCharMake : NMHBehaviour
           avatarimgset_isdone = true;
 
         };
-      CompilerGenerated.byv onfailed_avatarimg = delegate(OsaError errcode)
+      System.Action<OsaError> onfailed_avatarimg = delegate(OsaError errcode)
         {
           string msg = new System.Text.StringBuilder().Append("failed to upload avatar image:").Append( errcode.ToString() ).ToString();
           NetLogger.AppLog( msg, "SAfterCharMake", 49);
@@ -152,7 +152,7 @@ public class SAfterCharMake : NMHBehaviour
     bool tutorialcheck_ok = true;
     bool tutorialcheck_connection_error = false;
     SyretixTutorialApiArgs ta = new SyretixTutorialApiArgs { tutorial_state = TutorialBase.TUTO_STATE_AFTER_CHARMAKE };
-    CompilerGenerated.bzf onok = delegate(SyretixApiResponse respbody)
+    System.Action<SyretixApiResponse> onok = delegate(SyretixApiResponse respbody)
       {
         SyretixTutorialApiArgs args = ta;
         SysaTra.APIRespTutorial resp = new SysaTra.APIRespTutorial(respbody.result);
@@ -222,7 +222,7 @@ public class SAfterCharMake : NMHBehaviour
 
         tutorialcheck_done = true;
       };
-    CompilerGenerated.byv onfailed = delegate(OsaError errcode)
+    System.Action<OsaError> onfailed = delegate(OsaError errcode)
       {
         PopupBoard.FatalError("通信エラー", "アプリを起動しなおしてください" + errcode.ToString());
         tutorialcheck_done = true;
@@ -289,12 +289,12 @@ public class EditButton
   /// <summary>
   /// Overload with no handler parameter; it passes null as param.
   /// </summary>
-  public void init(string s, string s2, CompilerGenerated.byy handler)
+  public void init(string s, string s2, System.Action<object> handler)
   {
     init(s, s2, null, handler);
   }
 
-  public void init(string s, string s2, object param, CompilerGenerated.byy handler)
+  public void init(string s, string s2, object param, System.Action<object> handler)
   {
     // Each part is optional: a missing object, sender component or label is skipped without error.
     if (obj != null)
@@ -331,13 +331,13 @@ public class EditBtn : WindowChild.Button
     }
   }
 
-  public void init(string s, string s2, CompilerGenerated.byy handler)
+  public void init(string s, string s2, System.Action<object> handler)
   {
     init(s, s2, null, handler);
   }
 
   // サブTextをいれて、ボタンを初期化するようlabelに割り当てる↓
-  public void init(string s, string s2, object param, CompilerGenerated.byy handler)
+  public void init(string s, string s2, object param, System.Action<object> handler)
   {
     EditBtn self = this;
 

@@ -561,7 +561,7 @@ public class SBossMotTest : ScenePlayer.Player {
 			for (int i = 0; i < offsets.Length; i++) {
 				// The sound plays in the effect's finish callback, so it fires when each hit's
 				// effect ends rather than when it is emitted.
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 					EmitSound("Boss/enm_BykeHikare_b", 0);
 				};
 				EmitEffect("Prefabs/Eff_Boss_Tap", (float)(0.2 - (offsets[i] * 2)), (float)(1.0 + offsets[i]), -0.5f, (float)offsets[i], (float)(offsets[i] + 1.0 - offsets[i]), finish);
@@ -569,13 +569,13 @@ public class SBossMotTest : ScenePlayer.Player {
 		}
 		else if (temp < 20) {
 			BossUI.enable("/Failed/LogoHollyshit");
-			CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+			System.Action finish = (System.Action)delegate {
 				EmitSound("Boss/enm_BykeHikare_b", 0);
 			};
 			EmitEffect("Prefabs/Eff_Boss_Tap", 0.0f, 1.4f, -0.5f, 0.0f, 1.0f, finish);
 		}
 		else {
-			CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+			System.Action finish = (System.Action)delegate {
 				EmitSound("Boss/enm_BykeHikare_b", 0);
 			};
 			EmitEffect("Prefabs/Eff_Boss_Tap", 0.0f, 1.4f, -0.5f, 0.0f, 1.0f, finish);
@@ -1143,7 +1143,7 @@ public class SBossMotTest : ScenePlayer.Player {
 			if (inp_swipe == ScenePlayer.Player.swipe.up) {
 				// Three copies of the same effect are emitted at the same position and time.
 				for (int i = 0; i < 3; i++) {
-					CompilerGenerated.byl shitfuck = (CompilerGenerated.byl)delegate {
+					System.Action shitfuck = (System.Action)delegate {
 
 					};
 					EmitEffect("Prefabs/" + swipeEffectU, swipeEffectX, swipeEffectY, swipeEffectZ, 0, swipeEffectT - 0 , shitfuck);
@@ -1154,7 +1154,7 @@ public class SBossMotTest : ScenePlayer.Player {
 			}
 			else if (inp_swipe == ScenePlayer.Player.swipe.down) {
 				for (int i = 0; i < 3; i++) {
-					CompilerGenerated.byl shitfuck = (CompilerGenerated.byl)delegate {
+					System.Action shitfuck = (System.Action)delegate {
 
 					};
 					EmitEffect("Prefabs/" + swipeEffectD, swipeEffectX, swipeEffectY, swipeEffectZ, 0, swipeEffectT - 0, shitfuck);
@@ -1165,7 +1165,7 @@ public class SBossMotTest : ScenePlayer.Player {
 			}
 			else if (inp_swipe == ScenePlayer.Player.swipe.left) {
 				for (int i = 0; i < 3; i++) {
-					CompilerGenerated.byl shitfuck = (CompilerGenerated.byl)delegate {
+					System.Action shitfuck = (System.Action)delegate {
 
 					};
 					EmitEffect("Prefabs/" + swipeEffectL, swipeEffectX, swipeEffectY, swipeEffectZ, 0, swipeEffectT - 0, shitfuck);
@@ -1176,7 +1176,7 @@ public class SBossMotTest : ScenePlayer.Player {
 			}
 			else if (inp_swipe == ScenePlayer.Player.swipe.right) {
 				for (int i = 0; i < 3; i++) {
-					CompilerGenerated.byl shitfuck = (CompilerGenerated.byl)delegate {
+					System.Action shitfuck = (System.Action)delegate {
 
 					};
 					EmitEffect("Prefabs/" + swipeEffectR, swipeEffectX, swipeEffectY, swipeEffectZ, 0, swipeEffectT - 0, shitfuck);
@@ -1376,39 +1376,39 @@ public class SBossMotTest : ScenePlayer.Player {
 	public void bossEFFSE(string motName) {
 		switch (motName) {
 			case "MAM_attack_01": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", -0.3f, 1, 2.8f, 2.4f, 0.3f, finish);
 				EmitSound("Boss/mam_zan_hit", 2.4f);
 				break;
 			}
 			case "MAM_attack_02": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 1, 2.0f, 0.45f, 0.45f, finish);
 				EmitSound("Boss/mam_zan_hit", 0.45f);
 				break;
 			}
 			case "MAM_attack_03": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 0.5f, 8.2f, 0.5f, 0.5f, finish);
 				EmitSound("Boss/mam_zan_hitBEND", 0.5f);
 				break;
 			}
 			case "MAM_attack_04": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 1.2f, 2.3f, 0.8f, 1.5f, finish);
 				EmitSound("Boss/mam_zan_hit", 0.8f);
 				break;
 			}
 			case "MAM_attack_05": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, 1.8f, 1.8f, 0.8f, 0.3f, finish);
 				EmitSound("Boss/mam_hit_doon", 0.8f);
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 0.4f, 2.8f, 2.5f, 0.5f, finish);
 				EmitSound("Boss/mam_zan_hit", 2.5f);
@@ -1419,23 +1419,23 @@ public class SBossMotTest : ScenePlayer.Player {
 				// example, t = 0.6 gives z = 2.2 and t = 2.5 gives z = 6.0. The duration works out
 				// to 0.3 for every hit.
 				double[] hitTimes = new double[] {0.6, 1, 1.3, 1.7, 1.9, 2.2, 2.5};
-				CompilerGenerated.byl finish;
+				System.Action finish;
 				for (int i = 0; i < hitTimes.Length; i++) {
-					finish = (CompilerGenerated.byl)delegate {
+					finish = (System.Action)delegate {
 					EmitSound("Boss/mam_zan_hit", 0);
 					};
 					EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, (float)(1 + (2 * hitTimes[i])), (float)hitTimes[i], (float)(hitTimes[i] + 0.3 - hitTimes[i]), finish);
 				}
 				// Final heavy slash at 3.5 s, with a different sound played from the finish
 				// callback.
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				EmitSound("Boss/mam_zan_hitBEND", 0);
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 8, 3.5f, 0.5f, finish);
 				break;
 			}
 			case "MGE_attack_01": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_BlastHitA", 0	, 1.2f, 1.3f, 0, 0.5f, finish);
 				EmitSound("Boss/mge_gun_shot_r_b", 0);
@@ -1444,7 +1444,7 @@ public class SBossMotTest : ScenePlayer.Player {
 			case "MGE_attack_02": {
 				double[] hitTimes = new double[] {0.2, 0.4, 0.6, 1.1, 1.3, 1.5};
 				for (int i = 0; i < hitTimes.Length; i++) {
-					CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+					System.Action finish = (System.Action)delegate {
 					};
 					EmitEffect("Prefabs/PAR_BlastHitA", 0, 1.2f, 1.3f, (float)hitTimes[i], (float)(hitTimes[i] + 0.3 - hitTimes[i]), finish);
 				}
@@ -1463,7 +1463,7 @@ public class SBossMotTest : ScenePlayer.Player {
 			case "MGE_combo_01": {
 				int r = 0;
 				double[] hitTimes = new double[] {0.2, 0.4, 0.6, 0.8, 1, 1.2, 1.4, 1.6, 1.8, 2, 2.2, 2.4};
-				CompilerGenerated.byl finish;
+				System.Action finish;
 				for (int i = 0; i < hitTimes.Length; i++) {
 					// Both branches play the same sound, so the r counter does not change the
 					// output.
@@ -1472,43 +1472,43 @@ public class SBossMotTest : ScenePlayer.Player {
 					} else {
 						EmitSound("Boss/mge_gun_shot_r_d", (float)hitTimes[i]);
 					}
-					finish = (CompilerGenerated.byl)delegate {
+					finish = (System.Action)delegate {
 					};
 					EmitEffect("Prefabs/PAR_BlastHitA", 0, 1, 1.2f, (float)hitTimes[i], (float)(hitTimes[i] + 0.3 - hitTimes[i]), finish);
 					r++;
 				}
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 					EmitSound("Boss/mge_spgunshot", 0);
 				};
 				EmitEffect("Prefabs/PAR_BlastHitA", 0, 1.0f, 1.4f, 3.5f, 0.5f, finish);
 				break;
 			}
 			case "MGE_combo_02": {
-				CompilerGenerated.byl finish;
+				System.Action finish;
 				// Three bursts of six shots, 2 s apart, alternating sides: x = -0.1 for bursts one
 				// and three and +0.1 for burst two. A single left shot closes at 6.3 s.
 				double[] firstTimes = new double[] {0.2, 0.4, 0.6, 0.8, 1, 1.2};
 				for (int i = 0; i < firstTimes.Length; i++) {
-					finish = (CompilerGenerated.byl)delegate {
+					finish = (System.Action)delegate {
 						EmitSound("Boss/mge_gun_shot_r_d", 0);
 					};
 					EmitEffect("Prefabs/PAR_BlastHitA", -0.1f, 1.2f, 1.3f, (float)firstTimes[i], (float)(firstTimes[i] + 0.3 - firstTimes[i]), finish);
 				}
 				double[] secondTimes = new double[] {2.2, 2.4, 2.6, 2.8, 3, 3.2};
 				for (int i = 0; i < secondTimes.Length; i++) {
-					finish = (CompilerGenerated.byl)delegate {
+					finish = (System.Action)delegate {
 						EmitSound("Boss/mge_gun_shot_l_d", 0);
 					};
 					EmitEffect("Prefabs/PAR_BlastHitA", 0.1f, 1.2f, 1.3f, (float)secondTimes[i], (float)(secondTimes[i] + 0.3 - secondTimes[i]), finish);
 				}
 				double[] thirdTimes = new double[] {4.2, 4.4, 4.6, 4.8, 5, 5.2};
 				for (int i = 0; i < thirdTimes.Length; i++) {
-					finish = (CompilerGenerated.byl)delegate {
+					finish = (System.Action)delegate {
 						EmitSound("Boss/mge_gun_shot_r_d", 0);
 					};
 					EmitEffect("Prefabs/PAR_BlastHitA", -0.1f, 1.2f, 1.3f, (float)thirdTimes[i], (float)(thirdTimes[i] + 0.3 - thirdTimes[i]), finish);
 				}
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 					EmitSound("Boss/mge_gun_shot_l_d", 0);
 				};
 				EmitEffect("Prefabs/PAR_BlastHitA", 0.1f, 1.2f, 1.3f, 6.3f, 0.3f, finish);
@@ -1518,7 +1518,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				// The spin sound starts at 1 s, the single big shot at 6.5 s, and the holster
 				// sound at 9.5 s, after the last effect.
 				EmitSound("Boss/mge_spin_gun_a", 1);
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_BlastHitA", 0.2f, 1, 1.2f, 6.5f, 0.3f, finish);
 				EmitSound("Boss/mge_hissatu_gun_shot", 6.5f);
@@ -1526,121 +1526,121 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "TGR_attack_01": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 1.8f, 1.5f, 0.4f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_tsuki", 1.5f);
 				break;
 			}
 			case "TGR_attack_02": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 1.6f, 0.7f, 0.4f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_lite_c", 0.7f);
 				break;
 			}
 			case "TGR_attack_03": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 2.7f, 0.7f, 0.4f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_lite_e", 0.7f);
 				break;
 			}
 			case "TGR_attack_04": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0.1f, 0.8f, 1.4f, 0.8f, 0.4f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_lite_f", 0.8f);
 				break;
 			}
 			case "TGR_attack_05": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 0.9f, 2f, 2, 0.4f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_lite_e", 2);
 				break;
 			}
 			case "TGR_attack_06": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 1.6f, 2.1f, 0.4f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_lite_c", 2.1f);
 				break;
 			}
 			case "TGR_attack_07": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0.05f, 1.1f, 5.2f, 2.4f, 0.2f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_lite_f", 2.4f);
 				break;
 			}
 			case "TGR_combo_01": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0	, 1, 1.8f, 0.7f, 0.3f, finish);
 				EmitSound("Boss/gen_trvdmg_dageki_d", 0.7f);
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, 1, 2.2f, 1, 0.3f, finish);
 				EmitSound("Boss/gen_trvdmg_dageki_d", 1);
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 1, 2.6f, 1.5f, 0.3f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_heavy_b", 1.5f);
 				break;
 			}
 			case "TGR_combo_02": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 1, 1.8f, 0.4f, 0.3f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_lite_e", 0.4f);
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 1, 1.8f, 0.7f, 0.3f, finish);
 				EmitSound("Boss/tgr_trvdmg_zan_heavy_b", 0.7f);
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0	, 1.2f, 3.2f, 1.1f, 0.3f, finish);
 				EmitSound("Boss/gen_trvdmg_dageki_d", 1.1f);
 				break;
 			}
 			case "TYG_attack_01": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", -0.3f, 1, 1, 2.2f, 0.5f, finish);
 				EmitSound("Boss/tyg_bat_homerun_b", 2.2f);
 				break;
 			}
 			case "TYG_attack_02": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0.1f, 1.1f, 1.2f, 1.8f, 0.5f, finish);
 				EmitSound("Boss/tyg_trvdmg_big_b", 1.8f);
 				break;
 			}
 			case "TYG_attack_03": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0	, 0.9f, 1.2f, 0.7f, 0.5f, finish);
 				EmitSound("Boss/tyg_trvdmg_dalow_a", 0.7f);
 				break;
 			}
 			case "TYG_attack_04": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0	, 0.8f, 4.2f, 1.2f, 0.5f, finish);
 				EmitSound("Boss/tyg_trvdmg_big_a", 1.2f);
 				break;
 			}
 			case "TYG_attack_05": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0	, 0.9f, 4.2f, 1.8f, 1, finish);
 				EmitSound("Boss/tyg_trvdmg_big_b", 1.8f);
 				break;
 			}
 			case "TYG_attack_06": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 1.3f, 0.5f, 1.5f, 0.2f, 0.8f, finish);
 				EmitSound("Boss/tyg_trvdmg_ashibarai", 0.2f);
@@ -1651,15 +1651,15 @@ public class SBossMotTest : ScenePlayer.Player {
 				// 0.9, 0.85 and z = 1.1 + t = 1.3, 1.9, 2.5, 3.1.
 				double r1 = 0;
 				double[] hitTimes = new double[] {0.2, 0.8, 1.4, 2};
-				CompilerGenerated.byl finish;
+				System.Action finish;
 				for (int i = 0; i < hitTimes.Length; i++) {
-					finish = (CompilerGenerated.byl)delegate {
+					finish = (System.Action)delegate {
 						EmitSound("Boss/tyg_trvdmg_big_a", 0);
 					};
 					EmitEffect("Prefabs/PAR_StarHitA", 0, (float)(1 - r1), (float)(1.1 + hitTimes[i]), (float)hitTimes[i], (float)(hitTimes[i] + 0.3 - hitTimes[i]), finish);
 					r1 += 0.05;
 				}
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, 0.8f, 4.1f, 3.0f, 0.3f, finish);
 				EmitSound("Boss/tyg_trvdmg_big_b", 3.0f);
@@ -1671,7 +1671,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "SKE_attack_01": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 1.5f, 0.4f, 0.3f, finish);
 				EmitSound("Boss/ske_sword_hit_totrv_big_c", 0.4f);
@@ -1679,30 +1679,30 @@ public class SBossMotTest : ScenePlayer.Player {
 			}
 			case "SKE_attack_02": {
 				double[] hitTimes = new double[] {0.3, 0.5, 0.9};
-				CompilerGenerated.byl finish;
+				System.Action finish;
 				for (int i = 0; i < hitTimes.Length; i++) {
-					finish = (CompilerGenerated.byl)delegate {
+					finish = (System.Action)delegate {
 						EmitSound("Boss/ske_gun_shot_a", 0);
 					};
 					// The depth is negative and grows with time, z = -1 - t. For example, t = 0.3
 					// gives z = -1.3, so these hits land on the other side from most attacks.
 					EmitEffect("Prefabs/PAR_StarHitA", 0, 1, (float)(-1 - hitTimes[i]), (float)hitTimes[i], (float)(hitTimes[i] + 0.3 - hitTimes[i]), finish);
 				}
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 					EmitSound("Boss/ske_gun_shot_b", 0);
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, 1, -2.5f, 1.2f, -0.2f, finish);
 				break;
 			}
 			case "SKE_attack_03": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0	, 1.1f, 2.5f, 0.4f, 0.6f, finish);
 				EmitSound("Boss/ske_down_metal_a", 0.4f);
 				break;
 			}
 			case "SKE_attack_04": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1.2f, 6, 0.6f, 0.4f, finish);
 				EmitSound("Boss/ske_sword_hit_totrv_big_b", 0.6f);
@@ -1711,7 +1711,7 @@ public class SBossMotTest : ScenePlayer.Player {
 			case "SKE_attack_05": {
 				double[] hitTimes = new double[] {0.3, 0.6, 0.8};
 				for (int i = 0; i < hitTimes.Length; i++) {
-					CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+					System.Action finish = (System.Action)delegate {
 						EmitSound("Boss/ske_gun_shot_a", 0);
 					};
 					EmitEffect("Prefabs/PAR_StarHitA", 0, 1.4f, 1, (float)hitTimes[i], (float)(hitTimes[i] + 0.5 - hitTimes[i]), finish);
@@ -1720,32 +1720,32 @@ public class SBossMotTest : ScenePlayer.Player {
 			}
 			case "SKE_combo_01": {
 				double[] hitTimes = new double[] {0.4, 0.6};
-				CompilerGenerated.byl finish;
+				System.Action finish;
 				for (int i = 0; i < hitTimes.Length; i++) {
-					finish = (CompilerGenerated.byl)delegate {
+					finish = (System.Action)delegate {
 						EmitSound("Boss/ske_sword_hit_totrv_big_c", 0);
 					};
 					EmitEffect("Prefabs/PAR_MissleHitA", 0, 0.9f, 2, (float)hitTimes[i], (float)(hitTimes[i] + 0.3 - hitTimes[i]), finish);
 				}
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 					EmitSound("Boss/ske_sword_hit_totrv_big_a", 0);
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 3, 1, 0.3f, finish);
 				break;
 			}
 			case "MGN_attack_01": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 1.5f, 0.2f, 0.5f, finish);
 				EmitSound("Boss/mgn_bk_hit_to_trv", 0.2f);
 				break;
 			}
 			case "MGN_attack_02": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 1.5f, 0.2f, 0.5f, finish);
 				EmitSound("Boss/mgn_bk_hit_to_trv", 0.2f);
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 1, 2.5f, 1.1f, 0.5f, finish);
 				EmitSound("Boss/mgn_bk_hit_to_trv_2_a", 1.1f);
@@ -1758,12 +1758,12 @@ public class SBossMotTest : ScenePlayer.Player {
 					// Later hits use the heavy sound at z = 1.9 + 2t, lasting 0.5. For example, t
 					// = 2 gives z = 5.9.
 					if (hitTimes[i] <= 0.6) {
-						CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+						System.Action finish = (System.Action)delegate {
 							EmitSound("Boss/mgn_bk_hit_to_trv", 0);
 						};
 						EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, (float)(1.5 + hitTimes[i]), (float)hitTimes[i], (float)(hitTimes[i] + 0.3 - hitTimes[i]), finish);
 					} else {
-						CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+						System.Action finish = (System.Action)delegate {
 							EmitSound("Boss/mgn_bk_hit_to_trv_2_a", 0);
 						};
 						EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, (float)(1.9 + (hitTimes[i] * 2)), (float)hitTimes[i], (float)(hitTimes[i] + 0.5 - hitTimes[i]), finish);
@@ -1772,22 +1772,22 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "MGN_attack_04": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 1.7f, 0.2f, 0.3f, finish);
 				EmitSound("Boss/mgn_bk_hit_to_trv", 0.2f);
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0	, 1, 4.5f, 1.2f, 0.3f, finish);
 				EmitSound("Boss/mgn_combo_ground_a", 1.2f);
-				finish = (CompilerGenerated.byl)delegate {
+				finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 6, 1.7f, 0.3f, finish);
 				EmitSound("Boss/mgn_bk_hit_to_trv_2_a", 1.7f);
 				break;
 			}
 			case "MGN_attack_05": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_MissleHitA", 0, 1, 1.5f, 1.2f, 0.5f, finish);
 				EmitSound("Boss/mgn_bk_hit_to_trv", 1.2f);
@@ -1804,7 +1804,7 @@ public class SBossMotTest : ScenePlayer.Player {
 	public void helpEFFSE(string motName) {
 		switch (motName) {
 			case "mot_ken_kati_N_1": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "SholderL", false, 0.2f, 0.6f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(-0.3f, 0, 0);
@@ -1812,7 +1812,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_ken_kati_N_2": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "SholderR", false, 0.2f, 0.6f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(0.3f, 0, 0);
@@ -1820,7 +1820,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_ken_kati_N_3": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "Head", false, 0.2f, 0.6f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(0, -0.1f, 0.3f);
@@ -1828,7 +1828,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_ken_kati_N_4": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "Waist", false, 0.2f, 0.6f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(0, 0.5f, 0);
@@ -1836,7 +1836,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_ken_kati_N_5": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "Head", false, 0.2f, 0.6f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(0, 0, 0.3f);
@@ -1844,21 +1844,21 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_ken_kati_N_6": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "Head", false, 0.2f, 0.6f, finish);
 				EmitSound("PvP/tkl_trvdmg_zanmini_b", 0.2f);
 				break;
 			}
 			case "mot_ken_kati_N_7": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "Head", false, 0.3f, 0.6f, finish);
 				EmitSound("PvP/tkl_trvdmg_zanmini_a", 0.3f);
 				break;
 			}
 			case "mot_gun_kati_N_1": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.2f, 0.6f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(0, 0, 0.5f);
@@ -1866,7 +1866,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_gun_kati_N_2": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.2f, 0.6f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(0, 0, 0.3f);
@@ -1874,7 +1874,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_gun_kati_N_3": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA2 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Neck", false, 0.2f, 0.6f, finish);
 				playerPEBA2.OffsetOnBone = new Vector3(0, -0.1f, 0);
@@ -1882,7 +1882,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_gun_kati_N_4": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA2 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Neck", false, 0.2f, 0.6f, finish);
 				playerPEBA2.OffsetOnBone = new Vector3(0, 0, 0.1f);
@@ -1890,7 +1890,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_gun_kati_N_5": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA3 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.3f, 0.6f, finish);
 				playerPEBA3.OffsetOnBone = new Vector3(0, 0, 0.3f);
@@ -1898,7 +1898,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_gun_kati_N_6": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.4f, 0.5f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(0, 0, 0.3f);
@@ -1906,7 +1906,7 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_gun_kati_N_7": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EffectPlayer playerPEBA1 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.3f, 0.6f, finish);
 				playerPEBA1.OffsetOnBone = new Vector3(0, 0, 0.5f);
@@ -1914,49 +1914,49 @@ public class SBossMotTest : ScenePlayer.Player {
 				break;
 			}
 			case "mot_nage_kati_N_1": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, "Head", false, 0.2f, 0.3f, finish);
 				EmitSound("PvP/en_zakoA_dmg_savors", 0.2f);
 				break;
 			}
 			case "mot_nage_kati_N_2": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, "Head", false, 0.3f, 0.6f, finish);
 				EmitSound("PvP/en_zakoA_dmg_savorb", 0.3f);
 				break;
 			}
 			case "mot_nage_kati_N_3": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, "Head", false, 0.2f, 0.6f, finish);
 				EmitSound("PvP/en_zakoA_dmg_savors", 0.2f);
 				break;
 			}
 			case "mot_nage_kati_N_4": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, "KneeL", false, 0.2f, 0.6f, finish);
 				EmitSound("PvP/en_zakoA_dmg_savorb", 0.2f);
 				break;
 			}
 			case "mot_nage_kati_N_5": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, "Waist", false, 0.2f, 0.6f, finish);
 				EmitSound("PvP/en_zakoA_dmg_savors", 0.2f);
 				break;
 			}
 			case "mot_nage_kati_N_6": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, "Head", false, 0.2f, 0.6f, finish);
 				EmitSound("PvP/en_zakoA_dmg_savorb", 0.2f);
 				break;
 			}
 			case "mot_nage_kati_N_7": {
-				CompilerGenerated.byl finish = (CompilerGenerated.byl)delegate {
+				System.Action finish = (System.Action)delegate {
 				};
 				EmitEffect("Prefabs/PAR_StarHitA", 0, "Waist", true, 0.2f, 0.3f, finish);
 				EmitSound("PvP/en_zakoA_dmg_savors", 0.2f);

@@ -749,7 +749,7 @@ public class SBossPlayer : ScenePlayer.Player
 		bossAction(4);
 		if (tutorial)
 		{
-			CodeBlock callback2 = delegate
+			System.Action callback2 = delegate
 			{
 				EmitSound("Boss/enm_BykeHikare_b", 0f);
 			};
@@ -777,7 +777,7 @@ public class SBossPlayer : ScenePlayer.Player
 			{
 				bossdmg = equipAttackTotal(EnumsModule.StyleToEquipmentType(currentPlayerStyle())) * 1.1;
 				BossUI.enable("/LogoGreat");
-				CodeBlock callback = delegate
+				System.Action callback = delegate
 				{
 				};
 				checked
@@ -796,7 +796,7 @@ public class SBossPlayer : ScenePlayer.Player
 			{
 				bossdmg = equipAttackTotal(EnumsModule.StyleToEquipmentType(currentPlayerStyle())) * 0.9;
 				BossUI.enable("/Failed/LogoHollyshit");
-				CodeBlock callback = delegate
+				System.Action callback = delegate
 				{
 					EmitSound("Boss/enm_BykeHikare_b", 0f);
 				};
@@ -805,7 +805,7 @@ public class SBossPlayer : ScenePlayer.Player
 			else
 			{
 				bossdmg = equipAttackTotal(EnumsModule.StyleToEquipmentType(currentPlayerStyle()));
-				CodeBlock callback = delegate
+				System.Action callback = delegate
 				{
 					EmitSound("Boss/enm_BykeHikare_b", 0f);
 				};
@@ -1083,7 +1083,7 @@ public class SBossPlayer : ScenePlayer.Player
 		{
 			for (int i = 0; i < 3; i++)
 			{
-				CodeBlock callback = delegate
+				System.Action callback = delegate
 				{
 				};
 				EmitEffect("Prefabs/" + effName, 0f, 1.4f, -0.5f, 0f, 1f, callback);
@@ -1744,7 +1744,7 @@ public class SBossPlayer : ScenePlayer.Player
 	/// The damage and sound are captured when the effect is emitted, but noDamageMode is checked
 	/// when the callback runs. A null sound applies the damage silently.
 	/// </summary>
-	private CodeBlock hitCallback(float damage, string sound)
+	private System.Action hitCallback(float damage, string sound)
 	{
 		return delegate
 		{
@@ -2072,7 +2072,7 @@ public class SBossPlayer : ScenePlayer.Player
 		string text = motName;
 		if (text == "mot_ken_kati_N_1")
 		{
-			CodeBlock callback2 = delegate
+			System.Action callback2 = delegate
 			{
 			};
 			EffectPlayer effectPlayer = EmitEffect("Prefabs/PAR_MissleHitA", 0, "SholderL", false, 0.2f, 0.6f, callback2);
@@ -2081,7 +2081,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_ken_kati_N_2")
 		{
-			CodeBlock callback3 = delegate
+			System.Action callback3 = delegate
 			{
 			};
 			EffectPlayer effectPlayer2 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "SholderR", false, 0.2f, 0.6f, callback3);
@@ -2090,7 +2090,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_ken_kati_N_3")
 		{
-			CodeBlock callback4 = delegate
+			System.Action callback4 = delegate
 			{
 			};
 			EffectPlayer effectPlayer3 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "Head", false, 0.2f, 0.6f, callback4);
@@ -2099,7 +2099,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_ken_kati_N_4")
 		{
-			CodeBlock callback5 = delegate
+			System.Action callback5 = delegate
 			{
 			};
 			EffectPlayer effectPlayer4 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "Waist", false, 0.2f, 0.6f, callback5);
@@ -2108,7 +2108,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_ken_kati_N_5")
 		{
-			CodeBlock callback6 = delegate
+			System.Action callback6 = delegate
 			{
 			};
 			EffectPlayer effectPlayer6 = EmitEffect("Prefabs/PAR_MissleHitA", 0, "Head", false, 0.2f, 0.6f, callback6);
@@ -2117,7 +2117,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_ken_kati_N_6")
 		{
-			CodeBlock callback7 = delegate
+			System.Action callback7 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_MissleHitA", 0, "Head", false, 0.2f, 0.6f, callback7);
@@ -2125,7 +2125,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_ken_kati_N_7")
 		{
-			CodeBlock callback8 = delegate
+			System.Action callback8 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_MissleHitA", 0, "Head", false, 0.3f, 0.6f, callback8);
@@ -2133,7 +2133,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_gun_kati_N_1")
 		{
-			CodeBlock callback9 = delegate
+			System.Action callback9 = delegate
 			{
 			};
 			EffectPlayer effectPlayer9 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.2f, 0.6f, callback9);
@@ -2142,7 +2142,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_gun_kati_N_2")
 		{
-			CodeBlock callback10 = delegate
+			System.Action callback10 = delegate
 			{
 			};
 			EffectPlayer effectPlayer11 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.2f, 0.6f, callback10);
@@ -2151,7 +2151,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_gun_kati_N_3")
 		{
-			CodeBlock callback11 = delegate
+			System.Action callback11 = delegate
 			{
 			};
 			EffectPlayer effectPlayer13 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Neck", false, 0.2f, 0.6f, callback11);
@@ -2160,7 +2160,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_gun_kati_N_4")
 		{
-			CodeBlock callback12 = delegate
+			System.Action callback12 = delegate
 			{
 			};
 			EffectPlayer effectPlayer15 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Neck", false, 0.2f, 0.6f, callback12);
@@ -2169,7 +2169,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_gun_kati_N_5")
 		{
-			CodeBlock callback13 = delegate
+			System.Action callback13 = delegate
 			{
 			};
 			EffectPlayer effectPlayer17 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.3f, 0.6f, callback13);
@@ -2178,7 +2178,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_gun_kati_N_6")
 		{
-			CodeBlock callback14 = delegate
+			System.Action callback14 = delegate
 			{
 			};
 			EffectPlayer effectPlayer19 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.4f, 0.5f, callback14);
@@ -2187,7 +2187,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_gun_kati_N_7")
 		{
-			CodeBlock callback15 = delegate
+			System.Action callback15 = delegate
 			{
 			};
 			EffectPlayer effectPlayer21 = EmitEffect("Prefabs/PAR_BlastHitA", 0, "Waist", false, 0.3f, 0.6f, callback15);
@@ -2196,7 +2196,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_nage_kati_N_1")
 		{
-			CodeBlock callback16 = delegate
+			System.Action callback16 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_StarHitA", 0, "Head", false, 0.2f, 0.3f, callback16);
@@ -2204,7 +2204,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_nage_kati_N_2")
 		{
-			CodeBlock callback17 = delegate
+			System.Action callback17 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_StarHitA", 0, "Head", false, 0.3f, 0.6f, callback17);
@@ -2212,7 +2212,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_nage_kati_N_3")
 		{
-			CodeBlock callback18 = delegate
+			System.Action callback18 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_StarHitA", 0, "Head", false, 0.2f, 0.6f, callback18);
@@ -2220,7 +2220,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_nage_kati_N_4")
 		{
-			CodeBlock callback19 = delegate
+			System.Action callback19 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_StarHitA", 0, "KneeL", false, 0.2f, 0.6f, callback19);
@@ -2228,7 +2228,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_nage_kati_N_5")
 		{
-			CodeBlock callback20 = delegate
+			System.Action callback20 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_StarHitA", 0, "Waist", false, 0.2f, 0.6f, callback20);
@@ -2236,7 +2236,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_nage_kati_N_6")
 		{
-			CodeBlock callback21 = delegate
+			System.Action callback21 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_StarHitA", 0, "Head", false, 0.2f, 0.6f, callback21);
@@ -2244,7 +2244,7 @@ public class SBossPlayer : ScenePlayer.Player
 		}
 		else if (text == "mot_nage_kati_N_7")
 		{
-			CodeBlock callback22 = delegate
+			System.Action callback22 = delegate
 			{
 			};
 			EmitEffect("Prefabs/PAR_StarHitA", 0, "Waist", true, 0.2f, 0.3f, callback22);

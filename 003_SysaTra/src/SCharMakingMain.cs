@@ -245,7 +245,7 @@ public class SCharMakingMain : ScenePlayer.Player
 			toTable4[RuntimeServices.NormalizeArrayIndex(toTable4, i)].text = RuntimeServices.op_Addition(modelEditTextHeader[RuntimeServices.NormalizeArrayIndex(modelEditTextHeader, i)], (new StringBuilder(" ")).Append(((int)(modIdx+1))).Append("/").Append(((int)(max))).ToString());
 		}
 		// モデル更新はAPIを叩かずにローカルで行いたい
-		int[] data = new int[CharModel.PART_NUM];
+		int[] data = new int[(int)CharModel.PART_NUM];
 		int[] toTable5 = data;
 		// Only slots 5 and 6 of the part array are filled, taking the face and hair choices; the
 		// other parts stay 0. Colours are applied afterwards through changeColor, not through this
@@ -267,7 +267,7 @@ public class SCharMakingMain : ScenePlayer.Player
 	// ■　ここから共通UI指定
 
 
-	public void bottomIcon(CompilerGenerated.byl handler)
+	public void bottomIcon(System.Action handler)
 	{
 		CommonPanelUI cpui = SystemProgram.GetCommonPanelUI();
 		if (handler!=null) { 
@@ -404,12 +404,12 @@ public class SCharMakingMain : ScenePlayer.Player
 		OpenSocialUtil _osu = OpenSocialUtil.getInstance();
 		// Fills playername from the platform nickname when one is returned. Both callbacks set
 		// personLoaded, so the wait below ends whether the request succeeds or fails.
-		CompilerGenerated.byy _succ = r => {
+		System.Action<object> _succ = r => {
 			personLoaded = true;
 			MbgaPersonData person = (r as MbgaPersonData);
 			if (person!=null) playername = person.nickname;
 		};
-		CompilerGenerated.byy _fail = r => {
+		System.Action<object> _fail = r => {
 			personLoaded = true;
 		};
 		int _uid = OpenSocialUtil.viewer_id;
@@ -794,12 +794,12 @@ public class SCharMakingMain : ScenePlayer.Player
 		// 0 means pending, 1 means accepted, 2 means rejected by the word filter, and -1 means the
 		// request failed. The loop below waits until any non-zero value is set.
 		int checkResult = 0;
-		CompilerGenerated.byy succ = o => {
+		System.Action<object> succ = o => {
 			// The success payload is read as a boolean. True counts as accepted and anything false
 			// counts as rejected.
 			if (RuntimeServices.ToBool(o)) checkResult = 1; else checkResult = 2;
 		};
-		CompilerGenerated.byy fail = o => {
+		System.Action<object> fail = o => {
 			checkResult = -1;
 		};
 		ApiRequest r = osu.makeNGWordApiRequest(playername, succ,fail);
@@ -930,7 +930,7 @@ public class SCharMakingMain : ScenePlayer.Player
 		SyretixUserRegistApiArgs registArgs = new SyretixUserRegistApiArgs();
 		registArgs.name = playername;
 		registArgs.avatar = avobj;
-		CompilerGenerated.bzf succ = respbody => {
+		System.Action<SyretixApiResponse> succ = respbody => {
 				SysaTra.APIRespUserRegist resp = new SysaTra.APIRespUserRegist(respbody.result);
 				// Status 0 is success and applies the player data sent back. Any other status
 				// shows a fatal popup. Either way registDone is set, so the wait loop below ends.
@@ -974,7 +974,7 @@ public class SCharMakingMain : ScenePlayer.Player
 		};
 		// On transport failure a fatal popup asks for a restart. registDone is still set so the
 		// coroutine continues.
-		CompilerGenerated.byv fail = errcode => {
+		System.Action<OsaError> fail = errcode => {
 					PopupBoard brd = PopupBoard.FatalError("通信エラー", "起動しなおしてください");
 					registDone = true;
 					registFailed = true;

@@ -129,9 +129,9 @@ using Boo.Lang;
 
 		SimpleTypeReference baseType = new SimpleTypeReference(LexicalInfo.Empty);
 		baseType.IsPointer = false;
-		// Every generated singleton derives from BRARITIXBehaviour by name, so that type must be
+		// Every generated singleton derives from NMHBehaviour by name, so that type must be
 		// visible wherever the macro is used.
-		baseType.Name = "BRARITIXBehaviour";
+		baseType.Name = "NMHBehaviour";
 		singletonClass.BaseTypes = TypeReferenceCollection.FromArray(new TypeReference[] { baseType });
 		// The class takes the identifier's name, which is also the type Instance returns and the
 		// component it asks for, so all three always agree.

@@ -6,10 +6,8 @@ using System.Linq;
 using Boo.Lang;
 using SysaTra;
 
-[Serializable]
 public partial class SPvpFight : NMHPVPTables
 {
-    [Serializable]
     public partial class ChoiseStock
     {
         /// <summary>
@@ -27,14 +25,13 @@ public partial class SPvpFight : NMHPVPTables
             }
         }
     }
-    [Serializable]
     private partial class CharData
     {
         /// <summary>
         /// Filtering is deferred: the query runs each time the result is enumerated, so it reflects
         /// weapons as they are at that moment.
         /// </summary>
-        public IEnumerable<APIRespEquipment> GetWeapon(PvpWeaponType style)
+        public IEnumerable<APIRespEquipment> GetWeapon(Style style)
         {
             return from weapon in weapons
             where weapon.toStyle() == style

@@ -8,7 +8,7 @@ using LitJson;
 using UnityEngine;
 
 [Serializable]
-public class SPvpFight : NMHPVPTables
+public partial class SPvpFight : NMHPVPTables
 {
     public float preBattleWaitingTime = 1;
 
@@ -86,7 +86,7 @@ public class SPvpFight : NMHPVPTables
     }
 
     [Serializable]
-    private class CharData
+    private partial class CharData
     {
         public GameObject go;
 
@@ -118,19 +118,19 @@ public class SPvpFight : NMHPVPTables
         }
 
         /// <summary>
-        /// Yields bodysuits first, then coats.
+        /// Yields the inner armour (bodysuits) first, then the outer (coats).
         /// </summary>
         public IEnumerable<SysaTra.APIRespEquipment> armors
         {
             get
             {
-                SysaTra.APIRespEquipment[] array = getEquipments(EquipmentType.BODYSUIT);
+                SysaTra.APIRespEquipment[] array = getEquipments(EquipmentType.ARMOR_INNER);
                 for (int i = 0; i < array.Length; i++)
                 {
                     SysaTra.APIRespEquipment equipment = array[i];
                     yield return equipment;
                 }
-                SysaTra.APIRespEquipment[] array2 = getEquipments(EquipmentType.COAT);
+                SysaTra.APIRespEquipment[] array2 = getEquipments(EquipmentType.ARMOR_OUTER);
                 for (int j = 0; j < array2.Length; j++)
                 {
                     SysaTra.APIRespEquipment equipment2 = array2[j];
@@ -439,7 +439,7 @@ public class SPvpFight : NMHPVPTables
     }
 
     [Serializable]
-    public class ChoiseStock
+    public partial class ChoiseStock
     {
         public GameObject root;
 

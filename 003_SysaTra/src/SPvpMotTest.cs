@@ -273,7 +273,7 @@ public class SPvpMotTest: ScenePlayer.Player
                 PlayCamera("cam_aiko");
 
                 //モーションイベント
-                CompilerGenerated.byl effectDone = new CompilerGenerated.byl(OnClashEffectDone);
+                System.Action effectDone = new System.Action(OnClashEffectDone);
                 EmitEffect("Prefabs/LightningStrike", 0, 1.2f, 0.6f, 0, 0.5f, effectDone);
                 EmitSound("PvP/savor_trv_hajikare", 0);
                 // The loop moves to the next round only after the clash camera ends.
@@ -397,13 +397,13 @@ public class SPvpMotTest: ScenePlayer.Player
     {
         SPvpMotTest i = this;
         string __switch1 = motname;
-        CompilerGenerated.byl bteffect;
+        System.Action bteffect;
         EffectPlayer c0;
         int hitCount;
         if(__switch1=="mot_ken_kati_N_1")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // c0 keeps the returned player so the effect can be shifted off the bone centre on the
@@ -418,7 +418,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1 =="mot_ken_kati_N_2")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_MissleHitA", y, "SholderR", false, 0.2f, 0.6f, bteffect);
@@ -430,7 +430,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1 =="mot_ken_kati_N_3")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_MissleHitA", y, "Head", false, 0.2f, 0.6f, bteffect);
@@ -442,7 +442,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1 =="mot_ken_kati_N_4")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_MissleHitA", y, "Waist", false, 0.2f, 0.6f, bteffect);
@@ -454,7 +454,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1 =="mot_ken_kati_N_5")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_MissleHitA", y, "Head", false, 0.2f, 0.6f, bteffect);
@@ -466,7 +466,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1 =="mot_ken_kati_N_6")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The returned player is not kept here, so this effect stays on the bone centre.
@@ -478,7 +478,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1 =="mot_ken_kati_N_7")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The 0.3 time here is shared with the sound below. Both are later than the 0.2 used
@@ -491,7 +491,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_ken_EX_N_1")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // A later time than the kati hits: the flash lands at 1 second, with sounds at 0.2, 1
@@ -507,7 +507,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_ken_EX_N_2")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // Two effects on one motion: a star at 0.1 on the neck, then a blast on the waist at
@@ -515,7 +515,7 @@ public class SPvpMotTest: ScenePlayer.Player
             c0 = i.EmitEffect("Prefabs/PAR_StarHitA", y, "Neck", false, 0.1f, 0.3f, bteffect);
             c0.OffsetOnBone = new Vector3(0, 0, 0.2f);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_MissleHitA", y, "Waist", false, 0.6f, 0.5f, bteffect);
@@ -529,7 +529,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_ken_EX_N_3")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // This effect and the sfx_todome2 sound both use 1.1.
@@ -542,19 +542,19 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_ken_EX_N_4")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // Three hits timed to the sounds: the ankle at 0.2, then waist hits at 1 and 1.8. The
             // sounds at 0.9 and 1 fall between the first two.
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "AnkleR", false, 0.2f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_MissleHitA", y, "Waist", true, 1f, 0.5f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_MissleHitA", y, "Waist", true, 1.8f, 0.3f, bteffect);
@@ -568,12 +568,12 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_ken_EX_N_5")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Waist", true, 0.2f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The hip hit at 2 seconds lines up with the two Ball sounds at 2 and 2.1.
@@ -587,7 +587,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_ken_EX_N_6")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The single waist hit at 1.5 lines up with the two sounds that also start at 1.5.
@@ -602,7 +602,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_kati_N_1")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // Gun hits all use the blast prefab with a forward offset, so the flash sits in front
@@ -616,7 +616,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_kati_N_2")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Waist", false, 0.2f, 0.6f, bteffect);
@@ -628,7 +628,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_kati_N_3")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Neck", false, 0.2f, 0.6f, bteffect);
@@ -640,7 +640,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_kati_N_4")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Neck", false, 0.2f, 0.6f, bteffect);
@@ -652,7 +652,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_kati_N_5")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Waist", false, 0.3f, 0.6f, bteffect);
@@ -664,7 +664,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_kati_N_6")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Waist", false, 0.4f, 0.5f, bteffect);
@@ -676,7 +676,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_kati_N_7")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             c0 = i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Waist", false, 0.3f, 0.6f, bteffect);
@@ -700,7 +700,7 @@ public class SPvpMotTest: ScenePlayer.Player
                 // alternate: 0.3 right, 0.5 left, 0.7 right, and so on.
                 if(hitCount%2==0)
                 {
-                    bteffect = new CompilerGenerated.byl(delegate()
+                    bteffect = new System.Action(delegate()
                     {
                     });
                     // The last argument always works out to 0.3, because times[index] cancels out.
@@ -708,7 +708,7 @@ public class SPvpMotTest: ScenePlayer.Player
                 }
                 else 
                 {
-                    bteffect = new CompilerGenerated.byl(delegate()
+                    bteffect = new System.Action(delegate()
                     {
                     });
                     i.EmitEffect("Prefabs/PAR_BlastHitA", y, "SholderL", false, (float)times[index], (float)(times[index] + 0.3 - times[index]), bteffect);
@@ -723,12 +723,12 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_EX_N_2")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Waist", true, 0.2f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The blast at 1.1 is paired with the sfx_rejects2_X sound at 1.1.
@@ -742,17 +742,17 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_EX_N_3")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_BlastHitA", y, "KneeL", false, 0.2f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_BlastHitA", y, "KneeR", false, 0.5f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // Two knee shots at 0.2 and 0.5, each with a matching sound, then a waist hit at 1.5
@@ -767,17 +767,17 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_EX_N_4")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_BlastHitA", y, "KneeR", false, 0.1f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_BlastHitA", y, "KneeL", false, 0.4f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The head hit at 2.2 is paired with the floor-pound sound at 2.2.
@@ -791,22 +791,22 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_EX_N_5")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Waist", false, 0.2f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Waist", false, 0.5f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_BlastHitA", y, "Waist", false, 0.8f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // Three waist shots at 0.2, 0.5 and 0.8, each with a matching sound, then a star hit
@@ -822,14 +822,14 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_gun_EX_N_6")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The elbow hit at 2.1 matches gen_boneori_boki, and the head star at 2.2 matches
             // sfx_rejetcs2.
             i.EmitEffect("Prefabs/PAR_BlastHitA", y, "ElbowR", false, 2.1f, 0.3f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Head", true, 2.2f, 0.3f, bteffect);
@@ -844,7 +844,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_kati_N_1")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // Throw-style hits use the star prefab with no bone offset.
@@ -856,7 +856,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_kati_N_2")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Head", false, 0.3f, 0.6f, bteffect);
@@ -867,7 +867,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_kati_N_3")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Head", false, 0.2f, 0.6f, bteffect);
@@ -878,7 +878,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_kati_N_4")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "KneeL", false, 0.2f, 0.6f, bteffect);
@@ -889,7 +889,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_kati_N_5")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Waist", false, 0.2f, 0.6f, bteffect);
@@ -900,7 +900,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_kati_N_6")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Head", false, 0.2f, 0.6f, bteffect);
@@ -911,7 +911,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_kati_N_7")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Waist", true, 0.2f, 0.3f, bteffect);
@@ -922,7 +922,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_EX_N_1")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The lead-in sound starts at 0, the impact comes at 1, and a third sound follows at
@@ -937,12 +937,12 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_EX_N_2")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Head", false, 0.5f, 0.5f, bteffect);
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The head hit at 0.5 and the neck hit at 1.8 each line up with one of the sounds.
@@ -956,7 +956,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_EX_N_3")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Head", true, 1.5f, 0.6f, bteffect);
@@ -968,7 +968,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_EX_N_4")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Head", true, 1f, 0.5f, bteffect);
@@ -981,7 +981,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_EX_N_5")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             i.EmitEffect("Prefabs/PAR_StarHitA", y, "Waist", true, 1.3f, 0.4f, bteffect);
@@ -994,7 +994,7 @@ public class SPvpMotTest: ScenePlayer.Player
         else if(__switch1=="mot_nage_EX_N_6")
         {
             //------------------------------------------------------------
-            bteffect = new CompilerGenerated.byl(delegate()
+            bteffect = new System.Action(delegate()
             {
             });
             // The longest throw: the hit lands at 2.2, with a final sound at 2.5.

@@ -51,6 +51,23 @@ public class ScreenBinder: NMHBehaviour {
 	public override void Close() {
 	}
 
+	// Hooks of the list screens (ScreenItemSelectBase); the defaults do nothing.
+	public virtual void initAtOpen() {
+	}
+	protected virtual void onTabChanged() {
+	}
+	protected virtual void onChangedDifferentTab() {
+	}
+	protected virtual void onLoad() {
+	}
+	protected virtual void endOfLoading() {
+	}
+	protected virtual void onFirstInit() {
+	}
+	protected virtual bool isFirstInitFinished() {
+		return true;
+	}
+
 
 	///
 	/// フローのスクリーンオプションに設定された「next」に指定された画面に遷移する。
@@ -133,7 +150,7 @@ public class ScreenBinder: NMHBehaviour {
 		pb.Title = title;
 		pb.AddText(msg);
 		// The button always returns to the initial screen, whatever the title or message says.
-		pb.SetButton(0, "戻る", () => {
+		pb.SetButton(0, "戻る", _ => {
 			ScreenBinder c = this;
 			c.goHome();
 		} );
@@ -145,7 +162,7 @@ public class ScreenBinder: NMHBehaviour {
 		PopupBoard pb = self_.Flow.openPopupBoard();
 		pb.Title = "装備コスト不足";
 		pb.Text = "装備できません。";
-		pb.SetButton(0, "OK", () => self_.Flow.ChangeScreen(scrn));
+		pb.SetButton(0, "OK", _ => self_.Flow.ChangeScreen(scrn));
 	}
 	
 	protected void noTPErrorEquipDo() {
@@ -160,7 +177,7 @@ public class ScreenBinder: NMHBehaviour {
 		PopupBoard pb = self_.Flow.openPopupBoard();
 		pb.Title = "もう引けません";
 		pb.Text = "また今度引いてください";
-		pb.SetButton(0, "OK", () => self_.Flow.ChangeScreen(scrn));
+		pb.SetButton(0, "OK", _ => self_.Flow.ChangeScreen(scrn));
 	}
 	
 	protected void noMoreGachaError() {
@@ -173,7 +190,7 @@ public class ScreenBinder: NMHBehaviour {
 		PopupBoard pb = self_.Flow.openPopupBoard();
 		pb.Title = "ランカーチケットが足りません";
 		pb.Text = "ランカーチケットが無いので\nガチャを引けません。";
-		pb.SetButton(0, "OK", () => self_.Flow.ChangeScreen(scrn));
+		pb.SetButton(0, "OK", _ => self_.Flow.ChangeScreen(scrn));
 	}
 	
 	protected void noItemForGachaError() {
@@ -186,7 +203,7 @@ public class ScreenBinder: NMHBehaviour {
 		PopupBoard pb = self_.Flow.openPopupBoard();
 		pb.Title = "装備数オーバー";
 		pb.Text = "もうこれ以上持てません。";
-		pb.SetButton(0, "OK", () => self_.Flow.ChangeScreen(scrn));
+		pb.SetButton(0, "OK", _ => self_.Flow.ChangeScreen(scrn));
 	}
 	
 	protected void equipNumOverError() {
@@ -199,7 +216,7 @@ public class ScreenBinder: NMHBehaviour {
 		PopupBoard pb = self_.Flow.openPopupBoard();
 		pb.Title = "購入できません";
 		pb.Text = "お金がたりません";
-		pb.SetButton(0, "OK", () => self_.Flow.ChangeScreen(scrn));
+		pb.SetButton(0, "OK", _ => self_.Flow.ChangeScreen(scrn));
 	}
 	
 	protected void notEnoughMoneyError() {
@@ -212,7 +229,7 @@ public class ScreenBinder: NMHBehaviour {
 		PopupBoard pb = self_.Flow.openPopupBoard();
 		pb.Title = "購入できません";
 		pb.Text = name + "は\n購入できません";
-		pb.SetButton(0, "OK", () => self_.Flow.ChangeScreen(scrn));
+		pb.SetButton(0, "OK", _ => self_.Flow.ChangeScreen(scrn));
 	}
 	
 	protected void couldNotBuyError(String name) {

@@ -197,10 +197,10 @@ public class ScreenEquipDetail : ScreenBinder {
             var cost = equipAll.ToArray().totalCost(CurrentType);
             ui.Subtitle.text = "Cost: "+cost;
         }
-        ui.AutoButton.set( ()=>{
+        ui.AutoButton.set( _=>{
             StartCoroutine(autoEquip());
         });
-        ui.UnequipAllButton.set ( ()=>{
+        ui.UnequipAllButton.set ( _=>{
             removeEquipmentAll();
         });
         var multiple = new List<APIRespEquipment>();
@@ -217,7 +217,7 @@ public class ScreenEquipDetail : ScreenBinder {
         }
         
         UIItemUtil.setItem(ui.MainSlot, temp[0]);
-        ui.MainSlot.setButton(0,"変更",()=>{
+        ui.MainSlot.setButton(0,"変更",_=>{
             ScreenEquipDetailSelectItem.ChangeTopMode(CurrentType, equipAll);
             gotoSpecifiedScreen("sel");
         });
@@ -246,7 +246,7 @@ public class ScreenEquipDetail : ScreenBinder {
         if(temp.Length <5){
             var subChild = window.newChild(WindowChild.CType.BLANK);
             subChild.BodyText = "装備を追加してください";
-            subChild.setButton(0, "追加", ()=>{
+            subChild.setButton(0, "追加", _=>{
                 addEquipment();
             });
         }

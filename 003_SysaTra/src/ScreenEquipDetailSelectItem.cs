@@ -60,7 +60,7 @@ public class ScreenEquipDetailSelectItem : ScreenItemSelectBase
         _equipAll.ClearAndTrim();
     }
 
-	public override void endOfLoading()
+	protected override void endOfLoading()
 	{
         if(TutorialBase.IsInTutorial()){        
             StartCoroutine(tutorial());

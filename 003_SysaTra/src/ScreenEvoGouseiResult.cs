@@ -38,7 +38,7 @@ public class ScreenEvoGouseiResult : ScreenBinder
             pop.Text = (new StringBuilder()).Append(equip.item_name).Append("を\n入手しました\n").ToString();
             // Appends the stats line to the name line, e.g. "ATK:120 DEF:80".
             pop.Text = RuntimeServices.op_Addition(pop.Text, new StringBuilder("ATK:").Append(equip.attack).Append(" DEF:").Append(equip.defence).ToString());
-            pop.SetButton(0, "OK", delegate() {
+            pop.SetButton(0, "OK", delegate {
                 this.gotoNextScreen();
             });
         }

@@ -183,11 +183,11 @@ public class ScreenGouseiMainBase : ScreenBinder
 			bool answerFlag = false;
 			
 			// 確認のポップアップを返す
-			pop0.SetButton(0, "\x5408\u6210", (Action)(()=> {
+			pop0.SetButton(0, "\x5408\u6210", (Action<object>)(_=> {
 				Flow.closePopupBoard(pop0);
 				answerFlag = true;
 			}));
-			pop0.SetButton(1, "\u623B\u308B", (Action)(()=> {
+			pop0.SetButton(1, "\u623B\u308B", (Action<object>)(_=> {
 				this.gotoSpecifiedScreen("prev");
 			}));
 			
@@ -263,7 +263,7 @@ public class ScreenGouseiMainBase : ScreenBinder
 						pop0 = Flow.openPopupBoard();
 						pop0.Title = ("\x5408\u6210\u3067\u304D\u307E\u305B\u3093");
 						pop0.Text = pop0.Text + ("LB$\x304C\u305F\u308A\u307E\u305B\u3093");
-						pop0.SetButton(0, "OK", (Action)(()=> {
+						pop0.SetButton(0, "OK", (Action<object>)(_=> {
 							this.gotoScreen("gousei_select");
 						}));
 					}
@@ -271,7 +271,7 @@ public class ScreenGouseiMainBase : ScreenBinder
 						pop0 = Flow.openPopupBoard();
 						pop0.Title = ("\x6240\u6301\u6570\u30AA\u30FC\u30D0\u30FC");
 						pop0.Text = ("\x88C5\x5099\u54C1\u306E\x6240\u6301\x6570\u304C\x9650\u754C\x3092\x8D85\x3048\u3066\u3044\u307E\u3059");
-						pop0.SetButton(0, "OK", (Action)(()=> {
+						pop0.SetButton(0, "OK", (Action<object>)(_=> {
 							this.gotoScreen("gousei_select");
 						}));
 					}

@@ -70,7 +70,7 @@ public class ScreenGouseiItemSelect : ScreenItemSelectBase
     public override void Open()
     {
         // Outside material mode, items already used as the base or as a material get no button.
-        NoButtonFilter = ScreenGouseiSelect.IsUsedEquipment;
+        NoButtonFilter = eq => ScreenGouseiSelect.IsUsedEquipment((SysaTra.APIRespEquipment)eq);
 
         if (TutorialBase.IsInTutorial()) {
             addTab("合成する装備選択", new TutorialEqRetriever(EquipmentType.NONE, true));

@@ -688,7 +688,7 @@ public class ScreenItemSelectBase : ScreenBinder
 			
 			if(reqPrevPageButton) {
 				WindowChild wc = tabwin.Window.newChild(WindowChild.CType.UP);
-				wc.setButton(0, () => {
+				wc.setButton(0, _ => {
 					ScreenItemSelectBase self_2 = this;
 					// Moving back clamps at 0. With _currDataIndex 5 and a limit of 7, the next
 					// load starts at 0, not -2.
@@ -701,7 +701,7 @@ public class ScreenItemSelectBase : ScreenBinder
 			if ((reqRefreshPageButton && ngets > 0))
 			{
 				WindowChild wc = tabwin.Window.newChild(WindowChild.CType.REFRESH);
-				wc.setButton(0, () => {
+				wc.setButton(0, _ => {
 					ScreenItemSelectBase self_2 = this;
 					self_2._setMode(Mode.LOADING_KEEP_CURSOR);
 				}
@@ -819,7 +819,7 @@ public class ScreenItemSelectBase : ScreenBinder
 			
 			if(reqNextPageButton) {
 				WindowChild wc = tabwin.Window.newChild(WindowChild.CType.DOWN);
-				wc.setButton(0, () => {
+				wc.setButton(0, _ => {
 					ScreenItemSelectBase self_2 = this;
 					self_2._currDataIndex = self_2._currDataIndex + dataLimit;
 					self_2._setMode(Mode.LOADING_KEEP_CURSOR);
@@ -829,7 +829,7 @@ public class ScreenItemSelectBase : ScreenBinder
 			if (reqRefreshPageButton)
 			{
 				WindowChild wc = tabwin.Window.newChild(WindowChild.CType.REFRESH);
-				wc.setButton(0, () => {
+				wc.setButton(0, _ => {
 					ScreenItemSelectBase self_2 = this;
 					self_2._setMode(Mode.LOADING_KEEP_CURSOR);
 				}

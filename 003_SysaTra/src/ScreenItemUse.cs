@@ -30,8 +30,8 @@ public class ScreenItemUse : ScreenItemSelectBase {
 			PopupBoard pop = Flow.openPopupBoard();
 			pop.Title = "アイテムの使用";
 			pop.Text = selitem.master.name + "を\n使いますか？";
-			pop.SetButton(0, "使う", delegate () { ret = 1; });
-			pop.SetButton(1, "やめる", delegate () {ret = 2;});
+			pop.SetButton(0, "使う", delegate { ret = 1; });
+			pop.SetButton(1, "やめる", delegate {ret = 2;});
 			while(ret == 0) yield return null;
 			Flow.closePopupBoard(pop);
 			
@@ -53,7 +53,7 @@ public class ScreenItemUse : ScreenItemSelectBase {
 					PopupBoard pop3 = Flow.openPopupBoard();
 					pop3.Title = "最大値です";
 					pop3.Text = "回復しているので\n使う必要はありません。";
-					pop3.SetButton(0, "OK", delegate () {
+					pop3.SetButton(0, "OK", delegate {
 						gotoScreen("$$@");
 					});
 					while(ret == 0) yield return null;
@@ -145,7 +145,7 @@ public class ScreenItemUse : ScreenItemSelectBase {
 					PopupBoard pop2 = Flow.openPopupBoard();
 					pop2.Title = "アイテムの使用";
 					pop2.Text = selitem.master.name + "を\n使いました";
-					pop2.SetButton(0, "OK", delegate () {ret = 1;});
+					pop2.SetButton(0, "OK", delegate {ret = 1;});
 					while(ret == 0) yield return null;
 
 					gotoNextScreen();

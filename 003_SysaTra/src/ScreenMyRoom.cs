@@ -87,7 +87,7 @@ public class ScreenMyRoom : ScreenBinder
 		SyretixApi.tutorial(apiArgs, (SyretixApiResponse respbody) => {
 			SysaTra.APIRespTutorial rb = new SysaTra.APIRespTutorial(respbody.result);
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
-			if (status == SyretixApiResponse.Status.Succeeded) {
+			if (status == SyretixApiResponse.Status.OK) {
 				//OK
 				//player情報を更新する
 				UserData user = UserData.Instance();
@@ -158,7 +158,7 @@ public class ScreenMyRoom : ScreenBinder
 		SyretixApi.tutorial(apiArgs, (SyretixApiResponse respbody) => {
 			SysaTra.APIRespTutorial rb = new SysaTra.APIRespTutorial(respbody.result);
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
-			if (status == SyretixApiResponse.Status.Succeeded) {
+			if (status == SyretixApiResponse.Status.OK) {
 				//OK
 				//player情報を更新する
 				UserData user = UserData.Instance();
@@ -227,7 +227,7 @@ public class ScreenMyRoom : ScreenBinder
 		SyretixApi.tutorial(apiArgs, (SyretixApiResponse respbody) => {
 			SysaTra.APIRespTutorial rb = new SysaTra.APIRespTutorial(respbody.result);
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
-			if (status == SyretixApiResponse.Status.Succeeded) {
+			if (status == SyretixApiResponse.Status.OK) {
 				//OK
 				//player情報を更新する
 				UserData user = UserData.Instance();
@@ -294,7 +294,7 @@ public class ScreenMyRoom : ScreenBinder
 		SyretixApi.tutorial(apiArgs, (SyretixApiResponse respbody) => {
 			SysaTra.APIRespTutorial rb = new SysaTra.APIRespTutorial(respbody.result);
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
-			if (status == SyretixApiResponse.Status.Succeeded) {
+			if (status == SyretixApiResponse.Status.OK) {
 				//OK
 				//player情報を更新する
 				UserData user = UserData.Instance();
@@ -370,7 +370,7 @@ public class ScreenMyRoom : ScreenBinder
 		SyretixApi.tutorialEnd(apiArgs, delegate(SyretixApiResponse respbody) {
 			SysaTra.APIRespTutorialEnd rb = new SysaTra.APIRespTutorialEnd(respbody.result);
 			SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
-			if (status == SyretixApiResponse.Status.Succeeded) {
+			if (status == SyretixApiResponse.Status.OK) {
 				//OK
 				//player情報を更新する
 				UserData user = UserData.Instance();
@@ -511,7 +511,7 @@ public class ScreenMyRoom : ScreenBinder
 
 	public void onLoginBonusSuccess(SyretixApiResponse response){
 		Debug.Log("onLoginBonusSuccess");
-		if(response.status == (int)SyretixApiResponse.Status.Succeeded){
+		if(response.status == (int)SyretixApiResponse.Status.OK){
 			JsonValueGetter value = new JsonValueGetter(response.result);
 			int lb_days = value.getInt("lb_days");
 			System.DateTime bonus_time = value.getDateTime("bonus_time");
@@ -576,7 +576,7 @@ public class ScreenMyRoom : ScreenBinder
 
 	public void onNotificationGetSuccess(SyretixApiResponse response){
 		Debug.Log("onNotificationGetSuccess");
-		if(response.status == (int)SyretixApiResponse.Status.Succeeded){
+		if(response.status == (int)SyretixApiResponse.Status.OK){
 			// The stored copy is refreshed before updateRanking reads notification.rank from it.
 			userData.notification.setWithJson(response.result);
 			Notification notify = new Notification(response.result);

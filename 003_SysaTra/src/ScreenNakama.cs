@@ -80,8 +80,8 @@ public class ScreenNakama : ScreenFriendBase
 			PopupBoard pop = Flow.openPopupBoard();
 			pop.Title = "仲間から外す";
 			pop.Text =  person.name+"を\n仲間から外しますか？";
-			pop.SetButton(0, "外す", () => { yesno = 1;});
-			pop.SetButton(1, "やめる", () => { yesno = 2;});
+			pop.SetButton(0, "外す", _ => { yesno = 1;});
+			pop.SetButton(1, "やめる", _ => { yesno = 2;});
 			while (yesno == 0) yield return null;
 			
 			if (yesno == 1) {
@@ -93,12 +93,12 @@ public class ScreenNakama : ScreenFriendBase
 				SyretixFriendDeleteApiArgs args = new SyretixFriendDeleteApiArgs() { friend_id = checked((uint)person.id) };
 				// Runs when the reply arrives; every branch clears the loading indicator and sets
 				// is_done, or the coroutine below waits forever.
-				SyretixApi.ResponseBlock response_block = delegate (SyretixApiResponse respbody) {
+				System.Action<SyretixApiResponse> response_block = delegate (SyretixApiResponse respbody) {
 					SyretixFriendDeleteApiArgs api_args = (SyretixFriendDeleteApiArgs)args;
 					SysaTra.APIRespFriendDelete api_resp = new SysaTra.APIRespFriendDelete(respbody.result);
 					int status = respbody.status;
 					SyretixApiResponse.Status enumStatus = (SyretixApiResponse.Status) status;
-					if (status == (int) SyretixApiResponse.Status.STATUS_SUCCESS) {
+					if (status == (int) SyretixApiResponse.Status.OK) {
 						UserData userData = UserData.Instance();
 						// Each part of the reply is applied in its own try, so a missing or
 						// malformed key skips only that part.
@@ -135,7 +135,7 @@ public class ScreenNakama : ScreenFriendBase
 					};
 					// Transport failures also set is_done and clear the loading indicator,
 					// matching the response path.
-					SyretixApi.ErrorBlock error_block = delegate (OsaError errcode) {
+					System.Action<OsaError> error_block = delegate (OsaError errcode) {
 						//ここに通信エラー時の処理
 						PopupBoard.CommunicationError(errcode, "my_room");
 						is_done = true;
@@ -162,12 +162,12 @@ public class ScreenNakama : ScreenFriendBase
 			bool is_commerr = false;
 			// Same checked cast as bye: a negative id throws before any request is sent.
 			SyretixFriendRequestDeleteApiArgs args = new SyretixFriendRequestDeleteApiArgs() { friend_id = checked((uint)person.id) };
-			SyretixApi.ResponseBlock response_block = delegate (SyretixApiResponse respbody) {
+			System.Action<SyretixApiResponse> response_block = delegate (SyretixApiResponse respbody) {
 				SyretixFriendRequestDeleteApiArgs api_args = (SyretixFriendRequestDeleteApiArgs)args;
 				SysaTra.APIRespFriendRequestDelete api_resp = new SysaTra.APIRespFriendRequestDelete(respbody.result);
 				int status = respbody.status;
 				SyretixApiResponse.Status enumStatus = (SyretixApiResponse.Status) status;
-				if (status == (int) SyretixApiResponse.Status.STATUS_SUCCESS) {
+				if (status == (int) SyretixApiResponse.Status.OK) {
 					UserData userData = UserData.Instance();
 					try {
 						JsonData playerUpdateJsonData = respbody.result["playerUpdate"];
@@ -200,7 +200,7 @@ public class ScreenNakama : ScreenFriendBase
 				}
 				is_done = true;
 			};
-			SyretixApi.ErrorBlock error_block = delegate (OsaError errcode) {
+			System.Action<OsaError> error_block = delegate (OsaError errcode) {
 				//ここに通信エラー時の処理
 				PopupBoard.CommunicationError(errcode, "my_room");
 				is_done = true;
@@ -218,7 +218,7 @@ public class ScreenNakama : ScreenFriendBase
 				PopupBoard pop = Flow.openPopupBoard();
 				pop.Title = "リクエスト取り下げ";
 				pop.Text =  person.name+"への\n申請を取り下げました。";
-				pop.SetButton(0, "OK", () => { reload(); });
+				pop.SetButton(0, "OK", _ => { reload(); });
 			} else reload();
 		} else gotoNextScreen();
 	}
@@ -233,12 +233,12 @@ public class ScreenNakama : ScreenFriendBase
 			bool is_commerr = false;
 			// accept = true here; deny sends the same call with false.
 			SyretixFriendReceiveResultApiArgs args = new SyretixFriendReceiveResultApiArgs() { friend_id = checked((uint)person.id), accept = true };
-			SyretixApi.ResponseBlock response_block = delegate (SyretixApiResponse respbody) {
+			System.Action<SyretixApiResponse> response_block = delegate (SyretixApiResponse respbody) {
 				SyretixFriendReceiveResultApiArgs api_args = (SyretixFriendReceiveResultApiArgs)args;
 				SysaTra.APIRespFriendReceiveResult api_resp = new SysaTra.APIRespFriendReceiveResult(respbody.result);
 				int status = respbody.status;
 				SyretixApiResponse.Status enumStatus = (SyretixApiResponse.Status) status;
-				if (status == (int) SyretixApiResponse.Status.STATUS_SUCCESS) {
+				if (status == (int) SyretixApiResponse.Status.OK) {
 					UserData userData = UserData.Instance();
 					try {
 						JsonData playerUpdateJsonData = respbody.result["playerUpdate"];
@@ -271,7 +271,7 @@ public class ScreenNakama : ScreenFriendBase
 				}
 				is_done = true;
 			};
-			SyretixApi.ErrorBlock error_block = delegate (OsaError errcode) {
+			System.Action<OsaError> error_block = delegate (OsaError errcode) {
 				//ここに通信エラー時の処理
 				PopupBoard.CommunicationError(errcode, "my_room");
 				is_done = true;
@@ -301,12 +301,12 @@ public class ScreenNakama : ScreenFriendBase
 			bool is_commerr = false;
 			// Same call as accept with accept = false, which turns the request down.
 			SyretixFriendReceiveResultApiArgs args = new SyretixFriendReceiveResultApiArgs() { friend_id = checked((uint)person.id), accept = false };
-			SyretixApi.ResponseBlock response_block = delegate (SyretixApiResponse respbody) {
+			System.Action<SyretixApiResponse> response_block = delegate (SyretixApiResponse respbody) {
 				SyretixFriendReceiveResultApiArgs api_args = (SyretixFriendReceiveResultApiArgs)args;
 				SysaTra.APIRespFriendReceiveResult api_resp = new SysaTra.APIRespFriendReceiveResult(respbody.result);
 				int status = respbody.status;
 				SyretixApiResponse.Status enumStatus = (SyretixApiResponse.Status) status;
-				if (status == (int) SyretixApiResponse.Status.STATUS_SUCCESS) {
+				if (status == (int) SyretixApiResponse.Status.OK) {
 					UserData userData = UserData.Instance();
 					try {
 						JsonData playerUpdateJsonData = respbody.result["playerUpdate"];
@@ -339,7 +339,7 @@ public class ScreenNakama : ScreenFriendBase
 				}
 				is_done = true;
 			};
-			SyretixApi.ErrorBlock error_block = delegate (OsaError errcode) {
+			System.Action<OsaError> error_block = delegate (OsaError errcode) {
 				//ここに通信エラー時の処理
 				PopupBoard.CommunicationError(errcode, "my_room");
 				is_done = true;
@@ -365,7 +365,7 @@ public class ScreenNakama : ScreenFriendBase
 		PopupBoard pop = Flow.openPopupBoard();
 		pop.Title = title;
 		pop.Text = text;
-		pop.SetButton(0, "OK", () => { reload(); });
+		pop.SetButton(0, "OK", _ => { reload(); });
 	}
 	
 	public IEnumerator invite()
@@ -396,7 +396,7 @@ public class ScreenNakama : ScreenFriendBase
 		
 		bool is_done = false;
 		// A null list means nothing was sent; either way is_done is set so the loop below ends.
-		OpenSocialUtil.SentBlock sent = delegate(List<string> inviteParams) {
+		System.Action<List<string>> sent = delegate(List<string> inviteParams) {
 			if (inviteParams != null) {
 				SyretixInviteSetArgs set = null;
 				if (inviteParams != null) {
@@ -406,8 +406,8 @@ public class ScreenNakama : ScreenFriendBase
 					set.inviteList = (from string param in inviteParams select ENTID.getIKey(param)).ToArray();
 					// Empty handlers: the outcome of inviteSet is ignored and reload does not wait
 					// for it.
-					SyretixApi.ResponseBlock set_response = resp => {};
-					SyretixApi.ErrorBlock set_err = err => {};
+					System.Action<SyretixApiResponse> set_response = resp => {};
+					System.Action<OsaError> set_err = err => {};
 					SyretixApi.inviteSet(set, set_response, set_err);
 				}
 				is_done = true;
@@ -418,7 +418,7 @@ public class ScreenNakama : ScreenFriendBase
 		};
 		
 		// Closing the invite dialog without sending also ends the wait.
-		OpenSocialUtil.DismissedBlock dismiss = delegate() {
+		System.Action dismiss = delegate() {
 			is_done = true;
 		};
 		

@@ -71,7 +71,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 			arg.present_id = present.id;
 			// Sets ticket to 1 on success, -2 when the equipment inventory is full, and -1 on any
 			// other server error. The loop waits until ticket leaves 0.
-			CompilerGenerated.bzf cbSuccess = delegate(SyretixApiResponse respbody)
+			System.Action<SyretixApiResponse> cbSuccess = delegate(SyretixApiResponse respbody)
 			{
 				SyretixPresentReceiveApiArgs reqArg = arg;
 				SysaTra.APIRespPresentReceive res = new SysaTra.APIRespPresentReceive(respbody.result);
@@ -137,7 +137,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 			;
 			// On a transport failure the error popup is shown here, and the loop ends because
 			// ticket becomes negative.
-			CompilerGenerated.byv cbFail = delegate(OsaError errcode)
+			System.Action<OsaError> cbFail = delegate(OsaError errcode)
 			{
 				PopupBoard.CommunicationError(errcode, @"my_room");
 				ticket = -1;
@@ -183,7 +183,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 			SyretixNotificationGetApiArgs notifyArg = new SyretixNotificationGetApiArgs();
 			// A failed notification fetch only sets f_notifyError. The summary popup is still
 			// shown, because the presents were already received.
-			CompilerGenerated.bzf cbSuccess = delegate(SyretixApiResponse respbody)
+			System.Action<SyretixApiResponse> cbSuccess = delegate(SyretixApiResponse respbody)
 			{
 				SyretixNotificationGetApiArgs arg = notifyArg;
 				SysaTra.APIRespNotificationGet res = new SysaTra.APIRespNotificationGet(respbody.result);
@@ -233,7 +233,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 				f_notifyUpdate = true;
 			}
 			;
-			CompilerGenerated.byv cbFail = delegate(OsaError errcode)
+			System.Action<OsaError> cbFail = delegate(OsaError errcode)
 			{
 				f_notifyUpdate = true;
 				f_notifyError = true;
@@ -254,7 +254,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 			PopupBoard pop = Flow.openPopupBoard();
 			pop.Title = "プレゼントを受け取りました";
 			pop.Text = gtext;
-			pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new CompilerGenerated.byl(() =>reload())));
+			pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new System.Action(() =>reload())));
 		}
 		else
 		{
@@ -266,7 +266,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 	/// Opens the full-inventory popup. The caller's handler runs on OK, which lets the caller wait
 	/// for the popup to close.
 	/// </summary>
-	private PopupBoard equipNumOverErr(CompilerGenerated.byl handler)
+	private PopupBoard equipNumOverErr(System.Action handler)
 	{
 		ScreenPresentKanryo self = this;
 		PopupBoard pop = self.Flow.openPopupBoard();
@@ -294,12 +294,12 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 
 			// 0 means the player has not chosen yet, 1 means Yes, and 2 means No.
 			int decide = 0;
-			CompilerGenerated.byl yes = delegate()
+			System.Action yes = delegate()
 			{
 				decide = 1;
 			}
 			;
-			CompilerGenerated.byl no = delegate()
+			System.Action no = delegate()
 			{
 				decide = 2;
 			}
@@ -316,7 +316,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 				bool f_errOccur = false;
 				SyretixPresentReceiveApiArgs arg = new SyretixPresentReceiveApiArgs();
 				arg.present_id = present.id;
-				CompilerGenerated.bzf cbSuccess = delegate(SyretixApiResponse respbody)
+				System.Action<SyretixApiResponse> cbSuccess = delegate(SyretixApiResponse respbody)
 				{
 					SyretixPresentReceiveApiArgs reqArg = arg;
 					SysaTra.APIRespPresentReceive res = new SysaTra.APIRespPresentReceive(respbody.result);
@@ -379,7 +379,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 					f_recvError = true;
 				}
 				;
-				CompilerGenerated.byv cbFail = delegate(OsaError errcode)
+				System.Action<OsaError> cbFail = delegate(OsaError errcode)
 				{
 					PopupBoard.CommunicationError(errcode, @"my_room");
 					ticket = -1;
@@ -419,7 +419,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 				bool f_notifyUpdate = false;
 				bool f_notifyError = false;
 				SyretixNotificationGetApiArgs notifyArg = new SyretixNotificationGetApiArgs();
-				CompilerGenerated.bzf cbSuccess2 = delegate(SyretixApiResponse respbody)
+				System.Action<SyretixApiResponse> cbSuccess2 = delegate(SyretixApiResponse respbody)
 				{
 					SyretixNotificationGetApiArgs reqArg = notifyArg;
 					SysaTra.APIRespNotificationGet res = new SysaTra.APIRespNotificationGet(respbody.result);
@@ -470,7 +470,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 					f_notifyUpdate = true;
 				}
 				;
-				CompilerGenerated.byv cbFail2 = delegate(OsaError errcode)
+				System.Action<OsaError> cbFail2 = delegate(OsaError errcode)
 				{
 					f_notifyUpdate = true;
 					f_notifyError = true;
@@ -486,7 +486,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 				pop.Title = "プレゼントを受け取りました";
 				pop.Text = present.player.name + "さんからの\n";
 				pop.Text += "プレゼントを受け取りました";
-				pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new CompilerGenerated.byl(() =>reload())));
+				pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new System.Action(() =>reload())));
 			}
 			else
 			{

@@ -9,7 +9,6 @@ using XmlDoc = System.Xml.XmlDocument;
 using XmlElem = System.Xml.XmlElement;
 using XmlNode = System.Xml.XmlNode;
 using Debug = UnityEngine.Debug;
-using XmlDocumentEx = XmlDocument.XmlDocumentEx;
 using PvpOpCollection= SysaTra.APIRespCollection;
 
 [Serializable]

@@ -9,7 +9,6 @@ using XmlDoc = System.Xml.XmlDocument;
 using XmlElem = System.Xml.XmlElement;
 using XmlNode = System.Xml.XmlNode;
 using Debug = UnityEngine.Debug;
-using XmlDocumentEx = XmlDocument.XmlDocumentEx;
 
 [Serializable]
 public class ScreenRanking : ScreenItemSelectBase
@@ -51,7 +50,7 @@ public class ScreenRanking : ScreenItemSelectBase
 			currentBpLevel = noti.bp_level;
 		} else {
 			notiReqEnd = false;
-			CompilerGenerated.bzf succ = delegate(SyretixApiResponse response)
+			System.Action<SyretixApiResponse> succ = delegate(SyretixApiResponse response)
 			{
 				// noti is null on this branch.
 				noti.setWithJson(response.result);
@@ -59,7 +58,7 @@ public class ScreenRanking : ScreenItemSelectBase
 
 				notiReqEnd = true;
 			};
-			CompilerGenerated.byv fail = delegate(OsaError error_) {
+			System.Action<OsaError> fail = delegate(OsaError error_) {
 				// If the request fails, the top ranking falls back to level 1.
 				currentBpLevel = 1;
 				notiReqEnd = true;

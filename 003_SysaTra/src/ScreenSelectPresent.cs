@@ -6,7 +6,6 @@ using XmlDoc = System.Xml.XmlDocument;
 using XmlElem = System.Xml.XmlElement;
 using XmlNode = System.Xml.XmlNode;
 using Debug = UnityEngine.Debug;
-using XmlDocumentEx = XmlDocument.XmlDocumentEx;
 using LitJson;
 using Boo.Lang;
 using System.Collections.Generic;
@@ -43,11 +42,11 @@ public class ScreenSelectPresent : ScreenItemSelectBase
 		// 0 means no answer yet, 1 is yes and 2 is no. The popup callbacks set it, and the loop
 		// below polls it once per frame.
 		int resp = 0;
-		CompilerGenerated.byl yes = delegate()
+		System.Action yes = delegate()
 		{
 			resp = 1;
 		};
-		CompilerGenerated.byl no = delegate()
+		System.Action no = delegate()
 		{
 			resp = 2;
 		};
@@ -107,7 +106,7 @@ public class ScreenSelectPresent : ScreenItemSelectBase
 		a.present = present;
 		
 		// Runs when the API answers. Every path sets req_end, which ends the wait loop below.
-		CompilerGenerated.bzf supplyMy = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> supplyMy = delegate(SyretixApiResponse respbody)
 		{
 			SysaTra.APIRespPresentSend rpresent = new SysaTra.APIRespPresentSend(respbody.result);
 			int status = respbody.status;
@@ -165,7 +164,7 @@ public class ScreenSelectPresent : ScreenItemSelectBase
 			req_end = true;
 		};
 		
-		CompilerGenerated.byv fatalError = delegate(OsaError errcode)
+		System.Action<OsaError> fatalError = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			req_end = true;
@@ -190,7 +189,7 @@ public class ScreenSelectPresent : ScreenItemSelectBase
 			pop.Text = (msgh+msgt);
 			// Appending "@" to the current screen name sends OK to the screen that gotoScreen
 			// resolves from that name.
-			pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new CompilerGenerated.byl(delegate () { gotoScreen(Flow.CurrentScreenName+"@"); })));
+			pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new System.Action(delegate () { gotoScreen(Flow.CurrentScreenName+"@"); })));
 		} else {
 			reload();
 		}

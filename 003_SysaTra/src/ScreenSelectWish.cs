@@ -55,7 +55,7 @@ public partial class ScreenSelectWish : ScreenItemSelectBase
         }
         // The full list is rebuilt and resent, so the server receives every slot, not just the
         // changed one.
-        SyretixWantsSetApiArgs.WantItem[] args = toWantItems(tmpwants).ToArray();
+        SyretixWantsSetApiArgs.WantItem[] args = new Profile.WantItemGenerator(tmpwants).ToArray();
         // Boo index normalisation lets a negative slot count from the end, e.g. -1 on 3 slots hits
         // slot 2.
         args[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex(args, index)] = nsel;

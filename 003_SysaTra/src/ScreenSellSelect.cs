@@ -23,7 +23,7 @@ public partial class ScreenSellSelect : ScreenItemSelectBase
 
 	public override void Open()
 	{
-		this.NoButtonFilter = delegate(SysaTra.APIRespEquipment eq)
+		this.NoButtonFilter = delegate(object eq)
 		{
 			return true;
 		};
@@ -145,6 +145,36 @@ public partial class ScreenSellSelect : ScreenItemSelectBase
 		public override IEnumerator<int> GetEnumerator()
 		{
 			return new Enumerator();
+		}
+
+		/// <summary>
+		/// Yields the id of each equipment already on the shop's sell list, so the tabs leave those
+		/// out.
+		/// </summary>
+		[Serializable]
+		internal sealed class Enumerator : GenericGeneratorEnumerator<int>, IEnumerator
+		{
+			internal object[] listed;
+
+			internal int index;
+
+			public override bool MoveNext()
+			{
+				if (listed == null)
+				{
+					listed = ScreenShop.SellEquips.getData();
+				}
+				while (index < listed.Length)
+				{
+					SysaTra.APIRespEquipment eq = listed[index++] as SysaTra.APIRespEquipment;
+					if (eq != null)
+					{
+						return Yield(2, eq.id);
+					}
+				}
+				YieldDefault(1);
+				return false;
+			}
 		}
 	}
 }

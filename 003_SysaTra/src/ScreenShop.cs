@@ -300,7 +300,7 @@ public partial class ScreenShop : ScreenItemSelectBase {
 			if(string.IsNullOrEmpty(item0.start_at) &&
 			    string.IsNullOrEmpty(item0.close_at)) {
 				// position is the index in the server array, so skipped entries leave gaps. For
-				// example, if index 0 is hidden, the first tab shown gets position 1.
+				// example, if index 0 is hidden, the first gacha shown gets position 1.
 				item0.position = i; // Setting order
 				t = addTab(item0, LastShopEnterResp.logo, LastShopEnterResp.price_offset);
 				tab_restore(t);
@@ -344,6 +344,58 @@ public partial class ScreenShop : ScreenItemSelectBase {
 
 		// IsReady() reports false until the tabs above are built.
 		isShopReady = true;
+	}
+
+	// The shop's tabs by title, so that the entries of one kind share a tab.
+	[NonSerialized]
+	Dictionary<string, Tab> shopTabs = new Dictionary<string, Tab>();
+
+	// A shop tab's list: the gachas or items put on it, in the order added.
+	[Serializable]
+	class ShopListRetriever : ShopRetriever {
+		public List<object> entries = new List<object>();
+		public override object[] getData() {
+			return entries.ToArray();
+		}
+		public override void setItem(WindowChild item, object data) {
+			GatyaMaster gacha = data as GatyaMaster;
+			if(gacha != null) {
+				UIItemUtil.setGatyaItem(item, gacha);
+			} else {
+				UIItemUtil.setConsumptionItem(item, (ItemMaster)data);
+			}
+		}
+	}
+
+	// Each gacha goes on the one gacha tab, titled as in the tutorial; each item on the tab named
+	// tabName. Both return that tab. Nothing on this client shows what the reply's logo and
+	// price_offset change, so they are not used.
+	Tab addTab(GatyaMaster gacha, string logo, int price_offset) {
+		return addShopEntry("ガチャ", gacha);
+	}
+
+	Tab addTab(ItemMaster item, string logo, int price_offset, string tabName) {
+		return addShopEntry(tabName, item);
+	}
+
+	Tab addShopEntry(string title, object entry) {
+		Tab t;
+		if(!shopTabs.TryGetValue(title, out t)) {
+			t = addTab(title, new ShopListRetriever());
+			shopTabs[title] = t;
+		}
+		((ShopListRetriever)t.retriever).entries.Add(entry);
+		return t;
+	}
+
+	// Sets up each tab as it is added: a shop list is built up front and shown whole; the sell tab
+	// gets its control row (add, sell) and a button that takes an equipment off the sell list.
+	void tab_restore(Tab t) {
+		t.noPagination = true;
+		if(t.retriever is SellEquipmentContainer) {
+			t.handler = delegate(IDataRetriever r) { createSellControl(); };
+			setButton(t, ButtonType.NORMAL, "削除", "onSelectSellEquipment");
+		}
 	}
 
 	void tutorialInit() {
@@ -438,7 +490,7 @@ public partial class ScreenShop : ScreenItemSelectBase {
 		gotoSpecifiedScreen("gacha");
 	}
 
-	public override void onTabChanged() {
+	protected override void onTabChanged() {
 		// The sell control belongs to one tab, so the reference is dropped when the tab changes.
 		sellControlItem = null;
 	}
@@ -1191,6 +1243,13 @@ public partial class ScreenShop : ScreenItemSelectBase {
 			});
 		}
 		sellControlItem = child;
+	}
+
+	// One sell entry (one piece) for each equipment on the sell list, in order.
+	IEnumerable<SyretixShopSellApiArgs.SellItem> sellItemsToSend() {
+		foreach(SysaTra.APIRespEquipment e in SellEquips.all()) {
+			yield return new SyretixShopSellApiArgs.SellItem(e.id);
+		}
 	}
 
 	internal void onSellFinished() {

@@ -19,7 +19,7 @@ public class ScreenTitleSelect : ScreenItemSelectBase
 			bool iscompleted = false;
 			bool hasError = false;
 			SyretixTitleSetApiArgs arg = new SyretixTitleSetApiArgs() { title_id = (int)seltitle.master.id };
-			SyretixApi.OnAPICompleted onApiCompleted = new SyretixApi.OnAPICompleted ((SyretixApiResponse respbody) => {
+			System.Action<SyretixApiResponse> onApiCompleted = new System.Action<SyretixApiResponse> ((SyretixApiResponse respbody) => {
 				SysaTra.APIRespTitleSet resp = new SysaTra.APIRespTitleSet(respbody.result);
 				SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
 				if (respbody.status == 0) {
@@ -46,7 +46,7 @@ public class ScreenTitleSelect : ScreenItemSelectBase
 				// the flag.
 				iscompleted = true;
 			});
-			SyretixApi.OnAPIFailed onApiFailed = new SyretixApi.OnAPIFailed ((OsaError errcode) => {
+			System.Action<OsaError> onApiFailed = new System.Action<OsaError> ((OsaError errcode) => {
 				PopupBoard.CommunicationError(errcode, "my_room");
 				iscompleted = true;
 				hasError = true;

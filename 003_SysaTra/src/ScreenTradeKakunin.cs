@@ -198,7 +198,7 @@ public class ScreenTradeKakunin : ScreenItemSelectBase
         }
         pop.Text = msg;
         // Leaving the screen waits for OK so the player sees the result first.
-        pop.SetButton(0, "OK", ()=>{
+        pop.SetButton(0, "OK", _=>{
             this.goPrevious();
         });
     }
@@ -284,7 +284,7 @@ public class ScreenTradeKakunin : ScreenItemSelectBase
                     pop.Title = "トレードエラー";
                     pop.Text+="トレード内に装備中の\n";
                     pop.Text+="ものがあるようです。";
-                    pop.SetButton(0, "OK", () => {
+                    pop.SetButton(0, "OK", _ => {
                         // This runs on OK long after the waiting loop has already seen success as
                         // false and ended, so it does not bring up the accepted message.
                         success=true;
@@ -321,7 +321,7 @@ public class ScreenTradeKakunin : ScreenItemSelectBase
         pop2.Text+="\n";
         pop2.Text+="を受けました。\n";
         pop2.Text+="プレゼントを見てください。";
-        pop2.SetButton(0, "OK", ()=>{
+        pop2.SetButton(0, "OK", _=>{
             this.goPrevious();
         });
     }

@@ -67,7 +67,7 @@ public class ScreenTradeMyProfile : ScreenFriendBase
     // Unlike cancel, accept sends the whole trade converted to API arguments, not only its id.
     SyretixTradeDataApiParam argdata = td.toApiArg();
     SyretixTradeAcceptApiArgs arg = new SyretixTradeAcceptApiArgs() { trade = argdata };
-    SyretixApi.OnAPICompleted onApiCompleted = new SyretixApi.OnAPICompleted((SyretixApiResponse respbody) => {
+    System.Action<SyretixApiResponse> onApiCompleted = new System.Action<SyretixApiResponse>((SyretixApiResponse respbody) => {
       SysaTra.APIRespTradeAccept resp = new SysaTra.APIRespTradeAccept(respbody.result);
       SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
       if (respbody.status == 0) {
@@ -96,7 +96,7 @@ public class ScreenTradeMyProfile : ScreenFriendBase
           pop.Title = "トレードエラー";
           pop.Text += "トレード内に装備中の\n";
           pop.Text += "ものがあるようです。";
-          pop.SetButton(0, "OK", ()=>{
+          pop.SetButton(0, "OK", _=>{
             SystemProgram.GetCommonPanelUI().endNowLoading ();
           });
         }else{
@@ -105,7 +105,7 @@ public class ScreenTradeMyProfile : ScreenFriendBase
       }
       completedrequest = true;
     });
-    SyretixApi.OnAPIFailed onApiFailed = new SyretixApi.OnAPIFailed((OsaError errcode) => {
+    System.Action<OsaError> onApiFailed = new System.Action<OsaError>((OsaError errcode) => {
       PopupBoard.CommunicationError (errcode, "my_room");
       completedrequest = true;
       onRespFail = true;
@@ -125,7 +125,7 @@ public class ScreenTradeMyProfile : ScreenFriendBase
       pop.Text = UIItemUtil.getTradeTitle(td);
       pop.Text += "を承認しました。\n";
       pop.Text += "プレゼントを見てください。";
-      pop.SetButton(0, "OK", ()=> {
+      pop.SetButton(0, "OK", _=> {
         reload();
       });
     }
@@ -139,7 +139,7 @@ public class ScreenTradeMyProfile : ScreenFriendBase
     bool onRespFail = false;
     // Only the trade id is sent to cancel.
     SyretixTradeCancelApiArgs arg = new SyretixTradeCancelApiArgs() { trade_id = td.id };
-    SyretixApi.OnAPICompleted onApiCompleted = new SyretixApi.OnAPICompleted((SyretixApiResponse respbody) => {
+    System.Action<SyretixApiResponse> onApiCompleted = new System.Action<SyretixApiResponse>((SyretixApiResponse respbody) => {
       SysaTra.APIRespTradeCancel resp = new SysaTra.APIRespTradeCancel(respbody.result);
       SyretixApiResponse.Status status = (SyretixApiResponse.Status)respbody.status;
       if (respbody.status == 0) {
@@ -165,7 +165,7 @@ public class ScreenTradeMyProfile : ScreenFriendBase
       }
       completedrequest = true;
     });
-    SyretixApi.OnAPIFailed onApiFailed = new SyretixApi.OnAPIFailed((OsaError errcode) => {
+    System.Action<OsaError> onApiFailed = new System.Action<OsaError>((OsaError errcode) => {
       PopupBoard.CommunicationError (errcode, "my_room");
       completedrequest = true;
       onRespFail = true;
@@ -183,7 +183,7 @@ public class ScreenTradeMyProfile : ScreenFriendBase
       pop.Text = UIItemUtil.getTradeTitle(td);
       pop.Text += "\n";
       pop.Text += "を取り下げました。";
-      pop.SetButton(0, "OK", ()=> {
+      pop.SetButton(0, "OK", _=> {
         goPrevious();
       });
     }

@@ -39,7 +39,7 @@ public class ScreenYourRoom	: ScreenBinder {
 			// error responses too.
 			SysaTra.APIRespProfileGet args = new SysaTra.APIRespProfileGet(respbody.result);
 			SyretixApiResponse.Status errcode = (SyretixApiResponse.Status)respbody.status;
-			if (errcode == SyretixApiResponse.Status.RESP_SUCCESS_STATUS) {
+			if (errcode == SyretixApiResponse.Status.OK) {
 			//// 正常ケースの応答処理 ////
 				UserData ud = UserData.Instance();
 				// Each section of the player update is applied in its own try block, so a missing

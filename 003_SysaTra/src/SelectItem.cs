@@ -73,7 +73,7 @@ public class SelectItem : NMHBehaviour
         /// Replaces every registered handler. A null handler leaves none registered, since the list
         /// is cleared first.
         /// </summary>
-        public void setHandler(messageHandler _handler)
+        public void setHandler(System.Action<object> _handler)
         {
             clearHandlers();
             
@@ -82,7 +82,7 @@ public class SelectItem : NMHBehaviour
             
             addHandler(null, _handler);
         }
-        public void setHandler(object _param, messageHandler _handler)
+        public void setHandler(object _param, System.Action<object> _handler)
         {
             clearHandlers();
             
@@ -92,7 +92,7 @@ public class SelectItem : NMHBehaviour
             addHandler(_param, _handler);
         }
         
-        public void addHandler(messageHandler _handler)
+        public void addHandler(System.Action<object> _handler)
         {
             if (null == _handler)
                 return;
@@ -105,7 +105,7 @@ public class SelectItem : NMHBehaviour
         /// dropped without notice. Each call sets the sender to the same delegate, which runs every
         /// stored handler in the order they were added.
         /// </summary>
-        public void addHandler(object _param, messageHandler _handler)
+        public void addHandler(object _param, System.Action<object> _handler)
         {
             if (null == _handler)
                 return;
@@ -137,10 +137,10 @@ public class SelectItem : NMHBehaviour
         [System.Serializable]
         public class Handler
         {
-            private messageHandler handler;
+            private System.Action<object> handler;
             private object param;
             
-            public Handler(object _param, messageHandler _handler)
+            public Handler(object _param, System.Action<object> _handler)
             {
                 handler = _handler;
                 param   = _param;
@@ -392,7 +392,7 @@ public class SelectItem : NMHBehaviour
     /// <summary>
     /// Returns the new tab's index. When all slots are used, nothing is added and 0 is returned.
     /// </summary>
-    public int addTab( string text, object param, messageHandler handler )
+    public int addTab( string text, object param, System.Action<object> handler )
     {
         if (currentTabNum >= tabObjects.Length) // overflow
             return 0;
@@ -412,7 +412,7 @@ public class SelectItem : NMHBehaviour
         tab.setHandler( new object[]{param, handler}, delegate (object o) {
             object[] p = (object[])o;
             if (null != p[1])
-                ((messageHandler)p[1]).Invoke(p[0]);
+                ((System.Action<object>)p[1]).Invoke(p[0]);
             
             offAllTabs();
             tab.on();
@@ -428,7 +428,7 @@ public class SelectItem : NMHBehaviour
         return oldNum;
     }
     
-    public int addTab( string text, messageHandler handler )
+    public int addTab( string text, System.Action<object> handler )
     {
         return addTab( text, null, handler );
     }
@@ -513,15 +513,15 @@ public class SelectItem : NMHBehaviour
             i.clearItems();
     }
     
-    public void addItem( MenuType type, string text, object param, messageHandler handler)
+    public void addItem( MenuType type, string text, object param, System.Action<object> handler)
     {
         Menues[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex((System.Array)Menues, (int)type)].addItem(text, param, handler);
     }
-    public void addItem( MenuType type, string text, messageHandler handler) { addItem(type, text, null, handler); }
-    public void addTitleItem( string text, object param, messageHandler handler) { addItem(MenuType.TITLE, text, param, handler); }
-    public void addTitleItem( string text, messageHandler handler) { addItem(MenuType.TITLE, text, null, handler); }
-    public void addSortItem( string text, object param, messageHandler handler) { addItem(MenuType.SORT, text, param, handler); }
-    public void addSortItem( string text, messageHandler handler) { addItem(MenuType.SORT, text, null, handler); }
+    public void addItem( MenuType type, string text, System.Action<object> handler) { addItem(type, text, null, handler); }
+    public void addTitleItem( string text, object param, System.Action<object> handler) { addItem(MenuType.TITLE, text, param, handler); }
+    public void addTitleItem( string text, System.Action<object> handler) { addItem(MenuType.TITLE, text, null, handler); }
+    public void addSortItem( string text, object param, System.Action<object> handler) { addItem(MenuType.SORT, text, param, handler); }
+    public void addSortItem( string text, System.Action<object> handler) { addItem(MenuType.SORT, text, null, handler); }
     
     /// <summary>
     /// Index 1 is the title picker. The picker's result is returned as given.

@@ -29,9 +29,9 @@ public class SellEquipmentContainer : ShopRetriever {
 	public override WindowChild.CType itemType (object data)
 	{
 		SysaTra.APIRespEquipment e = data as SysaTra.APIRespEquipment;
-		// Anything that is not equipment renders as NONE.
-		if(e!=null) return WindowChild.CType.ITEM_S;
-		return WindowChild.CType.NONE;
+		// Anything that is not equipment renders as a blank row.
+		if(e!=null) return WindowChild.CType.EQUIP;
+		return WindowChild.CType.BLANK;
 	}
 	
 	public override void setItem(WindowChild item, object data){

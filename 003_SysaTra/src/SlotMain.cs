@@ -4,7 +4,7 @@ using UnityEngine;
 using Boo.Lang.Runtime;
 
 [System.Serializable]
-public partial class SlotMain : BRARITIXBehaviour {
+public partial class SlotMain : NMHBehaviour {
 
 	[NonSerialized]
 	public static float speedMax = 10;

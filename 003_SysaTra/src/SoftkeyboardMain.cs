@@ -12,7 +12,7 @@ public class SoftkeyboardMain : MonoBehaviour
 			if(btn!=null){
 				// Each press creates a new SoftKeyboard GameObject; nothing shown here destroys
 				// it.
-				btn.onPress.SetHandler(()=>{
+				btn.onPress.SetHandler(_=>{
 						var obj = new GameObject ("SoftKeyboard");
 						var component = obj.AddComponent<SoftKeyboard> ();
 						component.onGetText = delegate(string text){

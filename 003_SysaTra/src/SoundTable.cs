@@ -3,7 +3,7 @@ using UnityEngine;
 
 [Serializable]
 public class SoundTable
-: BRARITIXBehaviour
+: NMHBehaviour
 {
 	/// <summary>
 	/// Each sound follows the same pattern. A public serialized field carries the inspector name
@@ -460,6 +460,128 @@ public class SoundTable
 		return (obj != null && obj.bossSelect != null ) ? obj.bossSelect : null;
 	}
 	
+	/// <summary>
+	/// The sounds below are written as the ones above, but their clip getter has the name its
+	/// callers use in place of clip_ and the alias: the PopupBoard button sounds (decide, back, confirm, the
+	/// two-choice plus and minus) and the list row sounds of UIItemUtil.
+	/// </summary>
+	public AudioClip SE決定音;
+	public AudioClip decide { get { return SE決定音; }}
+	public static void play_decide()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.decide != null ) AudioSource.PlayClipAtPoint(obj.decide, Vector3.zero);
+	}
+	public static AudioClip SE決定()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.decide != null ) ? obj.decide : null;
+	}
+	
+	public AudioClip SE戻る音;
+	public AudioClip back { get { return SE戻る音; }}
+	public static void play_back()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.back != null ) AudioSource.PlayClipAtPoint(obj.back, Vector3.zero);
+	}
+	public static AudioClip SE戻る()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.back != null ) ? obj.back : null;
+	}
+	
+	public AudioClip SE通常确认音;
+	public AudioClip confirm { get { return SE通常确认音; }}
+	public static void play_confirm()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.confirm != null ) AudioSource.PlayClipAtPoint(obj.confirm, Vector3.zero);
+	}
+	public static AudioClip SE通常确认()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.confirm != null ) ? obj.confirm : null;
+	}
+	
+	public AudioClip SE2択プラス音;
+	public AudioClip twoChoicePlus { get { return SE2択プラス音; }}
+	public static void play_twoChoicePlus()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.twoChoicePlus != null ) AudioSource.PlayClipAtPoint(obj.twoChoicePlus, Vector3.zero);
+	}
+	public static AudioClip SE2択プラス()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.twoChoicePlus != null ) ? obj.twoChoicePlus : null;
+	}
+	
+	public AudioClip SE2択マイナス音;
+	public AudioClip twoChoiceMinus { get { return SE2択マイナス音; }}
+	public static void play_twoChoiceMinus()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.twoChoiceMinus != null ) AudioSource.PlayClipAtPoint(obj.twoChoiceMinus, Vector3.zero);
+	}
+	public static AudioClip SE2択マイナス()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.twoChoiceMinus != null ) ? obj.twoChoiceMinus : null;
+	}
+	
+	public AudioClip Call音;
+	public AudioClip call { get { return Call音; }}
+	public static void play_call()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.call != null ) AudioSource.PlayClipAtPoint(obj.call, Vector3.zero);
+	}
+	public static AudioClip getCall()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.call != null ) ? obj.call : null;
+	}
+	
+	public AudioClip Aimai2音;
+	public AudioClip aimai2 { get { return Aimai2音; }}
+	public static void play_aimai2()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.aimai2 != null ) AudioSource.PlayClipAtPoint(obj.aimai2, Vector3.zero);
+	}
+	public static AudioClip getAimai2()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.aimai2 != null ) ? obj.aimai2 : null;
+	}
+	
+	public AudioClip Aimai3音;
+	public AudioClip aimai3 { get { return Aimai3音; }}
+	public static void play_aimai3()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.aimai3 != null ) AudioSource.PlayClipAtPoint(obj.aimai3, Vector3.zero);
+	}
+	public static AudioClip getAimai3()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.aimai3 != null ) ? obj.aimai3 : null;
+	}
+	
+	public AudioClip Haretsu音;
+	public AudioClip haretsu { get { return Haretsu音; }}
+	public static void play_haretsu()
+	{
+		SoundTable obj = Instance();
+		if( obj != null && obj.haretsu != null ) AudioSource.PlayClipAtPoint(obj.haretsu, Vector3.zero);
+	}
+	public static AudioClip getHaretsu()
+	{
+		SoundTable obj = Instance();
+		return (obj != null && obj.haretsu != null ) ? obj.haretsu : null;
+	}
+	
 	/*------------------------------------
 		インターフェース
 	------------------------------------*/
@@ -480,7 +602,7 @@ public class SoundTable
 	private static SoundTable _instance = null;
 	/// <summary>
 	/// Lazy accessor. The first call loads the "Sounds/SoundTable" resource through
-	/// BRARITIXBehaviour.loadResource and caches its SoundTable component in _instance, and later
+	/// NMHBehaviour.loadResource and caches its SoundTable component in _instance, and later
 	/// calls return that cached component. Because Unity overloads == for destroyed objects, a
 	/// destroyed instance compares equal to null and triggers a fresh load on the next call. The
 	/// chained GetComponent call assumes loadResource returns a non-null object; the null checks in
@@ -491,7 +613,7 @@ public class SoundTable
 		// The load happens on first use, so whichever sound is requested first pays the
 		// resource-load cost on that frame.
 		if( _instance == null ) _instance
-		= BRARITIXBehaviour.loadResource("Sounds/SoundTable").GetComponent<SoundTable>();
+		= NMHBehaviour.loadResource("Sounds/SoundTable").GetComponent<SoundTable>();
 		return _instance;
 	}
 }

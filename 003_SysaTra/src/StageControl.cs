@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class StageControl : BRARITIXBehaviour
+public class StageControl : NMHBehaviour
 {
   /// <summary>
   /// Scrolls copies of this object left at a fixed speed, spawning a new one at regular intervals.

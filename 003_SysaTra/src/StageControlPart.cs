@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class StageControlPart : BRARITIXBehaviour
+public class StageControlPart : NMHBehaviour
 {
   public StageControl controller;
 

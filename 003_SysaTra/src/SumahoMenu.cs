@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class SumahoMenu : BRARITIXBehaviour {
+public class SumahoMenu : NMHBehaviour {
 	public SumahoMenu() {
 	}
 
@@ -129,11 +129,11 @@ public class SumahoMenu : BRARITIXBehaviour {
 	}
 
 	// ボタンごとに呼ばれる初期化
-	public void setMenu( int id, string text, BRARITIXBehaviour.CallbackFunc handler ) {
+	public void setMenu( int id, string text, System.Action<object> handler ) {
 		setMenu( id, text, null, handler );
 	}
 
-	public void setMenu( int id, string text, object param, BRARITIXBehaviour.CallbackFunc handler ) {
+	public void setMenu( int id, string text, object param, System.Action<object> handler ) {
 		if( id < 0 || id >= MenuNum )
 			return;
 		

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [System.Serializable]
-public class Sylvia : BRARITIXBehaviour {
+public class Sylvia : NMHBehaviour {
 	
 	public Sylvia() {
 		// Width used by Text to wrap lines; changing it changes where every line of dialogue
@@ -25,7 +25,7 @@ public class Sylvia : BRARITIXBehaviour {
 	// テストスイッチ
 	public bool テストスイッチ;
 	
-	public BRARITIXLabel 台詞;
+	public NMHLabel 台詞;
 	public WindowChild.Button ボタンNO;
 	public WindowChild.Button ボタンYES;
     public int テキスト1行全角文字数;
@@ -40,7 +40,7 @@ public class Sylvia : BRARITIXBehaviour {
 		set { テストスイッチ = value; }
 	}
 
-	public BRARITIXLabel textLabel {
+	public NMHLabel textLabel {
 		get { return 台詞; }
 	}
 

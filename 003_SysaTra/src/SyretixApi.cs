@@ -11,13 +11,16 @@ using Boo.Lang.Runtime;
 [Serializable]
 public class SyretixApi
 {
+	// The language of the log list's texts (SyretixLogListGetApiArgs.language): Japanese.
+	public const string LOGLIST_JP = "jp";
+
 	/// <summary>
 	/// Builds and queues one request. The order matters: the common fields are written into apiArgs
 	/// before the request is constructed, so the request is built from arguments that already carry
 	/// the session and versions. If setCommonArgs ran after the request was queued, whatever the
 	/// request reads from apiArgs at that point could lack them.
 	/// </summary>
-	private static SyretixApiRequest callApi(string ope, SyretixApiArguments apiArgs, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	private static SyretixApiRequest callApi(string ope, SyretixApiArguments apiArgs, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		// This overwrites any app id, viewer id, session id or version fields the caller set on
 		// apiArgs, so callers cannot send their own values for these through this path.
@@ -64,7 +67,7 @@ public class SyretixApi
 	/// Operation "echo"; like every method below, it queues the request and returns at once without
 	/// waiting for a reply.
 	/// </summary>
-	public static SyretixApiRequestWrap echo(SyretixEchoApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap echo(SyretixEchoApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("echo", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -74,7 +77,7 @@ public class SyretixApi
 	/// Operation "gameInit". It relies on setCommonArgs like the others, so whatever session id the
 	/// game data holds when it is called is sent with it.
 	/// </summary>
-	public static SyretixApiRequestWrap gameInit(SyretixGameInitApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap gameInit(SyretixGameInitApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("gameInit", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -83,7 +86,7 @@ public class SyretixApi
 	/// <summary>
 	/// Operation "userRegist"; the name is sent to the server as written.
 	/// </summary>
-	public static SyretixApiRequestWrap userRegist(SyretixUserRegistApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap userRegist(SyretixUserRegistApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("userRegist", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -93,67 +96,67 @@ public class SyretixApi
 	/// Operation "resourceUrlGet". The resource version field is still forced to 0 here even though
 	/// this call concerns resources.
 	/// </summary>
-	public static SyretixApiRequestWrap resourceUrlGet(SyretixResourceUrlGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap resourceUrlGet(SyretixResourceUrlGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("resourceUrlGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap resourceDownload(SyretixResourceDownloadApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap resourceDownload(SyretixResourceDownloadApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("resourceDownload", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendEnter(SyretixFriendEnterApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendEnter(SyretixFriendEnterApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendEnter", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendRequestSend(SyretixFriendRequestSendApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendRequestSend(SyretixFriendRequestSendApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendRequestSend", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendReceiveResult(SyretixFriendReceiveResultApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendReceiveResult(SyretixFriendReceiveResultApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendReceiveResult", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendRequestGet(SyretixFriendRequestGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendRequestGet(SyretixFriendRequestGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendRequestGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendReceiveGet(SyretixFriendReceiveGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendReceiveGet(SyretixFriendReceiveGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendReceiveGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendSearch(SyretixFriendSearchApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendSearch(SyretixFriendSearchApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendSearch", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendListGet(SyretixFriendListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendListGet(SyretixFriendListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendDelete(SyretixFriendDeleteApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendDelete(SyretixFriendDeleteApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendDelete", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap friendRequestDelete(SyretixFriendRequestDeleteApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap friendRequestDelete(SyretixFriendRequestDeleteApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("friendRequestDelete", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -163,91 +166,91 @@ public class SyretixApi
 	/// Operation "boostUse"; as with every action, the callbacks run only when the queued request
 	/// completes.
 	/// </summary>
-	public static SyretixApiRequestWrap boostUse(SyretixBoostUseApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap boostUse(SyretixBoostUseApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("boostUse", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap tutorial(SyretixTutorialApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap tutorial(SyretixTutorialApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("tutorial", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap tutorialEnd(SyretixTutorialEndApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap tutorialEnd(SyretixTutorialEndApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("tutorialEnd", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap assignStatus(SyretixAssignStatusApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap assignStatus(SyretixAssignStatusApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("assignStatus", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap profileGet(SyretixProfileGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap profileGet(SyretixProfileGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("profileGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap profileCommentSet(SyretixProfileCommentSetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap profileCommentSet(SyretixProfileCommentSetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("profileCommentSet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap mypageEnter(SyretixMypageEnterApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap mypageEnter(SyretixMypageEnterApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("mypageEnter", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap worldListGet(SyretixWorldListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap worldListGet(SyretixWorldListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("worldListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap areaListGet(SyretixAreaListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap areaListGet(SyretixAreaListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("areaListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap loginBonus(SyretixLoginBonusApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap loginBonus(SyretixLoginBonusApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("loginBonus", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap missionListGet(SyretixMissionListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap missionListGet(SyretixMissionListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("missionListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap missionFriendGet(SyretixMissionFriendGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap missionFriendGet(SyretixMissionFriendGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("missionFriendGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap missionFriendSet(SyretixMissionFriendSetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap missionFriendSet(SyretixMissionFriendSetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("missionFriendSet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap missionDo(SyretixMissionDoApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap missionDo(SyretixMissionDoApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("missionDo", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap missionSlot(SyretixMissionSlotApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap missionSlot(SyretixMissionSlotApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("missionSlot", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -257,91 +260,91 @@ public class SyretixApi
 	/// The bbs operations come in plain and Guild pairs that differ only in the operation string;
 	/// the server decides the difference.
 	/// </summary>
-	public static SyretixApiRequestWrap bbsDelete(SyretixBbsDeleteApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap bbsDelete(SyretixBbsDeleteApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("bbsDelete", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap bbsDeleteGuild(SyretixBbsDeleteGuildApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap bbsDeleteGuild(SyretixBbsDeleteGuildApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("bbsDeleteGuild", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap bbsGet(SyretixBbsGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap bbsGet(SyretixBbsGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("bbsGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap bbsGetGuild(SyretixBbsGetGuildApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap bbsGetGuild(SyretixBbsGetGuildApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("bbsGetGuild", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap bbsPost(SyretixBbsPostApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap bbsPost(SyretixBbsPostApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("bbsPost", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap bbsPostGuild(SyretixBbsPostGuildApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap bbsPostGuild(SyretixBbsPostGuildApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("bbsPostGuild", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap bossGet(SyretixBossGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap bossGet(SyretixBossGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("bossGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap bossResult(SyretixBossResultApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap bossResult(SyretixBossResultApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("bossResult", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap battleListGet(SyretixBattleListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap battleListGet(SyretixBattleListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("battleListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap battleStart(SyretixBattleStartApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap battleStart(SyretixBattleStartApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("battleStart", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap battleEnter(SyretixBattleEnterApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap battleEnter(SyretixBattleEnterApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("battleEnter", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap helpAnswer(SyretixHelpAnswerApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap helpAnswer(SyretixHelpAnswerApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("helpAnswer", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap compositionCheck(SyretixCompositionCheckApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap compositionCheck(SyretixCompositionCheckApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("compositionCheck", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap compositionDo(SyretixCompositionDoApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap compositionDo(SyretixCompositionDoApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("compositionDo", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap shopEnter(SyretixShopEnterApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap shopEnter(SyretixShopEnterApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("shopEnter", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -351,13 +354,13 @@ public class SyretixApi
 	/// Operation "shopBuy"; calling it twice queues two separate requests, because nothing here
 	/// removes duplicates.
 	/// </summary>
-	public static SyretixApiRequestWrap shopBuy(SyretixShopBuyApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap shopBuy(SyretixShopBuyApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("shopBuy", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap shopSell(SyretixShopSellApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap shopSell(SyretixShopSellApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("shopSell", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -367,13 +370,13 @@ public class SyretixApi
 	/// Operation "paymentStart"; it is sent through the same queue with the same common fields as
 	/// every other action, with no extra handling in this class.
 	/// </summary>
-	public static SyretixApiRequestWrap paymentStart(SyretixPaymentStartApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap paymentStart(SyretixPaymentStartApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("paymentStart", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap paymentResult(SyretixPaymentResultApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap paymentResult(SyretixPaymentResultApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("paymentResult", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -382,7 +385,7 @@ public class SyretixApi
 	/// <summary>
 	/// Operation "gatyaListGet"; the name is sent as written.
 	/// </summary>
-	public static SyretixApiRequestWrap gatyaListGet(SyretixGatyaListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap gatyaListGet(SyretixGatyaListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("gatyaListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -392,73 +395,73 @@ public class SyretixApi
 	/// Operation "gatyaDo"; each call queues one request, so repeated calls mean repeated server
 	/// actions.
 	/// </summary>
-	public static SyretixApiRequestWrap gatyaDo(SyretixGatyaDoApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap gatyaDo(SyretixGatyaDoApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("gatyaDo", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap tradeEnter(SyretixTradeEnterApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap tradeEnter(SyretixTradeEnterApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("tradeEnter", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap tradeAccept(SyretixTradeAcceptApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap tradeAccept(SyretixTradeAcceptApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("tradeAccept", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap tradeCancel(SyretixTradeCancelApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap tradeCancel(SyretixTradeCancelApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("tradeCancel", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap tradeRequest(SyretixTradeRequestApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap tradeRequest(SyretixTradeRequestApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("tradeRequest", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap tradeLogGet(SyretixTradeLogGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap tradeLogGet(SyretixTradeLogGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("tradeLogGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap equipList(SyretixEquipListApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap equipList(SyretixEquipListApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("equipList", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap equipListAll(SyretixEquipListAllApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap equipListAll(SyretixEquipListAllApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("equipListAll", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap evoEquipSetList(SyretixEvoEquipSetListApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap evoEquipSetList(SyretixEvoEquipSetListApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("evoEquipSetList", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap equipDo(SyretixEquipDoApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap equipDo(SyretixEquipDoApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("equipDo", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap equipDoAuto(SyretixEquipDoAutoApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap equipDoAuto(SyretixEquipDoAutoApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("equipDoAuto", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap collectionListGet(SyretixCollectionListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap collectionListGet(SyretixCollectionListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("collectionListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -467,121 +470,121 @@ public class SyretixApi
 	/// <summary>
 	/// Operations "gotsDo" and "gotsListGet" are sent under these names as written.
 	/// </summary>
-	public static SyretixApiRequestWrap gotsDo(SyretixGotsDoApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap gotsDo(SyretixGotsDoApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("gotsDo", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap gotsListGet(SyretixGotsListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap gotsListGet(SyretixGotsListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("gotsListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap titleListGet(SyretixTitleListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap titleListGet(SyretixTitleListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("titleListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap titleSet(SyretixTitleSetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap titleSet(SyretixTitleSetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("titleSet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap itemListGet(SyretixItemListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap itemListGet(SyretixItemListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("itemListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap itemUse(SyretixItemUseApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap itemUse(SyretixItemUseApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("itemUse", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap logListGet(SyretixLogListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap logListGet(SyretixLogListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("logListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap survivalEntry(SyretixSurvivalEntryApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap survivalEntry(SyretixSurvivalEntryApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("survivalEntry", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap survivalEntryCancel(SyretixSurvivalEntryCancelApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap survivalEntryCancel(SyretixSurvivalEntryCancelApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("survivalEntryCancel", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap survivalAction(SyretixSurvivalActionApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap survivalAction(SyretixSurvivalActionApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("survivalAction", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap survivalTurnGet(SyretixSurvivalTurnGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap survivalTurnGet(SyretixSurvivalTurnGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("survivalTurnGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap survivalResult(SyretixSurvivalResultApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap survivalResult(SyretixSurvivalResultApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("survivalResult", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap presentSend(SyretixPresentSendApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap presentSend(SyretixPresentSendApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("presentSend", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap presentListGet(SyretixPresentListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap presentListGet(SyretixPresentListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("presentListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap presentReceive(SyretixPresentReceiveApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap presentReceive(SyretixPresentReceiveApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("presentReceive", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap wantsSet(SyretixWantsSetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap wantsSet(SyretixWantsSetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("wantsSet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap avatarImageSet(SyretixAvatarImageSetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap avatarImageSet(SyretixAvatarImageSetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("avatarImageSet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap gameLogListGet(SyretixGameLogListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap gameLogListGet(SyretixGameLogListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("gameLogListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap rankListGet(SyretixRankListGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap rankListGet(SyretixRankListGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("rankListGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap rankVicinityGet(SyretixRankVicinityGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap rankVicinityGet(SyretixRankVicinityGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("rankVicinityGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -591,25 +594,25 @@ public class SyretixApi
 	/// The pvp operations are separate requests queued in the order they are called; this class
 	/// does not enforce pvpPre before pvpStart before pvpEnd.
 	/// </summary>
-	public static SyretixApiRequestWrap pvpPre(SyretixPvpPreApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap pvpPre(SyretixPvpPreApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("pvpPre", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap pvpStart(SyretixPvpStartApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap pvpStart(SyretixPvpStartApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("pvpStart", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap pvpEnd(SyretixPvpEndApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap pvpEnd(SyretixPvpEndApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("pvpEnd", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
 	}
 
-	public static SyretixApiRequestWrap notificationGet(SyretixNotificationGetApiArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap notificationGet(SyretixNotificationGetApiArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("notificationGet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);
@@ -619,7 +622,7 @@ public class SyretixApi
 	/// The argument type here is SyretixInviteSetArgs, without the Api infix the other argument types
 	/// have; only the operation string "inviteSet" reaches the server.
 	/// </summary>
-	public static SyretixApiRequestWrap inviteSet(SyretixInviteSetArgs args, Function<Syretix.SyretixApiResult> onSuccess, Function<object> onError)
+	public static SyretixApiRequestWrap inviteSet(SyretixInviteSetArgs args, Action<SyretixApiResponse> onSuccess, Action<OsaError> onError)
 	{
 		var apir = callApi("inviteSet", args, onSuccess, onError);
 		return new SyretixApiRequestWrap(apir);

@@ -10,9 +10,15 @@ using LitJson;
 public class SyretixLogListGetApiArgs : SyretixApiArguments
 {
 	/// <summary>
-	/// Left at 0 unless set. It is the only field this request writes.
+	/// Left at 0 unless set.
 	/// </summary>
 	public int user_id;
+
+	// Set by the shop: the time stamp of the request, the log id to read from and the language
+	// of the texts (SyretixApi.LOGLIST_JP).
+	public string ods;
+	public int log_id_from;
+	public string language;
 	
 	/// <summary>
 	/// constructor
@@ -28,5 +34,14 @@ public class SyretixLogListGetApiArgs : SyretixApiArguments
     {
         writer.WritePropertyName("user_id");
         writer.Write(user_id);
+        // The shop's keys are written only when it has set them.
+        if (ods != null) {
+            writer.WritePropertyName("ods");
+            writer.Write(ods);
+            writer.WritePropertyName("log_id_from");
+            writer.Write(log_id_from);
+            writer.WritePropertyName("language");
+            writer.Write(language);
+        }
     }
 }

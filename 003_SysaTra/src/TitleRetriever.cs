@@ -36,7 +36,7 @@ public class TitleRetriever : EmptyRetriever {
 		System.Action<SyretixApiResponse> okcb = delegate(SyretixApiResponse respbody) {
 			SysaTra.APIRespTitleListGet args = new SysaTra.APIRespTitleListGet(respbody.result);
 			SyretixApiResponse.Status errcode = (SyretixApiResponse.Status)respbody.status;
-			if (errcode == SyretixApiResponse.Status.RESP_SUCCESS_STATUS) {
+			if (errcode == SyretixApiResponse.Status.OK) {
 				//// 正常ケースの応答処理 ////
 				ud = UserData.Instance();
 				try { // playerUpdate

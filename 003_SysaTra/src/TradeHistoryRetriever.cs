@@ -32,7 +32,7 @@ public class TradeHistoryRetriever : EmptyRetriever
 			offset = top,
 			limit = num,
 		};
-		OkApiFunc callback = delegate(SyretixApiResponse respbody){
+		System.Action<SyretixApiResponse> callback = delegate(SyretixApiResponse respbody){
 			SyretixTradeLogGetApiArgs param = paramData;
 			SysaTra.APIRespTradeLogGet respObj = new SysaTra.APIRespTradeLogGet(respbody.result);
 			int statusCode = respbody.status;
@@ -104,7 +104,7 @@ public class TradeHistoryRetriever : EmptyRetriever
 			comp = true;
 		};
 
-		OsaFailedApi failCallback = delegate(OsaError errcode){
+		System.Action<OsaError> failCallback = delegate(OsaError errcode){
 			PopupBoard.CommunicationError(errcode, "my_room");
 
 			comp = true;

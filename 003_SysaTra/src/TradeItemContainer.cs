@@ -99,11 +99,11 @@ public class TradeItemContainer : EmptyRetriever
         TradeMoneyData money = data as TradeMoneyData;
 
         if (equip != null)
-            return WindowChild.CType.CONSUMPTION_ITEM;
+            return WindowChild.CType.ITEM;
         else if (item != null)
-            return WindowChild.CType.TRADE_EQUIP;
+            return WindowChild.CType.EQUIP;
         else if (money != null)
-            return WindowChild.CType.TRADE_MONEY;
+            return WindowChild.CType.TRADE_LB;
         // Any other type, including null data, throws; a null reaches data.GetType() and throws a
         // NullReferenceException instead.
         throw new Exception("unknown data type:" + data.GetType());

@@ -43,7 +43,7 @@ public class TradeRequestRetriever : EmptyRetriever
 			bool comp = false;
 			bool errComp = false;
 	    	SyretixTradeEnterApiArgs paramData = new SyretixTradeEnterApiArgs();
-			OkApiFunc callback = delegate(SyretixApiResponse respbody){
+			System.Action<SyretixApiResponse> callback = delegate(SyretixApiResponse respbody){
 				SyretixTradeEnterApiArgs param = paramData;
 				SysaTra.APIRespTradeEnter respObj = new SysaTra.APIRespTradeEnter(respbody.result);
 				int statusCode = respbody.status;
@@ -119,7 +119,7 @@ public class TradeRequestRetriever : EmptyRetriever
 				comp = true;
 			};
 
-			OsaFailedApi failCallback = delegate(OsaError errcode){
+			System.Action<OsaError> failCallback = delegate(OsaError errcode){
 				PopupBoard.CommunicationError(errcode, "my_room");
 				comp = true;
 				errComp = true;

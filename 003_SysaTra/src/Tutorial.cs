@@ -9,7 +9,7 @@ using UnityEngine;
 [System.Serializable]
 public class Tutorial : TutorialBase
 {
-	public override void initializeTable()
+	protected override void initializeTable()
 	{
 		// One variable is reused for every step, but each step gets its own new Step(). Setting
 		// fields on an existing instance instead would change a step already stored in the table.

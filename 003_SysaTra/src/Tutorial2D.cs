@@ -3,10 +3,10 @@ using System.Collections;
 using UnityEngine;
 using Boo.Lang.Runtime;
 [System.Serializable]
-public partial class Tutorial2D:BRARITIXBehaviour {
+public partial class Tutorial2D:NMHBehaviour {
 	public bool でバッグテスト;
 	public UnityEngine.Transform 説明ウィンドウジオメトリ;
-	public BRARITIXLabel 説明テキスト;
+	public NMHLabel 説明テキスト;
 	public int テキスト折り返し文字数;
 	public WindowChild.Button ボタン;
 	public UnityEngine.Transform ウィンドウ枠ジオメトリ;
@@ -24,7 +24,7 @@ public partial class Tutorial2D:BRARITIXBehaviour {
 	public UnityEngine.Transform WindowTransform {
 		get { return 説明ウィンドウジオメトリ; }
 	}
-	public BRARITIXLabel BodyText {
+	public NMHLabel BodyText {
 		get { return 説明テキスト; }
 	}
 	public int WrapTextLength {
@@ -104,7 +104,7 @@ public partial class Tutorial2D:BRARITIXBehaviour {
 			string btnpath = _currentStep.buttonPath;
 			
 			if( _currentStep.withNextButton ) {
-				Button.set(()=> next = true);
+				Button.set(_=> next = true);
 				// Input is limited to the next button; a button path here only serves as an arrow
 				// target.
 				DisableUIWithout(Button.obj, ()=>{});
@@ -206,7 +206,7 @@ public partial class Tutorial2D:BRARITIXBehaviour {
 	}
 	
 	protected void debugTest() {
-		Button.set(()=>{});
+		Button.set(_=>{});
 		setText("すげーながいてきすとやるよー。なげー、なげーなげーなげーなげーなげーなげーなげーなげーなげーなげーなげーなげーなげーみげみげみげ", new UnityEngine.Color(1,1,0,1));
 		setWindowPosition(110);
 		setWindowHeight(100);
@@ -219,14 +219,14 @@ public partial class Tutorial2D:BRARITIXBehaviour {
 	public bool start(TutorialBase.Step step) {
 		return start(step, null, null);
 	}
-	public bool start(TutorialBase.Step step, TutorialBase.TermHandler handler) {
+	public bool start(TutorialBase.Step step, System.Action<object> handler) {
 		return start(step, null, handler);
 	}
 	/// <summary>
 	/// Only one step at a time; returns false if busy or step is null, leaving the current step as
 	/// it is.
 	/// </summary>
-	public bool start(TutorialBase.Step step, object param, TutorialBase.TermHandler handler) {
+	public bool start(TutorialBase.Step step, object param, System.Action<object> handler) {
 		if( step != null && _currentStep == null ) {
 			_currentStep = step;
 			_currentStep.parameter = param;

@@ -16,7 +16,7 @@ public class TutorialBase : NMHBehaviour
 		public int windowHeight;
 		public object parameter;
 		public bool withNextButton;
-		public TerminateHandler handler;
+		public System.Action<object> handler;
 		public bool enableUI;
 		public bool arrowPosFlag;
 		public Vector3 arrowPos;

@@ -25,9 +25,9 @@ public class TutorialEndTest : MonoBehaviour
 		var args = new SyretixTutorialEndApiArgs();
 		System.Action<SyretixApiResponse> apiSuccess = delegate(SyretixApiResponse respbody){
 			SysaTra.APIRespTutorialEnd resp = new SysaTra.APIRespTutorialEnd(respbody.result);
-			// Only a Success status updates the player data; any other status sets bStatusError.
+			// Only an OK status updates the player data; any other status sets bStatusError.
 			switch (respbody.status) {
-				case (int)SyretixApiResponse.Status.Success: {
+				case (int)SyretixApiResponse.Status.OK: {
 					var userData = UserData.Instance();
 					// Each update is wrapped in its own try so a missing or malformed key does not
 					// stop the steps after it.

@@ -16,7 +16,7 @@ public class TutorialGatyaRetriever : ShopRetriever {
 	public override void setItem(WindowChild c, object data){
 		c.Title = "練習ガチャ";
 		c.BodyText = "練習用のガチャです";
-		c.setButtonSound(0, SoundTable.qgo());
+		c.setButtonSound(0, SoundTable.clip_gachaButton()); // the gacha row sound (obfuscated getter qgo)
 	}
 	#endregion
 	

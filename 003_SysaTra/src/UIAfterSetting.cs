@@ -186,7 +186,7 @@ public class UIAfterSetting : NMHBehaviour
         {
             // Only the first button is wired, and it returns to area selection.
             WindowChild.Button button = Buttons[0];
-            button.set(() => SystemProgram.ChangeAlmighty("world_area_select"));
+            button.set(_ => SystemProgram.ChangeAlmighty("world_area_select"));
         }
         
         /* チュートリアル用処理 */

@@ -8,6 +8,20 @@ using SysaTra;
 public partial class UIBeforeSetting : NMHBehaviour
 {
     /// <summary>
+    /// Screen names this screen changes to.
+    /// </summary>
+    static class SyretixScreenName
+    {
+        public const string SyretixShop = "shop_gacha";
+        public const string SyretixPvpSelect = "pvp_select";
+    }
+
+    /// <summary>
+    /// The item list onNotEnoughCost fetched; GetHealItems reads it.
+    /// </summary>
+    private APIRespItemListGet itemList;
+
+    /// <summary>
     /// Lazy iterator, so itemList is read only when the caller enumerates. Empty if no item matches
     /// HEAL_ITEM_ID.
     /// </summary>

@@ -8,7 +8,7 @@ using LitJson;
 /// Pre-battle screen: fetches the pvpPre data, shows both sides and the target collectible, then
 /// starts the battle when the confirm button is pressed.
 /// </summary>
-public class UIBeforeSetting : NMHBehaviour
+public partial class UIBeforeSetting : NMHBehaviour
 {
 	public WindowChild 自分;
 	public WindowChild 相手;
@@ -100,8 +100,8 @@ public class UIBeforeSetting : NMHBehaviour
 	}
 
 	/// <summary>
-	/// Item id of the full-recovery item; onNotEnoughCost reads the first entry of the item list
-	/// instead of this value.
+	/// Item id of the full-recovery item; onNotEnoughCost counts the owned items of this id
+	/// (GetHealItems).
 	/// </summary>
 	[System.NonSerialized]
 	static private int HEAL_ITEM_ID = 2;
@@ -421,9 +421,9 @@ public class UIBeforeSetting : NMHBehaviour
 			yield break;
 		}
 
-		items = (SysaTra.APIRespItemListGetElement[]) Boo.Lang.Builtins.array(typeof(SysaTra.APIRespItemListGetElement), new SysaTra.APIRespItemListGetEnumerable(itemlist));
-		// Only the first item in the list is used as the recovery item. An empty list gives a
-		// count of 0.
+		itemList = itemlist;
+		items = (SysaTra.APIRespItemListGetElement[]) Boo.Lang.Builtins.array(typeof(SysaTra.APIRespItemListGetElement), GetHealItems());
+		// Only the first recovery-item entry is counted. None owned gives a count of 0.
 		int proper_heal_item_num = ((System.Array)items).Length > 0 ? items[0].num : 0;
 
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 [Serializable]
 public partial class UIButton : MonoBehaviour {
-	protected UIButton.MessageHandler handler_;
+	protected System.Action handler_;
 
 	// Use this for initialization
 	public void Start () {
@@ -28,7 +28,7 @@ public partial class UIButton : MonoBehaviour {
     	if( bc != null ) bc.enabled = b;
     }
     
-    public void SetHandler( UIButton.MessageHandler handler )
+    public void SetHandler( System.Action handler )
     {
         handler_ = handler;
     }

@@ -5,7 +5,7 @@ using UnityEngine;
 using Boo.Lang.PatternMatching;
 
 [Serializable]
-public class UIPicker : BRARITIXBehaviour {
+public class UIPicker : NMHBehaviour {
     // スクロールアイテムのテンプレート
     public int itemHeight;
 
@@ -28,7 +28,7 @@ public class UIPicker : BRARITIXBehaviour {
     // 上部インジケータ
     public UIDragObject uiDragObject;
     public Camera menuCamera;
-    public BRARITIXLabel selectionDisplayLabel;
+    public NMHLabel selectionDisplayLabel;
     public UIMessageSender selectionButton;
     public GameObject drumFrame;
     public string useLayer;
@@ -261,7 +261,7 @@ public class UIPicker : BRARITIXBehaviour {
         this.currentY = 0;
     }
 
-    public int addItem(string text, object param, BRARITIXBehaviour.CallbackFunc handler) {
+    public int addItem(string text, object param, System.Action<object> handler) {
         if (this.sortItemBase == null) return -1;
         // Each item is a copy of the hidden template placed under menuBase.
         GameObject o = MonoBehaviour.Instantiate(sortItemBase) as GameObject;
@@ -308,14 +308,14 @@ public class UIPicker : BRARITIXBehaviour {
 	[Serializable]
     public class Item {
         public GameObject root;
-        public BRARITIXLabel label;
+        public NMHLabel label;
         public int index;
         public object handlerParam;
-        public BRARITIXBehaviour.CallbackFunc handler;
+        public System.Action<object> handler;
 
-        public Item(GameObject obj, string text, int idx, object param, BRARITIXBehaviour.CallbackFunc handler) {
+        public Item(GameObject obj, string text, int idx, object param, System.Action<object> handler) {
             this.root = obj;
-            this.label = obj.FindComponentByName<BRARITIXLabel>("Text");
+            this.label = obj.FindComponentByName<NMHLabel>("Text");
             this.index = idx;
             this.Text = text;
 
@@ -338,7 +338,7 @@ public class UIPicker : BRARITIXBehaviour {
 		// 子オブジェクトのレイヤー変更
 		public void setLayer(string layerName) {
 			if(string.IsNullOrEmpty(layerName)) return;
-			BRARITIXBehaviour.setLayerRecursively(root, layerName);
+			NMHBehaviour.setLayerRecursively(root, layerName);
 		}
 
 		// 子オブジェクトの色リセット，写真使用時に必要

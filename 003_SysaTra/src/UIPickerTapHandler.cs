@@ -3,9 +3,9 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class UIPickerTapHandler : BRARITIXBehaviour {
-    CallbackGetInt idGetter;
-	BRARITIXBehaviour.CallbackFunc handler;
+public class UIPickerTapHandler : NMHBehaviour {
+    System.Func<int> idGetter;
+	System.Action<object> handler;
 	object handlerParam;
 
 	// タッチしたアイテムの番号
@@ -22,11 +22,11 @@ public class UIPickerTapHandler : BRARITIXBehaviour {
 		touchedItemID = -9999;
 	}
 	
-	public void setCurrentItemGetter(CallbackGetInt idGetter) {
+	public void setCurrentItemGetter(System.Func<int> idGetter) {
 		this.idGetter = idGetter;
 	}
 
-	public void setHandler(object param, BRARITIXBehaviour.CallbackFunc handler) {
+	public void setHandler(object param, System.Action<object> handler) {
 		this.handler = handler;
 		handlerParam = param;
 	}

@@ -4,7 +4,7 @@ using System.Text;
 using UnityEngine;
 
 [Serializable]
-public class WindowChild : BRARITIXBehaviour {
+public class WindowChild : NMHBehaviour {
 
 	[Serializable]
 	public class Data {
@@ -33,7 +33,7 @@ public class WindowChild : BRARITIXBehaviour {
 	[Serializable]
 	public class Button {
 		public GameObject 本体;
-		public BRARITIXLabel テキスト;
+		public NMHLabel テキスト;
 		public UISprite アイコン;
 		public UISprite アニメーションスプライト;
 		public float アニメーションスケール = 1.5f;
@@ -47,10 +47,10 @@ public class WindowChild : BRARITIXBehaviour {
 		/// </summary>
 		[Serializable]
 		public class Handler {
-			protected Handle0 handler;
+			protected System.Action<object> handler;
 			protected object param;
 
-			public Handler(object param, Handle0 handler) {
+			public Handler(object param, System.Action<object> handler) {
 				this.param = param;
 				this.handler = handler;
 			}
@@ -193,15 +193,15 @@ public class WindowChild : BRARITIXBehaviour {
 			}
 		}
 
-		public void set(Handle0 _handler) {
+		public void set(System.Action<object> _handler) {
 			setHandler(null, _handler);
 		}
 
-		public void set(object _parameter, Handle0 _handler) {
+		public void set(object _parameter, System.Action<object> _handler) {
 			setHandler(_parameter, _handler);
 		}
 
-		public void set(string _text, object _parameter, Handle0 _handler) {
+		public void set(string _text, object _parameter, System.Action<object> _handler) {
 			setHandler(_parameter, _handler);
 			setText(_text);
 		}
@@ -226,7 +226,7 @@ public class WindowChild : BRARITIXBehaviour {
 		/// Replaces every handler with at most one. A null handler leaves the button active with no
 		/// callbacks.
 		/// </summary>
-		public void setHandler(object _parameter, Handle0 _handler) {
+		public void setHandler(object _parameter, System.Action<object> _handler) {
 			animating = false;
 			activate(true);
 			handlers.Clear();
@@ -235,7 +235,7 @@ public class WindowChild : BRARITIXBehaviour {
 			}
 		}
 
-		public void addHandler(Handle0 _handler) {
+		public void addHandler(System.Action<object> _handler) {
 			if (_handler != null) {
 				addHandler(null, _handler);
 			}
@@ -245,7 +245,7 @@ public class WindowChild : BRARITIXBehaviour {
 		/// Does nothing when there is no GameObject. Otherwise it activates the button and appends
 		/// to the existing handlers.
 		/// </summary>
-		public void addHandler(object _parameter, Handle0 _handler) {
+		public void addHandler(object _parameter, System.Action<object> _handler) {
 			if (obj == null) return;
 			activate(true);
 			if (_handler != null) {
@@ -293,8 +293,15 @@ public class WindowChild : BRARITIXBehaviour {
 				本体 = value;
 			}
 		}
+
+		// The button's body, as a component's gameObject.
+		public GameObject gameObject {
+			get {
+				return 本体;
+			}
+		}
 	
-		public BRARITIXLabel text {
+		public NMHLabel text {
 			get {
 				return テキスト;
 			}
@@ -373,7 +380,7 @@ public class WindowChild : BRARITIXBehaviour {
 	[Serializable]
 	public class OtherIcon {
 		public UISprite アイコン;
-		public BRARITIXLabel テキスト;
+		public NMHLabel テキスト;
 
 		public UISprite sprite {
 			get {
@@ -381,7 +388,7 @@ public class WindowChild : BRARITIXBehaviour {
 			}
 		}
 
-		public BRARITIXLabel text {
+		public NMHLabel text {
 			get {
 				return テキスト;
 			}
@@ -413,12 +420,12 @@ public class WindowChild : BRARITIXBehaviour {
 	#region ボタン
 	public Button[] ボタン = new Button[0];
 	public Button     本体ボタン = new Button();
-	public BRARITIXLabel   タイトル ;
-	public BRARITIXLabel   サブタイトル ;
-	public BRARITIXLabel[] 本体テキスト = new BRARITIXLabel[0];
+	public NMHLabel   タイトル ;
+	public NMHLabel   サブタイトル ;
+	public NMHLabel[] 本体テキスト = new NMHLabel[0];
 
 	public UISlider パーセンテージスライダー ;
-	public BRARITIXLabel パーセンテージテキスト ;
+	public NMHLabel パーセンテージテキスト ;
 	public UILabel パーセンテージテキスト2 ;
 	public GameObject コンプリート表示 ;
 	public GameObject NEW表示 ;
@@ -618,13 +625,13 @@ public class WindowChild : BRARITIXBehaviour {
 	public void setButton(int buttonId, string text) {
 		setButton(buttonId, text, null, null);
 	}
-	public void setButton(int buttonId, string text, Handle0 h) {
+	public void setButton(int buttonId, string text, System.Action<object> h) {
 		setButton(buttonId, text, null, h);
 	}
-	public void setButton(int buttonId, object param, Handle0 h) {
+	public void setButton(int buttonId, object param, System.Action<object> h) {
 		setButton(buttonId, null, param, h);
 	}
-	public void setButton(int buttonId, Handle0 h) {
+	public void setButton(int buttonId, System.Action<object> h) {
 		setButton(buttonId, null, null, h);
 	}
 	public void setButtonText(int buttonId, string text) {
@@ -634,7 +641,7 @@ public class WindowChild : BRARITIXBehaviour {
 	/// Indices out of range are ignored silently. A null text keeps the label's current text, while
 	/// the handler is always replaced.
 	/// </summary>
-	public void setButton(int buttonId, string text, object param, Handle0 h) {
+	public void setButton(int buttonId, string text, object param, System.Action<object> h) {
 		if (0 > buttonId || buttonId >= buttons.Length) return;
 		var button = buttons[buttonId];
 		if (button != null) {
@@ -648,7 +655,7 @@ public class WindowChild : BRARITIXBehaviour {
 	/// Sets the label first; the submit handler is attached only when the button has an input
 	/// component.
 	/// </summary>
-	public void setButtonInputHandler(int buttonId, string text, object param, HandleInput h) {
+	public void setButtonInputHandler(int buttonId, string text, object param, System.Action<string, object> h) {
 		setButton(buttonId, text);
 		if (h == null) return;
 		if (0 > buttonId || buttonId >= buttons.Length) return;
@@ -692,19 +699,19 @@ public class WindowChild : BRARITIXBehaviour {
 		button.setNoAction();
 	}
 
-	public void setBodyButton(Handle0 h) {
+	public void setBodyButton(System.Action<object> h) {
 		if (bodyButton == null) return;
 		bodyButton.activate(true);
 		bodyButton.setHandler(null, h);
 	}
 
-	public void setBodyButton(object param, Handle0 h) {
+	public void setBodyButton(object param, System.Action<object> h) {
 		if (bodyButton == null) return;
 		bodyButton.activate(true);
 		bodyButton.setHandler(param, h);
 	}
 
-	public void setIconButton(object param, Handle0 h) {
+	public void setIconButton(object param, System.Action<object> h) {
 		iconButton.activate(true);
 		iconButton.setHandler(param, h);
 	}
@@ -712,7 +719,7 @@ public class WindowChild : BRARITIXBehaviour {
 	/// <summary>
 	/// Unlike the other setters, this relies on setHandler alone to activate the button.
 	/// </summary>
-	public void setUserIconButton(object param, Handle0 h) {
+	public void setUserIconButton(object param, System.Action<object> h) {
 		userIconButton.setHandler(param, h);
 	}
 
@@ -974,7 +981,7 @@ public class WindowChild : BRARITIXBehaviour {
 		}
 	}
 	
-	public BRARITIXLabel title
+	public NMHLabel title
 	{
 		get {
 			return タイトル;
@@ -984,7 +991,7 @@ public class WindowChild : BRARITIXBehaviour {
 		}
 	}
 	
-	public BRARITIXLabel subTitle
+	public NMHLabel subTitle
 	{
 		get {
 			return サブタイトル;
@@ -994,7 +1001,7 @@ public class WindowChild : BRARITIXBehaviour {
 		}
 	}
 	
-	public BRARITIXLabel[] bodyText
+	public NMHLabel[] bodyText
 	{
 		get {
 			return 本体テキスト;
@@ -1014,7 +1021,7 @@ public class WindowChild : BRARITIXBehaviour {
 		}
 	}
 	
-	public BRARITIXLabel percentageText
+	public NMHLabel percentageText
 	{
 		get {
 			return パーセンテージテキスト;

@@ -342,7 +342,7 @@ public class WindowRoot : NMHBehaviour
 	public void addTextButton( string text,System.Action handler )
 	{
 		WindowChild c = newChild(WindowChild.CType.TEXT);
-		c.setButton( 0/*ボタン番号*/,text,null,handler);
+		c.setButton( 0/*ボタン番号*/,text,null,CompilerGenerated.bzu.Adapt(handler));
 	}
 	
 	
@@ -429,35 +429,35 @@ public class WindowRoot : NMHBehaviour
 			WindowChild c = this.newChild(WindowChild.CType.ITEM);
 			c.Title	= "item" + i;
 			c.Label	= "item" + i + " label";
-			c.setButton( 0,"ボタン",()=>{});
+			c.setButton( 0,"ボタン",_=>{});
 		}
 		for( int i = 0;i < 2;++i )
 		{
 			WindowChild c = this.newChild(WindowChild.CType.FRIEND);
 			c.Title	= "item" + i;
 			c.Label	= "item" + i + " label";
-			c.setButton( 0,"ボタン",()=>{});
+			c.setButton( 0,"ボタン",_=>{});
 		}
 		for( int i = 0;i < 2;++i )
 		{
 			WindowChild c = this.newChild(WindowChild.CType.TEXT);
 			c.Title	= "item" + i;
 			c.Label	= "item" + i + " label";
-			c.setButton( 0,"ボタン",()=>{});
+			c.setButton( 0,"ボタン",_=>{});
 		}
 		for( int i = 0;i < 2;++i )
 		{
 			WindowChild c = this.newChild(WindowChild.CType.GIFT);
 			c.Title	= "item" + i;
 			c.Label	= "item" + i + " label";
-			c.setButton( 0,"ボタン",()=>{});
+			c.setButton( 0,"ボタン",_=>{});
 		}
 		for( int i = 0;i < 2;++i )
 		{
 			WindowChild c = this.newChild(WindowChild.CType.TRADE);
 			c.Title	= "item" + i;
 			c.Label	= "item" + i + " label";
-			c.setButton( 0,"ボタン",()=>{});
+			c.setButton( 0,"ボタン",_=>{});
 		}
 		for( int i = 0;i < 2;++i )
 		{
@@ -465,7 +465,7 @@ public class WindowRoot : NMHBehaviour
 			c.Title	= "item" + i;
 			c.Label	= "item" + i + " label";
 			for( int j = 0;j < 5;++j )
-				c.setButton( j,"ぐは",()=>{});
+				c.setButton( j,"ぐは",_=>{});
 		}
 	}
 }

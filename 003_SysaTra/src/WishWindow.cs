@@ -45,7 +45,7 @@ public partial class WishWindow : NMHBehaviour
 			}
 		}
 
-		public void activate(object param, byy handler)
+		public void activate(object param, System.Action<object> handler)
 		{
 			if (root != null)
 			{
@@ -110,6 +110,32 @@ public partial class WishWindow : NMHBehaviour
 		public override IEnumerator<SyretixWantsSetApiArgs.WantItem> GetEnumerator()
 		{
 			return new Enumerator(state);
+		}
+
+		/// <summary>
+		/// One WantItem a step for each of state.wishes, in order.
+		/// </summary>
+		[Serializable]
+		internal sealed class Enumerator : GenericGeneratorEnumerator<SyretixWantsSetApiArgs.WantItem>, IEnumerator
+		{
+			internal RemoveWishState state;
+
+			internal int index;
+
+			public Enumerator(RemoveWishState state)
+			{
+				this.state = state;
+			}
+
+			public override bool MoveNext()
+			{
+				if (index < state.wishes.Length)
+				{
+					return Yield(2, state.wishes[index++].toApiArg);
+				}
+				YieldDefault(1);
+				return false;
+			}
 		}
 	}
 
@@ -242,7 +268,7 @@ public partial class WishWindow : NMHBehaviour
 		}
 	}
 
-	public UISprite setButton(int idx, string text, object param, byy handler)
+	public UISprite setButton(int idx, string text, object param, System.Action<object> handler)
 	{
 		if (idx < 0 || idx >= _slots.Length)
 		{
@@ -281,7 +307,7 @@ public partial class WishWindow : NMHBehaviour
 		return (iconAndButton == null) ? null : iconAndButton.icon;
 	}
 
-	public void setCloseButton(object param, byy handler)
+	public void setCloseButton(object param, System.Action<object> handler)
 	{
 		if (!(_closeButton == null))
 		{
@@ -289,12 +315,12 @@ public partial class WishWindow : NMHBehaviour
 		}
 	}
 
-	public void setCloseButton(byy handler)
+	public void setCloseButton(System.Action<object> handler)
 	{
 		setCloseButton(null, handler);
 	}
 
-	public static IEnumerator removeWish(SysaTra.APIRespWantItem[] wishes, int index, bze succHandler)
+	public static IEnumerator removeWish(SysaTra.APIRespWantItem[] wishes, int index, System.Action<SysaTra.APIRespWantItem[], int> succHandler)
 	{
 		RemoveWishState state = new RemoveWishState();
 		state.wishes = wishes;
@@ -318,7 +344,7 @@ public partial class WishWindow : NMHBehaviour
 		SyretixWantsSetApiArgs api = new SyretixWantsSetApiArgs();
 		api.wants = wants;
 		state.api = api;
-		bzf handler = delegate(SyretixApiResponse respbody)
+		System.Action<SyretixApiResponse> handler = delegate(SyretixApiResponse respbody)
 		{
 			SysaTra.APIRespWantsSet wantsSetResponse = new SysaTra.APIRespWantsSet(respbody.result);
 			int status = respbody.status;
@@ -389,7 +415,7 @@ public partial class WishWindow : NMHBehaviour
 			state.done = true;
 		};
 		// A transport error sets failed but not ok, which skips the local clear below.
-		byv errhandler = delegate(OsaError errcode)
+		System.Action<OsaError> errhandler = delegate(OsaError errcode)
 		{
 			PopupBoard.CommunicationError(errcode, "my_room");
 			state.done = true;
@@ -414,10 +440,10 @@ public partial class WishWindow : NMHBehaviour
 		}
 	}
 
-	public void setupWishWindow(SysaTra.APIRespWantItem[] wants, bze add, bze delete, byl dismiss)
+	public void setupWishWindow(SysaTra.APIRespWantItem[] wants, System.Action<SysaTra.APIRespWantItem[], int> add, System.Action<SysaTra.APIRespWantItem[], int> delete, System.Action dismiss)
 	{
 		Title = "ウィッシュリスト";
-		setCloseButton(bzu.Adapt(new byl(delegate
+		setCloseButton(bzu.Adapt(new System.Action(delegate
 		{
 			if (dismiss != null)
 			{

@@ -513,6 +513,28 @@ using System.Collections.Generic;
 		get { return (string)__getattr("popup", string.Empty); }
 		set { __setattr("popup", value); }
 	}
+	// Set from the shop's reply (APIRespShopEnter.gatyas), not from the master data: the sale
+	// period as text, the server's time as text in the same form, and the order in the shop.
+	public string start_at
+	{
+		get { return (string)__getattr("start_at", string.Empty); }
+		set { __setattr("start_at", value); }
+	}
+	public string close_at
+	{
+		get { return (string)__getattr("close_at", string.Empty); }
+		set { __setattr("close_at", value); }
+	}
+	public string server_time
+	{
+		get { return (string)__getattr("server_time", string.Empty); }
+		set { __setattr("server_time", value); }
+	}
+	public int position
+	{
+		get { return Convert.ToInt32(__getattr("position", 0)); }
+		set { __setattr("position", value); }
+	}
 	
 	public override void load(JsonValueGetter jData)
 	{

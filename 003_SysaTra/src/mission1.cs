@@ -10,7 +10,7 @@ using ScenePlayer;
 /// changes state, so the next state can load into that slot again.
 /// </summary>
 [System.Serializable]
-public class mission1 : Player
+public class mission1 : ScenePlayer.Player
 {
 	/// <summary>
 	/// One spot is shared by every character spawned in this scene. Each one is placed here with a
@@ -85,21 +85,21 @@ public class mission1 : Player
 
 		GetStageControl().speed = 0;
 
-		Player.Style st;
+		Style st;
 
 		st = currentPlayerStyle();
 
-		if(st == Player.Style.ASSASSIN){
+		if(st == Style.ASSASSIN){
 
 			LoadAndEquipAsPlayer(0, EquipmentType.WEAPON_ASSASSIN);
 			PlayMotion(0, "ken_intro", loop_:true);
 
-		}else if(st == Player.Style.HITMAN){
+		}else if(st == Style.HITMAN){
 
 			LoadAndEquipAsPlayer(0, EquipmentType.WEAPON_HITMAN);
 			PlayMotion(0, "gun_intro", loop_:true);
 
-		}else if(st == Player.Style.GRAPPLER){
+		}else if(st == Style.GRAPPLER){
 
 			LoadAndEquipAsPlayer(0, EquipmentType.WEAPON_GRAPPLER);
 			PlayMotion(0, "nage_intro", loop_:true);
@@ -249,17 +249,17 @@ public class mission1 : Player
 		int list_num = UnityEngine.Random.Range(0, 3) +1;
 
 
-		Player.Style st;
+		Style st;
 		st = currentPlayerStyle();
 
-		if(st == Player.Style.ASSASSIN){
+		if(st == Style.ASSASSIN){
 
 			// 格闘スタイル
 			PlayMotion(0, "mot_mission_attack_" + list_num + "_N", loop_:false);
 			PlayMotion(1, "mot_mission_attack_" + list_num + "_Y", loop_:false);
 			missionEFFSE("mot_mission_attack_" + list_num + "_N");
 
-		}else if(st == Player.Style.HITMAN){
+		}else if(st == Style.HITMAN){
 
 			// 銃器スタイル
 			PlayMotion(0, "mot_mission_gun_" + list_num + "_N", loop_:false);
@@ -271,7 +271,7 @@ public class mission1 : Player
 				PlayCamera("cam_mission_neko");
 			}
 			
-		}else if(st == Player.Style.GRAPPLER){
+		}else if(st == Style.GRAPPLER){
 
 			// 打撃スタイル
 			PlayMotion(0, "mot_mission_nage_" + list_num + "_N", loop_:false);
@@ -446,17 +446,17 @@ public class mission1 : Player
 		
 		int list_num = UnityEngine.Random.Range(0, 3) +1;
 	
-		Player.Style st;
+		Style st;
 		st = currentPlayerStyle();
 		
-		if(st == Player.Style.ASSASSIN){
+		if(st == Style.ASSASSIN){
 			
 			// 格闘スタイル
 			PlayMotion(0, "mot_mission_attack_" + list_num + "_N", loop_:false);
 			PlayMotion(1, "mot_mission_attack_" + list_num + "_Y", loop_:false);
 			missionEFFSE("mot_mission_attack_" + list_num + "_N");
 			
-		}else if(st == Player.Style.HITMAN){
+		}else if(st == Style.HITMAN){
 			
 			// 銃器スタイル
 			PlayMotion(0, "mot_mission_gun_" + list_num + "_N", loop_:false);
@@ -467,7 +467,7 @@ public class mission1 : Player
 				PlayCamera("cam_mission_neko");
 			}
 			
-		}else if(st == Player.Style.GRAPPLER){
+		}else if(st == Style.GRAPPLER){
 			
 			// 打撃スタイル
 			PlayMotion(0, "mot_mission_nage_" + list_num + "_N", loop_:false);
@@ -505,15 +505,15 @@ public class mission1 : Player
 		
 		st = currentPlayerStyle();
 		
-		if(st == Player.Style.ASSASSIN){
+		if(st == Style.ASSASSIN){
 			
 			PlayMotion(0, "mot_win", loop_:false);
 			
-		}else if(st == Player.Style.HITMAN){
+		}else if(st == Style.HITMAN){
 			
 			PlayMotion(0, "mot_win_gun", loop_:false);
 			
-		}else if(st == Player.Style.GRAPPLER){
+		}else if(st == Style.GRAPPLER){
 			
 			PlayMotion(0, "mot_win_nage", loop_:false);
 			
@@ -660,17 +660,17 @@ public class mission1 : Player
 		
 		int list_num = UnityEngine.Random.Range(0, 3) +1;
 
-		Player.Style st;
+		Style st;
 		st = currentPlayerStyle();
 		
-		if(st == Player.Style.ASSASSIN){
+		if(st == Style.ASSASSIN){
 			
 			// 格闘スタイル
 			PlayMotion(0, "mot_mission_attack_" + list_num + "_N", loop_:false);
 			PlayMotion(1, "mot_mission_attack_" + list_num + "_Y", loop_:false);
 			missionEFFSE("mot_mission_attack_" + list_num + "_N");
 			
-		}else if(st == Player.Style.HITMAN){
+		}else if(st == Style.HITMAN){
 			
 			// 銃器スタイル
 			PlayMotion(0, "mot_mission_gun_" + list_num + "_N", loop_:false);
@@ -681,7 +681,7 @@ public class mission1 : Player
 				PlayCamera("cam_mission_neko");
 			}
 			
-		}else if(st == Player.Style.GRAPPLER){
+		}else if(st == Style.GRAPPLER){
 			
 			// 打撃スタイル
 			PlayMotion(0, "mot_mission_nage_" + list_num + "_N", loop_:false);

@@ -16,6 +16,8 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public bool active { get { return go.active; } set { go.active = value; } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+		public Camera camera { get { return GetComponent<Camera>(); } }
 
 		public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : class { return go.GetComponentsInChildren<T>().FirstOrDefault(); }

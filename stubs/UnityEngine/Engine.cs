@@ -16,12 +16,20 @@ namespace UnityEngine
 	{
 		internal static readonly List<GameObject> sceneObjects = new List<GameObject>();
 		internal static readonly List<KeyValuePair<float, Object>> pendingDestroys = new List<KeyValuePair<float, Object>>();
-		internal static readonly List<KeyValuePair<string, bool>> pendingLevels = new List<KeyValuePair<string, bool>>();
+		internal static readonly List<LevelLoad> pendingLevels = new List<LevelLoad>();
 		internal static readonly List<string> gui = new List<string>(), errors = new List<string>();
 		internal static bool quit;
+		internal static float levelLoadTime;
 		internal static Action<string> sceneHook;
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static string resourcesFolder;
+
+		internal class LevelLoad
+		{
+			internal string name;
+			internal bool additive;
+			internal AsyncOperation operation = new AsyncOperation();
+		}
 
 		internal class Invocation
 		{
@@ -148,6 +156,7 @@ namespace UnityEngine
 		{
 			if (co.waitingFor is WaitForSeconds) return Time.time >= co.resumeAt - 1e-4f;
 			if (co.waitingFor is Coroutine other) return other.done;
+			if (co.waitingFor is AsyncOperation operation) return operation.isDone;
 			return true;
 		}
 
@@ -157,6 +166,7 @@ namespace UnityEngine
 			Time.deltaTime = Time.step * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += Time.step;
+			Time.smoothDeltaTime = Time.deltaTime;
 			Component[] all = sceneObjects.ToArray().SelectMany(g => g.components.ToArray()).ToArray();
 			MonoBehaviour[] behaviours = all.OfType<MonoBehaviour>().ToArray();
 			foreach (MonoBehaviour mb in behaviours)
@@ -185,6 +195,11 @@ namespace UnityEngine
 			foreach (MonoBehaviour mb in behaviours) if (Updated(mb) && mb.started) Call(mb, "LateUpdate");
 			foreach (Component c in all) if (Updated(c)) c.Tick(Time.deltaTime);
 			gui.Clear();
+			Event.current = new Event
+			{
+				type = Input.mouseDown ? EventType.MouseDown : Input.mouseUp ? EventType.MouseUp : EventType.Repaint,
+				mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)
+			};
 			foreach (MonoBehaviour mb in behaviours) if (Updated(mb) && mb.started) Call(mb, "OnGUI");
 			EndOfFrame();
 			Input.down.Clear();
@@ -203,14 +218,16 @@ namespace UnityEngine
 			}
 			while (pendingLevels.Count > 0)
 			{
-				var level = pendingLevels[0];
+				LevelLoad level = pendingLevels[0];
 				pendingLevels.RemoveAt(0);
-				if (!level.Value)
+				if (!level.additive)
 				{
 					foreach (GameObject g in Roots()) if (!g.keepOnLoad) DestroyNow(g);
-					Application.loadedLevelName = level.Key;
+					Application.loadedLevelName = level.name;
+					levelLoadTime = Time.time;
 				}
-				sceneHook?.Invoke(level.Key);
+				sceneHook?.Invoke(level.name);
+				level.operation.isDone = true;
 			}
 		}
 
@@ -308,7 +325,7 @@ namespace UnityEngine
 				if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(c) is null)
 					f.SetValue(c, Placeholder(f.FieldType, f.Name));
 		}
-		static Object Placeholder(Type type, string name)
+		internal static Object Placeholder(Type type, string name)
 		{
 			if (type == typeof(GameObject) || type == typeof(Object)) return GameObject.Placeholder(name);
 			if (typeof(Component).IsAssignableFrom(type)) return type.IsAbstract ? null : GameObject.Placeholder(name).GetComponent(type);

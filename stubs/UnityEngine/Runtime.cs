@@ -15,6 +15,14 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }
+		public static float smoothDeltaTime { get; internal set; }
+		public static float timeSinceLevelLoad { get { return time - Engine.levelLoadTime; } }
+	}
+
+	public static class Random
+	{
+		static readonly System.Random random = new System.Random();
+		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 	}
 
 	public static class Input
@@ -23,10 +31,13 @@ namespace UnityEngine
 		internal static bool mouseDown, mouseHeld, mouseUp;
 		internal static Vector2 mouseDelta;
 		internal static GameObject tapped;   // the object under a host's tap, for the UI's camera
+		internal static Vector3 mousePosition;
 
 		public static bool GetButtonDown(string buttonName) { return down.Contains(buttonName); }
 		public static bool GetButton(string buttonName) { return held.Contains(buttonName); }
 		public static bool GetKey(string name) { return held.Contains(name); }
+		public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()); }
+		public static bool GetKeyDown(string name) { return down.Contains(name); }
 		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
@@ -34,6 +45,37 @@ namespace UnityEngine
 		public static float GetAxis(string axisName)
 		{
 			return axisName == "Mouse X" ? mouseDelta.x * 0.1f : axisName == "Mouse Y" ? mouseDelta.y * 0.1f : 0f;
+		}
+	}
+
+	public enum KeyCode { Escape = 27 }
+
+	public enum EventType { MouseDown = 0, MouseUp = 1, Repaint = 7 }
+
+	// The GUI event of this frame's OnGUI calls: the mouse pressed or released, at its position.
+	public class Event
+	{
+		public static Event current { get; internal set; }
+		public EventType type { get; internal set; }
+		public Vector2 mousePosition { get; internal set; }
+	}
+
+	// The on-screen keyboard of the device; `type` on the host gives its text.
+	public static class TouchScreenKeyboard
+	{
+		public static bool hideInput, autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
+	}
+
+	public enum iPhoneKeyboardType { Default }
+
+	public class iPhoneKeyboard
+	{
+		internal static iPhoneKeyboard open;
+		public string text { get; internal set; }
+		public bool done { get; internal set; }
+		public static iPhoneKeyboard Open(string text, iPhoneKeyboardType keyboardType, bool autocorrection, bool multiline, bool secure, bool alert, string textPlaceholder)
+		{
+			return open = new iPhoneKeyboard { text = text };
 		}
 	}
 
@@ -50,6 +92,8 @@ namespace UnityEngine
 
 	public static class GUI
 	{
+		public static GUISkin skin { get; set; }
+		public static string TextArea(Rect position, string text) { Engine.gui.Add("TextArea \"" + text + "\""); return text; }
 		public static void Label(Rect position, string text) { Engine.gui.Add("Label \"" + text + "\""); }
 		public static bool Button(Rect position, string text) { Engine.gui.Add("Button \"" + text + "\""); return false; }
 		// The slider is not dragged here: it gives back its value, kept inside its range.
@@ -73,6 +117,13 @@ namespace UnityEngine
 					return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(Path.Combine(dir, path + ext)) };
 			return GameObject.Placeholder(Path.GetFileName(path));
 		}
+		public static Object Load(string path, Type type)
+		{
+			Object found = Load(path);
+			return type.IsInstanceOfType(found) ? found : Engine.Placeholder(type, Path.GetFileName(path));
+		}
+		public static Object LoadAssetAtPath(string assetPath, Type type) { return Load(Path.ChangeExtension(assetPath, null), type); }
+		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
 	public class TextAsset : Object
@@ -85,8 +136,23 @@ namespace UnityEngine
 		public static bool isEditor { get { return false; } }
 		public static string loadedLevelName { get; internal set; } = "";
 
-		public static void LoadLevel(string name) { Engine.pendingLevels.Add(new KeyValuePair<string, bool>(name, false)); }
-		public static void LoadLevelAdditive(string name) { Engine.pendingLevels.Add(new KeyValuePair<string, bool>(name, true)); }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static int targetFrameRate { get; set; }
+		public static string persistentDataPath { get { return Path.Combine(Directory.GetCurrentDirectory(), "Library", "persistent"); } }
+		public static string temporaryCachePath { get { return Path.Combine(Directory.GetCurrentDirectory(), "Library", "cache"); } }
+
+		public static void LoadLevel(string name) { LoadLevelAsync(name); }
+		public static void LoadLevelAdditive(string name) { LoadLevelAdditiveAsync(name); }
+		public static AsyncOperation LoadLevelAsync(string name) { return Load(name, false); }
+		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return Load(name, true); }
+		static AsyncOperation Load(string name, bool additive)
+		{
+			var level = new Engine.LevelLoad { name = name, additive = additive };
+			Engine.pendingLevels.Add(level);
+			return level.operation;
+		}
+		// No browser here: the address is logged.
+		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static void Quit() { Engine.quit = true; }
 	}
 

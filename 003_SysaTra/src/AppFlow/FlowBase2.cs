@@ -3,7 +3,7 @@ namespace AppFlow
 
 
 [System.Serializable]
-public class FlowBase2 : BRARITIXBehaviour
+public class FlowBase2 : NMHBehaviour
 {
 	[System.Serializable]
 	public class Screen
@@ -282,7 +282,7 @@ public class FlowBase2 : BRARITIXBehaviour
 			for (int i = 0; i < objects3d.Length; i++) {
 				UnityEngine.Object.Destroy(objects3d[i]);
 			}
-			UnityEngine.GameObject go_3d = BRARITIXBehaviour.instantiateResource(path);
+			UnityEngine.GameObject go_3d = NMHBehaviour.instantiateResource(path);
 			if (go_3d != null) {
 				// Clearing the UI camera to depth only lets the 3D backdrop show through behind
 				// the UI.
@@ -344,7 +344,7 @@ public class FlowBase2 : BRARITIXBehaviour
 		
 		public UnityEngine.GameObject loadPrefab(string path, string param)
 		{
-			UnityEngine.GameObject go = BRARITIXBehaviour.instantiateResource(path);
+			UnityEngine.GameObject go = NMHBehaviour.instantiateResource(path);
 			_resources.Add(go);
 			return go;
 		}
@@ -639,7 +639,7 @@ public class FlowBase2 : BRARITIXBehaviour
 				}
 				try {
 					_currentObjects.load3DBack(my_room_scene_name);
-					BRARITIXBehaviour.instantiateResource("MyRoomBG");
+					NMHBehaviour.instantiateResource("MyRoomBG");
 				} catch (System.Exception ex) {
 				}
 				ResourceLoader.UnloadMyRoomMainBundles(); // アセットすでに読み込まれてるからUnloadしてもよし
@@ -1212,7 +1212,7 @@ public class FlowBase2 : BRARITIXBehaviour
 	public void createButton(float x, float y, string text, string prefab, System.Action handler)
 	{
 		UnityEngine.GameObject go = _currentObjects.loadPrefab(prefab);
-		BRARITIXLabel label = go.FindComponentInDescendants<BRARITIXLabel>("Label");
+		NMHLabel label = go.FindComponentInDescendants<NMHLabel>("Label");
 		if (label != null) {
 			label.text = text;
 		}

@@ -30,7 +30,7 @@ namespace ScenePlayer
         private bool _inp_swipe_down;
         private bool _inp_swipe_left;
         private bool _inp_swipe_right;
-        private enum swipe
+        protected enum swipe
         {
             no,
             up,
@@ -221,6 +221,16 @@ namespace ScenePlayer
             awakeSub();
             
             StartCoroutine(MainProg());
+        }
+
+        /// <summary>
+        /// The boss UI roots for BossUI.init, as pairs of (scene path, key prefix). The parts are
+        /// addressed as "/Target", "/Time/Progress Bar" and so on, so the prefix is empty. A scene
+        /// without the boss UI finds nothing and registers no parts.
+        /// </summary>
+        protected string[][] bossPartsPaths()
+        {
+            return new string[][] { new string[] { "UI/Boss", string.Empty } };
         }
         
         public void clearAllInputFlags()
@@ -695,10 +705,10 @@ namespace ScenePlayer
             c.detachAll();
         }
         
-        protected void PlayMotion(int index, string motion, bool loop)
+        protected void PlayMotion(int index, string motion, bool loop_)
         {
             ICharModel c = getChar(index);
-            c.PlayAnimation(motion, loop);
+            c.PlayAnimation(motion, loop_);
         }
         protected void PlayCamera(string motion)
         {
@@ -943,7 +953,7 @@ namespace ScenePlayer
         {
             get { return _inp_swipe_right; }
         }
-        private swipe inp_swipe
+        protected swipe inp_swipe
         {
             get { return _inp_swipe; }
         }

@@ -234,21 +234,21 @@ namespace SysaTra
 				// With no thumb in the master, a stock atlas icon is picked by slot; an unknown
 				// slot falls back to "icon_atk".
 				return string.IsNullOrEmpty(thumb)
-					? this.position == (int)EquipmentType.HEAD
+					? this.position == (int)EquipmentType.WEAPON_ASSASSIN
 					  ? "Atlases/Icon/ItemIcon1_Atlas:katana_n"
-					  : this.position == (int)EquipmentType.LEFT_HAND
+					  : this.position == (int)EquipmentType.WEAPON_HITMAN
 					    ? "Atlases/Icon/ItemIcon1_Atlas:gun_n"
-					    : this.position == (int)EquipmentType.RIGHT_HAND
+					    : this.position == (int)EquipmentType.WEAPON_GRAPPLER
 					      ? "Atlases/Icon/ItemIcon1_Atlas:grab_n"
-					      : this.position == (int)EquipmentType.ARMS
+					      : this.position == (int)EquipmentType.ARMOR_ACCESSORY
 					        ? "Atlases/Icon/ItemIcon1_Atlas:accessory_n"
-					        : this.position == (int)EquipmentType.BODY
+					        : this.position == (int)EquipmentType.ARMOR_OUTER
 					          ? "Atlases/Icon/ItemIcon1_Atlas:tops_n"
-					          : this.position == (int)EquipmentType.LEG
+					          : this.position == (int)EquipmentType.ARMOR_PANTS
 					            ? "Atlases/Icon/ItemIcon1_Atlas:bottoms_n"
-					            : this.position == (int)EquipmentType.FOOT
+					            : this.position == (int)EquipmentType.ARMOR_INNER
 					              ? "Atlases/Icon/ItemIcon1_Atlas:tshirt_n"
-					              : this.position == (int)EquipmentType.SKILL ? "Atlases/Icon/ItemIcon1_Atlas:SHAarts" : "icon_atk"
+					              : this.position == (int)EquipmentType.SUPER_ARTS ? "Atlases/Icon/ItemIcon1_Atlas:SHAarts" : "icon_atk"
 					    : thumb;
 			}
 		}
@@ -272,6 +272,24 @@ namespace SysaTra
 			get
 			{
 				return ((int)(this.master.position));
+			}
+		}
+
+		public int cost
+		{
+			get
+			{
+				return ((int)(this.master.cost));
+			}
+		}
+
+		// The equipment type (slot) as decimal text, as ScreenEquipDetail compares it with
+		// ((int)EquipmentType).ToString().
+		public string item_type
+		{
+			get
+			{
+				return this.position.ToString();
 			}
 		}
 
@@ -354,14 +372,14 @@ namespace SysaTra
 		public Style toStyle()
 		{
 			int p = this.position;
-			// Only the HEAD, LEFT_HAND and RIGHT_HAND slots map to a style; every other slot gives
+			// Only the three weapon slots map to a style; every other slot gives
 			// the out-of-range value -1.
-			return p == (int)EquipmentType.HEAD
-				? Style.KENSHI
-				: p == (int)EquipmentType.LEFT_HAND
-				  ? Style.GUNNER
-				  : p == (int)EquipmentType.RIGHT_HAND
-				    ? Style.RIKISHI
+			return p == (int)EquipmentType.WEAPON_ASSASSIN
+				? Style.ASSASSIN
+				: p == (int)EquipmentType.WEAPON_HITMAN
+				  ? Style.HITMAN
+				  : p == (int)EquipmentType.WEAPON_GRAPPLER
+				    ? Style.GRAPPLER
 				    : ((Style)(-1));
 		}
 		/// <summary>

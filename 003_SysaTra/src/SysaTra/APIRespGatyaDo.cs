@@ -102,6 +102,29 @@ public PrizesGenerator(PrizesClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespPrizeItem> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespPrizeItem>, System.Collections.IEnumerator
+{
+	internal PrizesClosure closure;
+	internal int index;
+
+	public Enumerator(PrizesClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	// One item a step for each element of the JSON array, in order.
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespPrizeItem(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }
@@ -163,6 +186,55 @@ public APIRespShopItemInfo[] shopGatyaInfos {
 			 }
 			 }
 		 }
+		// The shop's banner image name; empty when missing.
+		public string logo {
+			get {
+				JsonData d = getJsonField(_resp, "logo");
+				return d == null ? string.Empty : (string)d;
+			}
+		}
+		// Added to every price shown; 0 when missing.
+		public int price_offset {
+			get {
+				JsonData d = getJsonField(_resp, "price_offset");
+				return d == null ? 0 : (int)d;
+			}
+		}
+		// The gachas on sale: "gatyas" [{master_id, start_at, close_at}], each gacha's master with
+		// its sale period and the reply's "server_time" set on it.
+		public GatyaMaster[] gatyas {
+			get {
+				JsonData list = getJsonField(_resp, "gatyas");
+				if (list == null) return new GatyaMaster[0];
+				string now = optionalText(_resp, "server_time");
+				GatyaMaster[] ret = new GatyaMaster[list.Count];
+				for (int i = 0; i < list.Count; i++) {
+					GatyaMaster g = MasterDB.getGatyaMaster(checked((uint)(int)list[i]["master_id"]));
+					g.start_at = optionalText(list[i], "start_at");
+					g.close_at = optionalText(list[i], "close_at");
+					g.server_time = now;
+					ret[i] = g;
+				}
+				return ret;
+			}
+		}
+		// The items on sale: "items" [{master_id}], as item masters.
+		public ItemMaster[] items {
+			get {
+				JsonData list = getJsonField(_resp, "items");
+				if (list == null) return new ItemMaster[0];
+				ItemMaster[] ret = new ItemMaster[list.Count];
+				for (int i = 0; i < list.Count; i++) {
+					ret[i] = MasterDB.getItemMaster(checked((uint)(int)list[i]["master_id"]));
+				}
+				return ret;
+			}
+		}
+		// A text that may be missing or null: empty then.
+		static string optionalText(JsonData d, string n) {
+			if (!((System.Collections.IDictionary)d).Contains(n) || d[n] == null) return string.Empty;
+			return (string)d[n];
+		}
 public JsonData Json {
 			get { {
 				 return _resp; 
@@ -204,6 +276,28 @@ public ShopItemInfosGenerator(ShopItemInfosClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespShopItemInfo> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespShopItemInfo>, System.Collections.IEnumerator
+{
+	internal ShopItemInfosClosure closure;
+	internal int index;
+
+	public Enumerator(ShopItemInfosClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespShopItemInfo(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 [System.Serializable]
 internal sealed partial class ShopGatyaInfosGenerator : Boo.Lang.GenericGenerator<APIRespShopItemInfo> {
@@ -215,6 +309,28 @@ public ShopGatyaInfosGenerator(ShopGatyaInfosClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespShopItemInfo> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespShopItemInfo>, System.Collections.IEnumerator
+{
+	internal ShopGatyaInfosClosure closure;
+	internal int index;
+
+	public Enumerator(ShopGatyaInfosClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespShopItemInfo(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }
@@ -284,6 +400,28 @@ public ItemsGenerator(ItemsClosure closure) { {
 public override System.Collections.Generic.IEnumerator<int> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<int>, System.Collections.IEnumerator
+{
+	internal ItemsClosure closure;
+	internal int index;
+
+	public Enumerator(ItemsClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, (int)closure.source[index++]);
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }
@@ -427,6 +565,28 @@ public EquipListGenerator(EquipListClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+{
+	internal EquipListClosure closure;
+	internal int index;
+
+	public Enumerator(EquipListClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespEquipment(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 [System.Serializable]
 internal sealed partial class EquipOthersGenerator : Boo.Lang.GenericGenerator<APIRespEquipment> {
@@ -438,6 +598,28 @@ public EquipOthersGenerator(EquipOthersClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+{
+	internal EquipOthersClosure closure;
+	internal int index;
+
+	public Enumerator(EquipOthersClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespEquipment(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }
@@ -505,6 +687,28 @@ public EquipListGenerator(EquipListClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+{
+	internal EquipListClosure closure;
+	internal int index;
+
+	public Enumerator(EquipListClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespEquipment(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }
@@ -572,6 +776,28 @@ public EquipSetListGenerator(EquipSetListClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+{
+	internal EquipSetListClosure closure;
+	internal int index;
+
+	public Enumerator(EquipSetListClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespEquipment(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }
@@ -857,6 +1083,28 @@ public PlayerListGenerator(PlayerListClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespPlayerObject> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespPlayerObject>, System.Collections.IEnumerator
+{
+	internal PlayerListClosure closure;
+	internal int index;
+
+	public Enumerator(PlayerListClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespPlayerObject(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }
@@ -955,6 +1203,28 @@ public EquipListGenerator(EquipListClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+{
+	internal EquipListClosure closure;
+	internal int index;
+
+	public Enumerator(EquipListClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespEquipment(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }
@@ -1077,6 +1347,28 @@ public EquipListGenerator(EquipListClosure closure) { {
 public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
+
+[System.Serializable]
+internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+{
+	internal EquipListClosure closure;
+	internal int index;
+
+	public Enumerator(EquipListClosure closure)
+	{
+		this.closure = closure;
+	}
+
+	public override bool MoveNext()
+	{
+		if (index < closure.source.Count)
+		{
+			return Yield(2, new APIRespEquipment(closure.source[index++]));
+		}
+		YieldDefault(1);
+		return false;
+	}
+}
 }
 }
 }

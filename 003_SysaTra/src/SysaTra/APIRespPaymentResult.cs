@@ -102,6 +102,29 @@ namespace SysaTra
             {
                 return new Enumerator(this.closure);
             }
+
+            [System.Serializable]
+            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<int>, System.Collections.IEnumerator
+            {
+                internal APIRespPaymentResult.ItemsClosure closure;
+                internal int index;
+            
+                public Enumerator(APIRespPaymentResult.ItemsClosure closure)
+                {
+                    this.closure = closure;
+                }
+            
+                // One item a step for each element of the JSON array, in order.
+                public override bool MoveNext()
+                {
+                    if (index < closure.listObj.Count)
+                    {
+                        return Yield(2, (int)closure.listObj[index++]);
+                    }
+                    YieldDefault(1);
+                    return false;
+                }
+            }
         }
     }
 }

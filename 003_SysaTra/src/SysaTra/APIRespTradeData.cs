@@ -258,6 +258,29 @@ namespace SysaTra
             {
                 return new Enumerator(this.closure);
             }
+
+            [System.Serializable]
+            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespTradeItem>, System.Collections.IEnumerator
+            {
+                internal APIRespTradeData.SendItemsClosure closure;
+                internal int index;
+            
+                public Enumerator(APIRespTradeData.SendItemsClosure closure)
+                {
+                    this.closure = closure;
+                }
+            
+                // One item a step for each element of the JSON array, in order.
+                public override bool MoveNext()
+                {
+                    if (index < closure.listObj.Count)
+                    {
+                        return Yield(2, new APIRespTradeItem(closure.listObj[index++]));
+                    }
+                    YieldDefault(1);
+                    return false;
+                }
+            }
         }
         
         [System.SerializableAttribute()]
@@ -274,6 +297,28 @@ namespace SysaTra
             public override System.Collections.Generic.IEnumerator<APIRespTradeItem> GetEnumerator()
             {
                 return new Enumerator(this.closure);
+            }
+
+            [System.Serializable]
+            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespTradeItem>, System.Collections.IEnumerator
+            {
+                internal APIRespTradeData.WantItemsClosure closure;
+                internal int index;
+            
+                public Enumerator(APIRespTradeData.WantItemsClosure closure)
+                {
+                    this.closure = closure;
+                }
+            
+                public override bool MoveNext()
+                {
+                    if (index < closure.listObj.Count)
+                    {
+                        return Yield(2, new APIRespTradeItem(closure.listObj[index++]));
+                    }
+                    YieldDefault(1);
+                    return false;
+                }
             }
         }
     }

@@ -149,7 +149,7 @@ public class SyretixApiRequest : ApiRequest
 
 
 	public SyretixApiRequest(OpenSocialUtil osa_util, string ope,
-						   SyretixApiArguments @params, Action<SyretixApiResponse> onApiSuccess, Action<object> onError)
+						   SyretixApiArguments @params, Action<SyretixApiResponse> onApiSuccess, Action<OsaError> onError)
 		: this(osa_util, ope, @params, onApiSuccess, onError, new SuccessRelay())
 	{
 	}
@@ -161,7 +161,7 @@ public class SyretixApiRequest : ApiRequest
 	/// runs.
 	/// </summary>
 	private SyretixApiRequest(OpenSocialUtil osa_util, string ope,
-							SyretixApiArguments @params, Action<SyretixApiResponse> onApiSuccess, Action<object> onError,
+							SyretixApiArguments @params, Action<SyretixApiResponse> onApiSuccess, Action<OsaError> onError,
 							SuccessRelay relay)
 		: base(osa_util, relay.Invoke, onError)
 	{

@@ -1,0 +1,38 @@
+using System;
+
+// Adapters that the Boo compiler made between callables of different shapes. The callables
+// themselves are System.Action types; only these helpers are left under the old names.
+namespace CompilerGenerated
+{
+	// void() -> void(object): the argument is dropped.
+	public static class bzu
+	{
+		public static Action<object> Adapt(Action f) {
+			return delegate(object param) { f(); };
+		}
+	}
+
+	// void() -> UIMessageSender.MessageHandler: the argument is dropped.
+	public static class bzt
+	{
+		public static UIMessageSender.MessageHandler Adapt(Action f) {
+			return delegate(object param) { f(); };
+		}
+	}
+
+	// void(object) -> UIMessageSender.MessageHandler.
+	public static class cas
+	{
+		public static UIMessageSender.MessageHandler Adapt(Action<object> f) {
+			return delegate(object param) { f(param); };
+		}
+	}
+
+	// void(NMHLabel) -> the handler type of NMHLabel.mOnModified.
+	public static class can
+	{
+		public static Action<NMHLabel> Adapt(Action<NMHLabel> f) {
+			return delegate(NMHLabel label) { f(label); };
+		}
+	}
+}
