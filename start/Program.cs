@@ -1,6 +1,6 @@
 // The Unity player's part, and no more: loads the first scene (or the one that --scene names), runs frames,
 // and reads the device's input and screen as commands from stdin or --script FILE:
-//   tap NAME, press BUTTON, drag DX DY, wait SECONDS, show, quit
+//   tap NAME, press BUTTON, drag DX DY, type TEXT, wait SECONDS, show, scene NAME, quit
 using System;
 using System.IO;
 using System.Globalization;
@@ -16,8 +16,12 @@ static class Program
 			if (args[i] == "--scene") scene = args[++i];
 			else if (args[i] == "--script") script = args[++i];
 		}
+		// The game server: the one the setting GAME_SERVER names, else the stand-in on a free loopback port.
+		if (Environment.GetEnvironmentVariable("GAME_SERVER") == null)
+			Environment.SetEnvironmentVariable("GAME_SERVER", GameServer.Start(0));
 		System.Reflection.Assembly.Load("Game");
-		EngineHost.SceneLoader = LoadScene;
+		EngineHost.SceneLoader = Scenes.Load;
+		EngineHost.PrefabLoader = Scenes.LoadPrefab;
 		Application.LoadLevel(scene);
 		EngineHost.Frame();
 		EngineHost.Frame();
@@ -36,7 +40,14 @@ static class Program
 					break;
 				case "press": EngineHost.Press(rest); break;
 				case "drag": EngineHost.Drag(Number(words[1]), Number(words[2])); break;
+				case "type":
+					if (!EngineHost.Type(rest)) Console.WriteLine("no text input has the focus");
+					break;
 				case "wait": EngineHost.RunSeconds(Number(rest)); break;
+				case "scene":
+					Application.LoadLevel(rest);
+					EngineHost.Frame();
+					break;
 				case "show": Console.Write(EngineHost.Show()); break;
 				case "quit": return 0;
 				default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -46,12 +57,4 @@ static class Program
 	}
 
 	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
-
-	// A scene's contents: the behaviour class that the scene's name names, on an object of its own.
-	static void LoadScene(string name)
-	{
-		Type behaviour = EngineHost.FindBehaviour(name);
-		if (behaviour != null) EngineHost.Place(behaviour);
-		else Console.WriteLine("no scene " + name);
-	}
 }

@@ -98,14 +98,16 @@ public class SystemProgram : MonoBehaviour {
 		loadScene(name, string.Empty);
 	}
 
-	// Device quirks of some Galaxy models (the slot mask, the comment window); this device is not
-	// one of them.
+	// Device quirks of some Galaxy models (the slot mask, the comment window), told by the device's
+	// model: the first Galaxy S and S II, and the Galaxy S III.
 	public static bool IsKomattaGalaxy() {
-		return false;
+		string model = SystemInfo.deviceModel;
+		return model.Contains("GT-I9000") || model.Contains("SC-02B") || model.Contains("GT-I9100") || model.Contains("SC-02C");
 	}
 
 	public static bool IsKomattaGalaxy3() {
-		return false;
+		string model = SystemInfo.deviceModel;
+		return model.Contains("GT-I9300") || model.Contains("SC-06D");
 	}
 
 	static void loadScene(string scene, string mainScreen) {

@@ -41,9 +41,9 @@ public class Url
     {
         get
         {
-            // Inside the editor this returns the development server. Every other run gets the
-            // release server.
-            return (!Application.isEditor) ? REL_SERVER : DEV_SERVER;
+            // The server's host:port comes from the setting GAME_SERVER; without it, the editor gets
+            // the development server and every other run the release server.
+            return System.Environment.GetEnvironmentVariable("GAME_SERVER") ?? ((!Application.isEditor) ? REL_SERVER : DEV_SERVER);
         }
     }
 

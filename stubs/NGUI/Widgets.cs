@@ -46,6 +46,7 @@ public class UISlicedSprite : UISprite { }
 public class UIFilledSprite : UISprite { }
 
 // An atlas: its material (the texture) and the named rectangles of its sprites.
+[UnityEngine.PrefabOnly]
 public class UIAtlas : MonoBehaviour
 {
 	[Serializable]

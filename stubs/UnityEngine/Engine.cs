@@ -12,6 +12,10 @@ using System.Text;
 
 namespace UnityEngine
 {
+	// Marks a component kept only on prefabs, never in a scene (NGUI's atlases): references to it are assets.
+	[AttributeUsage(AttributeTargets.Class)]
+	internal sealed class PrefabOnlyAttribute : Attribute { }
+
 	internal static class Engine
 	{
 		internal static readonly List<GameObject> sceneObjects = new List<GameObject>();
@@ -20,9 +24,15 @@ namespace UnityEngine
 		internal static readonly List<string> gui = new List<string>(), errors = new List<string>();
 		internal static bool quit;
 		internal static float levelLoadTime;
+		// Requests in flight: the network answers between two frames, so game time never outruns it.
+		internal static readonly List<System.Threading.Tasks.Task> requests = new List<System.Threading.Tasks.Task>();
 		internal static Action<string> sceneHook;
+		internal static Action<string, GameObject> prefabHook;
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static string resourcesFolder;
+
+		// Unity's Mono runtime has the old code pages built in (zip entry names use IBM437).
+		static Engine() { Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); }
 
 		internal class LevelLoad
 		{
@@ -162,6 +172,8 @@ namespace UnityEngine
 
 		internal static void Frame()
 		{
+			foreach (var request in requests.ToArray()) System.Threading.Tasks.Task.WhenAny(request, System.Threading.Tasks.Task.Delay(30000)).Wait();
+			requests.Clear();
 			Time.frameCount++;
 			Time.deltaTime = Time.step * Time.timeScale;
 			Time.time += Time.deltaTime;
@@ -318,12 +330,34 @@ namespace UnityEngine
 			return value;
 		}
 
-		// Serialized fields of an Object type left null get blank placeholders named after the field.
-		internal static void FillPlaceholders(Component c)
+		// The serialized fields left null get what Unity's loading of a scene or prefab gives them: a field of
+		// a [Serializable] class an instance (its own fields filled alike), an array or list an empty one,
+		// and a field of an Object type a blank placeholder named after the field: a transform is another
+		// blank object, any other component is on a blank child of the object (in the scene or the prefab),
+		// a GameObject or any other Object is an asset.
+		internal static void FillPlaceholders(Component c) { FillFields(c, c, "", 0); }
+		static void FillFields(object target, Component owner, string prefix, int depth)
 		{
-			foreach (FieldInfo f in Object.SerializedFields(c.GetType()))
-				if (typeof(Object).IsAssignableFrom(f.FieldType) && f.GetValue(c) is null)
-					f.SetValue(c, Placeholder(f.FieldType, f.Name));
+			foreach (FieldInfo f in Object.SerializedFields(target.GetType()))
+			{
+				Type type = f.FieldType;
+				if (f.GetValue(target) != null || depth > 5) continue;
+				if (type.IsArray) f.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
+				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(type));
+				else if (typeof(Object).IsAssignableFrom(type))
+					f.SetValue(target, !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type.IsDefined(typeof(PrefabOnlyAttribute))
+						? Placeholder(type, f.Name)
+						: type == typeof(Transform)
+						? new GameObject(f.Name, owner.go.isAsset) { isPlaceholder = true }.transform
+						: owner.transform.Find(prefix + f.Name).gameObject.GetComponent(type));
+				else if (type.IsClass && type.IsSerializable && type != typeof(string) && !type.IsAbstract && !typeof(Delegate).IsAssignableFrom(type)
+					&& type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+				{
+					object value = Activator.CreateInstance(type, true);
+					f.SetValue(target, value);
+					FillFields(value, owner, prefix + f.Name + "/", depth + 1);
+				}
+			}
 		}
 		internal static Object Placeholder(Type type, string name)
 		{

@@ -9,6 +9,9 @@ namespace UnityEngine
 	{
 		// Called with a scene's name when Application.LoadLevel(Additive) loads it: the host places its contents.
 		public static Action<string> SceneLoader { get { return Engine.sceneHook; } set { Engine.sceneHook = value; } }
+		// Called with a prefab's path and its blank placeholder when Resources.Load makes one: the host gives
+		// it the inspector values its code can't do without.
+		public static Action<string, GameObject> PrefabLoader { get { return Engine.prefabHook; } set { Engine.prefabHook = value; } }
 		public static bool QuitRequested { get { return Engine.quit; } }
 		public static string[] Errors { get { return Engine.errors.ToArray(); } }
 
@@ -26,6 +29,7 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Input.mouseHeld = false;
 			Application.loadedLevelName = "";
+			UICamera.enableAll();
 		}
 
 		public static void Frame() { Engine.Frame(); }
@@ -81,6 +85,21 @@ namespace UnityEngine
 			Engine.Frame();
 			Input.tapped = null;
 			return true;
+		}
+
+		// Text typed on the device's keyboard: into the text input that has the focus, else the open
+		// on-screen keyboard, which then closes; a frame runs after it.
+		public static bool Type(string text)
+		{
+			bool taken = UIInput.Submit(text);
+			if (!taken && iPhoneKeyboard.open != null && !iPhoneKeyboard.open.done)
+			{
+				iPhoneKeyboard.open.text = text;
+				iPhoneKeyboard.open.done = true;
+				taken = true;
+			}
+			Engine.Frame();
+			return taken;
 		}
 
 		public static string Show() { return Engine.Show(); }

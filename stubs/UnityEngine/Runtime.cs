@@ -115,7 +115,9 @@ namespace UnityEngine
 			foreach (string ext in new[] { ".json", ".txt", ".bytes", "" })
 				if (dir != null && File.Exists(Path.Combine(dir, path + ext)))
 					return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(Path.Combine(dir, path + ext)) };
-			return GameObject.Placeholder(Path.GetFileName(path));
+			GameObject prefab = GameObject.Placeholder(Path.GetFileName(path));
+			Engine.prefabHook?.Invoke(path, prefab);
+			return prefab;
 		}
 		public static Object Load(string path, Type type)
 		{

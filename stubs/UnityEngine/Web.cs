@@ -41,6 +41,7 @@ namespace UnityEngine
 			{
 				request = Task.FromException<HttpResponseMessage>(e);
 			}
+			Engine.requests.Add(request);
 		}
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
 

@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// The device as the start program makes it: the server stand-in on a free loopback port, the scene
+// table, and a player logging in from the first scene.
+static class Device
+{
+	public static readonly string Server;
+
+	static Device()
+	{
+		Server = GameServer.Start(0);
+		Environment.SetEnvironmentVariable("GAME_SERVER", Server);
+		EngineHost.SceneLoader = Scenes.Load;
+		EngineHost.PrefabLoader = Scenes.LoadPrefab;
+	}
+
+	// A new run of the game, logging in as this viewer.
+	public static void Boot(string viewerId)
+	{
+		EngineHost.Reset();
+		// The game's statics begin anew with a run: the tutorial state starts as "finished" (4095).
+		TutorialBase.SetTutorialEnd();
+		MobagePlatform.viewerId = viewerId;
+		Application.LoadLevel("s_startup");
+		EngineHost.Frame();
+	}
+
+	public static T Find<T>(string path) where T : Component
+	{
+		GameObject found = GameObject.Find(path);
+		return found == null ? null : found.GetComponent<T>();
+	}
+
+	public static void Until(Func<bool> condition, int frames = 3000)
+	{
+		Assert.True(EngineHost.RunUntil(condition, frames), "the condition was not reached within " + frames + " frames");
+	}
+
+	// Boots and taps through the title: the new player's BGM question answered ON.
+	public static void ToTitle(string viewerId)
+	{
+		Boot(viewerId);
+		Until(() => Find<STitle>("STitle") != null && (Find<STitle>("STitle").titleOk || GameObject.Find("PopupBoardMain(Clone)/Button0") != null));
+		if (GameObject.Find("PopupBoardMain(Clone)/Button0") != null) EngineHost.Tap("PopupBoardMain(Clone)/Button0");
+		Until(() => Find<STitle>("STitle").titleOk);
+	}
+}
