@@ -50,7 +50,10 @@ public class StartTests
 		EngineHost.Tap("STitle");
 		Device.Until(() => Application.loadedLevelName == "s_main" && GameObject.Find("MyroomInfo(Clone)") != null);
 		Assert.Equal("my_room", AppFlow.FlowBase2.Instance().CurrentScreenName);
-		Assert.Equal("5000", Device.Find<UILabel>("CommonPanel/お金").text);
+		// Player 1 holds 5000 and is at level 5; the day's login bonus may add to the money.
+		EngineHost.RunSeconds(2);
+		Assert.Equal(UserData.Instance().gold.ToString(), Device.Find<UILabel>("CommonPanel/お金").text);
+		Assert.InRange(UserData.Instance().gold, 5000, 6000);
 		Assert.Equal("5", Device.Find<UILabel>("CommonPanel/レベル").text);
 	}
 }
