@@ -7,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-static class Scenes
+static partial class Scenes
 {
 	static readonly Dictionary<string, Action> table = new Dictionary<string, Action>
 	{
@@ -83,6 +83,27 @@ static class Scenes
 		}
 		return buttons;
 	}
+
+	// Each job's scenes and prefabs are added to the tables in a file of its own (Scenes.<Job>.cs).
+	static Scenes()
+	{
+		AddCharacterMaking();
+		AddHome();
+		AddMissions();
+		AddPvp();
+		AddShop();
+		AddEquipment();
+		AddSocial();
+		AddTestScenes();
+	}
+	static partial void AddCharacterMaking();
+	static partial void AddHome();
+	static partial void AddMissions();
+	static partial void AddPvp();
+	static partial void AddShop();
+	static partial void AddEquipment();
+	static partial void AddSocial();
+	static partial void AddTestScenes();
 
 	// Loads a scene of the table, or else a behaviour of that class name on an object of its own.
 	public static void Load(string name)

@@ -46,4 +46,13 @@ static class Device
 		if (GameObject.Find("PopupBoardMain(Clone)/Button0") != null) EngineHost.Tap("PopupBoardMain(Clone)/Button0");
 		Until(() => Find<STitle>("STitle").titleOk);
 	}
+
+	// Boots a registered player who has finished the tutorial (1, 2, 3, 4 in the server's players.json)
+	// and taps through the title to the main menu, the FlowTable screen my_room.
+	public static void ToMyRoom(string viewerId)
+	{
+		ToTitle(viewerId);
+		EngineHost.Tap("STitle");
+		Until(() => Application.loadedLevelName == "s_main" && GameObject.Find("MyroomInfo(Clone)") != null);
+	}
 }
