@@ -25,11 +25,16 @@ public class Url
     [NonSerialized]
     public static int ASSET_BUNDLE_VERSION = 1;
 
+    // The bundles' host until gameInit gives their roots: the game server of the setting GAME_SERVER,
+    // else the bundle server.
     [NonSerialized]
-    private static string _ASSET_BUNDLE_URL_IOS= "http://203.0.113.10/syretix/bundles/ios/";
+    private static string BUNDLE_HOST = (System.Environment.GetEnvironmentVariable("GAME_SERVER") != null) ? BASE_URI : "http://203.0.113.10";
 
     [NonSerialized]
-    private static string _ASSET_BUNDLE_URL_ANDROID= "http://203.0.113.10/syretix/bundles/android/";
+    private static string _ASSET_BUNDLE_URL_IOS= BUNDLE_HOST + "/syretix/bundles/ios/";
+
+    [NonSerialized]
+    private static string _ASSET_BUNDLE_URL_ANDROID= BUNDLE_HOST + "/syretix/bundles/android/";
 
     [NonSerialized]
     public static string ASSET_BUNDLE_LOCAL_PATH = "Assets/ResourcesExt/bundles/";

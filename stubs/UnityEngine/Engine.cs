@@ -23,6 +23,7 @@ namespace UnityEngine
 		internal static readonly List<LevelLoad> pendingLevels = new List<LevelLoad>();
 		internal static readonly List<string> gui = new List<string>(), errors = new List<string>();
 		internal static bool quit;
+		internal static string guiClick;   // the text of the GUI button under the host's tap
 		internal static float levelLoadTime;
 		// Requests in flight: the network answers between two frames, so game time never outruns it.
 		internal static readonly List<System.Threading.Tasks.Task> requests = new List<System.Threading.Tasks.Task>();

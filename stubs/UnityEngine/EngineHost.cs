@@ -72,11 +72,13 @@ namespace UnityEngine
 			Input.mouseUp = true;
 			Engine.Frame();
 		}
-		// A tap on the active object of that name or path: the mouse pressed on it for a frame and released.
+		// A tap on the active object of that name or path, or else on the GUI button of that text drawn in the
+		// last frame: the mouse pressed on it for a frame and released.
 		public static bool Tap(string nameOrPath)
 		{
 			GameObject target = GameObject.Find(nameOrPath);
-			if (target == null) return false;
+			if (target == null && !Engine.gui.Contains("Button \"" + nameOrPath + "\"")) return false;
+			Engine.guiClick = target == null ? nameOrPath : null;
 			Input.tapped = target;
 			Input.mouseDown = Input.mouseHeld = true;
 			Engine.Frame();
@@ -84,6 +86,7 @@ namespace UnityEngine
 			Input.mouseUp = true;
 			Engine.Frame();
 			Input.tapped = null;
+			Engine.guiClick = null;
 			return true;
 		}
 

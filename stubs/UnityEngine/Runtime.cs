@@ -95,7 +95,12 @@ namespace UnityEngine
 		public static GUISkin skin { get; set; }
 		public static string TextArea(Rect position, string text) { Engine.gui.Add("TextArea \"" + text + "\""); return text; }
 		public static void Label(Rect position, string text) { Engine.gui.Add("Label \"" + text + "\""); }
-		public static bool Button(Rect position, string text) { Engine.gui.Add("Button \"" + text + "\""); return false; }
+		// A button is clicked when the host's tap names its text: it answers true as the mouse goes up.
+		public static bool Button(Rect position, string text)
+		{
+			Engine.gui.Add("Button \"" + text + "\"");
+			return Input.mouseUp && Engine.guiClick == text;
+		}
 		// The slider is not dragged here: it gives back its value, kept inside its range.
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
