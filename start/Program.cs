@@ -1,6 +1,6 @@
 // The Unity player's part, and no more: loads the first scene (or the one that --scene names), runs frames,
 // and reads the device's input and screen as commands from stdin or --script FILE:
-//   tap NAME, press BUTTON, drag DX DY, type TEXT, wait SECONDS, show, scene NAME, quit
+//   tap NAME, hold NAME, press BUTTON, drag DX DY, swipe DIRECTION, type TEXT, wait SECONDS, show, scene NAME, quit
 using System;
 using System.IO;
 using System.Globalization;
@@ -37,6 +37,15 @@ static class Program
 			{
 				case "tap":
 					if (!EngineHost.Tap(rest)) Console.WriteLine("no active object " + rest);
+					break;
+				case "hold":
+					GameObject held = EngineHost.Hold(rest);
+					if (held == null) Console.WriteLine("no active object " + rest);
+					// The gesture toolbox tells the object's long-press component.
+					else foreach (TBLongPress t in held.GetComponents<TBLongPress>()) t.RaiseLongPress(0, EngineHost.ScreenPoint(held));
+					break;
+				case "swipe":
+					EngineHost.Swipe((FingerGestures.SwipeDirection)Enum.Parse(typeof(FingerGestures.SwipeDirection), rest, true));
 					break;
 				case "press": EngineHost.Press(rest); break;
 				case "drag": EngineHost.Drag(Number(words[1]), Number(words[2])); break;

@@ -67,6 +67,7 @@ namespace UnityEngine
 		{
 			Input.mouseDown = Input.mouseHeld = true;
 			Input.mouseDelta = new Vector2(dx, dy);
+			FingerGestures.RaiseDragMove(ScreenPoint(null), Input.mouseDelta);
 			Engine.Frame();
 			Input.mouseHeld = false;
 			Input.mouseUp = true;
@@ -80,14 +81,42 @@ namespace UnityEngine
 			if (target == null && !Engine.gui.Contains("Button \"" + nameOrPath + "\"")) return false;
 			Engine.guiClick = target == null ? nameOrPath : null;
 			Input.tapped = target;
+			Vector2 at = ScreenPoint(target);
+			Input.mousePosition = new Vector3(at.x, at.y, 0);
 			Input.mouseDown = Input.mouseHeld = true;
+			FingerGestures.RaiseFingerDown(0, at);
 			Engine.Frame();
 			Input.mouseHeld = false;
 			Input.mouseUp = true;
+			FingerGestures.RaiseTap(at);
 			Engine.Frame();
 			Input.tapped = null;
 			Engine.guiClick = null;
 			return true;
+		}
+
+		// A finger swiped across the screen in that direction (Up, Down, Left, Right).
+		public static void Swipe(FingerGestures.SwipeDirection direction)
+		{
+			FingerGestures.RaiseSwipe(ScreenPoint(null), direction, 1000f);
+			Engine.Frame();
+		}
+		// A finger held on the active object of that name or path until it counts as a long press; the
+		// object, or null when there is none.
+		public static GameObject Hold(string nameOrPath)
+		{
+			GameObject target = GameObject.Find(nameOrPath);
+			if (target == null) return null;
+			FingerGestures.RaiseFingerLongPress(0, ScreenPoint(target));
+			Engine.Frame();
+			return target;
+		}
+		// Where an object is on the screen, through the main camera; without one, the screen's middle.
+		public static Vector2 ScreenPoint(GameObject target)
+		{
+			Camera cam = Camera.main;
+			Vector3 p = target != null && cam != null ? cam.WorldToScreenPoint(target.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+			return new Vector2(p.x, p.y);
 		}
 
 		// Text typed on the device's keyboard: into the text input that has the focus, else the open
