@@ -117,7 +117,7 @@ static partial class Scenes
 	static GameObject Objects(string path, params string[] children)
 	{
 		string[] names = path.Split('/');
-		GameObject root = Array.Find(Engine.Roots().ToArrayOrEmpty(), g => g.name == names[0])
+		GameObject root = Array.Find(Engine.Roots().ToArrayOrEmpty(), g => g.name == names[0] && !g.keepOnLoad)
 			?? new GameObject(names[0]) { isPlaceholder = true };
 		Transform t = names.Length == 1 ? root.transform : root.transform.Find(string.Join("/", names, 1, names.Length - 1));
 		foreach (string child in children) t.Find(child);

@@ -44,8 +44,8 @@ public class MbgaFriendsRequest : MbgaPersonRequestBase
 	}
 	public override bool Check()
 	{
-		// The request counts as done once either an error or converted data has been stored.
-		return (_error != null || _data != null);
+		// True while the request is still running: until an error or converted data is stored.
+		return !(_error != null || _data != null);
 	}
 	public override void  onSuccessCallback (System.Object data)
 	{

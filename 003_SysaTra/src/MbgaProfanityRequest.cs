@@ -23,7 +23,8 @@ public class MbgaProfanityRequest : MbgaApiRequest
 
     public override bool Check()
 	{
-		return (_error != null || _data != null);
+		// True while the check is still running (ApiRequest.run polls while Check is true).
+		return !(_error != null || _data != null);
 	}
 
 

@@ -27,7 +27,8 @@ public class MbgaTextDataRequestBase : MbgaApiRequest
 	
 	public override bool Check()
 	{
-		return (_error != null || _data != null);
+		// True while the request is still running (ApiRequest.run polls while Check is true).
+		return !(_error != null || _data != null);
 	}
 
 	public override void  onErrorCallback (System.Object err)

@@ -334,8 +334,9 @@ public partial class ScreenShop : ScreenItemSelectBase {
 				tab_restore(t);
 			}
 		}
-		// The sell tab appears only when equipment has already been chosen for selling.
-		if(0 < SellEquips.Count) {
+		// The sell tab is always shown: its control row adds equipment to an empty list ("0 <" left
+		// the tab, and so the way to sell_select, unreachable).
+		if(0 <= SellEquips.Count) {
 			t = addTab("売却", SellEquips);
 			tab_restore(t);
 		}

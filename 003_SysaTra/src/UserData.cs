@@ -261,7 +261,7 @@ public class UserData : NMHBehaviour
 		public int speed;
 		public int luck;
 		public int job;
-		public SysaTra.APIRespAvatart avatar;
+		public SysaTra.APIRespAvatart avatar = new SysaTra.APIRespAvatart();
 		public int exp;
 		public int gold;
 
@@ -315,8 +315,8 @@ public class UserData : NMHBehaviour
 			this.speed = get.getInt ( "speed" );
 			this.luck = get.getInt ( "luck" );
 			this.job = get.getInt ( "job" );
-			// Without an avatar key the previous avatar value is kept, or stays null on a fresh
-			// description.
+			// Without an avatar key the previous avatar value is kept: the default avatar on a fresh
+			// description (a new player, whose table of tutorial steps reads its style).
 			if ( ( ( IDictionary ) json ).Contains ( "avatar" ) ) {
 				this.avatar = new SysaTra.APIRespAvatart ( json[ "avatar" ] );
 

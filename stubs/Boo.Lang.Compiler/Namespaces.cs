@@ -1,26 +1,12 @@
-// Stand-in for the Boo compiler (Boo.Lang.Compiler and its namespaces): for now only one type in each
-// namespace that run-time files import, so that their using lines resolve. The compile-time macro
-// files, left out of the build for now, get the syntax tree later.
-namespace Boo.Lang.Compiler
-{
-	// The state of one compilation, handed to each macro.
-	public class CompilerContext
-	{
-	}
-}
-
-namespace Boo.Lang.Compiler.Ast
-{
-	// The base of the syntax tree's node classes.
-	public abstract class Node
-	{
-	}
-}
+// Stand-in for the Boo compiler's other namespaces (Boo.Lang.Compiler.Steps and those that the macro
+// files only import): the one step class that a macro derives from, and placeholders that keep the
+// files' using lines valid.
+using Boo.Lang.Compiler.Ast;
 
 namespace Boo.Lang.Compiler.Steps
 {
 	// A compiler step that walks the syntax tree.
-	public abstract class AbstractVisitorCompilerStep
+	public abstract class AbstractVisitorCompilerStep : DepthFirstVisitor
 	{
 	}
 }
@@ -42,6 +28,46 @@ namespace Boo.Lang.Compiler.Pipelines
 }
 
 namespace Boo.Lang.Compiler.MetaProgramming
+{
+	// Placeholder: no file uses a type from this namespace; it only keeps its using lines valid.
+	internal class NamespacePlaceholder
+	{
+	}
+}
+
+namespace Boo.Lang.Compiler.TypeSystem
+{
+	// Placeholder: no file uses a type from this namespace; it only keeps its using lines valid.
+	internal class NamespacePlaceholder
+	{
+	}
+}
+
+namespace Boo.Lang.Compiler.TypeSystem.Services
+{
+	// Placeholder: no file uses a type from this namespace; it only keeps its using lines valid.
+	internal class NamespacePlaceholder
+	{
+	}
+}
+
+namespace Boo.Lang.Compiler.Util
+{
+	// Placeholder: no file uses a type from this namespace; it only keeps its using lines valid.
+	internal class NamespacePlaceholder
+	{
+	}
+}
+
+namespace Boo.Lang.Compiler.Ast.Visitors
+{
+	// Placeholder: no file uses a type from this namespace; it only keeps its using lines valid.
+	internal class NamespacePlaceholder
+	{
+	}
+}
+
+namespace Boo.Lang.Environments
 {
 	// Placeholder: no file uses a type from this namespace; it only keeps its using lines valid.
 	internal class NamespacePlaceholder

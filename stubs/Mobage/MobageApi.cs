@@ -295,10 +295,17 @@ public static class MobageService
 		onSuccess?.Invoke(balance);
 	}
 
-	// Nobody is picked: the picker reports dismissed.
+	// The platform friends the user picks in the next friend picker (only a test sets them); with
+	// nobody picked the picker reports dismissed.
+	internal static List<string> picks;
+
 	public static void openFriendPicker(int maxPerSelect, Action<List<string>> onPicked, Action<List<string>> onInviteSent, Action onDismiss)
 	{
-		onDismiss?.Invoke();
+		List<string> picked = picks;
+		picks = null;
+		if (picked == null || picked.Count == 0) { onDismiss?.Invoke(); return; }
+		onPicked?.Invoke(new List<string>(picked));
+		onInviteSent?.Invoke(new List<string>(picked));
 	}
 
 	public static void showBankUI(Action onDismiss)

@@ -59,6 +59,8 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			object routine = Engine.Call(this, methodName, value);
+			// A method that returns no routine has run all it does: a coroutine already finished.
+			if (routine == null) return new Coroutine { methodName = methodName, done = true };
 			return Engine.StartCoroutine(this, (IEnumerator)routine, methodName);
 		}
 		public void StopCoroutine(string methodName)

@@ -38,6 +38,13 @@ static class Device
 		Assert.True(EngineHost.RunUntil(condition, frames), "the condition was not reached within " + frames + " frames");
 	}
 
+	// The server stand-in started anew on its port: the players as its data files hold them.
+	public static void FreshServer()
+	{
+		GameServer.Stop();
+		GameServer.Start(int.Parse(Server.Split(':')[1]));
+	}
+
 	// Boots and taps through the title: the new player's BGM question answered ON.
 	public static void ToTitle(string viewerId)
 	{

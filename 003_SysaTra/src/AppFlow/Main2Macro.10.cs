@@ -13,10 +13,10 @@ namespace AppFlow
             internal sealed partial class kf : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
             {
                 /// <summary>
-                /// Releases the paired-sequence iterator held in egz; called only from Dispose
+                /// Releases the paired-sequence iterator held in textPairs; called only from Dispose
                 /// while in state 4 or 5.
                 /// </summary>
-                private void DisposeZipEnumerator(){((System.IDisposable)egz).Dispose();}
+                private void DisposeTextPairs(){((System.IDisposable)textPairs).Dispose();}
                 public override void Dispose()
                 {
                     switch (_state)
@@ -27,7 +27,7 @@ namespace AppFlow
                             // State is set to 1 before disposing, so the enumerator counts as
                             // finished even if the iterator's Dispose throws.
                             _state = 1;
-                            this.DisposeZipEnumerator();
+                            this.DisposeTextPairs();
                             return;
                         }
                     }

@@ -743,7 +743,7 @@ namespace AppFlow
 
                 protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement put_friend_char)
                 {
-                    return new Main2Macro.ScrnMacro.Put_friend_charMacro.ja(put_friend_char, this);
+                    return new Main2Macro.ScrnMacro.Put_friend_charMacro.FriendCharGenerator(put_friend_char, this);
                 }
 
                 protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(Boo.Lang.Compiler.Ast.MacroStatement put_friend_char)

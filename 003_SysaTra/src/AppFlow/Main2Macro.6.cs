@@ -9,9 +9,9 @@ namespace AppFlow
     {
         public sealed partial class ScrnMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
         {
-            internal sealed partial class jg : Boo.Lang.GenericGenerator<Node>
+            internal sealed partial class ScrnGenerator : Boo.Lang.GenericGenerator<Node>
             {
-                internal sealed partial class jh : Boo.Lang.GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+                internal sealed partial class ScrnEnumerator : Boo.Lang.GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
                 {
                     /// <summary>
                     /// Hand-written generator step: each _state value marks where the previous step
@@ -39,7 +39,7 @@ namespace AppFlow
                                     // Options attached to the primary name run against svar1, the
                                     // result of its addScreen call, so this must follow the
                                     // definition block yielded from state 0.
-                                    dwq = ScrnMacro.scrnOptionCode(dve, duz).GetEnumerator();
+                                    binaryEnumerator1 = ScrnMacro.scrnOptionCode(reference1, settings).GetEnumerator();
                                     _state = 3;
                                     result = NextPrimaryOption();
                                     break;
@@ -49,7 +49,7 @@ namespace AppFlow
                                 case 5:
                                     // The alias gets its own copy of the same options, applied to
                                     // svar2, the value returned by registering the alias.
-                                    dwr = ScrnMacro.scrnOptionCode(dvf, duz).GetEnumerator();
+                                    binaryEnumerator2 = ScrnMacro.scrnOptionCode(reference2, settings).GetEnumerator();
                                     _state = 6;
                                     result = NextAliasOption();
                                     break;
@@ -59,7 +59,7 @@ namespace AppFlow
                                 case 8:
                                     // Binders are emitted after the initial-state check, so a
                                     // script type is bound only once its screen is registered.
-                                    dws = ScrnMacro.scrnBinderCode(duw, duy).GetEnumerator();
+                                    invocationEnumerator1 = ScrnMacro.scrnBinderCode(screenName, references).GetEnumerator();
                                     _state = 9;
                                     result = NextPrimaryBinder();
                                     break;
@@ -95,13 +95,13 @@ namespace AppFlow
                     /// </summary>
                     private bool YieldDefinition()
                     {
-                        if (dwu == null)
+                        if (macro == null)
                         {
                             // The message names the macro argument, not the field.
                             throw new ArgumentNullException("scrn");
                         }
-                        dwv.__macro = dwu;
-                        ExpressionCollection arguments = dwu.Arguments;
+                        owner.__macro = macro;
+                        ExpressionCollection arguments = macro.Arguments;
                         int count = arguments.Count;
                         if (count < 1)
                         {
@@ -109,12 +109,12 @@ namespace AppFlow
                             // alias both equal it.
                             throw new System.Exception("too few arguments for 'scrn'");
                         }
-                        duw = Main2Macro.toString(arguments[0]);
+                        screenName = Main2Macro.toString(arguments[0]);
                         // Title defaults to the name. The alias check later compares against this,
                         // so an untouched title means no alias.
-                        dux = duw;
-                        duy = new List<ReferenceExpression>();
-                        duz = new Dictionary<string, string>();
+                        valueText = screenName;
+                        references = new List<ReferenceExpression>();
+                        settings = new Dictionary<string, string>();
                         for (int index = 1; index < count; index++)
                         {
                             var option = Main2Macro.analyseOption(arguments[index]);
@@ -131,24 +131,24 @@ namespace AppFlow
                             {
                                 // script may repeat. Each value adds one binder type, in argument
                                 // order.
-                                duy.Add(new ReferenceExpression(Main2Macro.toString(value)));
+                                references.Add(new ReferenceExpression(Main2Macro.toString(value)));
                             }
                             else if (index == 1)
                             {
                                 // Only position 1 sets the title, and it uses the key rather than
                                 // the value. For example, scrn "main", "Home" gives name "main"
                                 // and title "Home".
-                                dux = key;
+                                valueText = key;
                             }
                             else
                             {
                                 // A repeated option key keeps its last value.
-                                duz[key] = Main2Macro.toString(value);
+                                settings[key] = Main2Macro.toString(value);
                             }
                         }
-                        dve = Main2Macro.tempRef(dwv.Context, "scrn", "svar1");
-                        dvf = Main2Macro.tempRef(dwv.Context, "scrn", "svar2");
-                        dvg = Main2Macro.tempRef(dwv.Context, "scrn", "mvar");
+                        reference1 = Main2Macro.tempRef(owner.Context, "scrn", "svar1");
+                        reference2 = Main2Macro.tempRef(owner.Context, "scrn", "svar2");
+                        reference3 = Main2Macro.tempRef(owner.Context, "scrn", "mvar");
 
                         // mvar = { body; setScreenTitle(title) }
                         Block body = new Block(LexicalInfo.Empty);
@@ -156,8 +156,8 @@ namespace AppFlow
                         // body sets.
                         body.Statements = StatementCollection.FromArray(new Statement[]
                         {
-                            Statement.Lift(Statement.Lift((Statement)dwu.Body)),
-                            Statement.Lift(Call("setScreenTitle", Expression.Lift(dux)))
+                            Statement.Lift(Statement.Lift((Statement)macro.Body)),
+                            Statement.Lift(Call("setScreenTitle", Expression.Lift(valueText)))
                         });
                         BlockExpression bodyExpression = new BlockExpression(LexicalInfo.Empty);
                         bodyExpression.Body = body;
@@ -165,19 +165,19 @@ namespace AppFlow
                         // raise "duplicate name '" + name + "'" if hasScreen(name)
                         StatementModifier modifier = new StatementModifier(LexicalInfo.Empty);
                         modifier.Type = StatementModifierType.If;
-                        modifier.Condition = Call("hasScreen", Expression.Lift(duw));
+                        modifier.Condition = Call("hasScreen", Expression.Lift(screenName));
                         RaiseStatement duplicateCheck = new RaiseStatement(LexicalInfo.Empty);
                         duplicateCheck.Modifier = modifier;
                         // The duplicate check runs after mvar is built but before addScreen. A
                         // clash raises "duplicate name 'x'" and nothing is registered.
-                        duplicateCheck.Exception = Concat(Concat(StringLiteral("duplicate name '"), Expression.Lift(duw)), StringLiteral("'"));
+                        duplicateCheck.Exception = Concat(Concat(StringLiteral("duplicate name '"), Expression.Lift(screenName)), StringLiteral("'"));
 
                         Block definition = new Block(LexicalInfo.Empty);
                         definition.Statements = StatementCollection.FromArray(new Statement[]
                         {
-                            Statement.Lift(Assign(Expression.Lift(dvg), bodyExpression)),
+                            Statement.Lift(Assign(Expression.Lift(reference3), bodyExpression)),
                             Statement.Lift(duplicateCheck),
-                            Statement.Lift(Assign(Expression.Lift(dve), Call("addScreen", Expression.Lift(duw), Expression.Lift(dux), Expression.Lift(dvg))))
+                            Statement.Lift(Assign(Expression.Lift(reference1), Call("addScreen", Expression.Lift(screenName), Expression.Lift(valueText), Expression.Lift(reference3))))
                         });
                         // Resuming at state 2 starts the primary option stream.
                         return Yield(2, definition);
@@ -185,9 +185,9 @@ namespace AppFlow
 
                     private bool NextPrimaryOption()
                     {
-                        if (dwq.MoveNext())
+                        if (binaryEnumerator1.MoveNext())
                         {
-                            return Yield(4, dwq.Current);
+                            return Yield(4, binaryEnumerator1.Current);
                         }
                         // State 1 is set before disposing. If dww throws, Dispose then sees state
                         // 1 and does not dispose the enumerator a second time.
@@ -196,20 +196,20 @@ namespace AppFlow
                         // An alias exists only when the title differs from the name and is not
                         // empty. It is registered as a second screen that shares mvar and uses the
                         // title as both its name and its title.
-                        if (duw != dux && !string.IsNullOrEmpty(dux))
+                        if (screenName != valueText && !string.IsNullOrEmpty(valueText))
                         {
                             // The alias addScreen does not go through the duplicate check, unlike
                             // the primary name.
-                            return Yield(5, Assign(Expression.Lift(dvf), Call("addScreen", Expression.Lift(dux), Expression.Lift(dux), Expression.Lift(dvg))));
+                            return Yield(5, Assign(Expression.Lift(reference2), Call("addScreen", Expression.Lift(valueText), Expression.Lift(valueText), Expression.Lift(reference3))));
                         }
                         return YieldInitialState();
                     }
 
                     private bool NextAliasOption()
                     {
-                        if (dwr.MoveNext())
+                        if (binaryEnumerator2.MoveNext())
                         {
-                            return Yield(7, dwr.Current);
+                            return Yield(7, binaryEnumerator2.Current);
                         }
                         _state = 1;
                         dwx();
@@ -233,7 +233,7 @@ namespace AppFlow
                         Block trueBlock = new Block(LexicalInfo.Empty);
                         trueBlock.Statements = StatementCollection.FromArray(new Statement[]
                         {
-                            Statement.Lift(Assign(Reference("InitStateName"), Expression.Lift(duw)))
+                            Statement.Lift(Assign(Reference("InitStateName"), Expression.Lift(screenName)))
                         });
 
                         IfStatement initState = new IfStatement(LexicalInfo.Empty);
@@ -244,17 +244,17 @@ namespace AppFlow
 
                     private bool NextPrimaryBinder()
                     {
-                        if (dws.MoveNext())
+                        if (invocationEnumerator1.MoveNext())
                         {
-                            return Yield(10, dws.Current);
+                            return Yield(10, invocationEnumerator1.Current);
                         }
                         _state = 1;
                         dwy();
                         // Same alias test as for options, so the alias receives binders exactly
                         // when it was registered.
-                        if (duw != dux && !string.IsNullOrEmpty(dux))
+                        if (screenName != valueText && !string.IsNullOrEmpty(valueText))
                         {
-                            dwt = ScrnMacro.scrnBinderCode(dux, duy).GetEnumerator();
+                            invocationEnumerator2 = ScrnMacro.scrnBinderCode(valueText, references).GetEnumerator();
                             _state = 11;
                             return NextAliasBinder();
                         }
@@ -265,9 +265,9 @@ namespace AppFlow
 
                     private bool NextAliasBinder()
                     {
-                        if (dwt.MoveNext())
+                        if (invocationEnumerator2.MoveNext())
                         {
-                            return Yield(12, dwt.Current);
+                            return Yield(12, invocationEnumerator2.Current);
                         }
                         _state = 1;
                         dwz();
@@ -317,22 +317,22 @@ namespace AppFlow
 
                     private void dww()
                     {
-                        dwq.Dispose();
+                        binaryEnumerator1.Dispose();
                     }
 
                     private void dwx()
                     {
-                        dwr.Dispose();
+                        binaryEnumerator2.Dispose();
                     }
 
                     private void dwy()
                     {
-                        dws.Dispose();
+                        invocationEnumerator1.Dispose();
                     }
 
                     private void dwz()
                     {
-                        dwt.Dispose();
+                        invocationEnumerator2.Dispose();
                     }
 
                     /// <summary>

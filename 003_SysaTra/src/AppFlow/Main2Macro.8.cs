@@ -54,21 +54,21 @@ namespace AppFlow
 				/// </summary>
 				internal int edn;
 				
-				internal string edo;
+				internal string label;
 				
 				internal string edp;
 				
 				internal string edq;
 				
-				internal string[] edr;
+				internal string[] texts;
 				
 				internal string eds;
 				
 				internal string edt;
 				
-				internal string[] edu;
+				internal string[] screens;
 				
-				internal string[] edv;
+				internal string[] buttons;
 				
 				internal string edw;
 				
@@ -80,13 +80,13 @@ namespace AppFlow
 				
 				internal Expression eea;
 				
-				internal string eeb;
+				internal string iconButton;
 				
-				internal string eec;
+				internal string bodyButton;
 				
 				internal int eed;
 				
-				internal ReferenceExpression eee;
+				internal ReferenceExpression parent;
 				
 				internal MemberReferenceExpression eef;
 				
@@ -222,9 +222,9 @@ namespace AppFlow
 				
 				internal MethodInvocationExpression egt;
 				
-				internal int egu;
+				internal int buttonIndex;
 				
-				internal int egv;
+				internal int buttonCount;
 				
 				internal int egw;
 				
@@ -236,17 +236,17 @@ namespace AppFlow
 				/// Holds a paired walk over two sequences; it must stay a field so the walk can
 				/// resume after a yield.
 				/// </summary>
-				internal Boo.Lang.Builtins.ZipEnumerator egz;
+				internal Boo.Lang.Builtins.ZipEnumerator textPairs;
 				
 				internal object[] eha;
 				
-				internal ReferenceExpression ehb;
+				internal ReferenceExpression window;
 				
-				internal bool ehc;
+				internal bool isTextMacro;
 				
-				internal Boo.Lang.Compiler.CompilerContext ehd;
+				internal Boo.Lang.Compiler.CompilerContext macro;
 				
-				internal ExpressionCollection ehe;
+				internal ExpressionCollection arguments;
 				
 				/// <summary>
 				/// Takes the same four values as ke and keeps them in fields separate from the
@@ -254,12 +254,12 @@ namespace AppFlow
 				/// </summary>
 				public kf(ReferenceExpression w, bool is_text_item, Boo.Lang.Compiler.CompilerContext ctx, ExpressionCollection args)
 				{
-					this.ehb = w;
+					this.window = w;
 					// Kept so the node generation can tell text item statements from other
 					// statements.
-					this.ehc = is_text_item;
-					this.ehd = ctx;
-					this.ehe = args;
+					this.isTextMacro = is_text_item;
+					this.macro = ctx;
+					this.arguments = args;
 				}
 			}
 		}

@@ -52,7 +52,7 @@ namespace IxriTia {
                                 new Boo.Lang.Compiler.Ast.SimpleTypeReference {
                                             IsPointer = false, Name = "single"}))},
             Body = new Boo.Lang.Compiler.Ast.Block() {
-                    Statements = Boo.Lang.Compiler.Ast.StatementCollection.FromArray((
+                    Statements = Boo.Lang.Compiler.Ast.StatementCollection.FromArray(
                                 Boo.Lang.Compiler.Ast.Statement.Lift(new Boo.Lang.Compiler.Ast.BinaryExpression() {
                                             Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign,
                                             Left = new Boo.Lang.Compiler.Ast.ReferenceExpression() {Name = "cidx"},
@@ -73,7 +73,7 @@ namespace IxriTia {
                                                         Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Inequality, Left = new Boo.Lang.Compiler.Ast.ReferenceExpression(
                                                                 ) {Name = "ch"}, Right = new Boo.Lang.Compiler.Ast.NullLiteralExpression()}}, Expression = new Boo.Lang.Compiler.Ast.MethodInvocationExpression() {
                                                 Target = new Boo.Lang.Compiler.Ast.MemberReferenceExpression() {Name = "unequip", Target = new Boo.Lang.Compiler.Ast.ReferenceExpression {
-                                                                Name = "ch"}}}}))}});
+                                                                Name = "ch"}}}})}});
     // Yields exactly one node per expansion, so each use of the macro appends one step to "subs"
     // in source order.
     yield return __method1;}

@@ -563,9 +563,8 @@ namespace ScenePlayer{
 					this.owner = self_;
 				}
 				public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator() {
-					// The enumerator for show is the class named alo; its code is in another part
-					// of this partial class.
-					return new PLAYERMacro.ShowMacro.ShowGenerator.alo(this.macro, this.owner);
+					// The enumerator for show is ShowEnumerator, in PLAYERMacro.11.
+					return new PLAYERMacro.ShowMacro.ShowGenerator.ShowEnumerator(this.macro, this.owner);
 				}
 			}
 			

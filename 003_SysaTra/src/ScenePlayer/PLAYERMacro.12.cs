@@ -17,10 +17,10 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
 {
     public sealed partial class PdmgMacro : LexicalInfoPreservingGeneratorMacro
     {
-        internal sealed partial class __Enumerator1 : GenericGenerator<Node>
+        internal sealed partial class PdmgGenerator : GenericGenerator<Node>
         {
 			
-            internal sealed partial class __Enumerator2 : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+            internal sealed partial class PdmgEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
             {
                 /// <summary>
                 /// Resumes the generator by state: 0 builds and yields one statement, 1 is
@@ -41,109 +41,109 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
                     }
                     // A null macro statement cannot be expanded; the error names the macro rather
                     // than the field.
-                    if (null == this.ioq)
+                    if (null == this.macro)
                         throw new ArgumentNullException("pdmg");
                     // The statement is stored on the owning macro before matching, so parent
                     // lookups made during this expansion see the current invocation.
-                    this.ior.__macro = this.ioq;
-                    this.ins = this.ioq;
-                    if (this.ins is MacroStatement)
+                    this.owner.__macro = this.macro;
+                    this.subject = this.macro;
+                    if (this.subject is MacroStatement)
                     {
-                        this.inu = this.ins;
+                        this.matched = this.subject;
                         // Only the form pdmg(expr) with exactly one expression argument is
                         // accepted; any other shape falls through to the mismatch exception at the
                         // end.
-                        if (this.inu.Name == "pdmg" && 1 == this.inu.Arguments.Count && this.inu.Arguments[0] is Expression)
+                        if (this.matched.Name == "pdmg" && 1 == this.matched.Arguments.Count && this.matched.Arguments[0] is Expression)
                         {
-                            this.inv = this.inu.Arguments[0];
+                            this.argument = this.matched.Arguments[0];
                             // With a body, the generated code runs that body only when the life
                             // left after damage reaches zero; without one, the damage is applied
                             // and nothing else is generated.
-                            if (null != this.ioq.Body)
+                            if (null != this.macro.Body)
                             {
                                 // Builds "if not noDamageMode:" so damage is skipped entirely
                                 // while damage is switched off.
-                                this.ioh = new IfStatement(LexicalInfo.Empty);
-                                this.inx = new UnaryExpression(LexicalInfo.Empty);
-                                this.inx.Operator = UnaryOperatorType.LogicalNot;
-                                this.inw = new ReferenceExpression(LexicalInfo.Empty);
-                                this.inw.Name = "noDamageMode";
-                                this.inx.Operand = this.inw;
-                                this.ioh.Condition = this.inx;
-                                this.iog = new Block(LexicalInfo.Empty);
-                                this.iof = new IfStatement(LexicalInfo.Empty);
+                                this.outerIf = new IfStatement(LexicalInfo.Empty);
+                                this.negation = new UnaryExpression(LexicalInfo.Empty);
+                                this.negation.Operator = UnaryOperatorType.LogicalNot;
+                                this.flagReference = new ReferenceExpression(LexicalInfo.Empty);
+                                this.flagReference.Name = "noDamageMode";
+                                this.negation.Operand = this.flagReference;
+                                this.outerIf.Condition = this.negation;
+                                this.outerBlock = new Block(LexicalInfo.Empty);
+                                this.ifStatement = new IfStatement(LexicalInfo.Empty);
                                 // The comparison is decLife(...) <= 0, so the body also runs when
                                 // life falls below zero, not only when it lands exactly on zero.
-                                this.iod = new BinaryExpression(LexicalInfo.Empty);
-                                this.iod.Operator = BinaryOperatorType.LessThanOrEqual;
-                                this.iob = new MethodInvocationExpression(LexicalInfo.Empty);
-                                this.inz = new MemberReferenceExpression(LexicalInfo.Empty);
-                                this.inz.Name = "decLife";
-                                this.iny = new ReferenceExpression(LexicalInfo.Empty);
-                                this.iny.Name = "BossUI";
-                                this.inz.Target = this.iny;
-                                this.iob.Target = this.inz;
+                                this.comparison = new BinaryExpression(LexicalInfo.Empty);
+                                this.comparison.Operator = BinaryOperatorType.LessThanOrEqual;
+                                this.invocation = new MethodInvocationExpression(LexicalInfo.Empty);
+                                this.memberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                                this.memberReference.Name = "decLife";
+                                this.uiReference = new ReferenceExpression(LexicalInfo.Empty);
+                                this.uiReference.Name = "BossUI";
+                                this.memberReference.Target = this.uiReference;
+                                this.invocation.Target = this.memberReference;
                                 Expression[] damageArguments = new Expression[2];
                                 // First argument to BossUI.decLife is the literal 0 as a plain
                                 // int, since IsLong is false; the second is the damage expression
                                 // from the macro.
-                                this.ioa = new IntegerLiteralExpression(LexicalInfo.Empty);
-                                this.ioa.Value = 0L;
-                                this.ioa.IsLong = false;
-                                damageArguments[0] = this.ioa;
+                                this.indexLiteral = new IntegerLiteralExpression(LexicalInfo.Empty);
+                                this.indexLiteral.Value = 0L;
+                                this.indexLiteral.IsLong = false;
+                                damageArguments[0] = this.indexLiteral;
                                 // Lifting the argument expression places it as written into the
                                 // generated call, so an expression such as 5 * n is evaluated at
                                 // runtime, not at expansion.
-                                damageArguments[1] = Expression.Lift(this.inv);
-                                this.iob.Arguments = ExpressionCollection.FromArray(damageArguments);
-                                this.iod.Left = this.iob;
-                                this.ioc = new IntegerLiteralExpression(LexicalInfo.Empty);
-                                this.ioc.Value = 0L;
-                                this.ioc.IsLong = false;
-                                this.iod.Right = this.ioc;
-                                this.iof.Condition = this.iod;
-                                this.ioe = new Block(LexicalInfo.Empty);
+                                damageArguments[1] = Expression.Lift(this.argument);
+                                this.invocation.Arguments = ExpressionCollection.FromArray(damageArguments);
+                                this.comparison.Left = this.invocation;
+                                this.limitLiteral = new IntegerLiteralExpression(LexicalInfo.Empty);
+                                this.limitLiteral.Value = 0L;
+                                this.limitLiteral.IsLong = false;
+                                this.comparison.Right = this.limitLiteral;
+                                this.ifStatement.Condition = this.comparison;
+                                this.block = new Block(LexicalInfo.Empty);
                                 // The macro body becomes the only statement of the inner true
                                 // block.
-                                this.ioe.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)this.ioq.Body)) });
-                                this.iof.TrueBlock = this.ioe;
-                                this.iog.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Statement)this.iof) });
-                                this.ioh.TrueBlock = this.iog;
+                                this.block.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)this.macro.Body)) });
+                                this.ifStatement.TrueBlock = this.block;
+                                this.outerBlock.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Statement)this.ifStatement) });
+                                this.outerIf.TrueBlock = this.outerBlock;
                                 // State 2 marks that the body-bearing form was yielded; the next
                                 // MoveNext ends the sequence.
-                                return this.Yield(2, this.ioh);
+                                return this.Yield(2, this.outerIf);
                             }
                             // Body-less form: "if not noDamageMode: BossUI.decLife(0, expr)", with
                             // the returned life ignored.
-                            this.iop = new IfStatement(LexicalInfo.Empty);
-                            this.ioj = new UnaryExpression(LexicalInfo.Empty);
-                            this.ioj.Operator = UnaryOperatorType.LogicalNot;
-                            this.ioi = new ReferenceExpression(LexicalInfo.Empty);
-                            this.ioi.Name = "noDamageMode";
-                            this.ioj.Operand = this.ioi;
-                            this.iop.Condition = this.ioj;
-                            this.ioo = new Block(LexicalInfo.Empty);
-                            this.ion = new MethodInvocationExpression(LexicalInfo.Empty);
-                            this.iol = new MemberReferenceExpression(LexicalInfo.Empty);
-                            this.iol.Name = "decLife";
-                            this.iok = new ReferenceExpression(LexicalInfo.Empty);
-                            this.iok.Name = "BossUI";
-                            this.iol.Target = this.iok;
-                            this.ion.Target = this.iol;
+                            this.secondIf = new IfStatement(LexicalInfo.Empty);
+                            this.secondNegation = new UnaryExpression(LexicalInfo.Empty);
+                            this.secondNegation.Operator = UnaryOperatorType.LogicalNot;
+                            this.secondFlagReference = new ReferenceExpression(LexicalInfo.Empty);
+                            this.secondFlagReference.Name = "noDamageMode";
+                            this.secondNegation.Operand = this.secondFlagReference;
+                            this.secondIf.Condition = this.secondNegation;
+                            this.secondBlock = new Block(LexicalInfo.Empty);
+                            this.secondInvocation = new MethodInvocationExpression(LexicalInfo.Empty);
+                            this.secondMemberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                            this.secondMemberReference.Name = "decLife";
+                            this.secondUiReference = new ReferenceExpression(LexicalInfo.Empty);
+                            this.secondUiReference.Name = "BossUI";
+                            this.secondMemberReference.Target = this.secondUiReference;
+                            this.secondInvocation.Target = this.secondMemberReference;
                             Expression[] callArguments = new Expression[2];
-                            this.iom = new IntegerLiteralExpression(LexicalInfo.Empty);
-                            this.iom.Value = 0L;
-                            this.iom.IsLong = false;
-                            callArguments[0] = this.iom;
-                            callArguments[1] = Expression.Lift(this.inv);
-                            this.ion.Arguments = ExpressionCollection.FromArray(callArguments);
+                            this.secondIndexLiteral = new IntegerLiteralExpression(LexicalInfo.Empty);
+                            this.secondIndexLiteral.Value = 0L;
+                            this.secondIndexLiteral.IsLong = false;
+                            callArguments[0] = this.secondIndexLiteral;
+                            callArguments[1] = Expression.Lift(this.argument);
+                            this.secondInvocation.Arguments = ExpressionCollection.FromArray(callArguments);
                             // The call is wrapped as an expression statement because a block holds
                             // statements, not bare expressions.
-                            this.ioo.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Expression)this.ion) });
-                            this.iop.TrueBlock = this.ioo;
+                            this.secondBlock.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Expression)this.secondInvocation) });
+                            this.secondIf.TrueBlock = this.secondBlock;
                             // State 3 mirrors state 2 for the body-less form; both finish on the
                             // next call.
-                            return this.Yield(3, this.iop);
+                            return this.Yield(3, this.secondIf);
                         }
                     }
                     // Reached when the statement is not a pdmg macro or has the wrong argument

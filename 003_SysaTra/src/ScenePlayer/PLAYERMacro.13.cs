@@ -9,8 +9,8 @@ namespace ScenePlayer {
 
 		public sealed partial class EdmgMacro : LexicalInfoPreservingGeneratorMacro {
 
-			internal sealed partial class alx : Boo.Lang.GenericGenerator<Node> {
-				internal sealed partial class aly : Boo.Lang.GenericGeneratorEnumerator<Node>, IEnumerator {
+			internal sealed partial class __Enumerator3 : Boo.Lang.GenericGenerator<Node> {
+				internal sealed partial class __Enumerator4 : Boo.Lang.GenericGeneratorEnumerator<Node>, IEnumerator {
 
 					/// <summary>
 					/// Generator state: 1 means finished; 2 and 3 mean the single statement was
@@ -27,92 +27,92 @@ namespace ScenePlayer {
 						}
 						// The macro statement is required; a null invocation fails before anything
 						// is built.
-						if (ips == null) {
+						if (____macroStatement_966 == null) {
 							throw new ArgumentNullException("edmg");
 						}
-						ipt.__macro = ips;
-						iov = ips;
-						iow = iov as MacroStatement;
+						___self.__macro = ____macroStatement_966;
+						edmgs = ____macroStatement_966;
+						edmg = edmgs as MacroStatement;
 						// Only the form edmg(expr) is accepted: the name must be "edmg" and there
 						// must be exactly one argument, and it must be an expression.
-						if (iow == null || !(iow.Name == "edmg") || 1 != iow.Arguments.Count || !(iow.Arguments [0] is Expression)) {
+						if (edmg == null || !(edmg.Name == "edmg") || 1 != edmg.Arguments.Count || !(edmg.Arguments [0] is Expression)) {
 							throw new Exception("`edmg` macro invocation argument(s) did not match definition: `edmg((e as Boo.Lang.Compiler.Ast.Expression))`");
 						}
-						iox = iow.Arguments [0];
+						e = edmg.Arguments [0];
 						// With an attached block the expansion is: unless noDamageMode, if
 						// BossUI.decLife(1, amount) <= 0, run the block. The block therefore runs
 						// only when the returned life has reached zero or below.
-						if (ips.Body != null) {
-							ipj = new IfStatement(LexicalInfo.Empty);
-							ioz = new UnaryExpression(LexicalInfo.Empty);
-							ioz.Operator = UnaryOperatorType.LogicalNot;
-							ioy = new ReferenceExpression(LexicalInfo.Empty);
-							ioy.Name = "noDamageMode";
-							ioz.Operand = ioy;
-							ipj.Condition = ioz;
-							ipi = new Block(LexicalInfo.Empty);
-							iph = new IfStatement(LexicalInfo.Empty);
-							ipf = new BinaryExpression(LexicalInfo.Empty);
+						if (____macroStatement_966.Body != null) {
+							is_23 = new IfStatement(LexicalInfo.Empty);
+							pp_100 = new UnaryExpression(LexicalInfo.Empty);
+							pp_100.Operator = UnaryOperatorType.LogicalNot;
+							r2id_64 = new ReferenceExpression(LexicalInfo.Empty);
+							r2id_64.Name = "noDamageMode";
+							pp_100.Operand = r2id_64;
+							is_23.Condition = pp_100;
+							b_6 = new Block(LexicalInfo.Empty);
+							is_24 = new IfStatement(LexicalInfo.Empty);
+							be_7 = new BinaryExpression(LexicalInfo.Empty);
 							// LessThanOrEqual rather than equality, so a hit that drives life
 							// below zero still triggers the block.
-							ipf.Operator = BinaryOperatorType.LessThanOrEqual;
-							ipd = new MethodInvocationExpression(LexicalInfo.Empty);
-							ipb = new MemberReferenceExpression(LexicalInfo.Empty);
-							ipb.Name = "decLife";
-							ipa = new ReferenceExpression(LexicalInfo.Empty);
-							ipa.Name = "BossUI";
-							ipb.Target = ipa;
-							ipd.Target = ipb;
-							ipc = new IntegerLiteralExpression(LexicalInfo.Empty);
+							be_7.Operator = BinaryOperatorType.LessThanOrEqual;
+							mie_2 = new MethodInvocationExpression(LexicalInfo.Empty);
+							mre_26 = new MemberReferenceExpression(LexicalInfo.Empty);
+							mre_26.Name = "decLife";
+							r2id_67 = new ReferenceExpression(LexicalInfo.Empty);
+							r2id_67.Name = "BossUI";
+							mre_26.Target = r2id_67;
+							mie_2.Target = mre_26;
+							ile_40 = new IntegerLiteralExpression(LexicalInfo.Empty);
 							// The first decLife argument is always the literal 1; the macro
 							// argument is passed second.
-							ipc.Value = 1L;
-							ipc.IsLong = false;
+							ile_40.Value = 1L;
+							ile_40.IsLong = false;
 							// Expression.Lift inserts the macro argument itself into the call, so
 							// edmg 30 produces BossUI.decLife(1, 30).
-							ipd.Arguments = ExpressionCollection.FromArray(new Expression[] { ipc, Expression.Lift(iox) });
-							ipf.Left = ipd;
-							ipe = new IntegerLiteralExpression(LexicalInfo.Empty);
-							ipe.Value = 0L;
-							ipe.IsLong = false;
-							ipf.Right = ipe;
-							iph.Condition = ipf;
-							ipg = new Block(LexicalInfo.Empty);
+							mie_2.Arguments = ExpressionCollection.FromArray(new Expression[] { ile_40, Expression.Lift(e) });
+							be_7.Left = mie_2;
+							ile_41 = new IntegerLiteralExpression(LexicalInfo.Empty);
+							ile_41.Value = 0L;
+							ile_41.IsLong = false;
+							be_7.Right = ile_41;
+							is_24.Condition = be_7;
+							b_7 = new Block(LexicalInfo.Empty);
 							// The attached block is inserted unchanged as the only statement of
 							// the inner if.
-							ipg.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)ips.Body)) });
-							iph.TrueBlock = ipg;
-							ipi.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Statement)iph) });
-							ipj.TrueBlock = ipi;
+							b_7.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)____macroStatement_966.Body)) });
+							is_24.TrueBlock = b_7;
+							b_6.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Statement)is_24) });
+							is_23.TrueBlock = b_6;
 							// State 2 marks that the guarded form was emitted; the block form and
 							// the plain form are never both yielded.
-							return Yield(2, ipj);
+							return Yield(2, is_23);
 						}
 						// Without a block, the expansion is just: unless noDamageMode, call
 						// BossUI.decLife(1, amount), and its result is ignored.
-						ipr = new IfStatement(LexicalInfo.Empty);
-						ipl = new UnaryExpression(LexicalInfo.Empty);
-						ipl.Operator = UnaryOperatorType.LogicalNot;
-						ipk = new ReferenceExpression(LexicalInfo.Empty);
-						ipk.Name = "noDamageMode";
-						ipl.Operand = ipk;
-						ipr.Condition = ipl;
-						ipq = new Block(LexicalInfo.Empty);
-						ipp = new MethodInvocationExpression(LexicalInfo.Empty);
-						ipn = new MemberReferenceExpression(LexicalInfo.Empty);
-						ipn.Name = "decLife";
-						ipm = new ReferenceExpression(LexicalInfo.Empty);
-						ipm.Name = "BossUI";
-						ipn.Target = ipm;
-						ipp.Target = ipn;
-						ipo = new IntegerLiteralExpression(LexicalInfo.Empty);
-						ipo.Value = 1L;
-						ipo.IsLong = false;
-						ipp.Arguments = ExpressionCollection.FromArray(new Expression[] { ipo, Expression.Lift(iox) });
+						is_25 = new IfStatement(LexicalInfo.Empty);
+						pp_101 = new UnaryExpression(LexicalInfo.Empty);
+						pp_101.Operator = UnaryOperatorType.LogicalNot;
+						r2id_65 = new ReferenceExpression(LexicalInfo.Empty);
+						r2id_65.Name = "noDamageMode";
+						pp_101.Operand = r2id_65;
+						is_25.Condition = pp_101;
+						b_8 = new Block(LexicalInfo.Empty);
+						mie_1 = new MethodInvocationExpression(LexicalInfo.Empty);
+						mre_25 = new MemberReferenceExpression(LexicalInfo.Empty);
+						mre_25.Name = "decLife";
+						r2id_66 = new ReferenceExpression(LexicalInfo.Empty);
+						r2id_66.Name = "BossUI";
+						mre_25.Target = r2id_66;
+						mie_1.Target = mre_25;
+						ile_39 = new IntegerLiteralExpression(LexicalInfo.Empty);
+						ile_39.Value = 1L;
+						ile_39.IsLong = false;
+						mie_1.Arguments = ExpressionCollection.FromArray(new Expression[] { ile_39, Expression.Lift(e) });
 						// The call is lifted as an expression statement, so no comparison is made.
-						ipq.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Expression)ipp) });
-						ipr.TrueBlock = ipq;
-						return Yield(3, ipr);
+						b_8.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Expression)mie_1) });
+						is_25.TrueBlock = b_8;
+						return Yield(3, is_25);
 					}
 				}
 			}

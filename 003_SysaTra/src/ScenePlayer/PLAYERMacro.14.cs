@@ -20,19 +20,19 @@ namespace ScenePlayer
                         {
                             case 0:
                             {
-                                if ((iqp == null))
+                                if ((macroStatement == null))
                                 {
                                     throw new System.ArgumentNullException("ui");
                                 }
                                 // Stores the statement being expanded on the enclosing macro, so
                                 // members that read the current macro see this invocation.
-                                iqq.__macro = iqp;
-                                ipx = iqp.Arguments;
-                                ipy = ((System.Collections.ICollection)(ipx)).Count;
+                                owner.__macro = macroStatement;
+                                arguments = macroStatement.Arguments;
+                                index = ((System.Collections.ICollection)(arguments)).Count;
                                 // Every ui form needs at least a command word and a target, so
                                 // fewer than two arguments stops compilation before either is
                                 // read.
-                                if ((ipy < 2))
+                                if ((index < 2))
                                 {
                                     throw new System.Exception("invalid arguments for ui");
                                 }
@@ -40,101 +40,101 @@ namespace ScenePlayer
                                 // interface element; both are reduced to strings here, so the
                                 // element name is emitted as a string literal rather than as the
                                 // original expression.
-                                ipz = PLAYERMacro.StringValue(((NodeCollection<Expression>)(ipx))[0]);
-                                iqa = PLAYERMacro.StringValue(((NodeCollection<Expression>)(ipx))[1]);
+                                name = PLAYERMacro.StringValue(((NodeCollection<Expression>)(arguments))[0]);
+                                value = PLAYERMacro.StringValue(((NodeCollection<Expression>)(arguments))[1]);
                                 // The command word is compared exactly, so case matters: "On"
                                 // falls through to the unknown-command error.
-                                if ((ipz == "on"))
+                                if ((name == "on"))
                                 {
-                                    iqd = new MethodInvocationExpression(LexicalInfo.Empty);
-                                    iqc = new MemberReferenceExpression(LexicalInfo.Empty);
-                                    iqc.Name = "enable";
-                                    iqb = new ReferenceExpression(LexicalInfo.Empty);
-                                    iqb.Name = "BossUI";
-                                    iqc.Target = iqb;
-                                    iqd.Target = iqc;
+                                    invocation1 = new MethodInvocationExpression(LexicalInfo.Empty);
+                                    memberReference1 = new MemberReferenceExpression(LexicalInfo.Empty);
+                                    memberReference1.Name = "enable";
+                                    reference1 = new ReferenceExpression(LexicalInfo.Empty);
+                                    reference1.Name = "BossUI";
+                                    memberReference1.Target = reference1;
+                                    invocation1.Target = memberReference1;
                                     // "ui on X" becomes BossUI.enable("X"), with only the element
                                     // name passed; any arguments after the second are ignored by
                                     // this form.
-                                    iqd.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa)});
+                                    invocation1.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(value)});
                                     // State 2 is not handled by the switch, so the next MoveNext
                                     // goes to the default branch, which ends the sequence; each
                                     // expansion yields exactly one node.
-                                    return Yield(2, iqd);
+                                    return Yield(2, invocation1);
                                 }
-                                if ((ipz == "off"))
+                                if ((name == "off"))
                                 {
-                                    iqg = new MethodInvocationExpression(LexicalInfo.Empty);
-                                    iqf = new MemberReferenceExpression(LexicalInfo.Empty);
-                                    iqf.Name = "disable";
-                                    iqe = new ReferenceExpression(LexicalInfo.Empty);
-                                    iqe.Name = "BossUI";
-                                    iqf.Target = iqe;
-                                    iqg.Target = iqf;
+                                    invocation2 = new MethodInvocationExpression(LexicalInfo.Empty);
+                                    memberReference2 = new MemberReferenceExpression(LexicalInfo.Empty);
+                                    memberReference2.Name = "disable";
+                                    reference2 = new ReferenceExpression(LexicalInfo.Empty);
+                                    reference2.Name = "BossUI";
+                                    memberReference2.Target = reference2;
+                                    invocation2.Target = memberReference2;
                                     // "ui off X" is the mirror of "on" and emits
                                     // BossUI.disable("X").
-                                    iqg.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa)});
-                                    return Yield(3, iqg);
+                                    invocation2.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(value)});
+                                    return Yield(3, invocation2);
                                 }
-                                if ((ipz == "text"))
+                                if ((name == "text"))
                                 {
                                     // Unlike on and off, text needs exactly three arguments:
                                     // command, element and the text value. Two or four stop
                                     // compilation.
-                                    if ((ipy != 3))
+                                    if ((index != 3))
                                     {
                                         throw new System.Exception("ui text takes 3 arguments");
                                     }
-                                    iqj = new MethodInvocationExpression(LexicalInfo.Empty);
-                                    iqi = new MemberReferenceExpression(LexicalInfo.Empty);
-                                    iqi.Name = "SetText";
-                                    iqh = new ReferenceExpression(LexicalInfo.Empty);
-                                    iqh.Name = "BossUI";
-                                    iqi.Target = iqh;
-                                    iqj.Target = iqi;
+                                    invocation3 = new MethodInvocationExpression(LexicalInfo.Empty);
+                                    memberReference3 = new MemberReferenceExpression(LexicalInfo.Empty);
+                                    memberReference3.Name = "SetText";
+                                    reference3 = new ReferenceExpression(LexicalInfo.Empty);
+                                    reference3.Name = "BossUI";
+                                    memberReference3.Target = reference3;
+                                    invocation3.Target = memberReference3;
                                     // The third argument is lifted as it was written, not turned
                                     // into a string, so it can be any expression the script can
                                     // evaluate at run time.
-                                    iqj.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa), Expression.Lift(((NodeCollection<Expression>)(ipx))[2])});
-                                    return Yield(4, iqj);
+                                    invocation3.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(value), Expression.Lift(((NodeCollection<Expression>)(arguments))[2])});
+                                    return Yield(4, invocation3);
                                 }
                                 // Slider and life share one code path and differ only in the
                                 // method name put on BossUI.
-                                if ((ipz == "slider") || (ipz == "life"))
+                                if ((name == "slider") || (name == "life"))
                                 {
-                                    if ((ipz == "slider"))
+                                    if ((name == "slider"))
                                     {
-                                        iqk = new ReferenceExpression("SetSliderValue");
+                                        reference4 = new ReferenceExpression("SetSliderValue");
                                     }
                                     else
                                     {
-                                        iqk = new ReferenceExpression("SetLife");
+                                        reference4 = new ReferenceExpression("SetLife");
                                     }
-                                    if ((ipy == 3))
+                                    if ((index == 3))
                                     {
-                                        iqm = new MethodInvocationExpression(LexicalInfo.Empty);
-                                        iql = new ReferenceExpression(LexicalInfo.Empty);
-                                        iql.Name = "BossUI";
+                                        invocation4 = new MethodInvocationExpression(LexicalInfo.Empty);
+                                        reference5 = new ReferenceExpression(LexicalInfo.Empty);
+                                        reference5.Name = "BossUI";
                                         // The method name is a ReferenceExpression, so LiftName
                                         // turns it into the member name of BossUI.SetSliderValue
                                         // or BossUI.SetLife.
-                                        iqm.Target = new MemberReferenceExpression(iql, CodeSerializer.LiftName(iqk));
+                                        invocation4.Target = new MemberReferenceExpression(reference5, CodeSerializer.LiftName(reference4));
                                         // Three arguments give a two-argument call, such as "ui
                                         // slider bar 5" becoming BossUI.SetSliderValue("bar", 5).
-                                        iqm.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa), Expression.Lift(((NodeCollection<Expression>)(ipx))[2])});
-                                        return Yield(5, iqm);
+                                        invocation4.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(value), Expression.Lift(((NodeCollection<Expression>)(arguments))[2])});
+                                        return Yield(5, invocation4);
                                     }
-                                    if ((ipy == 4))
+                                    if ((index == 4))
                                     {
-                                        iqo = new MethodInvocationExpression(LexicalInfo.Empty);
-                                        iqn = new ReferenceExpression(LexicalInfo.Empty);
-                                        iqn.Name = "BossUI";
-                                        iqo.Target = new MemberReferenceExpression(iqn, CodeSerializer.LiftName(iqk));
+                                        invocation5 = new MethodInvocationExpression(LexicalInfo.Empty);
+                                        reference6 = new ReferenceExpression(LexicalInfo.Empty);
+                                        reference6.Name = "BossUI";
+                                        invocation5.Target = new MemberReferenceExpression(reference6, CodeSerializer.LiftName(reference4));
                                         // Four arguments pass the third and fourth through
                                         // unchanged, so "ui life boss 3 10" becomes
                                         // BossUI.SetLife("boss", 3, 10).
-                                        iqo.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(iqa), Expression.Lift(((NodeCollection<Expression>)(ipx))[2]), Expression.Lift(((NodeCollection<Expression>)(ipx))[3])});
-                                        return Yield(6, iqo);
+                                        invocation5.Arguments = ExpressionCollection.FromArray(new Expression[] {Expression.Lift(value), Expression.Lift(((NodeCollection<Expression>)(arguments))[2]), Expression.Lift(((NodeCollection<Expression>)(arguments))[3])});
+                                        return Yield(6, invocation5);
                                     }
                                     // This message names only slider, though the same count rule
                                     // and error apply to life.
@@ -142,7 +142,7 @@ namespace ScenePlayer
                                 }
                                 // Any command word other than on, off, text, slider or life ends
                                 // up here, with the word added to the message.
-                                throw new System.Exception(Boo.Lang.Runtime.RuntimeServices.op_Addition("unknown ui command:", (object)ipz));
+                                throw new System.Exception(Boo.Lang.Runtime.RuntimeServices.op_Addition("unknown ui command:", (object)name));
                             }
                             case 1:
                             {

@@ -14,7 +14,7 @@ namespace ScenePlayer
         
         public sealed partial class Logo_loseMacro : LexicalInfoPreservingGeneratorMacro		
 		{
-			override protected IEnumerable<Node> ExpandGeneratorImpl (Boo.Lang.Compiler.Ast.MacroStatement logo_lose)
+			internal IEnumerable<Node> LogoLoseNodes (Boo.Lang.Compiler.Ast.MacroStatement logo_lose)
 			{
 				if (null == logo_lose) throw new System.ArgumentNullException ("logo_lose");
 				// The invocation is stored so that the PLAYER lookup below has a node to search

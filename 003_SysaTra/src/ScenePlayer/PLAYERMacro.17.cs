@@ -13,9 +13,9 @@ namespace ScenePlayer
     {
         public sealed partial class BossmainbgmMacro : global::Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
         {
-            internal sealed partial class amv : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node>
+            internal sealed partial class BossmainbgmGenerator : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node>
             {
-                internal sealed partial class amw : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
+                internal sealed partial class Enumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
                 {
                     public override bool MoveNext()
                     {
@@ -31,46 +31,46 @@ namespace ScenePlayer
                                 return false;
                         }
                         // The macro node is required. Every later step reads its arguments.
-                        if ((object)iwn == null)
+                        if ((object)bossmainbgm == null)
                             throw new global::System.ArgumentNullException("bossmainbgm");
                         // Stores the current macro on the owning macro object so that member
                         // lookups that depend on __macro (such as a parent-macro lookup) see this
                         // statement.
-                        iwo.__macro = iwn;
-                        ivg = iwn.Arguments;
-                        ivh = ((global::System.Collections.ICollection)ivg).Count;
+                        self.__macro = bossmainbgm;
+                        arguments = bossmainbgm.Arguments;
+                        argumentCount = ((global::System.Collections.ICollection)arguments).Count;
                         // The first argument is the sound and must always be present. Any further
                         // arguments are options.
-                        if (ivh < 1)
+                        if (argumentCount < 1)
                             throw new global::System.Exception("too few arguments for sound");
                         // Looping is on by default. Only an option whose string value is exactly
                         // "noloop" turns it off.
-                        ivi = true;
+                        isFront = true;
                         // Walks argument indices from 1 up to Count - 1, so the sound at index 0
                         // is never tested as an option. With three arguments, indices 1 and 2 are
                         // checked. With one argument, start equals end and the loop body never
                         // runs.
-                        iwk = 1;
-                        iwl = ivh;
-                        iwm = 1;
-                        if (iwl < iwk)
-                            iwm = -1;
-                        while (iwk != iwl)
+                        loopIndex = 1;
+                        loopEnd = argumentCount;
+                        loopStep = 1;
+                        if (loopEnd < loopIndex)
+                            loopStep = -1;
+                        while (loopIndex != loopEnd)
                         {
-                            ivj = iwk;
-                            iwk += iwm;
+                            index = loopIndex;
+                            loopIndex += loopStep;
                             // Options are compared through PLAYERMacro.StringValue, so any
                             // argument whose StringValue result is "noloop" counts. Repeating
                             // "noloop" has the same effect as giving it once.
-                            ivk = PLAYERMacro.StringValue(((global::Boo.Lang.Compiler.Ast.NodeCollection<Expression>)ivg)[ivj]);
-                            if (ivk == "noloop")
-                                ivi = false;
+                            itemValue = PLAYERMacro.StringValue(((global::Boo.Lang.Compiler.Ast.NodeCollection<Expression>)arguments)[index]);
+                            if (itemValue == "noloop")
+                                isFront = false;
                         }
                         // The sound expression is passed through unevaluated, so it can be any
                         // expression the script allows.
-                        ivl = ((global::Boo.Lang.Compiler.Ast.NodeCollection<Expression>)ivg)[0];
+                        resourcePath = ((global::Boo.Lang.Compiler.Ast.NodeCollection<Expression>)arguments)[0];
 
-                        iwj = new Block(LexicalInfo.Empty);
+                        block = new Block(LexicalInfo.Empty);
                         // The five statements run in this order. areaNo must be assigned before
                         // any call that reads it. Loading comes before the readiness wait,
                         // BgmStart only runs once the bundles report ready, and unloading happens
@@ -78,87 +78,87 @@ namespace ScenePlayer
                         Statement[] statements = new Statement[5];
 
                         // areaNo = CurrentMissionData.Instance().areaNo
-                        ivr = new BinaryExpression(LexicalInfo.Empty);
-                        ivr.Operator = BinaryOperatorType.Assign;
-                        ivm = new ReferenceExpression(LexicalInfo.Empty);
+                        binaryExpression = new BinaryExpression(LexicalInfo.Empty);
+                        binaryExpression.Operator = BinaryOperatorType.Assign;
+                        firstReference = new ReferenceExpression(LexicalInfo.Empty);
                         // Assigns a plain name, areaNo, in the expanded script. The three later
                         // statements refer to it by that same name, so all of them must match.
-                        ivm.Name = "areaNo";
-                        ivr.Left = ivm;
-                        ivq = new MemberReferenceExpression(LexicalInfo.Empty);
-                        ivq.Name = "areaNo";
-                        ivp = new MethodInvocationExpression(LexicalInfo.Empty);
-                        ivo = new MemberReferenceExpression(LexicalInfo.Empty);
-                        ivo.Name = "Instance";
-                        ivn = new ReferenceExpression(LexicalInfo.Empty);
-                        ivn.Name = "CurrentMissionData";
-                        ivo.Target = ivn;
-                        ivp.Target = ivo;
-                        ivq.Target = ivp;
-                        ivr.Right = ivq;
-                        statements[0] = Statement.Lift(ivr);
+                        firstReference.Name = "areaNo";
+                        binaryExpression.Left = firstReference;
+                        secondMemberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        secondMemberReference.Name = "areaNo";
+                        firstInvocation = new MethodInvocationExpression(LexicalInfo.Empty);
+                        firstMemberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        firstMemberReference.Name = "Instance";
+                        secondReference = new ReferenceExpression(LexicalInfo.Empty);
+                        secondReference.Name = "CurrentMissionData";
+                        firstMemberReference.Target = secondReference;
+                        firstInvocation.Target = firstMemberReference;
+                        secondMemberReference.Target = firstInvocation;
+                        binaryExpression.Right = secondMemberReference;
+                        statements[0] = Statement.Lift(binaryExpression);
 
                         // ResourceLoader.LoadBossMainBGMBundles(areaNo)
-                        ivv = new MethodInvocationExpression(LexicalInfo.Empty);
-                        ivt = new MemberReferenceExpression(LexicalInfo.Empty);
-                        ivt.Name = "LoadBossMainBGMBundles";
-                        ivs = new ReferenceExpression(LexicalInfo.Empty);
-                        ivs.Name = "ResourceLoader";
-                        ivt.Target = ivs;
-                        ivv.Target = ivt;
-                        ivu = new ReferenceExpression(LexicalInfo.Empty);
-                        ivu.Name = "areaNo";
-                        ivv.Arguments = ExpressionCollection.FromArray(new Expression[] { ivu });
-                        statements[1] = Statement.Lift(ivv);
+                        secondInvocation = new MethodInvocationExpression(LexicalInfo.Empty);
+                        thirdMemberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        thirdMemberReference.Name = "LoadBossMainBGMBundles";
+                        thirdReference = new ReferenceExpression(LexicalInfo.Empty);
+                        thirdReference.Name = "ResourceLoader";
+                        thirdMemberReference.Target = thirdReference;
+                        secondInvocation.Target = thirdMemberReference;
+                        fourthReference = new ReferenceExpression(LexicalInfo.Empty);
+                        fourthReference.Name = "areaNo";
+                        secondInvocation.Arguments = ExpressionCollection.FromArray(new Expression[] { fourthReference });
+                        statements[1] = Statement.Lift(secondInvocation);
 
                         // yield while not ResourceLoader.IsBossMainBGMBundlesReady(areaNo)
-                        iwc = new YieldStatement(LexicalInfo.Empty);
-                        iwb = new StatementModifier(LexicalInfo.Empty);
-                        iwb.Type = StatementModifierType.While;
-                        iwa = new UnaryExpression(LexicalInfo.Empty);
-                        iwa.Operator = UnaryOperatorType.LogicalNot;
-                        ivz = new MethodInvocationExpression(LexicalInfo.Empty);
-                        ivx = new MemberReferenceExpression(LexicalInfo.Empty);
-                        ivx.Name = "IsBossMainBGMBundlesReady";
-                        ivw = new ReferenceExpression(LexicalInfo.Empty);
-                        ivw.Name = "ResourceLoader";
-                        ivx.Target = ivw;
-                        ivz.Target = ivx;
-                        ivy = new ReferenceExpression(LexicalInfo.Empty);
-                        ivy.Name = "areaNo";
-                        ivz.Arguments = ExpressionCollection.FromArray(new Expression[] { ivy });
-                        iwa.Operand = ivz;
-                        iwb.Condition = iwa;
-                        iwc.Modifier = iwb;
-                        statements[2] = Statement.Lift((Statement)iwc);
+                        yieldStatement = new YieldStatement(LexicalInfo.Empty);
+                        statementModifier = new StatementModifier(LexicalInfo.Empty);
+                        statementModifier.Type = StatementModifierType.While;
+                        unaryExpression = new UnaryExpression(LexicalInfo.Empty);
+                        unaryExpression.Operator = UnaryOperatorType.LogicalNot;
+                        thirdInvocation = new MethodInvocationExpression(LexicalInfo.Empty);
+                        fourthMemberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        fourthMemberReference.Name = "IsBossMainBGMBundlesReady";
+                        fifthReference = new ReferenceExpression(LexicalInfo.Empty);
+                        fifthReference.Name = "ResourceLoader";
+                        fourthMemberReference.Target = fifthReference;
+                        thirdInvocation.Target = fourthMemberReference;
+                        sixthReference = new ReferenceExpression(LexicalInfo.Empty);
+                        sixthReference.Name = "areaNo";
+                        thirdInvocation.Arguments = ExpressionCollection.FromArray(new Expression[] { sixthReference });
+                        unaryExpression.Operand = thirdInvocation;
+                        statementModifier.Condition = unaryExpression;
+                        yieldStatement.Modifier = statementModifier;
+                        statements[2] = Statement.Lift((Statement)yieldStatement);
 
                         // BgmStart(sound, loop)
-                        iwe = new MethodInvocationExpression(LexicalInfo.Empty);
-                        iwd = new ReferenceExpression(LexicalInfo.Empty);
-                        iwd.Name = "BgmStart";
-                        iwe.Target = iwd;
+                        fourthInvocation = new MethodInvocationExpression(LexicalInfo.Empty);
+                        seventhReference = new ReferenceExpression(LexicalInfo.Empty);
+                        seventhReference.Name = "BgmStart";
+                        fourthInvocation.Target = seventhReference;
                         // The loop flag is lifted as a literal at expansion time. Script code
                         // cannot change it after expansion.
-                        iwe.Arguments = ExpressionCollection.FromArray(new Expression[] { Expression.Lift(ivl), Expression.Lift(ivi) });
-                        statements[3] = Statement.Lift(iwe);
+                        fourthInvocation.Arguments = ExpressionCollection.FromArray(new Expression[] { Expression.Lift(resourcePath), Expression.Lift(isFront) });
+                        statements[3] = Statement.Lift(fourthInvocation);
 
                         // ResourceLoader.UnloadBossMainBGMBundles(areaNo)
-                        iwi = new MethodInvocationExpression(LexicalInfo.Empty);
-                        iwg = new MemberReferenceExpression(LexicalInfo.Empty);
-                        iwg.Name = "UnloadBossMainBGMBundles";
-                        iwf = new ReferenceExpression(LexicalInfo.Empty);
-                        iwf.Name = "ResourceLoader";
-                        iwg.Target = iwf;
-                        iwi.Target = iwg;
-                        iwh = new ReferenceExpression(LexicalInfo.Empty);
-                        iwh.Name = "areaNo";
-                        iwi.Arguments = ExpressionCollection.FromArray(new Expression[] { iwh });
-                        statements[4] = Statement.Lift(iwi);
+                        fifthInvocation = new MethodInvocationExpression(LexicalInfo.Empty);
+                        fifthMemberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        fifthMemberReference.Name = "UnloadBossMainBGMBundles";
+                        eighthReference = new ReferenceExpression(LexicalInfo.Empty);
+                        eighthReference.Name = "ResourceLoader";
+                        fifthMemberReference.Target = eighthReference;
+                        fifthInvocation.Target = fifthMemberReference;
+                        ninthReference = new ReferenceExpression(LexicalInfo.Empty);
+                        ninthReference.Name = "areaNo";
+                        fifthInvocation.Arguments = ExpressionCollection.FromArray(new Expression[] { ninthReference });
+                        statements[4] = Statement.Lift(fifthInvocation);
 
-                        iwj.Statements = StatementCollection.FromArray(statements);
+                        block.Statements = StatementCollection.FromArray(statements);
                         // Produces the whole expansion as one Block node. The state is set to 2 so
                         // the next MoveNext ends the sequence.
-                        return Yield(2, iwj);
+                        return Yield(2, block);
                     }
                 }
             }

@@ -315,9 +315,8 @@ public sealed partial class Hide_common_panelMacro : Boo.Lang.Compiler.LexicalIn
 		if (context == null) throw new System.ArgumentNullException("context");
 	}
 	protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement hide_common_panel)  {
-		// The expansion is delegated to the generator ane, whose code is defined elsewhere in this
-		// partial class.
-		return new PLAYERMacro.Hide_common_panelMacro.ane(hide_common_panel, this);
+		// The expansion is the generator ExpansionGenerator, in ScenePlayerMacro.boo.cs.
+		return new PLAYERMacro.Hide_common_panelMacro.ExpansionGenerator(hide_common_panel, this);
 	}
 }
 }

@@ -174,11 +174,11 @@ namespace ScenePlayer
 			{
 				get
 				{
-					if (hup == null)
+					if (player == null)
 					{
-						hup = __macro.GetParentMacroByName("PLAYER");
+						player = __macro.GetParentMacroByName("PLAYER");
 					}
-					return hup;
+					return player;
 				}
 			}
 		}

@@ -11,9 +11,9 @@ namespace ScenePlayer
     {
         public sealed partial class FadewaitMacro : LexicalInfoPreservingGeneratorMacro
         {
-        	internal sealed partial class ano : GenericGenerator<Node>
+        	internal sealed partial class ___FadewaitMacro_ExpandGeneratorImpl_closure_0 : GenericGenerator<Node>
         	{
-        		internal sealed partial class anp : GenericGeneratorEnumerator<Node>
+        		internal sealed partial class ____FadewaitMacro_ExpandGeneratorImpl_closure_0___FadewaitMacro_ExpandGeneratorImpl_closure_0_enumerator_0 : GenericGeneratorEnumerator<Node>
         		{
         			/// <summary>
         			/// Each expansion yields exactly one node: the first call builds and yields the

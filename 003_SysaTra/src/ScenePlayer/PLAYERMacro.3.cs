@@ -10,9 +10,9 @@ namespace ScenePlayer
 	{
 		public sealed partial class WaitMacro : LexicalInfoPreservingGeneratorMacro
 		{
-			internal sealed partial class  ajs : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+			internal sealed partial class  WaitGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
 			{
-				internal sealed partial class  ajt : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
+				internal sealed partial class  WaitEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
 					/// <summary>
 					/// Runs once per step. The first call takes the default branch, which checks
@@ -30,36 +30,36 @@ namespace ScenePlayer
 								// With no body, the loop holds only a yield, so it waits frame by
 								// frame until the condition holds. If the condition is already
 								// true, the loop never runs and no frame is spent.
-								if (null == (object) this.hww.Body)
+								if (null == (object) this.macroArgument.Body)
 								{
-									this.hwv = new WhileStatement(LexicalInfo.Empty);
-									this.hwt = new UnaryExpression(LexicalInfo.Empty);
-									this.hwt.Operator = UnaryOperatorType.LogicalNot;
-									this.hwt.Operand = Expression.Lift(this.hwp);
-									this.hwv.Condition = this.hwt;
-									this.hwu = new Block(LexicalInfo.Empty);
+									this.secondLoop = new WhileStatement(LexicalInfo.Empty);
+									this.secondNotCondition = new UnaryExpression(LexicalInfo.Empty);
+									this.secondNotCondition.Operator = UnaryOperatorType.LogicalNot;
+									this.secondNotCondition.Operand = Expression.Lift(this.expression);
+									this.secondLoop.Condition = this.secondNotCondition;
+									this.secondLoopBlock = new Block(LexicalInfo.Empty);
 									// The loop expands to roughly "while not cond: yield".
-									this.hwu.Statements = StatementCollection.FromArray(new Statement[] {
+									this.secondLoopBlock.Statements = StatementCollection.FromArray(new Statement[] {
 										Statement.Lift((Statement) new YieldStatement(LexicalInfo.Empty))
 									});
-									this.hwv.Block = this.hwu;
-									return this.Yield(4, this.hwv);
+									this.secondLoop.Block = this.secondLoopBlock;
+									return this.Yield(4, this.secondLoop);
 								}
-								this.hws = new WhileStatement(LexicalInfo.Empty);
-								this.hwq = new UnaryExpression(LexicalInfo.Empty);
-								this.hwq.Operator = UnaryOperatorType.LogicalNot;
-								this.hwq.Operand = Expression.Lift(this.hwp);
-								this.hws.Condition = this.hwq;
-								this.hwr = new Block(LexicalInfo.Empty);
+								this.firstLoop = new WhileStatement(LexicalInfo.Empty);
+								this.firstNotCondition = new UnaryExpression(LexicalInfo.Empty);
+								this.firstNotCondition.Operator = UnaryOperatorType.LogicalNot;
+								this.firstNotCondition.Operand = Expression.Lift(this.expression);
+								this.firstLoop.Condition = this.firstNotCondition;
+								this.firstLoopBlock = new Block(LexicalInfo.Empty);
 								// The body comes before the yield, so it runs in the same frame
 								// that the condition was tested. That happens on every frame the
 								// condition is still false.
-								this.hwr.Statements = StatementCollection.FromArray(new Statement[] {
-									Statement.Lift(Statement.Lift((Statement) this.hww.Body)),
+								this.firstLoopBlock.Statements = StatementCollection.FromArray(new Statement[] {
+									Statement.Lift(Statement.Lift((Statement) this.macroArgument.Body)),
 									Statement.Lift((Statement) new YieldStatement(LexicalInfo.Empty))
 								});
-								this.hws.Block = this.hwr;
-								return this.Yield(3, this.hws);
+								this.firstLoop.Block = this.firstLoopBlock;
+								return this.Yield(3, this.firstLoop);
 							case 3:
 							case 4:
 								// Both loop shapes end here, which keeps only two results per
@@ -69,20 +69,20 @@ namespace ScenePlayer
 							default:
 								// These checks come before any node is yielded, so bad input fails
 								// the macro without emitting the log.
-								if (null == (object) hww)
+								if (null == (object) macroArgument)
 									throw new System.ArgumentNullException("wait"); 
 								// This is set before anything else, so that a lazy parent-macro
 								// lookup on the owner has a macro to start from.
-								this.hwx.__macro = hww;
-								this.hwo = this.hww.Arguments;
-								if (this.hwo.Count < 1)
+								this.owner.__macro = macroArgument;
+								this.arguments = this.macroArgument.Arguments;
+								if (this.arguments.Count < 1)
 									throw new System.Exception("no arguments for wait");
-								this.hwp = this.hwo[0];
-								if (null == (object) this.hwp)
+								this.expression = this.arguments[0];
+								if (null == (object) this.expression)
 									throw new System.Exception("invalid expression for wait");
 								// The condition expression is passed along so the log can carry
 								// its position.
-								return this.Yield(2, (Node) ScenePlayer.PLAYERMacro.SrcPosLogCode("wait", this.hwp));
+								return this.Yield(2, (Node) ScenePlayer.PLAYERMacro.SrcPosLogCode("wait", this.expression));
 						}
 					}
 					

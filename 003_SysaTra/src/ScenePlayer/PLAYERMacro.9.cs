@@ -19,7 +19,7 @@ namespace ScenePlayer
             /// &lt;angle&gt;, 0). Because this is an iterator, the argument checks below run only
             /// when the caller starts enumerating, not when the method is called.
             /// </summary>
-            protected override System.Collections.Generic.IEnumerable<Node> ExpandGeneratorImpl(MacroStatement roty)
+            internal System.Collections.Generic.IEnumerable<Node> RotyNodes(MacroStatement roty)
             {
                  if (roty == null) throw new System.ArgumentNullException("roty");
                 this.__macro = roty;

@@ -5,9 +5,9 @@ namespace SysaTra
 {
 	public sealed partial class ReqnmhspapiMacro
 	{
-		internal sealed partial class ayo
+		internal sealed partial class ReqnmhspapiGenerator
 		{
-			internal sealed partial class ayp
+			internal sealed partial class ReqnmhspapiEnumerator
 			{
 				/// <summary>
 				/// Expands one reqnmhspapi declaration into a single block that resets the status
@@ -28,184 +28,184 @@ namespace SysaTra
 
 					// A null macro is rejected before anything is read from it, so every later
 					// step can assume a node exists.
-					if (lsv == null)
+					if (macroStatement == null)
 						throw new ArgumentNullException("reqnmhspapi");
-					lsw.__macro = lsv;
-					llo = lsv.Arguments;
-					llp = llo.Count;
+					self.__macro = macroStatement;
+					arguments = macroStatement.Arguments;
+					intValue1 = arguments.Count;
 					// The first argument is the API name. Further arguments are options or named
 					// request values, so zero arguments leaves nothing to call.
-					if (llp < 1)
+					if (intValue1 < 1)
 						throw new Exception("too few arguments for reqnmhspapi");
 					// A first argument that is not a plain name gives null here, and the next line
 					// then fails with a NullReferenceException instead of a readable message.
-					llq = llo[0] as ReferenceExpression;
-					llr = llq.Name;
-					lls = new ExpressionPairCollection();
+					reference1 = arguments[0] as ReferenceExpression;
+					text1 = reference1.Name;
+					expressionPairs = new ExpressionPairCollection();
 					// The first letter is upper-cased to form the type names. For example,
 					// "profileGet" gives "SyretixProfileGetApiArgs" and "APIRespProfileGet". An
 					// empty name would make Substring(0, 1) throw.
-					llt = llr.Substring(0, 1).ToUpper() + llr.Substring(1);
-					llu = "Syretix" + llt + "ApiArgs";
-					llv = "APIResp" + llt;
+					text2 = text1.Substring(0, 1).ToUpper() + text1.Substring(1);
+					text3 = "Syretix" + text2 + "ApiArgs";
+					text4 = "APIResp" + text2;
 					// These two blocks stay empty unless nowloading is given. That way they can
 					// always be spliced in, both before the call and in every completion path.
-					llw = new Block();
-					llx = new Block();
+					block1 = new Block();
+					block2 = new Block();
 
 					// This walks arguments 1 through count-1. When count is 1 the start equals the
 					// end, and the loop body never runs.
-					lsr = 1;
-					lss = llp;
-					lst = 1;
-					if (lss < lsr)
-						lst = -1;
-					while (lsr != lss)
+					intValue3 = 1;
+					intValue4 = intValue1;
+					intValue5 = 1;
+					if (intValue4 < intValue3)
+						intValue5 = -1;
+					while (intValue3 != intValue4)
 					{
-						lly = lsr;
-						lsr += lst;
-						llz = llo[lly];
-						lma = llz as ReferenceExpression;
-						lmb = llz as BinaryExpression;
+						intValue2 = intValue3;
+						intValue3 += intValue5;
+						expression1 = arguments[intValue2];
+						reference2 = expression1 as ReferenceExpression;
+						binary1 = expression1 as BinaryExpression;
 						// The cast through object is needed because ExpressionPair is not an
 						// Expression subtype. The C# compiler would reject a direct "as" here.
-						lmc = (object)llz as ExpressionPair;
-						if (lma != null)
+						pair1 = (object)expression1 as ExpressionPair;
+						if (reference2 != null)
 						{
-							lmd = lma.Name;
-							if (lmd == "ex")
+							text5 = reference2.Name;
+							if (text5 == "ex")
 							{
 								// "ex" only appends a suffix to the argument type name. Given
 								// twice, it appends "Ex" twice.
-								llu = llu + "Ex";
+								text3 = text3 + "Ex";
 							}
-							else if (lmd == "nowloading")
+							else if (text5 == "nowloading")
 							{
-								lmk = new MacroStatement(LexicalInfo.Empty);
-								lmk.Name = "blk";
-								lmj = new Block(LexicalInfo.Empty);
-								lmi = new MethodInvocationExpression(LexicalInfo.Empty);
-								lmh = new MemberReferenceExpression(LexicalInfo.Empty);
-								lmh.Name = "startNowLoading";
-								lmg = new MethodInvocationExpression(LexicalInfo.Empty);
-								lmf = new MemberReferenceExpression(LexicalInfo.Empty);
-								lmf.Name = "GetCommonPanelUI";
-								lme = new ReferenceExpression(LexicalInfo.Empty);
-								lme.Name = "SystemProgram";
-								lmf.Target = lme;
-								lmg.Target = lmf;
-								lmh.Target = lmg;
-								lmi.Target = lmh;
-								lmj.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(lmi) });
-								lmk.Body = lmj;
+								macro1 = new MacroStatement(LexicalInfo.Empty);
+								macro1.Name = "blk";
+								block3 = new Block(LexicalInfo.Empty);
+								invocation2 = new MethodInvocationExpression(LexicalInfo.Empty);
+								member2 = new MemberReferenceExpression(LexicalInfo.Empty);
+								member2.Name = "startNowLoading";
+								invocation1 = new MethodInvocationExpression(LexicalInfo.Empty);
+								member1 = new MemberReferenceExpression(LexicalInfo.Empty);
+								member1.Name = "GetCommonPanelUI";
+								reference3 = new ReferenceExpression(LexicalInfo.Empty);
+								reference3.Name = "SystemProgram";
+								member1.Target = reference3;
+								invocation1.Target = member1;
+								member2.Target = invocation1;
+								invocation2.Target = member2;
+								block3.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(invocation2) });
+								macro1.Body = block3;
 								// Only the block of the blk macro is kept. The macro statement
 								// itself is never emitted.
-								llw = lmk.Block;
+								block1 = macro1.Block;
 
-								lmr = new MacroStatement(LexicalInfo.Empty);
-								lmr.Name = "blk";
-								lmq = new Block(LexicalInfo.Empty);
-								lmp = new MethodInvocationExpression(LexicalInfo.Empty);
-								lmo = new MemberReferenceExpression(LexicalInfo.Empty);
-								lmo.Name = "endNowLoading";
-								lmn = new MethodInvocationExpression(LexicalInfo.Empty);
-								lmm = new MemberReferenceExpression(LexicalInfo.Empty);
-								lmm.Name = "GetCommonPanelUI";
-								lml = new ReferenceExpression(LexicalInfo.Empty);
-								lml.Name = "SystemProgram";
-								lmm.Target = lml;
-								lmn.Target = lmm;
-								lmo.Target = lmn;
-								lmp.Target = lmo;
-								lmq.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(lmp) });
-								lmr.Body = lmq;
-								llx = lmr.Block;
+								macro2 = new MacroStatement(LexicalInfo.Empty);
+								macro2.Name = "blk";
+								block4 = new Block(LexicalInfo.Empty);
+								invocation4 = new MethodInvocationExpression(LexicalInfo.Empty);
+								member4 = new MemberReferenceExpression(LexicalInfo.Empty);
+								member4.Name = "endNowLoading";
+								invocation3 = new MethodInvocationExpression(LexicalInfo.Empty);
+								member3 = new MemberReferenceExpression(LexicalInfo.Empty);
+								member3.Name = "GetCommonPanelUI";
+								reference4 = new ReferenceExpression(LexicalInfo.Empty);
+								reference4.Name = "SystemProgram";
+								member3.Target = reference4;
+								invocation3.Target = member3;
+								member4.Target = invocation3;
+								invocation4.Target = member4;
+								block4.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(invocation4) });
+								macro2.Body = block4;
+								block2 = macro2.Block;
 							}
 							else
 							{
 								// Bare names other than ex and nowloading are rejected, so a typo
 								// fails at compile time and does not become a silent no-op.
-								throw new Exception("unknown option " + lma.Name);
+								throw new Exception("unknown option " + reference2.Name);
 							}
 						}
-						else if (lmc != null)
+						else if (pair1 != null)
 						{
-							lls.Add(lmc);
+							expressionPairs.Add(pair1);
 						}
-						else if (lmb != null)
+						else if (binary1 != null)
 						{
 							// Only "name = value" is accepted as a named request argument. Any
 							// other binary operator is an error.
-							if (lmb.Operator != BinaryOperatorType.Assign)
-								throw new Exception("not '=' but " + lmb.Operator);
+							if (binary1.Operator != BinaryOperatorType.Assign)
+								throw new Exception("not '=' but " + binary1.Operator);
 							// Named values are kept in declaration order. A duplicated name is
 							// passed through twice and is not rejected here.
-							lls.Add(new ExpressionPair(lmb.Left, lmb.Right));
+							expressionPairs.Add(new ExpressionPair(binary1.Left, binary1.Right));
 						}
 						else
 						{
-							throw new Exception("invalid option " + llz.ToCodeString());
+							throw new Exception("invalid option " + expression1.ToCodeString());
 						}
 					}
 
-					lms = new Block();
-					lmt = new Block();
-					lmu = new Block();
-					lsu = lsv.Body.Statements.GetEnumerator();
+					block5 = new Block();
+					block6 = new Block();
+					block7 = new Block();
+					statementEnumerator = macroStatement.Body.Statements.GetEnumerator();
 					try
 					{
 						// The body may hold only ok, staterr and err calls, each with exactly one
 						// block. Repeating a name replaces the earlier block, so the last one
 						// wins. A missing handler stays as an empty block.
-						while (lsu.MoveNext())
+						while (statementEnumerator.MoveNext())
 						{
-							lmv = lsu.Current;
-							lmw = lmv as ExpressionStatement;
-							if (lmw == null)
-								throw new Exception("reqnmhspapi does not allow '" + lmv.ToCodeString() + "'.");
-							lmx = lmw.Expression as MethodInvocationExpression;
-							if (lmx == null)
-								throw new Exception("reqnmhspapi does not allow '" + lmw.ToCodeString() + "'.");
-							lmy = lmx.Target as ReferenceExpression;
-							if (lmy == null)
-								throw new Exception("reqnmhspapi does not allow '" + lmx.Target.ToCodeString() + ".");
-							if (lmx.Arguments.Count != 1)
+							statement1 = statementEnumerator.Current;
+							expressionStatement1 = statement1 as ExpressionStatement;
+							if (expressionStatement1 == null)
+								throw new Exception("reqnmhspapi does not allow '" + statement1.ToCodeString() + "'.");
+							invocation5 = expressionStatement1.Expression as MethodInvocationExpression;
+							if (invocation5 == null)
+								throw new Exception("reqnmhspapi does not allow '" + expressionStatement1.ToCodeString() + "'.");
+							reference5 = invocation5.Target as ReferenceExpression;
+							if (reference5 == null)
+								throw new Exception("reqnmhspapi does not allow '" + invocation5.Target.ToCodeString() + ".");
+							if (invocation5.Arguments.Count != 1)
 								throw new Exception("reqnmhspapi does not allow block argument.");
-							lmz = lmx.Arguments[0] as BlockExpression;
-							if (lmz == null)
-								throw new Exception("reqnmhspapi does not allow non block code: " + lmx.Arguments[0].ToCodeString() + ".");
-							if (lmy.Name == "ok")
-								lms = lmz.Body;
-							else if (lmy.Name == "staterr")
-								lmt = lmz.Body;
-							else if (lmy.Name == "err")
-								lmu = lmz.Body;
+							blockExpression1 = invocation5.Arguments[0] as BlockExpression;
+							if (blockExpression1 == null)
+								throw new Exception("reqnmhspapi does not allow non block code: " + invocation5.Arguments[0].ToCodeString() + ".");
+							if (reference5.Name == "ok")
+								block5 = blockExpression1.Body;
+							else if (reference5.Name == "staterr")
+								block6 = blockExpression1.Body;
+							else if (reference5.Name == "err")
+								block7 = blockExpression1.Body;
 							else
-								throw new Exception("'" + lmy.Name + "' block is prohibited in reqnmhspapi macro(ok/staterr/err).");
+								throw new Exception("'" + reference5.Name + "' block is prohibited in reqnmhspapi macro(ok/staterr/err).");
 						}
 					}
 					finally
 					{
 						// The enumerator is disposed even when a malformed statement throws.
-						lsu.Dispose();
+						statementEnumerator.Dispose();
 					}
 
-					lna = new MethodInvocationExpression();
-					lna.Target = new ReferenceExpression(llu);
-					lna.Arguments = new ExpressionCollection();
-					lna.NamedArguments = lls;
-					lnb = lna;
+					invocation6 = new MethodInvocationExpression();
+					invocation6.Target = new ReferenceExpression(text3);
+					invocation6.Arguments = new ExpressionCollection();
+					invocation6.NamedArguments = expressionPairs;
+					invocation7 = invocation6;
 					// Generated names for the handlers and argument variable keep several
 					// expansions in one scope from colliding. The sync_ and err_ flags use fixed
 					// names from the API name, so callers can poll them.
-					lnc = new ReferenceExpression(lsw.Context.GetUniqueName(new string[] { "reqnmhspapi", "succ" }));
-					lnd = new ReferenceExpression(lsw.Context.GetUniqueName(new string[] { "reqnmhspapi", "err" }));
-					lne = new ReferenceExpression("sync_" + llr);
-					lnf = new ReferenceExpression("err_" + llr);
-					lng = new ReferenceExpression(lsw.Context.GetUniqueName(new string[] { "reqnmhspapi", "arg" }));
-					lnh = new ReferenceExpression(llv);
+					reference6 = new ReferenceExpression(self.Context.GetUniqueName(new string[] { "reqnmhspapi", "succ" }));
+					reference7 = new ReferenceExpression(self.Context.GetUniqueName(new string[] { "reqnmhspapi", "err" }));
+					reference8 = new ReferenceExpression("sync_" + text1);
+					reference9 = new ReferenceExpression("err_" + text1);
+					reference10 = new ReferenceExpression(self.Context.GetUniqueName(new string[] { "reqnmhspapi", "arg" }));
+					reference11 = new ReferenceExpression(text4);
 
-					lsq = new Block(LexicalInfo.Empty);
+					block18 = new Block(LexicalInfo.Empty);
 					// The emitted order is: reset both flags, build the arguments, define success,
 					// define error, start loading, then call. The flags must be reset and both
 					// handlers assigned before the call, because the call can complete and invoke
@@ -213,494 +213,494 @@ namespace SysaTra
 					Statement[] outerStatements = new Statement[7];
 
 					// sync flag = false
-					lnj = new BinaryExpression(LexicalInfo.Empty);
-					lnj.Operator = BinaryOperatorType.Assign;
-					lnj.Left = Expression.Lift(lne);
-					lni = new BoolLiteralExpression(LexicalInfo.Empty);
-					lni.Value = false;
-					lnj.Right = lni;
-					outerStatements[0] = Statement.Lift(lnj);
+					binary2 = new BinaryExpression(LexicalInfo.Empty);
+					binary2.Operator = BinaryOperatorType.Assign;
+					binary2.Left = Expression.Lift(reference8);
+					boolLiteral1 = new BoolLiteralExpression(LexicalInfo.Empty);
+					boolLiteral1.Value = false;
+					binary2.Right = boolLiteral1;
+					outerStatements[0] = Statement.Lift(binary2);
 
 					// error flag = false
-					lnl = new BinaryExpression(LexicalInfo.Empty);
-					lnl.Operator = BinaryOperatorType.Assign;
-					lnl.Left = Expression.Lift(lnf);
-					lnk = new BoolLiteralExpression(LexicalInfo.Empty);
-					lnk.Value = false;
-					lnl.Right = lnk;
-					outerStatements[1] = Statement.Lift(lnl);
+					binary3 = new BinaryExpression(LexicalInfo.Empty);
+					binary3.Operator = BinaryOperatorType.Assign;
+					binary3.Left = Expression.Lift(reference9);
+					boolLiteral2 = new BoolLiteralExpression(LexicalInfo.Empty);
+					boolLiteral2.Value = false;
+					binary3.Right = boolLiteral2;
+					outerStatements[1] = Statement.Lift(binary3);
 
 					// request arguments
-					lnm = new BinaryExpression(LexicalInfo.Empty);
-					lnm.Operator = BinaryOperatorType.Assign;
-					lnm.Left = Expression.Lift(lng);
-					lnm.Right = Expression.Lift(lnb);
-					outerStatements[2] = Statement.Lift(lnm);
+					binary4 = new BinaryExpression(LexicalInfo.Empty);
+					binary4.Operator = BinaryOperatorType.Assign;
+					binary4.Left = Expression.Lift(reference10);
+					binary4.Right = Expression.Lift(invocation7);
+					outerStatements[2] = Statement.Lift(binary4);
 
 					// success callback
-					lse = new BinaryExpression(LexicalInfo.Empty);
-					lse.Operator = BinaryOperatorType.Assign;
-					lse.Left = Expression.Lift(lnc);
-					lsd = new BlockExpression(LexicalInfo.Empty);
-					lno = new ParameterDeclaration(LexicalInfo.Empty);
-					lno.Name = "respbody";
-					lnn = new SimpleTypeReference(LexicalInfo.Empty);
-					lnn.IsPointer = false;
-					lnn.Name = "SyretixApiResponse";
-					lno.Type = lnn;
-					lsd.Parameters = ParameterDeclarationCollection.FromArray(false, new ParameterDeclaration[] { lno });
-					lsc = new Block(LexicalInfo.Empty);
+					binary27 = new BinaryExpression(LexicalInfo.Empty);
+					binary27.Operator = BinaryOperatorType.Assign;
+					binary27.Left = Expression.Lift(reference6);
+					blockExpression2 = new BlockExpression(LexicalInfo.Empty);
+					parameter1 = new ParameterDeclaration(LexicalInfo.Empty);
+					parameter1.Name = "respbody";
+					typeReference1 = new SimpleTypeReference(LexicalInfo.Empty);
+					typeReference1.IsPointer = false;
+					typeReference1.Name = "SyretixApiResponse";
+					parameter1.Type = typeReference1;
+					blockExpression2.Parameters = ParameterDeclarationCollection.FromArray(false, new ParameterDeclaration[] { parameter1 });
+					block16 = new Block(LexicalInfo.Empty);
 					Statement[] successStatements = new Statement[6];
 
-					lnq = new BinaryExpression(LexicalInfo.Empty);
-					lnq.Operator = BinaryOperatorType.Assign;
-					lnp = new ReferenceExpression(LexicalInfo.Empty);
-					lnp.Name = "arg";
-					lnq.Left = lnp;
+					binary5 = new BinaryExpression(LexicalInfo.Empty);
+					binary5.Operator = BinaryOperatorType.Assign;
+					reference12 = new ReferenceExpression(LexicalInfo.Empty);
+					reference12.Name = "arg";
+					binary5.Left = reference12;
 					// The user's ok block can read the request arguments through "arg", because
 					// the handler copies them from the unique variable.
-					lnq.Right = Expression.Lift(lng);
-					successStatements[0] = Statement.Lift(lnq);
+					binary5.Right = Expression.Lift(reference10);
+					successStatements[0] = Statement.Lift(binary5);
 
-					lnv = new BinaryExpression(LexicalInfo.Empty);
-					lnv.Operator = BinaryOperatorType.Assign;
-					lnr = new ReferenceExpression(LexicalInfo.Empty);
-					lnr.Name = "apiresp";
-					lnv.Left = lnr;
-					lnu = new MethodInvocationExpression(LexicalInfo.Empty);
+					binary6 = new BinaryExpression(LexicalInfo.Empty);
+					binary6.Operator = BinaryOperatorType.Assign;
+					reference13 = new ReferenceExpression(LexicalInfo.Empty);
+					reference13.Name = "apiresp";
+					binary6.Left = reference13;
+					invocation8 = new MethodInvocationExpression(LexicalInfo.Empty);
 					// The response wrapper for this API is built from respbody.result. For
 					// example, profileGet gives APIRespProfileGet(respbody.result).
-					lnu.Target = Expression.Lift(lnh);
-					lnt = new MemberReferenceExpression(LexicalInfo.Empty);
-					lnt.Name = "result";
-					lns = new ReferenceExpression(LexicalInfo.Empty);
-					lns.Name = "respbody";
-					lnt.Target = lns;
-					lnu.Arguments = ExpressionCollection.FromArray(new Expression[] { lnt });
-					lnv.Right = lnu;
-					successStatements[1] = Statement.Lift(lnv);
+					invocation8.Target = Expression.Lift(reference11);
+					member5 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member5.Name = "result";
+					reference14 = new ReferenceExpression(LexicalInfo.Empty);
+					reference14.Name = "respbody";
+					member5.Target = reference14;
+					invocation8.Arguments = ExpressionCollection.FromArray(new Expression[] { member5 });
+					binary6.Right = invocation8;
+					successStatements[1] = Statement.Lift(binary6);
 
-					lnz = new BinaryExpression(LexicalInfo.Empty);
-					lnz.Operator = BinaryOperatorType.Assign;
-					lnw = new ReferenceExpression(LexicalInfo.Empty);
-					lnw.Name = "status";
-					lnz.Left = lnw;
-					lny = new MemberReferenceExpression(LexicalInfo.Empty);
-					lny.Name = "status";
-					lnx = new ReferenceExpression(LexicalInfo.Empty);
-					lnx.Name = "respbody";
-					lny.Target = lnx;
-					lnz.Right = lny;
-					successStatements[2] = Statement.Lift(lnz);
+					binary7 = new BinaryExpression(LexicalInfo.Empty);
+					binary7.Operator = BinaryOperatorType.Assign;
+					reference15 = new ReferenceExpression(LexicalInfo.Empty);
+					reference15.Name = "status";
+					binary7.Left = reference15;
+					member6 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member6.Name = "status";
+					reference16 = new ReferenceExpression(LexicalInfo.Empty);
+					reference16.Name = "respbody";
+					member6.Target = reference16;
+					binary7.Right = member6;
+					successStatements[2] = Statement.Lift(binary7);
 
-					loe = new BinaryExpression(LexicalInfo.Empty);
-					loe.Operator = BinaryOperatorType.Assign;
-					loa = new ReferenceExpression(LexicalInfo.Empty);
-					loa.Name = "estatus";
-					loe.Left = loa;
-					lod = new CastExpression(LexicalInfo.Empty);
-					lob = new ReferenceExpression(LexicalInfo.Empty);
-					lob.Name = "status";
-					lod.Target = lob;
-					loc = new SimpleTypeReference(LexicalInfo.Empty);
-					loc.IsPointer = false;
+					binary8 = new BinaryExpression(LexicalInfo.Empty);
+					binary8.Operator = BinaryOperatorType.Assign;
+					reference17 = new ReferenceExpression(LexicalInfo.Empty);
+					reference17.Name = "estatus";
+					binary8.Left = reference17;
+					cast1 = new CastExpression(LexicalInfo.Empty);
+					reference18 = new ReferenceExpression(LexicalInfo.Empty);
+					reference18.Name = "status";
+					cast1.Target = reference18;
+					typeReference2 = new SimpleTypeReference(LexicalInfo.Empty);
+					typeReference2.IsPointer = false;
 					// estatus is used only in the status-error warning, so the raw status appears
 					// as its enum name.
-					loc.Name = "SyretixApiResponse.Status";
-					lod.Type = loc;
-					loe.Right = lod;
-					successStatements[3] = Statement.Lift(loe);
+					typeReference2.Name = "SyretixApiResponse.Status";
+					cast1.Type = typeReference2;
+					binary8.Right = cast1;
+					successStatements[3] = Statement.Lift(binary8);
 
 					// if status == SyretixApiResponse.Status.OK
-					lrz = new IfStatement(LexicalInfo.Empty);
-					lok = new BinaryExpression(LexicalInfo.Empty);
-					lok.Operator = BinaryOperatorType.Equality;
-					lof = new ReferenceExpression(LexicalInfo.Empty);
-					lof.Name = "status";
-					lok.Left = lof;
-					loj = new MemberReferenceExpression(LexicalInfo.Empty);
-					loj.Name = "OK";
-					loi = new MemberReferenceExpression(LexicalInfo.Empty);
-					loi.Name = "Status";
-					loh = new ReferenceExpression(LexicalInfo.Empty);
-					loh.Name = "SyretixApiResponse";
-					loi.Target = loh;
-					loj.Target = loi;
-					lok.Right = loj;
-					lrz.Condition = lok;
+					ifStatement2 = new IfStatement(LexicalInfo.Empty);
+					binary9 = new BinaryExpression(LexicalInfo.Empty);
+					binary9.Operator = BinaryOperatorType.Equality;
+					reference19 = new ReferenceExpression(LexicalInfo.Empty);
+					reference19.Name = "status";
+					binary9.Left = reference19;
+					member8 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member8.Name = "OK";
+					member7 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member7.Name = "Status";
+					reference20 = new ReferenceExpression(LexicalInfo.Empty);
+					reference20.Name = "SyretixApiResponse";
+					member7.Target = reference20;
+					member8.Target = member7;
+					binary9.Right = member8;
+					ifStatement2.Condition = binary9;
 
-					lrn = new Block(LexicalInfo.Empty);
+					block14 = new Block(LexicalInfo.Empty);
 					// On OK, the stored player data is refreshed before the user's ok block runs,
 					// so the block sees updated UserData.
 					Statement[] okStatements = new Statement[6];
 
 					// ud = UserData.Instance()
-					lop = new BinaryExpression(LexicalInfo.Empty);
-					lop.Operator = BinaryOperatorType.Assign;
-					lol = new ReferenceExpression(LexicalInfo.Empty);
-					lol.Name = "ud";
-					lop.Left = lol;
-					loo = new MethodInvocationExpression(LexicalInfo.Empty);
-					lon = new MemberReferenceExpression(LexicalInfo.Empty);
-					lon.Name = "Instance";
-					lom = new ReferenceExpression(LexicalInfo.Empty);
-					lom.Name = "UserData";
-					lon.Target = lom;
-					loo.Target = lon;
-					lop.Right = loo;
-					okStatements[0] = Statement.Lift(lop);
+					binary10 = new BinaryExpression(LexicalInfo.Empty);
+					binary10.Operator = BinaryOperatorType.Assign;
+					reference21 = new ReferenceExpression(LexicalInfo.Empty);
+					reference21.Name = "ud";
+					binary10.Left = reference21;
+					invocation9 = new MethodInvocationExpression(LexicalInfo.Empty);
+					member9 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member9.Name = "Instance";
+					reference22 = new ReferenceExpression(LexicalInfo.Empty);
+					reference22.Name = "UserData";
+					member9.Target = reference22;
+					invocation9.Target = member9;
+					binary10.Right = invocation9;
+					okStatements[0] = Statement.Lift(binary10);
 
 					// try: player update
-					lph = new TryStatement(LexicalInfo.Empty);
-					lpf = new Block(LexicalInfo.Empty);
+					tryStatement1 = new TryStatement(LexicalInfo.Empty);
+					block8 = new Block(LexicalInfo.Empty);
 					Statement[] playerUpdateStatements = new Statement[2];
-					low = new BinaryExpression(LexicalInfo.Empty);
-					low.Operator = BinaryOperatorType.Assign;
-					loq = new ReferenceExpression(LexicalInfo.Empty);
-					loq.Name = "pup";
-					low.Left = loq;
-					lov = new SlicingExpression(LexicalInfo.Empty);
-					los = new MemberReferenceExpression(LexicalInfo.Empty);
-					los.Name = "result";
-					lor = new ReferenceExpression(LexicalInfo.Empty);
-					lor.Name = "respbody";
-					los.Target = lor;
-					lov.Target = los;
-					lou = new Slice(LexicalInfo.Empty);
-					lot = new StringLiteralExpression(LexicalInfo.Empty);
-					lot.Value = "playerUpdate";
-					lou.Begin = lot;
-					lov.Indices = SliceCollection.FromArray(new Slice[] { lou });
-					low.Right = lov;
-					playerUpdateStatements[0] = Statement.Lift(low);
+					binary11 = new BinaryExpression(LexicalInfo.Empty);
+					binary11.Operator = BinaryOperatorType.Assign;
+					reference23 = new ReferenceExpression(LexicalInfo.Empty);
+					reference23.Name = "pup";
+					binary11.Left = reference23;
+					slicing1 = new SlicingExpression(LexicalInfo.Empty);
+					member10 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member10.Name = "result";
+					reference24 = new ReferenceExpression(LexicalInfo.Empty);
+					reference24.Name = "respbody";
+					member10.Target = reference24;
+					slicing1.Target = member10;
+					slice1 = new Slice(LexicalInfo.Empty);
+					stringLiteral1 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral1.Value = "playerUpdate";
+					slice1.Begin = stringLiteral1;
+					slicing1.Indices = SliceCollection.FromArray(new Slice[] { slice1 });
+					binary11.Right = slicing1;
+					playerUpdateStatements[0] = Statement.Lift(binary11);
 
-					lpe = new ExpressionStatement();
-					loz = new StatementModifier(LexicalInfo.Empty);
-					loz.Type = StatementModifierType.If;
-					loy = new BinaryExpression(LexicalInfo.Empty);
-					loy.Operator = BinaryOperatorType.Inequality;
-					lox = new ReferenceExpression(LexicalInfo.Empty);
-					lox.Name = "pup";
-					loy.Left = lox;
-					loy.Right = new NullLiteralExpression(LexicalInfo.Empty);
-					loz.Condition = loy;
-					lpe.Modifier = loz;
-					lpd = new MethodInvocationExpression(LexicalInfo.Empty);
-					lpb = new MemberReferenceExpression(LexicalInfo.Empty);
-					lpb.Name = "updatePlayerUpdate";
-					lpa = new ReferenceExpression(LexicalInfo.Empty);
-					lpa.Name = "ud";
-					lpb.Target = lpa;
-					lpd.Target = lpb;
-					lpc = new ReferenceExpression(LexicalInfo.Empty);
-					lpc.Name = "pup";
-					lpd.Arguments = ExpressionCollection.FromArray(new Expression[] { lpc });
-					lpe.Expression = lpd;
-					playerUpdateStatements[1] = Statement.Lift(lpe);
-					lpf.Statements = StatementCollection.FromArray(playerUpdateStatements);
-					lph.ProtectedBlock = lpf;
-					lpg = new ExceptionHandler(LexicalInfo.Empty);
-					lpg.Declaration = new Declaration(LexicalInfo.Empty);
-					lpg.Flags = ExceptionHandlerFlags.Anonymous | ExceptionHandlerFlags.Untyped;
-					lpg.Block = new Block(LexicalInfo.Empty);
-					lph.ExceptionHandlers = ExceptionHandlerCollection.FromArray(new ExceptionHandler[] { lpg });
-					okStatements[1] = Statement.Lift(lph);
+					expressionStatement2 = new ExpressionStatement();
+					modifier1 = new StatementModifier(LexicalInfo.Empty);
+					modifier1.Type = StatementModifierType.If;
+					binary12 = new BinaryExpression(LexicalInfo.Empty);
+					binary12.Operator = BinaryOperatorType.Inequality;
+					reference25 = new ReferenceExpression(LexicalInfo.Empty);
+					reference25.Name = "pup";
+					binary12.Left = reference25;
+					binary12.Right = new NullLiteralExpression(LexicalInfo.Empty);
+					modifier1.Condition = binary12;
+					expressionStatement2.Modifier = modifier1;
+					invocation10 = new MethodInvocationExpression(LexicalInfo.Empty);
+					member11 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member11.Name = "updatePlayerUpdate";
+					reference26 = new ReferenceExpression(LexicalInfo.Empty);
+					reference26.Name = "ud";
+					member11.Target = reference26;
+					invocation10.Target = member11;
+					reference27 = new ReferenceExpression(LexicalInfo.Empty);
+					reference27.Name = "pup";
+					invocation10.Arguments = ExpressionCollection.FromArray(new Expression[] { reference27 });
+					expressionStatement2.Expression = invocation10;
+					playerUpdateStatements[1] = Statement.Lift(expressionStatement2);
+					block8.Statements = StatementCollection.FromArray(playerUpdateStatements);
+					tryStatement1.ProtectedBlock = block8;
+					handler1 = new ExceptionHandler(LexicalInfo.Empty);
+					handler1.Declaration = new Declaration(LexicalInfo.Empty);
+					handler1.Flags = ExceptionHandlerFlags.Anonymous | ExceptionHandlerFlags.Untyped;
+					handler1.Block = new Block(LexicalInfo.Empty);
+					tryStatement1.ExceptionHandlers = ExceptionHandlerCollection.FromArray(new ExceptionHandler[] { handler1 });
+					okStatements[1] = Statement.Lift(tryStatement1);
 
 					// try: player data, except for profileGet/battleStart/battleEnter
-					lqj = new TryStatement(LexicalInfo.Empty);
-					lqh = new Block(LexicalInfo.Empty);
-					lqg = new IfStatement(LexicalInfo.Empty);
-					lpp = new BinaryExpression(LexicalInfo.Empty);
-					lpp.Operator = BinaryOperatorType.And;
-					lpm = new BinaryExpression(LexicalInfo.Empty);
-					lpm.Operator = BinaryOperatorType.And;
-					lpj = new BinaryExpression(LexicalInfo.Empty);
-					lpj.Operator = BinaryOperatorType.Inequality;
-					lpj.Left = Expression.Lift(llr);
-					lpi = new StringLiteralExpression(LexicalInfo.Empty);
-					lpi.Value = "profileGet";
-					lpj.Right = lpi;
-					lpm.Left = lpj;
-					lpl = new BinaryExpression(LexicalInfo.Empty);
-					lpl.Operator = BinaryOperatorType.Inequality;
-					lpl.Left = Expression.Lift(llr);
-					lpk = new StringLiteralExpression(LexicalInfo.Empty);
-					lpk.Value = "battleStart";
-					lpl.Right = lpk;
-					lpm.Right = lpl;
-					lpp.Left = lpm;
-					lpo = new BinaryExpression(LexicalInfo.Empty);
-					lpo.Operator = BinaryOperatorType.Inequality;
-					lpo.Left = Expression.Lift(llr);
-					lpn = new StringLiteralExpression(LexicalInfo.Empty);
-					lpn.Value = "battleEnter";
-					lpo.Right = lpn;
-					lpp.Right = lpo;
-					lqg.Condition = lpp;
+					tryStatement2 = new TryStatement(LexicalInfo.Empty);
+					block10 = new Block(LexicalInfo.Empty);
+					ifStatement1 = new IfStatement(LexicalInfo.Empty);
+					binary17 = new BinaryExpression(LexicalInfo.Empty);
+					binary17.Operator = BinaryOperatorType.And;
+					binary15 = new BinaryExpression(LexicalInfo.Empty);
+					binary15.Operator = BinaryOperatorType.And;
+					binary13 = new BinaryExpression(LexicalInfo.Empty);
+					binary13.Operator = BinaryOperatorType.Inequality;
+					binary13.Left = Expression.Lift(text1);
+					stringLiteral2 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral2.Value = "profileGet";
+					binary13.Right = stringLiteral2;
+					binary15.Left = binary13;
+					binary14 = new BinaryExpression(LexicalInfo.Empty);
+					binary14.Operator = BinaryOperatorType.Inequality;
+					binary14.Left = Expression.Lift(text1);
+					stringLiteral3 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral3.Value = "battleStart";
+					binary14.Right = stringLiteral3;
+					binary15.Right = binary14;
+					binary17.Left = binary15;
+					binary16 = new BinaryExpression(LexicalInfo.Empty);
+					binary16.Operator = BinaryOperatorType.Inequality;
+					binary16.Left = Expression.Lift(text1);
+					stringLiteral4 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral4.Value = "battleEnter";
+					binary16.Right = stringLiteral4;
+					binary17.Right = binary16;
+					ifStatement1.Condition = binary17;
 
-					lqf = new Block(LexicalInfo.Empty);
+					block9 = new Block(LexicalInfo.Empty);
 					Statement[] playerStatements = new Statement[2];
-					lpw = new BinaryExpression(LexicalInfo.Empty);
-					lpw.Operator = BinaryOperatorType.Assign;
-					lpq = new ReferenceExpression(LexicalInfo.Empty);
-					lpq.Name = "pd";
-					lpw.Left = lpq;
-					lpv = new SlicingExpression(LexicalInfo.Empty);
-					lps = new MemberReferenceExpression(LexicalInfo.Empty);
-					lps.Name = "result";
-					lpr = new ReferenceExpression(LexicalInfo.Empty);
-					lpr.Name = "respbody";
-					lps.Target = lpr;
-					lpv.Target = lps;
-					lpu = new Slice(LexicalInfo.Empty);
-					lpt = new StringLiteralExpression(LexicalInfo.Empty);
-					lpt.Value = "player";
-					lpu.Begin = lpt;
-					lpv.Indices = SliceCollection.FromArray(new Slice[] { lpu });
-					lpw.Right = lpv;
-					playerStatements[0] = Statement.Lift(lpw);
+					binary18 = new BinaryExpression(LexicalInfo.Empty);
+					binary18.Operator = BinaryOperatorType.Assign;
+					reference28 = new ReferenceExpression(LexicalInfo.Empty);
+					reference28.Name = "pd";
+					binary18.Left = reference28;
+					slicing2 = new SlicingExpression(LexicalInfo.Empty);
+					member12 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member12.Name = "result";
+					reference29 = new ReferenceExpression(LexicalInfo.Empty);
+					reference29.Name = "respbody";
+					member12.Target = reference29;
+					slicing2.Target = member12;
+					slice2 = new Slice(LexicalInfo.Empty);
+					stringLiteral5 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral5.Value = "player";
+					slice2.Begin = stringLiteral5;
+					slicing2.Indices = SliceCollection.FromArray(new Slice[] { slice2 });
+					binary18.Right = slicing2;
+					playerStatements[0] = Statement.Lift(binary18);
 
-					lqe = new ExpressionStatement();
-					lpz = new StatementModifier(LexicalInfo.Empty);
-					lpz.Type = StatementModifierType.If;
-					lpy = new BinaryExpression(LexicalInfo.Empty);
-					lpy.Operator = BinaryOperatorType.Inequality;
-					lpx = new ReferenceExpression(LexicalInfo.Empty);
-					lpx.Name = "pd";
-					lpy.Left = lpx;
-					lpy.Right = new NullLiteralExpression(LexicalInfo.Empty);
-					lpz.Condition = lpy;
-					lqe.Modifier = lpz;
-					lqd = new MethodInvocationExpression(LexicalInfo.Empty);
-					lqb = new MemberReferenceExpression(LexicalInfo.Empty);
-					lqb.Name = "updatePlayer";
-					lqa = new ReferenceExpression(LexicalInfo.Empty);
-					lqa.Name = "ud";
-					lqb.Target = lqa;
-					lqd.Target = lqb;
-					lqc = new ReferenceExpression(LexicalInfo.Empty);
-					lqc.Name = "pd";
-					lqd.Arguments = ExpressionCollection.FromArray(new Expression[] { lqc });
-					lqe.Expression = lqd;
-					playerStatements[1] = Statement.Lift(lqe);
-					lqf.Statements = StatementCollection.FromArray(playerStatements);
-					lqg.TrueBlock = lqf;
-					lqh.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(lqg) });
-					lqj.ProtectedBlock = lqh;
-					lqi = new ExceptionHandler(LexicalInfo.Empty);
-					lqi.Declaration = new Declaration(LexicalInfo.Empty);
-					lqi.Flags = ExceptionHandlerFlags.Anonymous | ExceptionHandlerFlags.Untyped;
-					lqi.Block = new Block(LexicalInfo.Empty);
-					lqj.ExceptionHandlers = ExceptionHandlerCollection.FromArray(new ExceptionHandler[] { lqi });
-					okStatements[2] = Statement.Lift(lqj);
+					expressionStatement3 = new ExpressionStatement();
+					modifier2 = new StatementModifier(LexicalInfo.Empty);
+					modifier2.Type = StatementModifierType.If;
+					binary19 = new BinaryExpression(LexicalInfo.Empty);
+					binary19.Operator = BinaryOperatorType.Inequality;
+					reference30 = new ReferenceExpression(LexicalInfo.Empty);
+					reference30.Name = "pd";
+					binary19.Left = reference30;
+					binary19.Right = new NullLiteralExpression(LexicalInfo.Empty);
+					modifier2.Condition = binary19;
+					expressionStatement3.Modifier = modifier2;
+					invocation11 = new MethodInvocationExpression(LexicalInfo.Empty);
+					member13 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member13.Name = "updatePlayer";
+					reference31 = new ReferenceExpression(LexicalInfo.Empty);
+					reference31.Name = "ud";
+					member13.Target = reference31;
+					invocation11.Target = member13;
+					reference32 = new ReferenceExpression(LexicalInfo.Empty);
+					reference32.Name = "pd";
+					invocation11.Arguments = ExpressionCollection.FromArray(new Expression[] { reference32 });
+					expressionStatement3.Expression = invocation11;
+					playerStatements[1] = Statement.Lift(expressionStatement3);
+					block9.Statements = StatementCollection.FromArray(playerStatements);
+					ifStatement1.TrueBlock = block9;
+					block10.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(ifStatement1) });
+					tryStatement2.ProtectedBlock = block10;
+					handler2 = new ExceptionHandler(LexicalInfo.Empty);
+					handler2.Declaration = new Declaration(LexicalInfo.Empty);
+					handler2.Flags = ExceptionHandlerFlags.Anonymous | ExceptionHandlerFlags.Untyped;
+					handler2.Block = new Block(LexicalInfo.Empty);
+					tryStatement2.ExceptionHandlers = ExceptionHandlerCollection.FromArray(new ExceptionHandler[] { handler2 });
+					okStatements[2] = Statement.Lift(tryStatement2);
 
 					// try: user update
-					lrb = new TryStatement(LexicalInfo.Empty);
-					lqz = new Block(LexicalInfo.Empty);
+					tryStatement3 = new TryStatement(LexicalInfo.Empty);
+					block11 = new Block(LexicalInfo.Empty);
 					Statement[] userUpdateStatements = new Statement[2];
-					lqq = new BinaryExpression(LexicalInfo.Empty);
-					lqq.Operator = BinaryOperatorType.Assign;
-					lqk = new ReferenceExpression(LexicalInfo.Empty);
-					lqk.Name = "uup";
-					lqq.Left = lqk;
-					lqp = new SlicingExpression(LexicalInfo.Empty);
-					lqm = new MemberReferenceExpression(LexicalInfo.Empty);
-					lqm.Name = "result";
-					lql = new ReferenceExpression(LexicalInfo.Empty);
-					lql.Name = "respbody";
-					lqm.Target = lql;
-					lqp.Target = lqm;
-					lqo = new Slice(LexicalInfo.Empty);
-					lqn = new StringLiteralExpression(LexicalInfo.Empty);
-					lqn.Value = "userUpdate";
-					lqo.Begin = lqn;
-					lqp.Indices = SliceCollection.FromArray(new Slice[] { lqo });
-					lqq.Right = lqp;
-					userUpdateStatements[0] = Statement.Lift(lqq);
+					binary20 = new BinaryExpression(LexicalInfo.Empty);
+					binary20.Operator = BinaryOperatorType.Assign;
+					reference33 = new ReferenceExpression(LexicalInfo.Empty);
+					reference33.Name = "uup";
+					binary20.Left = reference33;
+					slicing3 = new SlicingExpression(LexicalInfo.Empty);
+					member14 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member14.Name = "result";
+					reference34 = new ReferenceExpression(LexicalInfo.Empty);
+					reference34.Name = "respbody";
+					member14.Target = reference34;
+					slicing3.Target = member14;
+					slice3 = new Slice(LexicalInfo.Empty);
+					stringLiteral6 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral6.Value = "userUpdate";
+					slice3.Begin = stringLiteral6;
+					slicing3.Indices = SliceCollection.FromArray(new Slice[] { slice3 });
+					binary20.Right = slicing3;
+					userUpdateStatements[0] = Statement.Lift(binary20);
 
-					lqy = new ExpressionStatement();
-					lqt = new StatementModifier(LexicalInfo.Empty);
+					expressionStatement4 = new ExpressionStatement();
+					modifier3 = new StatementModifier(LexicalInfo.Empty);
 					// userUpdate is passed to updatePlayerUpdate, the same method used for
 					// playerUpdate.
-					lqt.Type = StatementModifierType.If;
-					lqs = new BinaryExpression(LexicalInfo.Empty);
-					lqs.Operator = BinaryOperatorType.Inequality;
-					lqr = new ReferenceExpression(LexicalInfo.Empty);
-					lqr.Name = "uup";
-					lqs.Left = lqr;
-					lqs.Right = new NullLiteralExpression(LexicalInfo.Empty);
-					lqt.Condition = lqs;
-					lqy.Modifier = lqt;
-					lqx = new MethodInvocationExpression(LexicalInfo.Empty);
-					lqv = new MemberReferenceExpression(LexicalInfo.Empty);
-					lqv.Name = "updatePlayerUpdate";
-					lqu = new ReferenceExpression(LexicalInfo.Empty);
-					lqu.Name = "ud";
-					lqv.Target = lqu;
-					lqx.Target = lqv;
-					lqw = new ReferenceExpression(LexicalInfo.Empty);
-					lqw.Name = "uup";
-					lqx.Arguments = ExpressionCollection.FromArray(new Expression[] { lqw });
-					lqy.Expression = lqx;
-					userUpdateStatements[1] = Statement.Lift(lqy);
-					lqz.Statements = StatementCollection.FromArray(userUpdateStatements);
-					lrb.ProtectedBlock = lqz;
-					lra = new ExceptionHandler(LexicalInfo.Empty);
-					lra.Declaration = new Declaration(LexicalInfo.Empty);
-					lra.Flags = ExceptionHandlerFlags.Anonymous | ExceptionHandlerFlags.Untyped;
-					lra.Block = new Block(LexicalInfo.Empty);
-					lrb.ExceptionHandlers = ExceptionHandlerCollection.FromArray(new ExceptionHandler[] { lra });
-					okStatements[3] = Statement.Lift(lrb);
+					modifier3.Type = StatementModifierType.If;
+					binary21 = new BinaryExpression(LexicalInfo.Empty);
+					binary21.Operator = BinaryOperatorType.Inequality;
+					reference35 = new ReferenceExpression(LexicalInfo.Empty);
+					reference35.Name = "uup";
+					binary21.Left = reference35;
+					binary21.Right = new NullLiteralExpression(LexicalInfo.Empty);
+					modifier3.Condition = binary21;
+					expressionStatement4.Modifier = modifier3;
+					invocation12 = new MethodInvocationExpression(LexicalInfo.Empty);
+					member15 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member15.Name = "updatePlayerUpdate";
+					reference36 = new ReferenceExpression(LexicalInfo.Empty);
+					reference36.Name = "ud";
+					member15.Target = reference36;
+					invocation12.Target = member15;
+					reference37 = new ReferenceExpression(LexicalInfo.Empty);
+					reference37.Name = "uup";
+					invocation12.Arguments = ExpressionCollection.FromArray(new Expression[] { reference37 });
+					expressionStatement4.Expression = invocation12;
+					userUpdateStatements[1] = Statement.Lift(expressionStatement4);
+					block11.Statements = StatementCollection.FromArray(userUpdateStatements);
+					tryStatement3.ProtectedBlock = block11;
+					handler3 = new ExceptionHandler(LexicalInfo.Empty);
+					handler3.Declaration = new Declaration(LexicalInfo.Empty);
+					handler3.Flags = ExceptionHandlerFlags.Anonymous | ExceptionHandlerFlags.Untyped;
+					handler3.Block = new Block(LexicalInfo.Empty);
+					tryStatement3.ExceptionHandlers = ExceptionHandlerCollection.FromArray(new ExceptionHandler[] { handler3 });
+					okStatements[3] = Statement.Lift(tryStatement3);
 
 					// try: ok block, logging any exception
-					lrm = new TryStatement(LexicalInfo.Empty);
-					lrc = new Block(LexicalInfo.Empty);
-					lrc.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)lms)) });
-					lrm.ProtectedBlock = lrc;
-					lrl = new ExceptionHandler(LexicalInfo.Empty);
-					lrd = new Declaration(LexicalInfo.Empty);
-					lrd.Name = "e";
-					lrl.Declaration = lrd;
-					lrl.Flags = ExceptionHandlerFlags.Untyped;
-					lrk = new Block(LexicalInfo.Empty);
-					lrj = new MacroStatement(LexicalInfo.Empty);
-					lrj.Name = "app_err";
-					lri = new BinaryExpression(LexicalInfo.Empty);
-					lri.Operator = BinaryOperatorType.Addition;
-					lre = new StringLiteralExpression(LexicalInfo.Empty);
-					lre.Value = "reqnmhspapi ok_block: ";
-					lri.Left = lre;
-					lrh = new MethodInvocationExpression(LexicalInfo.Empty);
-					lrg = new MemberReferenceExpression(LexicalInfo.Empty);
-					lrg.Name = "ToString";
-					lrf = new ReferenceExpression(LexicalInfo.Empty);
-					lrf.Name = "e";
-					lrg.Target = lrf;
-					lrh.Target = lrg;
-					lri.Right = lrh;
-					lrj.Arguments = ExpressionCollection.FromArray(new Expression[] { lri });
-					lrj.Body = new Block(LexicalInfo.Empty);
-					lrk.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(lrj) });
-					lrl.Block = lrk;
-					lrm.ExceptionHandlers = ExceptionHandlerCollection.FromArray(new ExceptionHandler[] { lrl });
-					okStatements[4] = Statement.Lift(lrm);
+					tryStatement4 = new TryStatement(LexicalInfo.Empty);
+					block12 = new Block(LexicalInfo.Empty);
+					block12.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)block5)) });
+					tryStatement4.ProtectedBlock = block12;
+					handler4 = new ExceptionHandler(LexicalInfo.Empty);
+					declaration1 = new Declaration(LexicalInfo.Empty);
+					declaration1.Name = "e";
+					handler4.Declaration = declaration1;
+					handler4.Flags = ExceptionHandlerFlags.Untyped;
+					block13 = new Block(LexicalInfo.Empty);
+					macro3 = new MacroStatement(LexicalInfo.Empty);
+					macro3.Name = "app_err";
+					binary22 = new BinaryExpression(LexicalInfo.Empty);
+					binary22.Operator = BinaryOperatorType.Addition;
+					stringLiteral7 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral7.Value = "reqnmhspapi ok_block: ";
+					binary22.Left = stringLiteral7;
+					invocation13 = new MethodInvocationExpression(LexicalInfo.Empty);
+					member16 = new MemberReferenceExpression(LexicalInfo.Empty);
+					member16.Name = "ToString";
+					reference38 = new ReferenceExpression(LexicalInfo.Empty);
+					reference38.Name = "e";
+					member16.Target = reference38;
+					invocation13.Target = member16;
+					binary22.Right = invocation13;
+					macro3.Arguments = ExpressionCollection.FromArray(new Expression[] { binary22 });
+					macro3.Body = new Block(LexicalInfo.Empty);
+					block13.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(macro3) });
+					handler4.Block = block13;
+					tryStatement4.ExceptionHandlers = ExceptionHandlerCollection.FromArray(new ExceptionHandler[] { handler4 });
+					okStatements[4] = Statement.Lift(tryStatement4);
 					// The loading end comes after the ok block, so the indicator stays up while
 					// the ok block runs.
-					okStatements[5] = Statement.Lift(Statement.Lift((Statement)llx));
-					lrn.Statements = StatementCollection.FromArray(okStatements);
-					lrz.TrueBlock = lrn;
+					okStatements[5] = Statement.Lift(Statement.Lift((Statement)block2));
+					block14.Statements = StatementCollection.FromArray(okStatements);
+					ifStatement2.TrueBlock = block14;
 
 					// status error branch
-					lry = new Block(LexicalInfo.Empty);
+					block15 = new Block(LexicalInfo.Empty);
 					Statement[] statusErrorStatements = new Statement[4];
 					// On a non-OK status, loading ends first, then a warning is logged and the
 					// error flag is set. The user's staterr block runs last, so it can already see
 					// the error flag as true.
-					statusErrorStatements[0] = Statement.Lift(Statement.Lift((Statement)llx));
-					lrv = new MacroStatement(LexicalInfo.Empty);
-					lrv.Name = "app_warn";
-					lru = new BinaryExpression(LexicalInfo.Empty);
-					lru.Operator = BinaryOperatorType.Addition;
-					lrp = new BinaryExpression(LexicalInfo.Empty);
-					lrp.Operator = BinaryOperatorType.Addition;
-					lro = new StringLiteralExpression(LexicalInfo.Empty);
-					lro.Value = "reqnmhspapi=";
-					lrp.Left = lro;
-					lrp.Right = Expression.Lift(llr);
-					lru.Left = lrp;
-					lrt = new ExpressionInterpolationExpression(LexicalInfo.Empty);
-					lrq = new StringLiteralExpression(LexicalInfo.Empty);
-					lrq.Value = " estatus=";
-					lrr = new ReferenceExpression(LexicalInfo.Empty);
-					lrr.Name = "estatus";
-					lrs = new StringLiteralExpression(LexicalInfo.Empty);
-					lrs.Value = string.Empty;
-					lrt.Expressions = ExpressionCollection.FromArray(new Expression[] { lrq, lrr, lrs });
-					lru.Right = lrt;
-					lrv.Arguments = ExpressionCollection.FromArray(new Expression[] { lru });
-					lrv.Body = new Block(LexicalInfo.Empty);
-					statusErrorStatements[1] = Statement.Lift(lrv);
-					lrx = new BinaryExpression(LexicalInfo.Empty);
-					lrx.Operator = BinaryOperatorType.Assign;
-					lrx.Left = Expression.Lift(lnf);
-					lrw = new BoolLiteralExpression(LexicalInfo.Empty);
-					lrw.Value = true;
-					lrx.Right = lrw;
-					statusErrorStatements[2] = Statement.Lift(lrx);
-					statusErrorStatements[3] = Statement.Lift(Statement.Lift((Statement)lmt));
-					lry.Statements = StatementCollection.FromArray(statusErrorStatements);
-					lrz.FalseBlock = lry;
-					successStatements[4] = Statement.Lift(lrz);
+					statusErrorStatements[0] = Statement.Lift(Statement.Lift((Statement)block2));
+					macro4 = new MacroStatement(LexicalInfo.Empty);
+					macro4.Name = "app_warn";
+					binary24 = new BinaryExpression(LexicalInfo.Empty);
+					binary24.Operator = BinaryOperatorType.Addition;
+					binary23 = new BinaryExpression(LexicalInfo.Empty);
+					binary23.Operator = BinaryOperatorType.Addition;
+					stringLiteral8 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral8.Value = "reqnmhspapi=";
+					binary23.Left = stringLiteral8;
+					binary23.Right = Expression.Lift(text1);
+					binary24.Left = binary23;
+					interpolation1 = new ExpressionInterpolationExpression(LexicalInfo.Empty);
+					stringLiteral9 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral9.Value = " estatus=";
+					reference39 = new ReferenceExpression(LexicalInfo.Empty);
+					reference39.Name = "estatus";
+					stringLiteral10 = new StringLiteralExpression(LexicalInfo.Empty);
+					stringLiteral10.Value = string.Empty;
+					interpolation1.Expressions = ExpressionCollection.FromArray(new Expression[] { stringLiteral9, reference39, stringLiteral10 });
+					binary24.Right = interpolation1;
+					macro4.Arguments = ExpressionCollection.FromArray(new Expression[] { binary24 });
+					macro4.Body = new Block(LexicalInfo.Empty);
+					statusErrorStatements[1] = Statement.Lift(macro4);
+					binary25 = new BinaryExpression(LexicalInfo.Empty);
+					binary25.Operator = BinaryOperatorType.Assign;
+					binary25.Left = Expression.Lift(reference9);
+					boolLiteral3 = new BoolLiteralExpression(LexicalInfo.Empty);
+					boolLiteral3.Value = true;
+					binary25.Right = boolLiteral3;
+					statusErrorStatements[2] = Statement.Lift(binary25);
+					statusErrorStatements[3] = Statement.Lift(Statement.Lift((Statement)block6));
+					block15.Statements = StatementCollection.FromArray(statusErrorStatements);
+					ifStatement2.FalseBlock = block15;
+					successStatements[4] = Statement.Lift(ifStatement2);
 
 					// The sync flag is set last in the success handler on both branches. A poller
 					// therefore sees completion only after the handlers have run.
-					lsb = new BinaryExpression(LexicalInfo.Empty);
-					lsb.Operator = BinaryOperatorType.Assign;
-					lsb.Left = Expression.Lift(lne);
-					lsa = new BoolLiteralExpression(LexicalInfo.Empty);
-					lsa.Value = true;
-					lsb.Right = lsa;
-					successStatements[5] = Statement.Lift(lsb);
-					lsc.Statements = StatementCollection.FromArray(successStatements);
-					lsd.Body = lsc;
-					lse.Right = lsd;
-					outerStatements[3] = Statement.Lift(lse);
+					binary26 = new BinaryExpression(LexicalInfo.Empty);
+					binary26.Operator = BinaryOperatorType.Assign;
+					binary26.Left = Expression.Lift(reference8);
+					boolLiteral4 = new BoolLiteralExpression(LexicalInfo.Empty);
+					boolLiteral4.Value = true;
+					binary26.Right = boolLiteral4;
+					successStatements[5] = Statement.Lift(binary26);
+					block16.Statements = StatementCollection.FromArray(successStatements);
+					blockExpression2.Body = block16;
+					binary27.Right = blockExpression2;
+					outerStatements[3] = Statement.Lift(binary27);
 
 					// error callback
-					lsn = new BinaryExpression(LexicalInfo.Empty);
-					lsn.Operator = BinaryOperatorType.Assign;
-					lsn.Left = Expression.Lift(lnd);
-					lsm = new BlockExpression(LexicalInfo.Empty);
-					lsg = new ParameterDeclaration(LexicalInfo.Empty);
-					lsg.Name = "errcode";
-					lsf = new SimpleTypeReference(LexicalInfo.Empty);
-					lsf.IsPointer = false;
-					lsf.Name = "OsaError";
-					lsg.Type = lsf;
-					lsm.Parameters = ParameterDeclarationCollection.FromArray(false, new ParameterDeclaration[] { lsg });
-					lsl = new Block(LexicalInfo.Empty);
+					binary30 = new BinaryExpression(LexicalInfo.Empty);
+					binary30.Operator = BinaryOperatorType.Assign;
+					binary30.Left = Expression.Lift(reference7);
+					blockExpression3 = new BlockExpression(LexicalInfo.Empty);
+					parameter2 = new ParameterDeclaration(LexicalInfo.Empty);
+					parameter2.Name = "errcode";
+					typeReference3 = new SimpleTypeReference(LexicalInfo.Empty);
+					typeReference3.IsPointer = false;
+					typeReference3.Name = "OsaError";
+					parameter2.Type = typeReference3;
+					blockExpression3.Parameters = ParameterDeclarationCollection.FromArray(false, new ParameterDeclaration[] { parameter2 });
+					block17 = new Block(LexicalInfo.Empty);
 					Statement[] errorStatements = new Statement[4];
 					// On a transport error the user's err block runs first. Sync and error are
 					// then both set, and loading ends last.
-					errorStatements[0] = Statement.Lift(Statement.Lift((Statement)lmu));
-					lsi = new BinaryExpression(LexicalInfo.Empty);
-					lsi.Operator = BinaryOperatorType.Assign;
-					lsi.Left = Expression.Lift(lne);
-					lsh = new BoolLiteralExpression(LexicalInfo.Empty);
-					lsh.Value = true;
-					lsi.Right = lsh;
-					errorStatements[1] = Statement.Lift(lsi);
-					lsk = new BinaryExpression(LexicalInfo.Empty);
-					lsk.Operator = BinaryOperatorType.Assign;
-					lsk.Left = Expression.Lift(lnf);
-					lsj = new BoolLiteralExpression(LexicalInfo.Empty);
-					lsj.Value = true;
-					lsk.Right = lsj;
-					errorStatements[2] = Statement.Lift(lsk);
-					errorStatements[3] = Statement.Lift(Statement.Lift((Statement)llx));
-					lsl.Statements = StatementCollection.FromArray(errorStatements);
-					lsm.Body = lsl;
-					lsn.Right = lsm;
-					outerStatements[4] = Statement.Lift(lsn);
+					errorStatements[0] = Statement.Lift(Statement.Lift((Statement)block7));
+					binary28 = new BinaryExpression(LexicalInfo.Empty);
+					binary28.Operator = BinaryOperatorType.Assign;
+					binary28.Left = Expression.Lift(reference8);
+					boolLiteral5 = new BoolLiteralExpression(LexicalInfo.Empty);
+					boolLiteral5.Value = true;
+					binary28.Right = boolLiteral5;
+					errorStatements[1] = Statement.Lift(binary28);
+					binary29 = new BinaryExpression(LexicalInfo.Empty);
+					binary29.Operator = BinaryOperatorType.Assign;
+					binary29.Left = Expression.Lift(reference9);
+					boolLiteral6 = new BoolLiteralExpression(LexicalInfo.Empty);
+					boolLiteral6.Value = true;
+					binary29.Right = boolLiteral6;
+					errorStatements[2] = Statement.Lift(binary29);
+					errorStatements[3] = Statement.Lift(Statement.Lift((Statement)block2));
+					block17.Statements = StatementCollection.FromArray(errorStatements);
+					blockExpression3.Body = block17;
+					binary30.Right = blockExpression3;
+					outerStatements[4] = Statement.Lift(binary30);
 
 					// Loading starts right before the request is sent. If nowloading is absent,
 					// this is an empty block.
-					outerStatements[5] = Statement.Lift(Statement.Lift((Statement)llw));
+					outerStatements[5] = Statement.Lift(Statement.Lift((Statement)block1));
 
 					// SyretixApi.<name>(arg, succ, err)
-					lsp = new MethodInvocationExpression(LexicalInfo.Empty);
-					lso = new ReferenceExpression(LexicalInfo.Empty);
-					lso.Name = "SyretixApi";
+					invocation14 = new MethodInvocationExpression(LexicalInfo.Empty);
+					reference40 = new ReferenceExpression(LexicalInfo.Empty);
+					reference40.Name = "SyretixApi";
 					// The method name reuses the declared name as written, without the
 					// upper-casing used for the type names.
-					lsp.Target = new MemberReferenceExpression(lso, CodeSerializer.LiftName(llq));
-					lsp.Arguments = ExpressionCollection.FromArray(new Expression[] { Expression.Lift(lng), Expression.Lift(lnc), Expression.Lift(lnd) });
-					outerStatements[6] = Statement.Lift(lsp);
-					lsq.Statements = StatementCollection.FromArray(outerStatements);
+					invocation14.Target = new MemberReferenceExpression(reference40, CodeSerializer.LiftName(reference1));
+					invocation14.Arguments = ExpressionCollection.FromArray(new Expression[] { Expression.Lift(reference10), Expression.Lift(reference6), Expression.Lift(reference7) });
+					outerStatements[6] = Statement.Lift(invocation14);
+					block18.Statements = StatementCollection.FromArray(outerStatements);
 
 					// A single block is yielded, and the next MoveNext goes through state 2 to
 					// finish.
-					return Yield(2, lsq);
+					return Yield(2, block18);
 				}
 			}
 		}

@@ -1,4 +1,5 @@
 using System;
+using Boo.Lang;
 using Boo.Lang.Compiler.Ast;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,9 +16,47 @@ namespace SysaTra
 	[System.Serializable]
 	public sealed partial class ReqnmhspapiMacro : LexicalInfoPreservingGeneratorMacro
 	{
+		// The statement being expanded (set by the enumerator).
+		private MacroStatement __macro;
+
+		public ReqnmhspapiMacro()
+		{
+		}
+
+		public ReqnmhspapiMacro(CompilerContext context) : base(context)
+		{
+			if (context == null)
+				throw new ArgumentNullException("context");
+		}
+
+		protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement reqnmhspapi)
+		{
+			return new ReqnmhspapiGenerator(reqnmhspapi, this);
+		}
+
+		protected override Statement ExpandImpl(MacroStatement reqnmhspapi)
+		{
+			throw new NotImplementedException("Boo installed version is older than the new macro syntax 'reqnmhspapi' is using. Read BOO-1077 for more info.");
+		}
+
 		[System.Serializable]
 		internal sealed partial class ReqnmhspapiGenerator : GenericGenerator<Node>
 		{
+			internal MacroStatement macroStatement;
+
+			internal ReqnmhspapiMacro self;
+
+			public ReqnmhspapiGenerator(MacroStatement reqnmhspapi, ReqnmhspapiMacro self_)
+			{
+				macroStatement = reqnmhspapi;
+				self = self_;
+			}
+
+			public override IEnumerator<Node> GetEnumerator()
+			{
+				return new ReqnmhspapiEnumerator(macroStatement, self);
+			}
+
 			[System.Serializable]
 			internal sealed partial class ReqnmhspapiEnumerator : GenericGeneratorEnumerator<Node>, IEnumerator
 			{

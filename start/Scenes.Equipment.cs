@@ -1,0 +1,60 @@
+// Equipment, composition, evolution and items: the prefabs of their screens, as far as their code needs them.
+using System;
+using UnityEngine;
+
+static partial class Scenes
+{
+	static partial void AddEquipment()
+	{
+		// The composition top: the base's place, the materials' window and the compose button.
+		prefabs["UI/Composition/CompositionTop"] = prefab =>
+		{
+			CompositTop c = prefab.GetComponent<CompositTop>();
+			c.メイン装備表示位置 = prefab.transform.Find("MainItemPos");
+			c.サブ装備表示ウィンドウ = Window(prefab, "SubWindow");
+			c.合成ボタン = Buttons<WindowChild.Button>(prefab, "CompositButton", 1)[0];
+		};
+		// The equipment top: a button and labels per weapon slot (3) and armour slot (4), the two auto buttons.
+		prefabs["UI/item_and_equipment/EquipTop_Panel"] = prefab =>
+		{
+			EquipTop t = prefab.GetComponent<EquipTop>();
+			t.武器ボタン = Buttons<WindowChild.Button>(prefab, "Weapon", 3);
+			t.防具ボタン = Buttons<WindowChild.Button>(prefab, "Armor", 4);
+			t.武器自動装備ボタン = Buttons<WindowChild.Button>(prefab, "WeaponAuto", 1)[0];
+			t.防具自動装備ボタン = Buttons<WindowChild.Button>(prefab, "ArmorAuto", 1)[0];
+			t.各武器攻撃力表示 = Labels(prefab, "WeaponAttack", 3);
+			t.各武器防御力表示 = Labels(prefab, "WeaponDefence", 3);
+			t.各武器POW表示 = Labels(prefab, "WeaponPow", 3);
+			t.各武器コスト表示 = Labels(prefab, "WeaponCost", 3);
+			t.各武器装備数表示 = Labels(prefab, "WeaponNum", 3);
+			t.各防具防御力表示 = Labels(prefab, "ArmorDefence", 4);
+			t.各防具コスト表示 = Labels(prefab, "ArmorCost", 4);
+			t.各防具装備数表示 = Labels(prefab, "ArmorNum", 4);
+		};
+		// The list rows of equipment and the blank row: their buttons (shared: given once).
+		foreach (string row in new[] { "ListEquipInfo", "ListTradeBlank", "ListItemInfo" })
+			if (!prefabs.ContainsKey("UI/window_items/" + row)) prefabs["UI/window_items/" + row] = ListRow;
+	}
+
+	// A list window on the blank child NAME: the frame, title, slider... its code finds below its main object.
+	static WindowRoot Window(GameObject owner, string name)
+	{
+		Transform main = owner.transform.Find(name + "/windowMain");
+		foreach (string part in new[] { "Frame", "FrameLine", "Title", "TitleBar", "TitleBarRightCourner", "Slider", "Slider/Foreground" })
+			main.Find(part);
+		WindowRoot w = owner.transform.Find(name).GetComponent<WindowRoot>();
+		w.windowMain = main.gameObject;
+		w.contentsRoot = w.transform.Find("contentsRoot").gameObject;
+		w.contentsPanel = w.transform.Find("contentsRoot/contentsPanel").gameObject;
+		return w;
+	}
+
+	static NMHLabel[] Labels(GameObject owner, string name, int count)
+	{
+		var labels = new NMHLabel[count];
+		for (int i = 0; i < count; i++) labels[i] = owner.transform.Find(name + i).GetComponent<NMHLabel>();
+		return labels;
+	}
+
+	static void ListRow(GameObject prefab) { prefab.GetComponent<WindowChild>().ボタン = Buttons<WindowChild.Button>(prefab, "Button", 3); }
+}

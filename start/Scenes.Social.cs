@@ -1,0 +1,60 @@
+// The social screens' prefabs (friends, another player's room, presents, trade, greetings, ranking,
+// profiles, collection): the profile window, the greeting window, the list window and its rows, as far
+// as their code reads them from the inspector.
+using System;
+using UnityEngine;
+
+static partial class Scenes
+{
+	static partial void AddSocial()
+	{
+		prefabs["UI/prof/My_Profile"] = ProfilePrefab;
+		prefabs["UI/prof/Friend_Profile"] = ProfilePrefab;
+		// The greeting and comment window: its OK, cancel and close buttons.
+		prefabs["UI/GotzWindowMain"] = prefab => prefab.GetComponent<GotzWindow>().ボタン = Buttons<WindowChild.Button>(prefab, "Button", 3);
+		// The list rows of friends, presents, trades, collection series, greetings and the page buttons:
+		// their three buttons (shared: given once).
+		foreach (string row in new[] { "ListFriendInfo", "ListItemText", "ListGiftInfo", "ListTradeInfo2", "ListCollectionSeriesInfo",
+			"ListHistoryInfo", "ListTradeBlank2", "ListTradeLB", "ListItemUp", "ListItemDown", "ListItemRefresh" })
+			if (!prefabs.ContainsKey("UI/window_items/" + row)) prefabs["UI/window_items/" + row] = SocialRow;
+		// The list window of the list screens (ranking, friends, presents, trade): the parts its code
+		// finds below its main object (shared: given once).
+		if (!prefabs.ContainsKey("UI/window_items/WindowRoot")) prefabs["UI/window_items/WindowRoot"] = prefab =>
+		{
+			Transform main = prefab.transform.Find("windowMain");
+			foreach (string part in new[] { "Frame", "FrameLine", "Title", "TitleBar", "TitleBarRightCourner", "Slider", "Slider/Foreground" })
+				main.Find(part);
+			prefab.transform.Find("Panel");
+			prefab.GetComponent<WindowRoot>().windowMain = main.gameObject;
+			prefab.GetComponent<WindowRoot>().contentsRoot = prefab.transform.Find("contentsRoot").gameObject;
+			prefab.GetComponent<WindowRoot>().contentsPanel = prefab.transform.Find("contentsRoot/contentsPanel").gameObject;
+		};
+	}
+
+	// The profile window: its footer buttons (present, trade, friend, item, wish) and its two rank lines.
+	static void ProfilePrefab(GameObject prefab)
+	{
+		Profile p = prefab.GetComponent<Profile>();
+		p.下部ボタンB = Buttons<WindowChild.Button>(prefab, "下部ボタン", 5);
+		p.ランク = new[] { NameValue(prefab, "ランク0"), NameValue(prefab, "ランク1") };
+		// Each name and value line (name, title, comment, status, history, collection) with its two labels.
+		foreach (System.Reflection.FieldInfo f in typeof(Profile).GetFields())
+			if (f.FieldType == typeof(Profile.NameAndValue)) f.SetValue(p, NameValue(prefab, f.Name));
+			else if (f.FieldType == typeof(WindowChild.Button)) f.SetValue(p, Buttons<WindowChild.Button>(prefab, f.Name, 1)[0]);
+	}
+
+	// A list row: its three buttons and its user and item icons, which are buttons too.
+	static void SocialRow(GameObject prefab)
+	{
+		WindowChild w = prefab.GetComponent<WindowChild>();
+		w.ボタン = Buttons<WindowChild.Button>(prefab, "Button", 3);
+		w.ユーザーアイコンボタン = Buttons<WindowChild.Button>(prefab, "ユーザーアイコンボタン", 1)[0];
+		w.アイテムアイコンボタン = Buttons<WindowChild.Button>(prefab, "アイテムアイコンボタン", 1)[0];
+	}
+
+	static Profile.NameAndValue NameValue(GameObject owner, string name)
+	{
+		Transform t = owner.transform.Find(name);
+		return new Profile.NameAndValue { 項目名 = t.Find("項目名").GetComponent<NMHLabel>(), 内容表示 = t.Find("内容表示").GetComponent<NMHLabel>() };
+	}
+}

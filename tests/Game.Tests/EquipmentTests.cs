@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Equipment, composition, evolution and items, from the main menu.
+public class EquipmentTests
+{
+	const string Top = "CompositionTop(Clone)/";
+	const string List = "ItemSelectRoot(Clone)/WindowRoot(Clone)/contentsRoot/contentsPanel/";
+	const string Materials = Top + "SubWindow/contentsRoot/contentsPanel/";
+
+	static WindowRoot ListWindow { get { return AppFlow.FlowBase2.Instance().tabWindow().Window; } }
+	static WindowRoot MaterialWindow { get { return Device.Find<CompositTop>("CompositionTop(Clone)")?.SubWindow; } }
+	static bool Settled { get { return !SystemProgram.GetCommonPanelUI().isNowLoading(); } }
+
+	// The server's state of a player, fresh from its data files.
+	static JsonObject FreshPlayer(int id)
+	{
+		int port = int.Parse(Device.Server.Split(':')[1]);
+		GameServer.Stop();
+		GameServer.Start(port);
+		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		return ((Dictionary<int, JsonObject>)data.GetType().GetField("Players").GetValue(data))[id];
+	}
+
+	static JsonObject Piece(JsonObject player, int id)
+	{
+		foreach (JsonNode e in player["equipment"].AsArray()) if ((int)e["id"] == id) return e.AsObject();
+		return null;
+	}
+
+	// The list row of that title, once the list is loaded.
+	static string Row(string title)
+	{
+		Device.Until(() => Settled && ListWindow.getChildNum() > 0);
+		for (int i = 0; i < ListWindow.getChildNum(); i++)
+			if (Device.Find<NMHLabel>(List + "item" + i + "/タイトル").text.EndsWith(title)) return List + "item" + i + "/Button0";
+		return null;
+	}
+
+	// Taps once the object is up and the screen takes taps (the loading mask turns taps off).
+	static void Tap(string path)
+	{
+		Device.Until(() => Settled && GameObject.Find(path) != null);
+		Assert.True(EngineHost.Tap(path));
+	}
+
+	// my_room, then the compose icon: Short Blade (piece 1) as the base, Short Blade+ (piece 8) fed to it
+	// (costing 100), compose; the server's player then holding GOLD.
+	static void ComposeShortBlade(JsonObject player, int gold)
+	{
+		Device.ToMyRoom("1");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon2") != null);
+		Tap("CommonPanel/ConpaneBottom/Icon2");
+		Tap(Top + "GouseiBase/Button0");
+		Tap(Row("Short Blade"));
+		Device.Until(() => Settled && MaterialWindow != null && MaterialWindow.getChildNum() == 1);
+		Tap(Materials + "item0/Button0");
+		Tap(Row("Short Blade+"));
+		Tap("ItemSelectRoot(Clone)/compositionButton");
+		Device.Until(() => Settled && MaterialWindow != null && MaterialWindow.getChildNum() == 2);
+		Assert.Equal("合成費用 LB$:100", Device.Find<NMHLabel>(Top + "サブタイトルテキスト").text);
+		player["gold"] = gold;
+		Tap(Top + "CompositButton0");
+	}
+
+	[Fact]
+	public void CompositionFeedsTheMaterialToTheBaseAndPays()
+	{
+		JsonObject player = FreshPlayer(1);
+		ComposeShortBlade(player, 5000);
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "gousei_main" && Settled && Piece(player, 8) == null);
+		Assert.Equal(3, (int)Piece(player, 1)["level"]);
+		Assert.Equal(4900, (int)player["gold"]);
+		Assert.Equal(4900, UserData.Instance().gold);
+	}
+
+	[Fact]
+	public void CompositionCostingMoreThanThePlayerHoldsIsRefused()
+	{
+		JsonObject player = FreshPlayer(1);
+		ComposeShortBlade(player, 50);
+		Device.Until(() => GameObject.Find("PopupBoardMain(Clone)/Button0") != null);
+		Assert.NotNull(Piece(player, 8));
+		Assert.Equal(1, (int)Piece(player, 1)["level"]);
+		EngineHost.Tap("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "gousei_select");
+	}
+
+	[Fact]
+	public void UsingAnEnergyDrinkRecoversApAndSpendsOne()
+	{
+		JsonObject player = FreshPlayer(1);
+		player["m_ap"] = 5;
+		Device.ToMyRoom("1");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon4") != null);
+		Tap("CommonPanel/ConpaneBottom/Icon4");
+		Tap("SumahoMenu(Clone)/Page1/Menu2/Button0");
+		Tap(Row("Energy Drink"));
+		Tap("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => Settled && (int)player["items"][0]["num"] == 4);
+		Assert.Equal(15, (int)player["m_ap"]);
+		Assert.Equal(15, UserData.Instance().mApNow);
+	}
+}

@@ -1,0 +1,135 @@
+using System.Net.Http;
+using System.Text;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// The area map, mission select, mission play and its out-of-AP branch, the boss fight: from my_room's exit icon.
+public class MissionTests
+{
+	// An operation asked of the server in the client's session: the player's state as the server holds it.
+	static JsonNode Server(string op, string args)
+	{
+		JsonObject body = JsonNode.Parse(args).AsObject();
+		body["opensocial_viewer_id"] = OpenSocialUtil.viewer_id;
+		body["session_id"] = GameData.instance().session_id;
+		using var http = new HttpClient();
+		string reply = http.PostAsync("http://" + Device.Server + "/nmh/api/" + op + "/", new StringContent(body.ToJsonString(), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+		return JsonNode.Parse(reply)["result"];
+	}
+
+	static void ToMissionSelect(string area)
+	{
+		Device.ToMyRoom("1");
+		// The screen change to my_room ends (the room's avatar loaded) before the bar takes a tap.
+		Device.Until(() => Mode() == "STABLE" && !MyRoomCharacterLoader.Instance().IsLoading);
+		EngineHost.Tap("CommonPanel/ConpaneBottom/Icon1");
+		Device.Until(() => Mode() == "STABLE" && GameObject.Find("map_area/" + area) != null);
+		EngineHost.Tap("map_area/" + area);
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "mission_select" && GameObject.Find("MissionRow(Clone)") != null && Mode() == "STABLE");
+	}
+
+	// Into area 12's first mission, until its button takes taps (MissionMain sets it two seconds of real time after it starts).
+	static void ToMissionPlay()
+	{
+		ToMissionSelect("area2");
+		EngineHost.Tap("MissionRow(Clone)/Button0");
+		Device.Until(() => GameObject.Find("Under/BigButton") != null && Device.Find<UIButton>("Under/BigButton") != null
+			&& typeof(UIButton).GetField("handler_", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Device.Find<UIButton>("Under/BigButton")) != null, 100000);
+	}
+
+	[Fact]
+	public void TheMapLeadsToAnAreasMissionsFocusedOnTheFirstNotCleared()
+	{
+		ToMissionSelect("area2");
+		// Area 12 (round 0): three missions and no boss slot; mission 1211 stands at its progress.
+		Assert.Equal(3, CountRows("MissionRow(Clone)"));
+		Assert.Equal(0, CountRows("BossRow(Clone)"));
+		Assert.Equal("2-1-1", Device.Find<NMHLabel>("Marker/タイトル").text);
+		int progress = (int)Server("missionListGet", "{\"area\":12}")["missions"][0]["progress"];
+		Assert.Equal(progress + "%", Device.Find<NMHLabel>("Marker/サブタイトル").text);
+	}
+
+	[Fact]
+	public void EachTapOfAMissionSpendsItsApOnTheServerAndMovesTheMissionOn()
+	{
+		ToMissionPlay();
+		int ap = (int)Server("profileGet", "{}")["player"]["m_ap"];
+		int progress = (int)Server("missionListGet", "{\"area\":12}")["missions"][0]["progress"];
+		Assert.Equal(progress + "%", Device.Find<NMHLabel>("progress_bar/FontLabel").text);
+		EngineHost.Tap("Under/BigButton");
+		// Mission 1211 takes 5 actions: a tap is 20 %.
+		Device.Until(() => Device.Find<NMHLabel>("progress_bar/FontLabel").text == (progress + 20) + "%");
+		Assert.Equal(ap - 1, (int)Server("profileGet", "{}")["player"]["m_ap"]);
+		Assert.Equal(progress + 20, (int)Server("missionListGet", "{\"area\":12}")["missions"][0]["progress"]);
+		Assert.Equal(ap - 1, UserData.Instance().mApNow);
+	}
+
+	[Fact]
+	public void OutOfApATapOffersTheRecoveryItemWhichTheServerTakesOneOf()
+	{
+		ToMissionPlay();
+		int items = (int)Server("itemListGet", "{}")["itemList"][0]["num"];
+		// The device's AP is used up (spent since the mission began): the tap is refused on the device.
+		UserData.Instance().mAp = 0;
+		EngineHost.Tap("Under/BigButton");
+		Device.Until(() => GameObject.Find("MissionEmptyBoard(Clone)/Button1") != null);
+		Assert.EndsWith(items.ToString(), Device.Find<NMHLabel>("MissionEmptyBoard(Clone)/PopupBord/Case1/SubText").text);
+		EngineHost.Tap("MissionEmptyBoard(Clone)/Button1");
+		Device.Until(() => GameObject.Find("MissionEmptyBoard(Clone)") == null);
+		Assert.Equal(items - 1, (int)Server("itemListGet", "{}")["itemList"][0]["num"]);
+		Assert.True(UserData.Instance().mApNow > 0);
+		Device.Until(() => GameObject.Find("Under/BigButton") != null);
+	}
+
+	[Fact]
+	public void TheOpenBossIsFoughtWithTapsAndAWinMovesTheAreaToItsNextRoundOnTheServer()
+	{
+		ToMissionSelect("area1");
+		Assert.Equal(1, CountRows("BossRow(Clone)"));
+		Assert.Equal("BOSS", Device.Find<NMHLabel>("Marker/タイトル").text);
+		// The focus is on the boss slot: the marker's button goes to the boss intro, its battle button to the fight.
+		EngineHost.Tap("Marker/button1");
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "boss_intro" && Mode() == "STABLE");
+		EngineHost.Tap("button_battle");
+		Device.Until(() => Application.loadedLevelName == "s_boss_play" && GameObject.Find("UI/Boss/Dialogue/FontLabel") != null
+			&& Device.Find<NMHLabel>("UI/Boss/Dialogue/FontLabel").text != "");
+		// A tap past the boss's words, and in the fight the player's blow: area 11's boss has 10 life.
+		EngineHost.Tap("SBossPlayer");
+		Device.Until(() => ScenePlayer.Player.CurrentStatus() == "main");
+		EngineHost.Tap("SBossPlayer");
+		// After the win's scene, a tap goes on to the result.
+		for (int i = 0; i < 20 && GameObject.Find("SBossPlayer") != null; i++)
+		{
+			EngineHost.RunSeconds(2);
+			if (GameObject.Find("SBossPlayer") != null) EngineHost.Tap("SBossPlayer");
+		}
+		Device.Until(() => Application.loadedLevelName == "s_main" && GameObject.Find("PopupBoardMain(Clone)/Button0") != null);
+		Assert.Equal("boss_result_win", AppFlow.FlowBase2.Instance().CurrentScreenName);
+		Assert.Equal("ボスに勝ちました", Device.Find<NMHLabel>("PopupBoardMain(Clone)/タイトルテキスト").text);
+		// The server holds the area at its next round, its boss closed until the round's missions are done.
+		Assert.Equal(544, (int)JsonNode.Parse(BossGetStatus())["STATUS"]);
+		Device.Until(() => Mode() == "STABLE");
+		EngineHost.Tap("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "world_area_select");
+	}
+
+	static string BossGetStatus()
+	{
+		using var http = new HttpClient();
+		string body = "{\"opensocial_viewer_id\":1,\"session_id\":\"" + GameData.instance().session_id + "\",\"area\":11}";
+		return http.PostAsync("http://" + Device.Server + "/nmh/api/bossGet/", new StringContent(body, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+	}
+
+	static string Mode()
+	{
+		return typeof(AppFlow.FlowBase2).GetField("_mode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AppFlow.FlowBase2.Instance()).ToString();
+	}
+
+	static int CountRows(string name)
+	{
+		int n = 0;
+		foreach (Transform t in GameObject.Find("root2D/パネル").transform) if (t.gameObject.name == name) n++;
+		return n;
+	}
+}

@@ -1,0 +1,229 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Friends, another player's room, presents, trade, greetings, ranking, profiles and collection, as
+// player 1 (friend of 2; 4 has asked 1 to be friends; 3 is neither).
+public class SocialTests
+{
+	// An operation of the server stand-in as another device of that player calls it.
+	static JsonNode Api(int viewer, string op, JsonObject args = null)
+	{
+		using var http = new HttpClient();
+		Func<string, JsonObject, JsonNode> post = (name, body) =>
+		{
+			body["opensocial_viewer_id"] = viewer;
+			string text = http.PostAsync("http://" + Device.Server + "/nmh/api/" + name + "/", new StringContent(body.ToJsonString())).Result.Content.ReadAsStringAsync().Result;
+			return JsonNode.Parse(text);
+		};
+		string session = (string)post("gameInit", new JsonObject())["result"]["session_id"];
+		JsonObject a = args ?? new JsonObject();
+		a["session_id"] = session;
+		return post(op, a);
+	}
+
+	// my_room, once its opening (the room's character, the notices) has settled.
+	static void ToMyRoom()
+	{
+		Device.ToMyRoom("1");
+		EngineHost.RunSeconds(3);
+	}
+
+	static void TapWhen(string path)
+	{
+		Device.Until(() => GameObject.Find(path) != null);
+		// A user's moment: the screen's opening ends and its input opens.
+		EngineHost.RunSeconds(1);
+		Assert.True(EngineHost.Tap(path), path);
+	}
+
+	static string Text(string path) { return Device.Find<NMHLabel>(path).text; }
+
+	// my_room, then the own profile once it has been filled from the server.
+	static void ToProfile()
+	{
+		ToMyRoom();
+		OpenProfile();
+	}
+
+	static void OpenProfile()
+	{
+		TapWhen("MyroomInfo(Clone)/profileButton");
+		Device.Until(() => GameObject.Find("My_Profile(Clone)") != null && Profile.INIT_FINISHED);
+	}
+
+	static void ToFriends()
+	{
+		ToProfile();
+		TapWhen("My_Profile(Clone)/下部ボタン2");
+		TapWhen("ItemSelectRoot(Clone)/tab0");
+	}
+
+	[Fact]
+	public void FriendsAcceptARequest()
+	{
+		ToFriends();
+		TapWhen("ItemSelectRoot(Clone)/tab2");
+		Device.Until(() => GameObject.Find("item0/Button0") != null && Text("item0/タイトル") == "Player Four");
+		TapWhen("item0/Button0");
+		TapWhen("PopupBoardMain(Clone)/Button0");
+		Assert.Contains(4, Api(1, "friendListGet", new JsonObject { ["user_id"] = 1 })["result"]["friends"].AsArray().Select(f => (int)f["id"]));
+		// Inviting a platform friend through the friend picker.
+		MobageService.picks = new System.Collections.Generic.List<string> { "9" };
+		TapWhen("ItemSelectRoot(Clone)/compositionButton");
+		Device.Until(() => MobageService.picks == null && GameObject.Find("item0/タイトル") != null);
+	}
+
+	[Fact]
+	public void FriendRequestToAFriendIsRefused()
+	{
+		ToFriends();
+		TapWhen("ItemSelectRoot(Clone)/tab3");
+		// The candidates are refreshed, not paged: a refresh row comes first.
+		Device.Until(() => GameObject.Find("item1/Button0") != null && Text("item1/タイトル") == "Player Three");
+		// Meanwhile, on other devices, 3 asks 1 and 1 accepts: the candidate on the screen is a friend now.
+		Api(3, "friendRequestSend", new JsonObject { ["friend_id"] = 1 });
+		Api(1, "friendReceiveResult", new JsonObject { ["friend_id"] = 3, ["accept"] = true });
+		TapWhen("item1/Button0");
+		Device.Until(() => GameObject.Find("PopupBoardMain(Clone)") != null);
+		Assert.Equal("Player Threeは既に仲間です", Text("PopupBoardMain(Clone)/メインテキスト").Replace("\n", ""));
+	}
+
+	[Fact]
+	public void AFriendsRoomAndProfile()
+	{
+		ToFriends();
+		Device.Until(() => GameObject.Find("item0/ユーザーアイコンボタン0") != null && Text("item0/タイトル") == "Player Two");
+		TapWhen("item0/ユーザーアイコンボタン0");
+		TapWhen("FriendroomInfo(Clone)/profileButton");
+		Device.Until(() => Device.Find<Profile>("Friend_Profile(Clone)") != null && Profile.INIT_FINISHED);
+		Assert.Equal("Player Two", Text("Friend_Profile(Clone)/タイトル"));
+		Assert.Equal("？？", Text("Friend_Profile(Clone)/ステータスお金/内容表示"));
+	}
+
+	[Fact]
+	public void PresentSendToAFriend()
+	{
+		int before = (int)Api(2, "presentListGet")["result"]["total"];
+		ToFriends();
+		Device.Until(() => GameObject.Find("item0/ユーザーアイコンボタン0") != null && Text("item0/タイトル") == "Player Two");
+		TapWhen("item0/ユーザーアイコンボタン0");
+		TapWhen("FriendroomInfo(Clone)/presentButton");
+		Device.Until(() => Device.Find<ScreenSelectPresent>("Program") != null && GameObject.Find("item0/Button0") != null);
+		TapWhen("item0/Button0");
+		TapWhen("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => (int)Api(2, "presentListGet")["result"]["total"] == before + 1, 600);
+	}
+
+	[Fact]
+	public void PresentsReceive()
+	{
+		int before = (int)Api(1, "presentListGet")["result"]["total"];
+		ToProfile();
+		TapWhen("My_Profile(Clone)/下部ボタン0");
+		TapWhen("item0/Button0");
+		TapWhen("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => (int)Api(1, "presentListGet")["result"]["total"] == before - 1, 600);
+	}
+
+	[Fact]
+	public void TradeAcceptAndANewTradeNeedsGoods()
+	{
+		ToProfile();
+		TapWhen("My_Profile(Clone)/下部ボタン1");
+		TapWhen("item0/Button0");
+		Device.Until(() => Device.Find<ScreenTradeKakunin>("Program") != null && GameObject.Find("ItemSelectRoot(Clone)/buttonNextLabel") != null && Text("ItemSelectRoot(Clone)/buttonNextLabel") == "受ける");
+		TapWhen("ItemSelectRoot(Clone)/buttonNext");
+		TapWhen("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => Api(1, "tradeLogGet")["result"]["tradelog"].AsArray().Count == 1, 600);
+		// A new trade with player 2: the request button stays hidden while nothing is chosen.
+		TapWhen("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => GameObject.Find("PopupBoardMain(Clone)") == null);
+		TapWhen("CommonPanel/ConpaneBottom/Icon0");
+		OpenProfile();
+		TapWhen("My_Profile(Clone)/下部ボタン2");
+		TapWhen("item0/ユーザーアイコンボタン0");
+		TapWhen("FriendroomInfo(Clone)/tradeButton");
+		Device.Until(() => Device.Find<ScreenTradeCreate>("Program") != null && GameObject.Find("item0/Button0") != null);
+		Assert.False(Device.Find<SelectItem>("ItemSelectRoot(Clone)").compositionButtonRoot.active);
+	}
+
+	[Fact]
+	public void GreetAFriendWithOwnComment()
+	{
+		int before = (int)Api(2, "gotsListGet", new JsonObject { ["user_id"] = 2 })["result"]["total"];
+		ToFriends();
+		Device.Until(() => GameObject.Find("item0/Button1") != null && Text("item0/タイトル") == "Player Two");
+		TapWhen("item0/Button1");
+		TapWhen("GotzWindowMain(Clone)/入力");
+		Assert.True(EngineHost.Type("Hello there"));
+		TapWhen("GotzWindowMain(Clone)/Button0");
+		TapWhen("GotzWindowMain(Clone)/Button0");
+		Device.Until(() => (int)Api(2, "gotsListGet", new JsonObject { ["user_id"] = 2 })["result"]["total"] == before + 1, 600);
+	}
+
+	[Fact]
+	public void GreetingHistory()
+	{
+		ToProfile();
+		TapWhen("My_Profile(Clone)/ステータスゴッツタッチエリアB0");
+		Device.Until(() => GameObject.Find("item0/タイトル") != null);
+		Assert.Equal("from Player Two", Text("item0/タイトル"));
+	}
+
+	[Fact]
+	public void GreetingFromABlockedPlayerIsHidden()
+	{
+		MobageBlacklist.blacklists["1"] = new System.Collections.Generic.List<string> { "2" };
+		try
+		{
+			ToProfile();
+			TapWhen("My_Profile(Clone)/ステータスゴッツタッチエリアB0");
+			Device.Until(() => Device.Find<ScreenRirekiAisatsu>("Program") != null && GameObject.Find("ItemSelectRoot(Clone)/tab0/on") != null);
+			EngineHost.RunSeconds(3);
+			Assert.True(GameObject.Find("item0/タイトル") == null || Text("item0/タイトル") != "from Player Two");
+		}
+		finally { MobageBlacklist.blacklists.Remove("1"); }
+	}
+
+	[Fact]
+	public void RankingTopAndAroundMe()
+	{
+		ToMyRoom();
+		TapWhen("MyroomInfo(Clone)/rankButton");
+		Device.Until(() => GameObject.Find("item1/サブタイトル") != null);
+		Assert.Equal("1位", Text("item0/サブタイトル"));
+		Assert.Equal("2位", Text("item1/サブタイトル"));
+		TapWhen("ItemSelectRoot(Clone)/tab1");
+		Device.Until(() => GameObject.Find("ItemSelectRoot(Clone)/tab1/on") != null && GameObject.Find("item0/タイトル") != null);
+	}
+
+	[Fact]
+	public void ChooseATitleAndSetAComment()
+	{
+		ToProfile();
+		TapWhen("My_Profile(Clone)/称号ボタンB0");
+		Device.Until(() => GameObject.Find("item0/Button0") != null && Text("item0/タイトル") == "Beginner");
+		TapWhen("item0/Button0");
+		Device.Until(() => Device.Find<ScreenMyProfile>("Program") != null && GameObject.Find("My_Profile(Clone)") != null && Profile.INIT_FINISHED);
+		Assert.Equal("Beginner", Text("My_Profile(Clone)/称号/内容表示"));
+		TapWhen("My_Profile(Clone)/コメントボタン0");
+		TapWhen("GotzWindowMain(Clone)/入力");
+		Assert.True(EngineHost.Type("My comment"));
+		TapWhen("GotzWindowMain(Clone)/Button0");
+		TapWhen("GotzWindowMain(Clone)/Button0");
+		Device.Until(() => !string.IsNullOrEmpty((string)Api(1, "logListGet", new JsonObject { ["user_id"] = 1 })["result"]["comment_id"]), 600);
+	}
+
+	[Fact]
+	public void CollectionBySeries()
+	{
+		ToProfile();
+		TapWhen("My_Profile(Clone)/コレクションタッチエリアB0");
+		Device.Until(() => GameObject.Find("item1/サブタイトル") != null);
+		Assert.Equal("Heroes of the East", Text("item0/サブタイトル"));
+	}
+}
