@@ -180,7 +180,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void LogoutAsksFirstNoGoesBackAndYesLogsOutToTheFirstScene()
+	public void LogoutAsksFirstNoGoesBackAndYesLogsOutAndStartsAgain()
 	{
 		ToMenuEntry("3", 16);
 		Device.Until(() => GameObject.Find("PopupBoardMain(Clone)/Button1") != null);
@@ -193,5 +193,7 @@ public class HomeTests
 		Tap("PopupBoardMain(Clone)/Button0");
 		Device.Until(() => Application.loadedLevelName == "s_startup");
 		Assert.NotNull(Device.Find<SStartUpNow>("SStartUpNow"));
+		// The program starts again: login and the title.
+		Device.Until(() => Application.loadedLevelName == "s_title" && LoginContext.Instance().wasLogin);
 	}
 }
