@@ -31,6 +31,20 @@ static partial class Scenes
 			t.各防具コスト表示 = Labels(prefab, "ArmorCost", 4);
 			t.各防具装備数表示 = Labels(prefab, "ArmorNum", 4);
 		};
+		// The equipment detail: the window of the other pieces worn, the auto and take-off-all buttons.
+		prefabs["UI/item_and_equipment/EquipDetail"] = prefab =>
+		{
+			EquipDetail d = prefab.GetComponent<EquipDetail>();
+			d.サブ装備表示ウィンドウ = Window(prefab, "SubWindow");
+			d.自動ボタン = Buttons<WindowChild.Button>(prefab, "AutoButton", 1)[0];
+			d.全て外すボタン = Buttons<WindowChild.Button>(prefab, "UnequipAllButton", 1)[0];
+		};
+		// The evolution's board: the result popup's one button (OK or next).
+		prefabs["UI/gacha/EvoGouseiMain"] = prefab =>
+		{
+			PopupBoard result = prefab.GetComponent<GachaMain>().結果ポップアップ;
+			result.ボタン設定 = Buttons<WindowChild.Button>(result.gameObject, "Button", 1);
+		};
 		// The list rows of equipment and the blank row: their buttons (shared: given once).
 		foreach (string row in new[] { "ListEquipInfo", "ListTradeBlank", "ListItemInfo" })
 			if (!prefabs.ContainsKey("UI/window_items/" + row)) prefabs["UI/window_items/" + row] = ListRow;

@@ -96,7 +96,7 @@ public partial class EquipTop : NMHBehaviour
 	}
 	
 	/// <summary>
-	/// es is indexed by slot number up to 8, so it needs at least 9 entries.
+	/// es is the list of worn pieces; each slot's values are the totals of its pieces.
 	/// </summary>
 	public void setAll(APIRespEquipment[] es, Action<EquipmentType> handler)
 	{
@@ -104,13 +104,13 @@ public partial class EquipTop : NMHBehaviour
 		// Slots 2 to 8 map to count labels 0 to 6: three weapon labels, then four armour labels.
 		int[] equipSlots   = Enumerable.Range(2, 7).ToArray();  // メイン装備+武器リスト+防具リストのスロット番号  2 3 4 5 6 7 8
 		int[] armorSlots   = Enumerable.Range(5, 4).ToArray(); // 防具リスト  5 6 7 8
-		int[] attacks       = (from wi in infSlots     select es[wi].power).ToArray();
-		int[] defences      = (from wi in infSlots     select es[wi].defence).ToArray();
-		int[] costs         = (from wi in infSlots     select es[wi].cost).ToArray();
+		int[] attacks       = (from wi in infSlots     select es.totalPower((EquipmentType)wi)).ToArray();
+		int[] defences      = (from wi in infSlots     select es.totalDefence((EquipmentType)wi)).ToArray();
+		int[] costs         = (from wi in infSlots     select es.totalCost((EquipmentType)wi)).ToArray();
 		// Reads the same power field as attacks.
-		int[] poweres       = (from wi in infSlots     select es[wi].power).ToArray();
-		int[] armorDefences = (from ai in armorSlots   select es[ai].defence).ToArray();
-		int[] armorCosts    = (from ai in armorSlots   select es[ai].cost).ToArray();
+		int[] poweres       = (from wi in infSlots     select es.totalPower((EquipmentType)wi)).ToArray();
+		int[] armorDefences = (from ai in armorSlots   select es.totalDefence((EquipmentType)ai)).ToArray();
+		int[] armorCosts    = (from ai in armorSlots   select es.totalCost((EquipmentType)ai)).ToArray();
 		var weaponNumArr = _weaponNum.Concat(_armorNum).ToArray();
 		
 		foreach(var i in equipSlots)

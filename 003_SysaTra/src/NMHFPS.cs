@@ -22,6 +22,6 @@ public class NMHFPS : MonoBehaviour {
     }
 
     public void OnGUI() {
-        GUI.Label(pos, "FPS:");
+        GUI.Label(pos, "FPS:" + fps);
     }
 }

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 [System.Serializable]
 public class WWWMain : MonoBehaviour
 {
-	private string url = "http://localhost/~devuser/test";
-	private string url2 = "http://localhost/~devuser/test2";
+	private string url = Url.BASE_URI + "/~devuser/test"; // the game server, as its API
+	private string url2 = Url.BASE_URI + "/~devuser/test2";
  
 	[System.Serializable]
 	public class WWWContext{

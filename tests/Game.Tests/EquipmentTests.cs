@@ -30,6 +30,14 @@ public class EquipmentTests
 		return null;
 	}
 
+	static List<string> Children(string path)
+	{
+		var names = new List<string>();
+		GameObject g = GameObject.Find(path);
+		if (g != null) foreach (Transform c in g.transform) names.Add(c.name);
+		return names;
+	}
+
 	// The list row of that title, once the list is loaded.
 	static string Row(string title)
 	{
@@ -102,5 +110,56 @@ public class EquipmentTests
 		Device.Until(() => Settled && (int)player["items"][0]["num"] == 4);
 		Assert.Equal(15, (int)player["m_ap"]);
 		Assert.Equal(15, UserData.Instance().mApNow);
+	}
+
+	[Fact]
+	public void AutoEquipWearsTheBestWeaponAndTheTopShowsItsValues()
+	{
+		JsonObject player = FreshPlayer(1);
+		Device.ToMyRoom("1");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon4") != null);
+		Tap("CommonPanel/ConpaneBottom/Icon4");
+		Tap("SumahoMenu(Clone)/Page1/Menu4/Button0");
+		Device.Until(() => Settled && Device.Find<NMHLabel>("EquipTop_Panel(Clone)/WeaponAttack0")?.text == "ATK:10");
+		Assert.Equal("DEF:10", Device.Find<NMHLabel>("EquipTop_Panel(Clone)/ArmorDefence1").text);
+		Tap("EquipTop_Panel(Clone)/WeaponAuto0");
+		Device.Until(() => Settled && Device.Find<NMHLabel>("EquipTop_Panel(Clone)/WeaponAttack0").text == "ATK:22");
+		Assert.True((bool)Piece(player, 8)["equipped"]);
+		Assert.False((bool)Piece(player, 1)["equipped"]);
+		Assert.Equal("1/5", Device.Find<NMHLabel>("EquipTop_Panel(Clone)/WeaponNum0").text);
+	}
+
+	[Fact]
+	public void AddingAPieceToAWeaponSlotWearsItBesideTheMainOne()
+	{
+		JsonObject player = FreshPlayer(1);
+		Device.ToMyRoom("1");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon4") != null);
+		Tap("CommonPanel/ConpaneBottom/Icon4");
+		Tap("SumahoMenu(Clone)/Page1/Menu4/Button0");
+		Tap("EquipTop_Panel(Clone)/Weapon0");
+		Tap("EquipDetail(Clone)/SubWindow/contentsRoot/contentsPanel/item0/Button0");
+		Tap(Row("Short Blade+"));
+		Device.Until(() => Settled && (bool)Piece(player, 8)["equipped"]);
+		Assert.True((bool)Piece(player, 1)["equipped"]);
+		Device.Until(() => Device.Find<NMHLabel>("EquipDetail(Clone)/SubWindow/contentsRoot/contentsPanel/item0/タイトル")?.text == "Short Blade+");
+	}
+
+	[Fact]
+	public void EvolvingASetOfTwoShortBladesGivesAShortBladePlus()
+	{
+		JsonObject player = FreshPlayer(1);
+		Device.ToMyRoom("1");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon4") != null);
+		Tap("CommonPanel/ConpaneBottom/Icon4");
+		Tap("SumahoMenu(Clone)/Page2/Menu10/Button0");
+		Tap(Row("Short Blade"));
+		Tap("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => Piece(player, 11) == null);
+		Assert.Equal(111, (int)Piece(player, 10)["master_id"]);
+		// The result popup is a copy made at the end of the show (Find would make a blank one).
+		Device.Until(() => Children("Program/AdditionalRoot/EvoGouseiMain(Clone)").Contains("結果ポップアップ0"));
+		Assert.True(EngineHost.Tap("EvoGouseiMain(Clone)/結果ポップアップ0/Button0"));
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "evo_gousei_result");
 	}
 }

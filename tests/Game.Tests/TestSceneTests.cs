@@ -1,0 +1,171 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The test and debug scenes, each loaded after boot as the host's `scene NAME` loads them.
+public class TestSceneTests
+{
+	static string Scene(string name, int frames = 40)
+	{
+		// After the startup has gone on to the title, as the scene would be loaded by hand.
+		Device.Boot("1");
+		Device.Until(() => Application.loadedLevelName == "s_title");
+		Application.LoadLevel(name);
+		EngineHost.RunFrames(frames);
+		return EngineHost.Show();
+	}
+
+	// Debug screens: the keyboard toggle flips the flag and its own title, and back; both frame rate labels show a figure.
+	[Fact]
+	public void DebugScreensToggleAndShowFrameRate()
+	{
+		string shown = Scene("DebugButtonMain");
+		Assert.Contains("GUI Button \"hideInput off\"", shown);
+		TouchScreenKeyboard.hideInput = false;
+		Assert.True(EngineHost.Tap("hideInput off"));
+		Assert.True(TouchScreenKeyboard.hideInput);
+		EngineHost.Frame();
+		Assert.Contains("GUI Button \"hideInput on\"", EngineHost.Show());
+		Assert.True(EngineHost.Tap("hideInput on"));
+		Assert.False(TouchScreenKeyboard.hideInput);
+
+		Assert.Matches("GUI Label \"FPS:[0-9]", Scene("NMHFPS"));
+		Assert.Matches("GUI Label \"FPS:[0-9]", Scene("FPSDisplayCS"));
+	}
+
+	// WindowTest fills the window with its children and their buttons; AreaSelectDebug fills mission
+	// select with six dummy missions and a boss, the marker on the first.
+	[Fact]
+	public void DebugScreensFillTheirViews()
+	{
+		Assert.Contains("NMHLabel \"t1\"", Scene("WindowTest"));
+
+		string shown = Scene("AreaSelectDebug", 80);
+		Assert.Equal(6, shown.Split("MissionRow(Clone)").Length - 1);
+		Assert.Equal(1, shown.Split("BossRow(Clone)").Length - 1);
+		Assert.Contains("エリア名 (0.0, 0.0, 0.0) [NMHLabel \"ほげほげエリア\"]", shown);
+		Assert.Equal("i=0", Device.Find<NMHLabel>("MissionSelectView(Clone)/Marker/タイトル").text);
+	}
+
+	// Flow testers after login: the series 3 board, the login bonus board, tutorialEnd (refused for a
+	// player who has finished it, the label showing its end all the same).
+	[Fact]
+	public void FlowTestersShowTheirBoards()
+	{
+		Device.ToMyRoom("1");
+		Application.LoadLevel("SeriesCompleteTest");
+		Device.Until(() => GameObject.Find("MissionCollectionBoard(Clone)/seriesTitle") != null);
+		EngineHost.RunFrames(10);
+		Assert.Contains("seriesTitle (0.0, 0.0, 0.0) [NMHLabel \"Heroes of the West\"]", EngineHost.Show());
+		Assert.Empty(EngineHost.Errors);
+
+		Application.LoadLevel("LoginBonusTest");
+		Device.Until(() => GameObject.Find("LoginBonusBoard(Clone)") != null);
+
+		Application.LoadLevel("TutorialEndTest");
+		Device.Until(() => Device.Find<NMHLabel>("TutorialEndTest/Label")?.text == "Tutorial end Success!");
+	}
+
+	// Loaders: test1 loads its model by name on a click (its later walk over the animation states, which
+	// reads Current before MoveNext, stops it there).
+	[Fact]
+	public void Test1LoadsItsModelOnClick()
+	{
+		Scene("test1");
+		Assert.True(EngineHost.Tap("UI Root/Camera/test1"));
+		Assert.NotNull(GameObject.Find("TGR001(Clone)"));
+	}
+
+	// Input samples: the long press raises TBLongPress's event; MoveToFinger goes where the finger goes down.
+	[Fact]
+	public void InputSamplesTakeLongPressAndTap()
+	{
+		Scene("TBLongPress");
+		TBLongPress press = Device.Find<TBLongPress>("TBLongPress");
+		int pressed = 0;
+		press.OnLongPress += p => pressed++;
+		// As the host's `hold`: the finger's long press, then the toolbox components on the object.
+		GameObject held = EngineHost.Hold("TBLongPress");
+		foreach (TBLongPress t in held.GetComponents<TBLongPress>()) t.RaiseLongPress(0, EngineHost.ScreenPoint(held));
+		Assert.Equal(1, pressed);
+
+		Scene("MoveToFinger");
+		GameObject spot = new GameObject("Spot");
+		spot.transform.position = new Vector3(2, 1, 10);
+		Assert.True(EngineHost.Tap("Spot"));
+		Vector3 moved = GameObject.Find("MoveToFinger").transform.position;
+		Assert.True(Vector3.Distance(moved, spot.transform.position) < 0.01f, moved.ToString());
+
+		// LabelHelper takes the dialog's message from DialogController's SetLabel, 3 s after DialogMain starts.
+		Scene("DialogMain", 2);
+		Device.Until(() => Device.Find<UILabel>("DialogPanel/Label").text == "dialog message 0", 200);
+	}
+
+	// 002_part EventDispatcher and 004_part SoftKeyboard, as SoftkeyboardMain joins them: the label's press
+	// dispatches the queued handler, which opens the keyboard; the typed text lands on the label.
+	[Fact]
+	public void LabelPressOpensTheKeyboardForItsText()
+	{
+		Scene("SoftkeyboardMain");
+		Assert.True(EngineHost.Tap("UI Root/Camera/LabelButton"));
+		Assert.True(EngineHost.Type("hello"));
+		Device.Until(() => Device.Find<NMHLabel>("UI Root/Camera/LabelButton").text == "hello", 10);
+		Assert.Equal("hello", Device.Find<SoftKeyboard>("SoftKeyboard").text);
+	}
+
+	// 002_part UIViewport: its camera covers the screen area between its two markers, sized to the height.
+	[Fact]
+	public void ViewportFollowsItsMarkers()
+	{
+		Scene("UIViewport", 2);
+		UIViewport viewport = Device.Find<UIViewport>("UIViewport");
+		Camera source = viewport.sourceCamera;
+		viewport.topLeft.position = source.ScreenToWorldPoint(new Vector3(UIScreenSize.width * 0.25f, UIScreenSize.height * 0.75f, 10));
+		viewport.bottomRight.position = source.ScreenToWorldPoint(new Vector3(UIScreenSize.width * 0.75f, UIScreenSize.height * 0.25f, 10));
+		EngineHost.Frame();
+		Camera cam = viewport.GetComponent<Camera>();
+		Assert.Equal(0.25f, cam.rect.x, 3);
+		Assert.Equal(0.5f, cam.rect.height, 3);
+		Assert.Equal(0.5f * viewport.fullSize, cam.orthographicSize, 3);
+	}
+
+	// What the code logs while it runs.
+	static string Logged(Action run)
+	{
+		TextWriter console = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try { run(); } finally { Console.SetOut(console); }
+		return log.ToString();
+	}
+
+	// Testers that only log: TestScript's login outcome (also through TestFlightSDK), WWWMain's two
+	// downloads from the game server (which has no such files), TestButton's click through NGUI.
+	[Fact]
+	public void TestersLogTheirOutcome()
+	{
+		string log = Logged(() =>
+		{
+			Scene("TestScript", 300);
+			Scene("WWWMain", 60);
+			Scene("TestButton", 2);
+			Assert.True(EngineHost.Tap("UI Root/Camera/TestButton"));
+		});
+		Assert.Contains("userId=1\n", log);
+		Assert.Contains("TFLog:userId=1\n", log);
+		Assert.Contains("www error:404 Not Found", log);
+		Assert.Contains("www2 error:404 Not Found", log);
+		Assert.Contains("hogehoge", log);
+	}
+
+	// Motion testers after login: SPvpMotTest builds its fighter and starts it on its idle motion.
+	[Fact]
+	public void PvpMotionTesterBuildsItsFighter()
+	{
+		Device.ToMyRoom("1");
+		Application.LoadLevel("SPvpMotTest");
+		Device.Until(() => GameObject.Find("compo1/body(Clone)") != null && GameObject.Find("compo1/body(Clone)").animation.isPlaying, 300);
+		Assert.Contains("body(Clone) (0.0, 0.0, 0.0) [Animation playing mot_ken_idol_1]", EngineHost.Show());
+	}
+}
