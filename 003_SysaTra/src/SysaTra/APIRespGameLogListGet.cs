@@ -96,27 +96,9 @@ namespace SysaTra
                 return new Enumerator(this.closure);
             }
 
-            [System.Serializable]
-            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespGameLog>, System.Collections.IEnumerator
+            internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespGameLog>
             {
-                internal APIRespGameLogListGet.GameLogsClosure closure;
-                internal int index;
-            
-                public Enumerator(APIRespGameLogListGet.GameLogsClosure closure)
-                {
-                    this.closure = closure;
-                }
-            
-                // One item a step for each element of the JSON array, in order.
-                public override bool MoveNext()
-                {
-                    if (index < closure.listObj.Count)
-                    {
-                        return Yield(2, new APIRespGameLog(closure.listObj[index++]));
-                    }
-                    YieldDefault(1);
-                    return false;
-                }
+                public Enumerator(APIRespGameLogListGet.GameLogsClosure closure) : base(closure.listObj, o => new APIRespGameLog(o)) { }
             }
         }
     }

@@ -103,27 +103,9 @@ public override System.Collections.Generic.IEnumerator<APIRespPrizeItem> GetEnum
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespPrizeItem>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespPrizeItem>
 {
-	internal PrizesClosure closure;
-	internal int index;
-
-	public Enumerator(PrizesClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	// One item a step for each element of the JSON array, in order.
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespPrizeItem(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(PrizesClosure closure) : base(closure.source, o => new APIRespPrizeItem(o)) { }
 }
 }
 }
@@ -277,26 +259,9 @@ public override System.Collections.Generic.IEnumerator<APIRespShopItemInfo> GetE
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespShopItemInfo>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespShopItemInfo>
 {
-	internal ShopItemInfosClosure closure;
-	internal int index;
-
-	public Enumerator(ShopItemInfosClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespShopItemInfo(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(ShopItemInfosClosure closure) : base(closure.source, o => new APIRespShopItemInfo(o)) { }
 }
 }
 [System.Serializable]
@@ -310,26 +275,9 @@ public override System.Collections.Generic.IEnumerator<APIRespShopItemInfo> GetE
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespShopItemInfo>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespShopItemInfo>
 {
-	internal ShopGatyaInfosClosure closure;
-	internal int index;
-
-	public Enumerator(ShopGatyaInfosClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespShopItemInfo(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(ShopGatyaInfosClosure closure) : base(closure.source, o => new APIRespShopItemInfo(o)) { }
 }
 }
 }
@@ -401,26 +349,9 @@ public override System.Collections.Generic.IEnumerator<int> GetEnumerator() {
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<int>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<int>
 {
-	internal ItemsClosure closure;
-	internal int index;
-
-	public Enumerator(ItemsClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, (int)closure.source[index++]);
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(ItemsClosure closure) : base(closure.source, o => (int)o) { }
 }
 }
 }
@@ -566,26 +497,9 @@ public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnum
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespEquipment>
 {
-	internal EquipListClosure closure;
-	internal int index;
-
-	public Enumerator(EquipListClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespEquipment(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(EquipListClosure closure) : base(closure.source, o => new APIRespEquipment(o)) { }
 }
 }
 [System.Serializable]
@@ -599,26 +513,9 @@ public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnum
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespEquipment>
 {
-	internal EquipOthersClosure closure;
-	internal int index;
-
-	public Enumerator(EquipOthersClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespEquipment(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(EquipOthersClosure closure) : base(closure.source, o => new APIRespEquipment(o)) { }
 }
 }
 }
@@ -688,26 +585,9 @@ public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnum
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespEquipment>
 {
-	internal EquipListClosure closure;
-	internal int index;
-
-	public Enumerator(EquipListClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespEquipment(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(EquipListClosure closure) : base(closure.source, o => new APIRespEquipment(o)) { }
 }
 }
 }
@@ -777,26 +657,9 @@ public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnum
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespEquipment>
 {
-	internal EquipSetListClosure closure;
-	internal int index;
-
-	public Enumerator(EquipSetListClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespEquipment(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(EquipSetListClosure closure) : base(closure.source, o => new APIRespEquipment(o)) { }
 }
 }
 }
@@ -1084,26 +947,9 @@ public override System.Collections.Generic.IEnumerator<APIRespPlayerObject> GetE
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespPlayerObject>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespPlayerObject>
 {
-	internal PlayerListClosure closure;
-	internal int index;
-
-	public Enumerator(PlayerListClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespPlayerObject(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(PlayerListClosure closure) : base(closure.source, o => new APIRespPlayerObject(o)) { }
 }
 }
 }
@@ -1204,26 +1050,9 @@ public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnum
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespEquipment>
 {
-	internal EquipListClosure closure;
-	internal int index;
-
-	public Enumerator(EquipListClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespEquipment(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(EquipListClosure closure) : base(closure.source, o => new APIRespEquipment(o)) { }
 }
 }
 }
@@ -1348,26 +1177,9 @@ public override System.Collections.Generic.IEnumerator<APIRespEquipment> GetEnum
 			return new Enumerator(closure); 
 		 }
 
-[System.Serializable]
-internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespEquipment>, System.Collections.IEnumerator
+internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespEquipment>
 {
-	internal EquipListClosure closure;
-	internal int index;
-
-	public Enumerator(EquipListClosure closure)
-	{
-		this.closure = closure;
-	}
-
-	public override bool MoveNext()
-	{
-		if (index < closure.source.Count)
-		{
-			return Yield(2, new APIRespEquipment(closure.source[index++]));
-		}
-		YieldDefault(1);
-		return false;
-	}
+	public Enumerator(EquipListClosure closure) : base(closure.source, o => new APIRespEquipment(o)) { }
 }
 }
 }

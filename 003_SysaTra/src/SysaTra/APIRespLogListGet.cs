@@ -223,27 +223,9 @@ namespace SysaTra
                 return new Enumerator(this.closure);
             }
 
-            [System.Serializable]
-            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespWantItem>, System.Collections.IEnumerator
+            internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespWantItem>
             {
-                internal APIRespLogListGet.WantsClosure closure;
-                internal int index;
-            
-                public Enumerator(APIRespLogListGet.WantsClosure closure)
-                {
-                    this.closure = closure;
-                }
-            
-                // One item a step for each element of the JSON array, in order.
-                public override bool MoveNext()
-                {
-                    if (index < closure.listObj.Count)
-                    {
-                        return Yield(2, new APIRespWantItem(closure.listObj[index++]));
-                    }
-                    YieldDefault(1);
-                    return false;
-                }
+                public Enumerator(APIRespLogListGet.WantsClosure closure) : base(closure.listObj, o => new APIRespWantItem(o)) { }
             }
         }
     }

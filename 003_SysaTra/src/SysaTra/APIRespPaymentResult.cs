@@ -103,27 +103,9 @@ namespace SysaTra
                 return new Enumerator(this.closure);
             }
 
-            [System.Serializable]
-            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<int>, System.Collections.IEnumerator
+            internal sealed class Enumerator : SysaTra.JsonListEnumerator<int>
             {
-                internal APIRespPaymentResult.ItemsClosure closure;
-                internal int index;
-            
-                public Enumerator(APIRespPaymentResult.ItemsClosure closure)
-                {
-                    this.closure = closure;
-                }
-            
-                // One item a step for each element of the JSON array, in order.
-                public override bool MoveNext()
-                {
-                    if (index < closure.listObj.Count)
-                    {
-                        return Yield(2, (int)closure.listObj[index++]);
-                    }
-                    YieldDefault(1);
-                    return false;
-                }
+                public Enumerator(APIRespPaymentResult.ItemsClosure closure) : base(closure.listObj, o => (int)o) { }
             }
         }
     }

@@ -259,27 +259,9 @@ namespace SysaTra
                 return new Enumerator(this.closure);
             }
 
-            [System.Serializable]
-            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespTradeItem>, System.Collections.IEnumerator
+            internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespTradeItem>
             {
-                internal APIRespTradeData.SendItemsClosure closure;
-                internal int index;
-            
-                public Enumerator(APIRespTradeData.SendItemsClosure closure)
-                {
-                    this.closure = closure;
-                }
-            
-                // One item a step for each element of the JSON array, in order.
-                public override bool MoveNext()
-                {
-                    if (index < closure.listObj.Count)
-                    {
-                        return Yield(2, new APIRespTradeItem(closure.listObj[index++]));
-                    }
-                    YieldDefault(1);
-                    return false;
-                }
+                public Enumerator(APIRespTradeData.SendItemsClosure closure) : base(closure.listObj, o => new APIRespTradeItem(o)) { }
             }
         }
         
@@ -299,26 +281,9 @@ namespace SysaTra
                 return new Enumerator(this.closure);
             }
 
-            [System.Serializable]
-            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespTradeItem>, System.Collections.IEnumerator
+            internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespTradeItem>
             {
-                internal APIRespTradeData.WantItemsClosure closure;
-                internal int index;
-            
-                public Enumerator(APIRespTradeData.WantItemsClosure closure)
-                {
-                    this.closure = closure;
-                }
-            
-                public override bool MoveNext()
-                {
-                    if (index < closure.listObj.Count)
-                    {
-                        return Yield(2, new APIRespTradeItem(closure.listObj[index++]));
-                    }
-                    YieldDefault(1);
-                    return false;
-                }
+                public Enumerator(APIRespTradeData.WantItemsClosure closure) : base(closure.listObj, o => new APIRespTradeItem(o)) { }
             }
         }
     }

@@ -97,27 +97,9 @@ namespace SysaTra
                 return new Enumerator(this.closure);
             }
 
-            [System.Serializable]
-            internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<APIRespTradeData>, System.Collections.IEnumerator
+            internal sealed class Enumerator : SysaTra.JsonListEnumerator<APIRespTradeData>
             {
-                internal APIRespTradeEnter.TradeClosure closure;
-                internal int index;
-            
-                public Enumerator(APIRespTradeEnter.TradeClosure closure)
-                {
-                    this.closure = closure;
-                }
-            
-                // One item a step for each element of the JSON array, in order.
-                public override bool MoveNext()
-                {
-                    if (index < closure.listObj.Count)
-                    {
-                        return Yield(2, new APIRespTradeData(closure.listObj[index++]));
-                    }
-                    YieldDefault(1);
-                    return false;
-                }
+                public Enumerator(APIRespTradeEnter.TradeClosure closure) : base(closure.listObj, o => new APIRespTradeData(o)) { }
             }
         }
     }
