@@ -1,6 +1,6 @@
 // The Unity player's part, and no more: loads the first scene (or the one that --scene names), runs frames,
 // and reads the device's input and screen as commands from stdin or --script FILE:
-//   tap NAME, hold NAME, press BUTTON, drag DX DY, swipe DIRECTION, type TEXT, wait SECONDS, show, scene NAME, quit
+//   tap NAME, hold NAME, hold X Y SECONDS, press BUTTON, drag DX DY [NAME], swipe DIRECTION, type TEXT, wait SECONDS, show, scene NAME, quit
 using System;
 using System.IO;
 using System.Globalization;
@@ -38,6 +38,9 @@ static class Program
 				case "tap":
 					if (!EngineHost.Tap(rest)) Console.WriteLine("no active object " + rest);
 					break;
+				case "hold" when words.Length == 4 && float.TryParse(words[3], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+					EngineHost.HoldAt(Number(words[1]), Number(words[2]), seconds);
+					break;
 				case "hold":
 					GameObject held = EngineHost.Hold(rest);
 					if (held == null) Console.WriteLine("no active object " + rest);
@@ -48,7 +51,10 @@ static class Program
 					EngineHost.Swipe((FingerGestures.SwipeDirection)Enum.Parse(typeof(FingerGestures.SwipeDirection), rest, true));
 					break;
 				case "press": EngineHost.Press(rest); break;
-				case "drag": EngineHost.Drag(Number(words[1]), Number(words[2])); break;
+				case "drag":
+					string on = words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : null;
+					if (!EngineHost.Drag(Number(words[1]), Number(words[2]), on)) Console.WriteLine("no active object " + on);
+					break;
 				case "type":
 					if (!EngineHost.Type(rest)) Console.WriteLine("no text input has the focus");
 					break;

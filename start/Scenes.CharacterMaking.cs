@@ -76,7 +76,12 @@ static partial class Scenes
 		{
 			tutorialWindow(prefab);
 			prefab.GetComponent<Tutorial2D>().ボタン = CharmakeButton(prefab, "ボタン");
+			// The window's own UI camera, which takes the taps on it in any scene (the boss fight has no other).
+			prefab.GetComponent<Tutorial2D>().カメラ = prefab.transform.Find("Camera");
+			prefab.transform.Find("Camera").GetComponent<UICamera>();
 		};
+		// The tutorial's reward popup: its OK button where the tutorial's end lets taps through (GetBord/Button).
+		prefabs["UI/RewardBoardMain"] = prefab => prefab.GetComponent<PopupBoard>().ボタン設定 = new[] { ShopButton(prefab, "GetBord/Button") };
 		// Sylvia's two buttons: the window's lines are stepped through with the YES button.
 		prefabs["UI/s_sylvia"] = prefab =>
 		{

@@ -101,7 +101,8 @@ static partial class Scenes
 			s.ページ1 = prefab.transform.Find("Page1").gameObject;
 			s.ページ2 = prefab.transform.Find("Page2").gameObject;
 			s.ページ1メニュー = new WindowChild[9];
-			for (int i = 0; i < s.ページ1メニュー.Length; i++) s.ページ1メニュー[i] = HomeChild(s.ページ1, "Menu" + i, 1, true);
+			// The equipment entry (4) is where the tutorial's step points: Page1/Line3/Menu10/offset/Button0.
+			for (int i = 0; i < s.ページ1メニュー.Length; i++) s.ページ1メニュー[i] = HomeChild(s.ページ1, i == 4 ? "Line3/Menu10/offset" : "Menu" + i, 1, true);
 			s.ページ2メニュー = new WindowChild[8];
 			for (int i = 0; i < s.ページ2メニュー.Length; i++) s.ページ2メニュー[i] = HomeChild(s.ページ2, "Menu" + (i + 9), 1, true);
 			s.ページ1次メニュー = HomeChild(prefab, "ページ1次メニュー", 1);

@@ -99,7 +99,7 @@ static partial class Scenes
 
 		// The mission strip: the row prefab (title, seven body texts, button 0 enters the mission), a
 		// boss row and a 3D area for each of the six areas, the marker whose button enters the focused
-		// mission, the strip's arrows and its mission/boss headings.
+		// mission, the strip's arrows and its mission/boss headings, and what its touch area drags.
 		prefabs["UI/mission_select/MissionSelectView"] = prefab =>
 		{
 			MissionSelectView view = prefab.GetComponent<MissionSelectView>();
@@ -119,8 +119,11 @@ static partial class Scenes
 			strip.右矢印 = prefab.transform.Find("root2D/RightArrow").gameObject;
 			strip.missionTop = prefab.transform.Find("root2D/MissionTop").gameObject;
 			strip.bossTop = prefab.transform.Find("root2D/BossTop").gameObject;
-			strip.位置表示マーカー = prefab.transform.Find("Marker").gameObject.GetComponent<WindowChild>();
-			prefab.transform.Find("Marker/button1").gameObject.GetComponent<UIMessageSender>();
+			// The marker sits below the view's camera, where the tutorial's step points (Camera/Marker/button1).
+			strip.位置表示マーカー = prefab.transform.Find("Camera/Marker").gameObject.GetComponent<WindowChild>();
+			// The touch area drags the strip's panel.
+			strip.タッチエリア.target = strip.パネル.transform;
+			prefab.transform.Find("Camera/Marker/button1").gameObject.GetComponent<UIMessageSender>();
 		};
 	}
 

@@ -28,6 +28,12 @@ static partial class Scenes
 				prefab.transform.Find(b).GetComponent<UIMessageSender>();
 			prefab.GetComponent<Mobacoin>();
 		};
+		// The quantity picker: its drag area moves the menu that the picker reads its row from.
+		prefabs["UI/PickerRoot"] = prefab =>
+		{
+			UIPicker p = prefab.GetComponent<UIPicker>();
+			p.uiDragObject.target = p.menuBase.transform;
+		};
 	}
 
 	static WindowChild.Button ShopButton(GameObject owner, string path)

@@ -17,6 +17,13 @@ static partial class Scenes
 		foreach (string row in new[] { "ListFriendInfo", "ListItemText", "ListGiftInfo", "ListTradeInfo2", "ListCollectionSeriesInfo",
 			"ListHistoryInfo", "ListTradeBlank2", "ListTradeLB", "ListItemUp", "ListItemDown", "ListItemRefresh" })
 			if (!prefabs.ContainsKey("UI/window_items/" + row)) prefabs["UI/window_items/" + row] = SocialRow;
+		// The series-complete board (after a mission tap or a PvP win that completes a series): its seven
+		// piece icons.
+		if (!prefabs.ContainsKey("UI/mission/MissionCollectionBoard")) prefabs["UI/mission/MissionCollectionBoard"] = prefab =>
+		{
+			SeriesCompleteMain board = prefab.GetComponent<SeriesCompleteMain>();
+			for (int i = 0; i < board.icons.Length; i++) board.icons[i] = prefab.transform.Find("icons" + i).GetComponent<UISprite>();
+		};
 		// The list window of the list screens (ranking, friends, presents, trade): the parts its code
 		// finds below its main object (shared: given once).
 		if (!prefabs.ContainsKey("UI/window_items/WindowRoot")) prefabs["UI/window_items/WindowRoot"] = prefab =>
@@ -26,8 +33,8 @@ static partial class Scenes
 				main.Find(part);
 			prefab.transform.Find("Panel");
 			prefab.GetComponent<WindowRoot>().windowMain = main.gameObject;
-			prefab.GetComponent<WindowRoot>().contentsRoot = prefab.transform.Find("contentsRoot").gameObject;
-			prefab.GetComponent<WindowRoot>().contentsPanel = prefab.transform.Find("contentsRoot/contentsPanel").gameObject;
+			prefab.GetComponent<WindowRoot>().contentsRoot = prefab.transform.Find("WindowContentsRoot").gameObject;
+			prefab.GetComponent<WindowRoot>().contentsPanel = prefab.transform.Find("WindowContentsRoot/ContentsPanel").gameObject;
 		};
 	}
 
@@ -41,13 +48,24 @@ static partial class Scenes
 		foreach (System.Reflection.FieldInfo f in typeof(Profile).GetFields())
 			if (f.FieldType == typeof(Profile.NameAndValue)) f.SetValue(p, NameValue(prefab, f.Name));
 			else if (f.FieldType == typeof(WindowChild.Button)) f.SetValue(p, Buttons<WindowChild.Button>(prefab, f.Name, 1)[0]);
+		// The wish window: five slots, each a button with its label, icon frame and icon.
+		WishWindow wish = prefab.transform.Find("ウィッシュウィンドウ").GetComponent<WishWindow>();
+		p.ウィッシュウィンドウ = wish;
+		wish.スロット = new WishWindow.IconAndButton[5];
+		for (int i = 0; i < wish.スロット.Length; i++)
+		{
+			Transform slot = wish.transform.Find("スロット" + i);
+			wish.スロット[i] = new WishWindow.IconAndButton { ボタンルート = slot.gameObject, ボタン本体 = slot.GetComponent<UIMessageSender>(),
+				ラベル = slot.Find("Label").GetComponent<NMHLabel>(), アイコン枠 = slot.Find("枠").gameObject, アイコン = slot.Find("アイコン").GetComponent<UISprite>() };
+		}
 	}
 
 	// A list row: its three buttons and its user and item icons, which are buttons too.
 	static void SocialRow(GameObject prefab)
 	{
 		WindowChild w = prefab.GetComponent<WindowChild>();
-		w.ボタン = Buttons<WindowChild.Button>(prefab, "Button", 3);
+		// Below the row's "offset", as the list rows' buttons are (item0/offset/Button0 in the tutorial's steps).
+		w.ボタン = Buttons<WindowChild.Button>(prefab.transform.Find("offset").gameObject, "Button", 3);
 		w.ユーザーアイコンボタン = Buttons<WindowChild.Button>(prefab, "ユーザーアイコンボタン", 1)[0];
 		w.アイテムアイコンボタン = Buttons<WindowChild.Button>(prefab, "アイテムアイコンボタン", 1)[0];
 	}

@@ -18,7 +18,8 @@ static partial class Scenes
 				Objects("CommonPanel", "ConpaneTop", "ConpaneBottom", "YellowTape/Background", "YellowTape/Text", "InfoBord",
 					"UIBackgroundCamera", "LabelActNum", "LabelActTime", "LabelAtkNum", "LabelAtkTime", "LabelDefNum",
 					"LabelDefTime", "CloseButton/Button");
-				p.下部ボタン = Buttons<CommonPanelUI.Icon>(Objects("CommonPanel/ConpaneBottom"), "Icon", 5);
+				// The bottom icons IconSet0..4, the names the tutorial steps point at.
+				p.下部ボタン = Buttons<CommonPanelUI.Icon>(Objects("CommonPanel/ConpaneBottom"), "IconSet", 5);
 				foreach (CommonPanelUI.Icon icon in p.下部ボタン)
 				{
 					icon.obj.transform.Find("new");

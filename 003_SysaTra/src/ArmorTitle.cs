@@ -5,6 +5,7 @@ public class ArmorTitle
     private string[] nameList;
     public ArmorTitle() {
         nameList = (string[]) (new string[] {
+            EquipmentType.ARMOR_ACCESSORY.ToJapanese(), EquipmentType.ARMOR_OUTER.ToJapanese(), EquipmentType.ARMOR_PANTS.ToJapanese(), EquipmentType.ARMOR_INNER.ToJapanese()
          });
     }
     public EquipmentType toFilter(int titleIndex) {

@@ -80,10 +80,13 @@ public class UIRoot : MonoBehaviour
 	public int manualHeight = 720;
 }
 
-// Drags nothing here; it knows whether it is pressed (between the UI camera's OnPress(true) and OnPress(false)).
+// Moves its target (an inspector value) by the UI camera's OnDrag delta, a screen pixel a unit of the target's
+// parent; it knows whether it is pressed (between the UI camera's OnPress(true) and OnPress(false)).
 public class UIDragObject : MonoBehaviour
 {
+	public Transform target;
 	public bool mPressed;
 
 	void OnPress(bool pressed) { mPressed = pressed; }
+	void OnDrag(Vector2 delta) { if (target != null) target.localPosition += new Vector3(delta.x, delta.y, 0); }
 }

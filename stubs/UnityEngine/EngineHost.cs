@@ -62,16 +62,28 @@ namespace UnityEngine
 			Input.held.Add(button);
 			Engine.Frame();
 		}
-		// The mouse pressed, moved by dx, dy pixels in one frame, and released on the next.
-		public static void Drag(float dx, float dy)
+		// The mouse pressed, moved by dx, dy pixels in one frame, and released on the next. Pressed on the active
+		// object of that name or path when one is given (the object under the finger, for the UI's camera);
+		// false when there is none.
+		public static bool Drag(float dx, float dy, string nameOrPath = null)
 		{
+			GameObject target = nameOrPath == null ? null : GameObject.Find(nameOrPath);
+			if (nameOrPath != null && target == null) return false;
+			if (target != null)
+			{
+				Input.tapped = target;
+				Vector2 at = ScreenPoint(target);
+				Input.mousePosition = new Vector3(at.x, at.y, 0);
+			}
 			Input.mouseDown = Input.mouseHeld = true;
 			Input.mouseDelta = new Vector2(dx, dy);
-			FingerGestures.RaiseDragMove(ScreenPoint(null), Input.mouseDelta);
+			FingerGestures.RaiseDragMove(ScreenPoint(target), Input.mouseDelta);
 			Engine.Frame();
 			Input.mouseHeld = false;
 			Input.mouseUp = true;
 			Engine.Frame();
+			Input.tapped = null;
+			return true;
 		}
 		// A tap on the active object of that name or path, or else on the GUI button of that text drawn in the
 		// last frame: the mouse pressed on it for a frame and released.
@@ -110,6 +122,17 @@ namespace UnityEngine
 			FingerGestures.RaiseFingerLongPress(0, ScreenPoint(target));
 			Engine.Frame();
 			return target;
+		}
+		// The mouse pressed at a screen point (pixels from the bottom left, as Input.mousePosition) and held
+		// there for that many seconds of the device's clock, then released.
+		public static void HoldAt(float x, float y, float seconds)
+		{
+			Input.mousePosition = new Vector3(x, y, 0);
+			Input.mouseDown = Input.mouseHeld = true;
+			RunSeconds(seconds);
+			Input.mouseHeld = false;
+			Input.mouseUp = true;
+			Engine.Frame();
 		}
 		// Where an object is on the screen, through the main camera; without one, the screen's middle.
 		public static Vector2 ScreenPoint(GameObject target)

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Net.Http;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -71,6 +73,55 @@ public class CharacterMakingTests
 		using var http = new HttpClient();
 		HttpResponseMessage png = http.GetAsync("http://" + Device.Server + "/nmh_static/avatar/702.png").Result;
 		Assert.True(png.IsSuccessStatusCode);
+	}
+
+	// The tutorial's steps that wait on something other than a Next button or a button they name: the PvP's
+	// choice buttons, the mission's GO, the gacha's draw, the boss's touches.
+	static readonly Dictionary<string, string> Waits = new Dictionary<string, string>
+	{
+		["mod1-pvp1-3"] = "Console/Button2Zan", ["mod1-pvp1-4"] = "Console/Button1Sha", ["mod1-pvp1-5-1"] = "Console/Button3Tou",
+		["mod-pvp2-8-3"] = "Console/Button3Tou", ["pvp2-9"] = "Console/Button3Tou", ["pvp2-10"] = "Console/Button3Tou",
+		["mis5"] = "Under/BigButton", ["mis7"] = "Under/BigButton", ["mod1-mis8-2"] = "Under/BigButton", ["mis10"] = "Under/BigButton",
+		["mod1-gacha3-2"] = "GachaFree/ButtonB/ButtonB", ["boss5"] = "SBossPlayer", ["boss7"] = "SBossPlayer", ["boss9"] = "SBossPlayer",
+	};
+
+	// Does what the tutorial's window asks for: Next, the button it points at, what its step waits on (the
+	// flick to the left in the boss fight); between steps, the OK of the composition's result, the boss's
+	// battle button and the OK of the tutorial's rewards. Gives the step shown.
+	static string FollowTheTutorial()
+	{
+		Tutorial2D window = TutorialBase.Instance()._tuto2d;
+		var step = window == null ? null : (TutorialBase.Step)typeof(Tutorial2D).GetField("_currentStep", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+		if (step == null)
+		{
+			foreach (string path in new[] { "GetBoard0/Button/Button0", "button_battle", "GetBord/Button" })
+				if (GameObject.Find(path) != null) EngineHost.Tap(path);
+			return null;
+		}
+		if (step.withNextButton) EngineHost.Tap("Tutorial2D(Clone)/ボタン");
+		else if (!string.IsNullOrEmpty(step.buttonPath)) EngineHost.Tap(step.buttonPath);
+		else if (step.name == "boss7-3") EngineHost.Swipe(FingerGestures.SwipeDirection.Left);
+		else if (Waits.TryGetValue(step.name, out string path)) EngineHost.Tap(path);
+		return step.name;
+	}
+
+	[Fact]
+	public void TheTutorialRunsFromTheFirstPvpToMyRoomAndTheServerCountsItFinished()
+	{
+		MakeCharacter("704", "ジョン");
+		var seen = new HashSet<string>();
+		// The mission's GO takes taps 2 s of the device's real time after the mission opens.
+		for (int i = 0; i < 3000 && !(Application.loadedLevelName == "s_main" && !TutorialBase.IsInTutorial() && GameObject.Find("MyroomInfo(Clone)") != null); i++)
+		{
+			EngineHost.RunSeconds(0.5f);
+			System.Threading.Thread.Sleep(10);
+			seen.Add(FollowTheTutorial());
+		}
+		// Each part was gone through: PvP 1, the mission, the equipment, PvP 2, the gacha, the composition, the boss, the end.
+		Assert.Subset(seen, new HashSet<string> { "pvp1-6", "mis12", "eq6", "pvp2-11", "gacha4", "gousei6", "boss9", "mod1-end8" });
+		Assert.False(TutorialBase.IsInTutorial());
+		// The server counts the tutorial finished: the title of a new run leads to my_room.
+		Device.ToMyRoom("704");
 	}
 
 	[Theory]

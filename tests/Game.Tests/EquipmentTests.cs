@@ -7,8 +7,8 @@ using Xunit;
 public class EquipmentTests
 {
 	const string Top = "CompositionTop(Clone)/";
-	const string List = "ItemSelectRoot(Clone)/WindowRoot(Clone)/contentsRoot/contentsPanel/";
-	const string Materials = Top + "SubWindow/contentsRoot/contentsPanel/";
+	const string List = "ItemSelectRoot(Clone)/WindowRoot(Clone)/WindowContentsRoot/ContentsPanel/";
+	const string Materials = Top + "SubWindow/WindowContentsRoot/ContentsPanel/";
 
 	static WindowRoot ListWindow { get { return AppFlow.FlowBase2.Instance().tabWindow().Window; } }
 	static WindowRoot MaterialWindow { get { return Device.Find<CompositTop>("CompositionTop(Clone)")?.SubWindow; } }
@@ -43,7 +43,7 @@ public class EquipmentTests
 	{
 		Device.Until(() => Settled && ListWindow.getChildNum() > 0);
 		for (int i = 0; i < ListWindow.getChildNum(); i++)
-			if (Device.Find<NMHLabel>(List + "item" + i + "/タイトル").text.EndsWith(title)) return List + "item" + i + "/Button0";
+			if (Device.Find<NMHLabel>(List + "item" + i + "/タイトル").text.EndsWith(title)) return List + "item" + i + "/offset/Button0";
 		return null;
 	}
 
@@ -54,23 +54,33 @@ public class EquipmentTests
 		Assert.True(EngineHost.Tap(path));
 	}
 
+	static string Text(string path) { return Device.Find<NMHLabel>(path)?.text; }
+
+	// my_room, then the own profile once it is filled from the server.
+	static void ToProfile()
+	{
+		Device.ToMyRoom("1");
+		Tap("MyroomInfo(Clone)/profileButton");
+		Device.Until(() => GameObject.Find("My_Profile(Clone)") != null && Profile.INIT_FINISHED);
+	}
+
 	// my_room, then the compose icon: Short Blade (piece 1) as the base, Short Blade+ (piece 8) fed to it
 	// (costing 100), compose; the server's player then holding GOLD.
 	static void ComposeShortBlade(JsonObject player, int gold)
 	{
 		Device.ToMyRoom("1");
-		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon2") != null);
-		Tap("CommonPanel/ConpaneBottom/Icon2");
-		Tap(Top + "GouseiBase/Button0");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/IconSet2") != null);
+		Tap("CommonPanel/ConpaneBottom/IconSet2");
+		Tap(Top + "GouseiBase/offset/ButtonAdd/ButtonLine");
 		Tap(Row("Short Blade"));
 		Device.Until(() => Settled && MaterialWindow != null && MaterialWindow.getChildNum() == 1);
-		Tap(Materials + "item0/Button0");
+		Tap(Materials + "item0/offset/ButtonAdd/ButtonLine");
 		Tap(Row("Short Blade+"));
 		Tap("ItemSelectRoot(Clone)/compositionButton");
 		Device.Until(() => Settled && MaterialWindow != null && MaterialWindow.getChildNum() == 2);
 		Assert.Equal("合成費用 LB$:100", Device.Find<NMHLabel>(Top + "サブタイトルテキスト").text);
 		player["gold"] = gold;
-		Tap(Top + "CompositButton0");
+		Tap(Top + "WindowRoot/Window/Camera/Anchor/Panel/FooterBar_Page/ButtonGousei");
 	}
 
 	[Fact]
@@ -102,8 +112,8 @@ public class EquipmentTests
 		JsonObject player = FreshPlayer(1);
 		player["m_ap"] = 5;
 		Device.ToMyRoom("1");
-		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon4") != null);
-		Tap("CommonPanel/ConpaneBottom/Icon4");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/IconSet4") != null);
+		Tap("CommonPanel/ConpaneBottom/IconSet4");
 		Tap("SumahoMenu(Clone)/Page1/Menu2/Button0");
 		Tap(Row("Energy Drink"));
 		Tap("PopupBoardMain(Clone)/Button0");
@@ -117,9 +127,9 @@ public class EquipmentTests
 	{
 		JsonObject player = FreshPlayer(1);
 		Device.ToMyRoom("1");
-		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon4") != null);
-		Tap("CommonPanel/ConpaneBottom/Icon4");
-		Tap("SumahoMenu(Clone)/Page1/Menu4/Button0");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/IconSet4") != null);
+		Tap("CommonPanel/ConpaneBottom/IconSet4");
+		Tap("SumahoMenu(Clone)/Page1/Line3/Menu10/offset/Button0");
 		Device.Until(() => Settled && Device.Find<NMHLabel>("EquipTop_Panel(Clone)/WeaponAttack0")?.text == "ATK:10");
 		Assert.Equal("DEF:10", Device.Find<NMHLabel>("EquipTop_Panel(Clone)/ArmorDefence1").text);
 		Tap("EquipTop_Panel(Clone)/WeaponAuto0");
@@ -134,15 +144,61 @@ public class EquipmentTests
 	{
 		JsonObject player = FreshPlayer(1);
 		Device.ToMyRoom("1");
-		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon4") != null);
-		Tap("CommonPanel/ConpaneBottom/Icon4");
-		Tap("SumahoMenu(Clone)/Page1/Menu4/Button0");
-		Tap("EquipTop_Panel(Clone)/Weapon0");
-		Tap("EquipDetail(Clone)/SubWindow/contentsRoot/contentsPanel/item0/Button0");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/IconSet4") != null);
+		Tap("CommonPanel/ConpaneBottom/IconSet4");
+		Tap("SumahoMenu(Clone)/Page1/Line3/Menu10/offset/Button0");
+		Tap("EquipTop_Panel(Clone)/Main/Weapon/InfoZAN");
+		Tap("EquipDetail(Clone)/SubWindow/WindowContentsRoot/ContentsPanel/item0/offset/ButtonAdd/ButtonLine");
 		Tap(Row("Short Blade+"));
 		Device.Until(() => Settled && (bool)Piece(player, 8)["equipped"]);
 		Assert.True((bool)Piece(player, 1)["equipped"]);
-		Device.Until(() => Device.Find<NMHLabel>("EquipDetail(Clone)/SubWindow/contentsRoot/contentsPanel/item0/タイトル")?.text == "Short Blade+");
+		Device.Until(() => Device.Find<NMHLabel>("EquipDetail(Clone)/SubWindow/WindowContentsRoot/ContentsPanel/item0/タイトル")?.text == "Short Blade+");
+	}
+
+	[Fact]
+	public void TheBelongingsListAllWeaponsArmourAndItems()
+	{
+		FreshPlayer(1);
+		ToProfile();
+		Tap("My_Profile(Clone)/下部ボタン3");
+		// equipListAll: the slashing weapons worn and not, the one worn (piece 1) last.
+		Device.Until(() => Settled && ListWindow.getChildNum() == 4 && Text(List + "item3/本体テキスト4") != null);
+		Assert.Equal("Short Blade+", Text(List + "item0/タイトル"));
+		Assert.Equal("LV:1/10  COS:1\nATK:10  DEF:0  POW:10", Text(List + "item3/本体テキスト4"));
+		Tap("ItemSelectRoot(Clone)/tab1");
+		Device.Until(() => Settled && Text(List + "item0/タイトル") == "Ring");
+		Tap("ItemSelectRoot(Clone)/tab2");
+		Device.Until(() => Settled && Text(List + "item0/タイトル") == "Energy Drink");
+		Assert.Equal("Restores 10 AP.\n所持数 5", Text(List + "item0/本体テキスト0"));
+	}
+
+	[Fact]
+	public void ChoosingASpecialMoveWearsItInstead()
+	{
+		JsonObject player = FreshPlayer(1);
+		ToProfile();
+		Tap("My_Profile(Clone)/必殺技ボタンB0");
+		Tap(Row("Bullet Storm"));
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "prof_select" && Text("My_Profile(Clone)/必殺技/内容表示") == "Bullet Storm");
+		Assert.True((bool)Piece(player, 14)["equipped"]);
+		Assert.False((bool)Piece(player, 6)["equipped"]);
+		Assert.True((bool)Piece(player, 1)["equipped"]);
+	}
+
+	[Fact]
+	public void TakingOffAllInASlotKeepsOnlyItsMainPiece()
+	{
+		JsonObject player = FreshPlayer(1);
+		Piece(player, 8)["equipped"] = true;
+		Device.ToMyRoom("1");
+		Tap("CommonPanel/ConpaneBottom/IconSet4");
+		Tap("SumahoMenu(Clone)/Page1/Line3/Menu10/offset/Button0");
+		Tap("EquipTop_Panel(Clone)/Main/Weapon/InfoZAN");
+		Device.Until(() => Settled && Text("EquipDetail(Clone)/SubWindow/WindowContentsRoot/ContentsPanel/item0/タイトル") == "Short Blade+");
+		Tap("EquipDetail(Clone)/UnequipAllButton0");
+		Device.Until(() => Settled && !(bool)Piece(player, 8)["equipped"]);
+		Assert.True((bool)Piece(player, 1)["equipped"]);
+		Assert.Equal("Short Blade", Text("EquipDetail(Clone)/メイン装備表示/タイトル"));
 	}
 
 	[Fact]
@@ -150,8 +206,8 @@ public class EquipmentTests
 	{
 		JsonObject player = FreshPlayer(1);
 		Device.ToMyRoom("1");
-		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/Icon4") != null);
-		Tap("CommonPanel/ConpaneBottom/Icon4");
+		Device.Until(() => Settled && GameObject.Find("CommonPanel/ConpaneBottom/IconSet4") != null);
+		Tap("CommonPanel/ConpaneBottom/IconSet4");
 		Tap("SumahoMenu(Clone)/Page2/Menu10/Button0");
 		Tap(Row("Short Blade"));
 		Tap("PopupBoardMain(Clone)/Button0");

@@ -32,7 +32,7 @@ public class HomeTests
 	static void ToMenuEntry(string viewer, int n)
 	{
 		Device.ToMyRoom(viewer);
-		Tap("CommonPanel/ConpaneBottom/Icon4");
+		Tap("CommonPanel/ConpaneBottom/IconSet4");
 		Screen("sumaho_select", "SumahoMenu(Clone)");
 		Tap("SumahoMenu(Clone)/Page" + (n < 9 ? 1 : 2) + "/Menu" + n + "/Button0");
 	}
@@ -54,13 +54,13 @@ public class HomeTests
 		// The news page is open over the room; closed, it doesn't come back with the room.
 		Assert.Contains("/nmh_static/top.html visible", SystemProgram.GetCommonPanelUI().webView.Describe());
 		Tap("CommonPanel/CloseButton/Button");
-		Tap("CommonPanel/ConpaneBottom/Icon4");
+		Tap("CommonPanel/ConpaneBottom/IconSet4");
 		Screen("sumaho_select", "SumahoMenu(Clone)");
 		// notificationGet: a friend request and presents wait, marked on the menu's entries.
 		Assert.NotNull(GameObject.Find("SumahoMenu(Clone)/Page1/Menu1/new"));
 		Assert.NotNull(GameObject.Find("SumahoMenu(Clone)/Page1/Menu6/new"));
 		Assert.Null(GameObject.Find("SumahoMenu(Clone)/Page1/Menu0/new"));
-		Tap("CommonPanel/ConpaneBottom/Icon0");
+		Tap("CommonPanel/ConpaneBottom/IconSet0");
 		Screen("my_room", "MyroomInfo(Clone)");
 		Assert.True(SystemProgram.GetCommonPanelUI().webView == null);
 	}
@@ -71,9 +71,9 @@ public class HomeTests
 		ToMenuEntry("3", 15);
 		Screen("gameoption", "Option(Clone)");
 		// The options' return icon is "$$@": back to the menu.
-		Tap("CommonPanel/ConpaneBottom/Icon1");
+		Tap("CommonPanel/ConpaneBottom/IconSet1");
 		Screen("sumaho_select", "SumahoMenu(Clone)");
-		Tap("CommonPanel/ConpaneBottom/Icon0");
+		Tap("CommonPanel/ConpaneBottom/IconSet0");
 		Screen("my_room", "MyroomInfo(Clone)");
 		Assert.Equal("my_room", Flow.CurrentScreenName);
 	}
@@ -133,7 +133,7 @@ public class HomeTests
 		Assert.Equal("ステータスポイント 0", Device.Find<NMHLabel>("BonusPoint(Clone)/ボーナスポイント").text);
 		Assert.Equal(Device.Find<NMHLabel>("BonusPoint(Clone)/AP/Old").text, Device.Find<NMHLabel>("BonusPoint(Clone)/AP/New").text);
 		// The room's badge stays hidden without points.
-		Tap("CommonPanel/ConpaneBottom/Icon0");
+		Tap("CommonPanel/ConpaneBottom/IconSet0");
 		Screen("my_room", "MyroomInfo(Clone)");
 		EngineHost.RunSeconds(1);
 		Assert.Null(GameObject.Find("MyroomInfo(Clone)/onBonusPoint"));

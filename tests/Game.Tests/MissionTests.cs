@@ -1,3 +1,4 @@
+using System;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -18,12 +19,12 @@ public class MissionTests
 		return JsonNode.Parse(reply)["result"];
 	}
 
-	static void ToMissionSelect(string area)
+	static void ToMissionSelect(string area, string viewer = "1")
 	{
-		Device.ToMyRoom("1");
+		Device.ToMyRoom(viewer);
 		// The screen change to my_room ends (the room's avatar loaded) before the bar takes a tap.
 		Device.Until(() => Mode() == "STABLE" && !MyRoomCharacterLoader.Instance().IsLoading);
-		EngineHost.Tap("CommonPanel/ConpaneBottom/Icon1");
+		EngineHost.Tap("CommonPanel/ConpaneBottom/IconSet1");
 		Device.Until(() => Mode() == "STABLE" && GameObject.Find("map_area/" + area) != null);
 		EngineHost.Tap("map_area/" + area);
 		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "mission_select" && GameObject.Find("MissionRow(Clone)") != null && Mode() == "STABLE");
@@ -48,6 +49,21 @@ public class MissionTests
 		Assert.Equal("2-1-1", Device.Find<NMHLabel>("Marker/タイトル").text);
 		int progress = (int)Server("missionListGet", "{\"area\":12}")["missions"][0]["progress"];
 		Assert.Equal(progress + "%", Device.Find<NMHLabel>("Marker/サブタイトル").text);
+	}
+
+	[Fact]
+	public void AFlickOfTheStripMovesTheFocusFromTheBossSlotToTheMissionTheMarkerThenEnters()
+	{
+		Device.FreshServer();
+		ToMissionSelect("area1");
+		Assert.Equal("BOSS", Device.Find<NMHLabel>("Marker/タイトル").text);
+		// A finger on the strip's touch area, a flick of 600 pixels to the right: one slot back, to mission 1-1-3.
+		Assert.True(EngineHost.Drag(600, 0, "root2D/タッチエリア"));
+		Device.Until(() => Device.Find<NMHLabel>("Marker/タイトル").text == "1-1-3" && GameObject.Find("root2D/MissionTop") != null);
+		Assert.Null(GameObject.Find("root2D/BossTop"));
+		EngineHost.Tap("Marker/button1");
+		Device.Until(() => Application.loadedLevelName == "s_mission_normal_play");
+		Assert.Equal(2, CurrentMissionData.Instance().missionNo);
 	}
 
 	[Fact]
@@ -82,10 +98,10 @@ public class MissionTests
 		Device.Until(() => GameObject.Find("Under/BigButton") != null);
 	}
 
-	[Fact]
-	public void TheOpenBossIsFoughtWithTapsAndAWinMovesTheAreaToItsNextRoundOnTheServer()
+	// From area 1's mission select (the focus on its open boss) through the boss intro into the fight, until the boss has spoken.
+	static void ToBossFight(string viewer)
 	{
-		ToMissionSelect("area1");
+		ToMissionSelect("area1", viewer);
 		Assert.Equal(1, CountRows("BossRow(Clone)"));
 		Assert.Equal("BOSS", Device.Find<NMHLabel>("Marker/タイトル").text);
 		// The focus is on the boss slot: the marker's button goes to the boss intro, its battle button to the fight.
@@ -94,30 +110,80 @@ public class MissionTests
 		EngineHost.Tap("button_battle");
 		Device.Until(() => Application.loadedLevelName == "s_boss_play" && GameObject.Find("UI/Boss/Dialogue/FontLabel") != null
 			&& Device.Find<NMHLabel>("UI/Boss/Dialogue/FontLabel").text != "");
-		// A tap past the boss's words, and in the fight the player's blow: area 11's boss has 10 life.
+		// A tap past the boss's words.
 		EngineHost.Tap("SBossPlayer");
 		Device.Until(() => ScenePlayer.Player.CurrentStatus() == "main");
-		EngineHost.Tap("SBossPlayer");
-		// After the win's scene, a tap goes on to the result.
+	}
+
+	[Fact]
+	public void AWinOverTheLastRoundsBossClearsTheAreaAndLoadsTheNewlyOpenedNextAreaBeforeTheResult()
+	{
+		// Player 4 has reached area 11 only, at its last round with the boss open.
+		Device.FreshServer();
+		ToBossFight("4");
+		// The player's blow (area 11's boss has 10 life), and after the win's scene a tap goes on: the next area,
+		// not cached yet, is loaded first.
+		for (int i = 0; i < 40 && GameObject.Find("NextAreaLoader") == null; i++)
+		{
+			if (GameObject.Find("SBossPlayer") != null) EngineHost.Tap("SBossPlayer");
+			EngineHost.RunUntil(() => GameObject.Find("NextAreaLoader") != null, 60);
+		}
+		Assert.Equal("s_load_next_area", Application.loadedLevelName);
+		Device.Until(() => Application.loadedLevelName == "s_main" && GameObject.Find("PopupBoardMain(Clone)/Button0") != null);
+		Assert.True(NextAreaLoader.IsCahcedNextArea());
+		Assert.Equal("boss_result_win", AppFlow.FlowBase2.Instance().CurrentScreenName);
+		Assert.Equal("ボスに勝ちました", Device.Find<NMHLabel>("PopupBoardMain(Clone)/タイトルテキスト").text);
+		// The server holds area 11 cleared, its boss closed, and area 12 opened.
+		Assert.Equal(544, (int)JsonNode.Parse(BossGetStatus())["STATUS"]);
+		Assert.Contains(Server("areaListGet", "{\"world\":1}")["areas"].AsArray(), a => (int)a["id"] == 12);
+		Device.Until(() => Mode() == "STABLE");
+		EngineHost.Tap("PopupBoardMain(Clone)/Button0");
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "world_area_select");
+	}
+
+	[Fact]
+	public void WithoutAWeaponThePlayerCantHurtTheBossAndItsBlowsEndInTheLossScreenWithTheBossStillOpen()
+	{
+		Device.FreshServer();
+		Device.ToMyRoom("4");
+		// Area 11's boss falls to any weapon: the player wears only armour (set with the server's equipDo, as the
+		// equipment screen's own screens always keep a main weapon on).
+		Server("equipDo", "{\"equip_main\":[42]}");
+		ToBossFight("4");
+		// Each turn the player strikes (a tap); when the fight asks for a flick to parry the boss's blow, the
+		// player swipes the other way, which doesn't parry it. Until the player's life is gone.
+		string[] flicks = { "Up", "Down", "Left", "Right" }, other = { "Down", "Up", "Right", "Left" };
+		for (int steps = 0; ScenePlayer.Player.CurrentStatus() != "lose"; steps++)
+		{
+			Assert.True(steps < 30000, "the fight did not end");
+			int asked = Array.FindIndex(flicks, d => GameObject.Find("UI/Boss/Flick/Flick" + d) != null);
+			if (asked >= 0)
+			{
+				EngineHost.Swipe(Enum.Parse<FingerGestures.SwipeDirection>(other[asked]));
+				Device.Until(() => GameObject.Find("UI/Boss/Flick") == null);
+			}
+			else if (ScenePlayer.Player.CurrentStatus() == "main") EngineHost.Tap("SBossPlayer");
+			else EngineHost.Frame();
+		}
+		Assert.Equal("lose", ScenePlayer.Player.CurrentStatus());
+		Assert.True(Device.Find<SBossPlayer>("SBossPlayer").BossUI.Life[0] <= 0);
+		// A tap past the boss's words goes on to the result.
 		for (int i = 0; i < 20 && GameObject.Find("SBossPlayer") != null; i++)
 		{
 			EngineHost.RunSeconds(2);
 			if (GameObject.Find("SBossPlayer") != null) EngineHost.Tap("SBossPlayer");
 		}
 		Device.Until(() => Application.loadedLevelName == "s_main" && GameObject.Find("PopupBoardMain(Clone)/Button0") != null);
-		Assert.Equal("boss_result_win", AppFlow.FlowBase2.Instance().CurrentScreenName);
-		Assert.Equal("ボスに勝ちました", Device.Find<NMHLabel>("PopupBoardMain(Clone)/タイトルテキスト").text);
-		// The server holds the area at its next round, its boss closed until the round's missions are done.
-		Assert.Equal(544, (int)JsonNode.Parse(BossGetStatus())["STATUS"]);
-		Device.Until(() => Mode() == "STABLE");
-		EngineHost.Tap("PopupBoardMain(Clone)/Button0");
-		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "world_area_select");
+		Assert.Equal("boss_result_lose", AppFlow.FlowBase2.Instance().CurrentScreenName);
+		Assert.Equal("ボスにまけました", Device.Find<NMHLabel>("PopupBoardMain(Clone)/タイトルテキスト").text);
+		// Nothing is sent for a loss: the server still holds the boss open at the same round.
+		Assert.Equal(1, (int)Server("bossGet", "{\"area\":11}")["round_number"]);
 	}
 
 	static string BossGetStatus()
 	{
 		using var http = new HttpClient();
-		string body = "{\"opensocial_viewer_id\":1,\"session_id\":\"" + GameData.instance().session_id + "\",\"area\":11}";
+		string body = "{\"opensocial_viewer_id\":" + OpenSocialUtil.viewer_id + ",\"session_id\":\"" + GameData.instance().session_id + "\",\"area\":11}";
 		return http.PostAsync("http://" + Device.Server + "/nmh/api/bossGet/", new StringContent(body, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
 	}
 

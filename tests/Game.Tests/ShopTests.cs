@@ -8,7 +8,7 @@ using Xunit;
 // The shop: gacha, buying items, selling equipment, the Mobacoin and legal pages.
 public class ShopTests
 {
-	const string LIST = "ItemSelectRoot(Clone)/WindowRoot(Clone)/contentsRoot/contentsPanel/";
+	const string LIST = "ItemSelectRoot(Clone)/WindowRoot(Clone)/WindowContentsRoot/ContentsPanel/";
 
 	// Player 1 from my_room through the bottom bar's shop icon to the shop's lists.
 	static void ToShop()
@@ -18,8 +18,8 @@ public class ShopTests
 		EngineHost.RunSeconds(2);
 		if (Shown("__LoginBonus__/button") != null) EngineHost.Tap("__LoginBonus__/button");
 		if (Shown("CommonPanel/CloseButton/Button") != null) EngineHost.Tap("CommonPanel/CloseButton/Button");
-		EngineHost.Tap("CommonPanel/ConpaneBottom/Icon3");
-		Device.Until(() => Screen() == "shop_gacha" && ShopReady() && Shown(LIST + "item0/Button0") != null);
+		EngineHost.Tap("CommonPanel/ConpaneBottom/IconSet3");
+		Device.Until(() => Screen() == "shop_gacha" && ShopReady() && Shown(LIST + "item0/offset/Button0") != null);
 	}
 
 	// The active object of that path as it stands: unlike GameObject.Find, no blank child is made
@@ -78,13 +78,13 @@ public class ShopTests
 	{
 		ToShop();
 		int equip = EquipNum(), points = (int)Server("logListGet")["gatya_pt"];
-		Tap(LIST + "item0/Button0");
+		Tap(LIST + "item0/offset/Button0");
 		Device.Until(() => Screen() == "shop_gacha_ensyutu");
 		Tap("GachaMain(Clone)/GachaFree/ButtonB/ButtonB");
 		Tap("GachaMain(Clone)/結果ポップアップ0/Button0");
 		Assert.Equal(equip + 1, EquipNum());
 		Assert.Equal(points - 100, (int)Server("logListGet")["gatya_pt"]);
-		Device.Until(() => Screen() == "shop_gacha" && Shown(LIST + "item0/Button0") != null);
+		Device.Until(() => Screen() == "shop_gacha" && Shown(LIST + "item0/offset/Button0") != null);
 	}
 
 	[Fact]
@@ -92,21 +92,24 @@ public class ShopTests
 	{
 		ToShop();
 		int equip = EquipNum();
-		Tap(LIST + "item1/Button0");
+		Tap(LIST + "item1/offset/Button0");
 		Device.Until(() => !ShopReady(), 600);
 		Device.Until(() => Screen() == "shop_gacha" && ShopReady());
 		Assert.Null(Shown("ErrorBoardMain(Clone)"));
 		Assert.Equal(equip, EquipNum());
 	}
 
-	// The item tab, the first item, the count picker left at one and the purchase button.
-	static void BuyOne()
+	// The item tab, the first item, the count picker flicked down DRAG pixels (0: left at one) and
+	// the purchase button.
+	static void BuyOne(int drag = 0)
 	{
 		ToShop();
 		Tap("ItemSelectRoot(Clone)/tab1");
 		Device.Until(() => Shown(LIST + "item0/タイトル") != null && Device.Find<NMHLabel>(LIST + "item0/タイトル").text == MasterDB.getItemMaster(1).name);
-		Tap(LIST + "item0/Button0");
+		Tap(LIST + "item0/offset/Button0");
 		Device.Until(() => Shown("PickerRoot(Clone)") != null);
+		if (drag != 0) Assert.True(EngineHost.Drag(0, drag, "PickerRoot(Clone)/uiDragObject"));
+		EngineHost.RunSeconds(1);
 		Tap("PopupShopItemMain(Clone)/Button0");
 	}
 
@@ -123,22 +126,22 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void APaidItemPurchaseGivesTheItems()
+	public void APaidItemPurchaseGivesTheCountPicked()
 	{
 		Device.ToMyRoom("1");
 		int before = ItemNum(1);
 		MobageBankDebit.paid = true;
 		try
 		{
-			BuyOne();
+			BuyOne(100);
 			Device.Until(() => Shown("PopupItemResultMain(Clone)/Button0") != null);
-			Assert.Equal("を1個購入しました!", Device.Find<NMHLabel>("PopupItemResultMain(Clone)/メインテキスト").text);
+			Assert.Equal("を3個購入しました!", Device.Find<NMHLabel>("PopupItemResultMain(Clone)/メインテキスト").text);
 		}
 		finally
 		{
 			MobageBankDebit.paid = false;
 		}
-		Assert.Equal(before + 1, ItemNum(1));
+		Assert.Equal(before + 3, ItemNum(1));
 		Tap("PopupItemResultMain(Clone)/Button0");
 		Device.Until(() => Screen() == "shop_gacha" && Shown("PopupItemResultMain(Clone)") == null);
 	}
@@ -149,11 +152,11 @@ public class ShopTests
 		ToShop();
 		Tap("ItemSelectRoot(Clone)/tab3");
 		Device.Until(() => Shown(LIST + "item0/タイトル") != null && Device.Find<NMHLabel>(LIST + "item0/タイトル").text == "指定されていません");
-		Tap(LIST + "item0/Button0");
-		Device.Until(() => Screen() == "sell_select" && Shown(LIST + "item0/Button0") != null);
-		if (pick) Tap(LIST + "item0/Button0");
+		Tap(LIST + "item0/offset/ButtonAdd/ButtonLine");
+		Device.Until(() => Screen() == "sell_select" && Shown(LIST + "item0/offset/Button0") != null);
+		if (pick) Tap(LIST + "item0/offset/Button0");
 		Tap("ItemSelectRoot(Clone)/compositionButton");
-		Device.Until(() => Screen() == "shop_gacha" && ShopReady() && Shown(LIST + "item0/Button0") != null);
+		Device.Until(() => Screen() == "shop_gacha" && ShopReady() && Shown(LIST + "item0/offset/Button0") != null);
 	}
 
 	[Fact]
@@ -162,7 +165,7 @@ public class ShopTests
 		ChooseForSale(true);
 		int equip = EquipNum(), gold = UserData.Instance().gold;
 		int price = int.Parse(Device.Find<NMHLabel>(LIST + "item1/サブタイトル").text.Replace("価格:", "").Replace(" LB$", ""));
-		Tap(LIST + "item0/Button1");
+		Tap(LIST + "item0/offset/Button1");
 		Tap("PopupBoardMain(Clone)/Button0");
 		Device.Until(() => Shown("PopupBoardMain(Clone)/タイトルテキスト") != null && Device.Find<NMHLabel>("PopupBoardMain(Clone)/タイトルテキスト").text == "売却完了");
 		Assert.Equal(gold + price, UserData.Instance().gold);
@@ -177,7 +180,7 @@ public class ShopTests
 		ChooseForSale(false);
 		equip = EquipNum();
 		Assert.Equal("指定されていません", Device.Find<NMHLabel>(LIST + "item0/タイトル").text);
-		Assert.Null(Shown(LIST + "item0/Button1"));
+		Assert.Null(Shown(LIST + "item0/offset/Button1"));
 		Assert.Null(Shown(LIST + "item1"));
 		Assert.Equal(equip, EquipNum());
 	}

@@ -67,8 +67,8 @@ public class SocialTests
 	{
 		ToFriends();
 		TapWhen("ItemSelectRoot(Clone)/tab2");
-		Device.Until(() => GameObject.Find("item0/Button0") != null && Text("item0/タイトル") == "Player Four");
-		TapWhen("item0/Button0");
+		Device.Until(() => GameObject.Find("item0/offset/Button0") != null && Text("item0/タイトル") == "Player Four");
+		TapWhen("item0/offset/Button0");
 		TapWhen("PopupBoardMain(Clone)/Button0");
 		Assert.Contains(4, Api(1, "friendListGet", new JsonObject { ["user_id"] = 1 })["result"]["friends"].AsArray().Select(f => (int)f["id"]));
 		// Inviting a platform friend through the friend picker.
@@ -83,11 +83,11 @@ public class SocialTests
 		ToFriends();
 		TapWhen("ItemSelectRoot(Clone)/tab3");
 		// The candidates are refreshed, not paged: a refresh row comes first.
-		Device.Until(() => GameObject.Find("item1/Button0") != null && Text("item1/タイトル") == "Player Three");
+		Device.Until(() => GameObject.Find("item1/offset/Button0") != null && Text("item1/タイトル") == "Player Three");
 		// Meanwhile, on other devices, 3 asks 1 and 1 accepts: the candidate on the screen is a friend now.
 		Api(3, "friendRequestSend", new JsonObject { ["friend_id"] = 1 });
 		Api(1, "friendReceiveResult", new JsonObject { ["friend_id"] = 3, ["accept"] = true });
-		TapWhen("item1/Button0");
+		TapWhen("item1/offset/Button0");
 		Device.Until(() => GameObject.Find("PopupBoardMain(Clone)") != null);
 		Assert.Equal("Player Threeは既に仲間です", Text("PopupBoardMain(Clone)/メインテキスト").Replace("\n", ""));
 	}
@@ -112,8 +112,8 @@ public class SocialTests
 		Device.Until(() => GameObject.Find("item0/ユーザーアイコンボタン0") != null && Text("item0/タイトル") == "Player Two");
 		TapWhen("item0/ユーザーアイコンボタン0");
 		TapWhen("FriendroomInfo(Clone)/presentButton");
-		Device.Until(() => Device.Find<ScreenSelectPresent>("Program") != null && GameObject.Find("item0/Button0") != null);
-		TapWhen("item0/Button0");
+		Device.Until(() => Device.Find<ScreenSelectPresent>("Program") != null && GameObject.Find("item0/offset/Button0") != null);
+		TapWhen("item0/offset/Button0");
 		TapWhen("PopupBoardMain(Clone)/Button0");
 		Device.Until(() => (int)Api(2, "presentListGet")["result"]["total"] == before + 1, 600);
 	}
@@ -124,7 +124,7 @@ public class SocialTests
 		int before = (int)Api(1, "presentListGet")["result"]["total"];
 		ToProfile();
 		TapWhen("My_Profile(Clone)/下部ボタン0");
-		TapWhen("item0/Button0");
+		TapWhen("item0/offset/Button0");
 		TapWhen("PopupBoardMain(Clone)/Button0");
 		Device.Until(() => (int)Api(1, "presentListGet")["result"]["total"] == before - 1, 600);
 	}
@@ -134,7 +134,7 @@ public class SocialTests
 	{
 		ToProfile();
 		TapWhen("My_Profile(Clone)/下部ボタン1");
-		TapWhen("item0/Button0");
+		TapWhen("item0/offset/Button0");
 		Device.Until(() => Device.Find<ScreenTradeKakunin>("Program") != null && GameObject.Find("ItemSelectRoot(Clone)/buttonNextLabel") != null && Text("ItemSelectRoot(Clone)/buttonNextLabel") == "受ける");
 		TapWhen("ItemSelectRoot(Clone)/buttonNext");
 		TapWhen("PopupBoardMain(Clone)/Button0");
@@ -142,12 +142,12 @@ public class SocialTests
 		// A new trade with player 2: the request button stays hidden while nothing is chosen.
 		TapWhen("PopupBoardMain(Clone)/Button0");
 		Device.Until(() => GameObject.Find("PopupBoardMain(Clone)") == null);
-		TapWhen("CommonPanel/ConpaneBottom/Icon0");
+		TapWhen("CommonPanel/ConpaneBottom/IconSet0");
 		OpenProfile();
 		TapWhen("My_Profile(Clone)/下部ボタン2");
 		TapWhen("item0/ユーザーアイコンボタン0");
 		TapWhen("FriendroomInfo(Clone)/tradeButton");
-		Device.Until(() => Device.Find<ScreenTradeCreate>("Program") != null && GameObject.Find("item0/Button0") != null);
+		Device.Until(() => Device.Find<ScreenTradeCreate>("Program") != null && GameObject.Find("item0/offset/Button0") != null);
 		Assert.False(Device.Find<SelectItem>("ItemSelectRoot(Clone)").compositionButtonRoot.active);
 	}
 
@@ -156,8 +156,8 @@ public class SocialTests
 	{
 		int before = (int)Api(2, "gotsListGet", new JsonObject { ["user_id"] = 2 })["result"]["total"];
 		ToFriends();
-		Device.Until(() => GameObject.Find("item0/Button1") != null && Text("item0/タイトル") == "Player Two");
-		TapWhen("item0/Button1");
+		Device.Until(() => GameObject.Find("item0/offset/Button1") != null && Text("item0/タイトル") == "Player Two");
+		TapWhen("item0/offset/Button1");
 		TapWhen("GotzWindowMain(Clone)/入力");
 		Assert.True(EngineHost.Type("Hello there"));
 		TapWhen("GotzWindowMain(Clone)/Button0");
@@ -206,8 +206,8 @@ public class SocialTests
 	{
 		ToProfile();
 		TapWhen("My_Profile(Clone)/称号ボタンB0");
-		Device.Until(() => GameObject.Find("item0/Button0") != null && Text("item0/タイトル") == "Beginner");
-		TapWhen("item0/Button0");
+		Device.Until(() => GameObject.Find("item0/offset/Button0") != null && Text("item0/タイトル") == "Beginner");
+		TapWhen("item0/offset/Button0");
 		Device.Until(() => Device.Find<ScreenMyProfile>("Program") != null && GameObject.Find("My_Profile(Clone)") != null && Profile.INIT_FINISHED);
 		Assert.Equal("Beginner", Text("My_Profile(Clone)/称号/内容表示"));
 		TapWhen("My_Profile(Clone)/コメントボタン0");
@@ -216,6 +216,59 @@ public class SocialTests
 		TapWhen("GotzWindowMain(Clone)/Button0");
 		TapWhen("GotzWindowMain(Clone)/Button0");
 		Device.Until(() => !string.IsNullOrEmpty((string)Api(1, "logListGet", new JsonObject { ["user_id"] = 1 })["result"]["comment_id"]), 600);
+	}
+
+	// The wish list of the own profile: the wish in slot 0 removed, then a weapon chosen for it.
+	[Fact]
+	public void WishListRemoveAndChooseAWish()
+	{
+		Device.FreshServer();
+		ToProfile();
+		TapWhen("My_Profile(Clone)/下部ボタン4");
+		Device.Until(() => Text("ウィッシュウィンドウ/スロット0/Label") == "削除");
+		TapWhen("ウィッシュウィンドウ/スロット0");
+		Device.Until(() => Text("ウィッシュウィンドウ/スロット0/Label") == "追加");
+		Assert.Equal(0, (int)Api(1, "logListGet", new JsonObject { ["user_id"] = 1 })["result"]["wants"][0]["item_id"]);
+		TapWhen("ウィッシュウィンドウ/スロット0");
+		Device.Until(() => Device.Find<ScreenSelectWish>("Program") != null && GameObject.Find("item0/offset/Button0") != null && Text("item0/タイトル") == "Short Blade+");
+		TapWhen("item0/offset/Button0");
+		Device.Until(() => Device.Find<ScreenMyProfile>("Program") != null && GameObject.Find("My_Profile(Clone)") != null && Profile.INIT_FINISHED);
+		Assert.Equal(111, (int)Api(1, "logListGet", new JsonObject { ["user_id"] = 1 })["result"]["wants"][0]["item_id"]);
+		TapWhen("My_Profile(Clone)/下部ボタン4");
+		Device.Until(() => Text("ウィッシュウィンドウ/スロット0/Label") == "削除");
+		Assert.Equal("eq_111", Device.Find<UISprite>("ウィッシュウィンドウ/スロット0/アイコン").spriteName);
+	}
+
+	// The series-complete board, shown when a mission's drop completes a series: player 1 holds pieces
+	// 1 and 2 of series 1 and the next tap of mission 1211 (area 12) brings piece 3.
+	[Fact]
+	public void AMissionDropThatCompletesASeriesShowsItsBoard()
+	{
+		Device.FreshServer();
+		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		JsonObject player = ((System.Collections.Generic.Dictionary<int, JsonObject>)data.GetType().GetField("Players").GetValue(data))[1];
+		player["collections"].AsArray().Add(new JsonObject { ["master_id"] = 2, ["num"] = 1 });
+		// my_room's exit icon, the map, area 12 and its first mission (as MissionTests goes there).
+		Func<bool> stable = () => typeof(AppFlow.FlowBase2).GetField("_mode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AppFlow.FlowBase2.Instance()).ToString() == "STABLE";
+		ToMyRoom();
+		Device.Until(() => stable() && !MyRoomCharacterLoader.Instance().IsLoading);
+		EngineHost.Tap("CommonPanel/ConpaneBottom/IconSet1");
+		Device.Until(() => stable() && GameObject.Find("map_area/area2") != null);
+		EngineHost.Tap("map_area/area2");
+		Device.Until(() => stable() && GameObject.Find("MissionRow(Clone)") != null);
+		EngineHost.Tap("MissionRow(Clone)/Button0");
+		Device.Until(() => Device.Find<UIButton>("Under/BigButton") != null
+			&& typeof(UIButton).GetField("handler_", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Device.Find<UIButton>("Under/BigButton")) != null, 100000);
+		player["mission_next"]["1211"] = new JsonObject { ["type"] = 0, ["param"] = 0, ["get_item_id"] = 0, ["get_collection_id"] = 3,
+			["comp_series"] = 1, ["slot"] = 0, ["boss"] = false, ["is_clear"] = false };
+		EngineHost.Tap("Under/BigButton");
+		Device.Until(() => GameObject.Find("MissionCollectionBoard(Clone)/seriesTitle") != null, 10000);
+		Assert.Equal("Heroes of the East", Text("MissionCollectionBoard(Clone)/seriesTitle"));
+		Assert.Equal("hero_3", Device.Find<UISprite>("MissionCollectionBoard(Clone)/icons2").spriteName);
+		Assert.True((bool)Api(1, "collectionListGet", new JsonObject { ["user_id"] = 1 })["result"]["seriesList"][0]["is_complete"]);
+		// Its close button lets the mission go on.
+		TapWhen("MissionCollectionBoard(Clone)/onClose");
+		Device.Until(() => GameObject.Find("MissionCollectionBoard(Clone)") == null);
 	}
 
 	[Fact]

@@ -35,7 +35,7 @@ public class TestSceneTests
 	}
 
 	// WindowTest fills the window with its children and their buttons; AreaSelectDebug fills mission
-	// select with six dummy missions and a boss, the marker on the first.
+	// select with six dummy missions and a boss, the marker on the first; NetLogger shows its log; AppFlowViewer runs the flow.
 	[Fact]
 	public void DebugScreensFillTheirViews()
 	{
@@ -45,7 +45,21 @@ public class TestSceneTests
 		Assert.Equal(6, shown.Split("MissionRow(Clone)").Length - 1);
 		Assert.Equal(1, shown.Split("BossRow(Clone)").Length - 1);
 		Assert.Contains("エリア名 (0.0, 0.0, 0.0) [NMHLabel \"ほげほげエリア\"]", shown);
-		Assert.Equal("i=0", Device.Find<NMHLabel>("MissionSelectView(Clone)/Marker/タイトル").text);
+		Assert.Equal("i=0", Device.Find<NMHLabel>("MissionSelectView(Clone)/Camera/Marker/タイトル").text);
+
+		// NetLogger opens on a press held over 4 s in the screen's top-left corner, on its net log; not on a shorter one.
+		EngineHost.HoldAt(10, Screen.height - 10, 3.5f);
+		EngineHost.Frame();
+		Assert.DoesNotContain("GUI TextArea", EngineHost.Show());
+		EngineHost.HoldAt(10, Screen.height - 10, 4.5f);
+		EngineHost.Frame();
+		shown = EngineHost.Show();
+		Assert.Matches("GUI TextArea \"\\*\\*\\* DISP_NET [0-9]+/[0-9]+ \\*\\*\\*\n", shown);
+		Assert.Contains("*** end of log DISP_NET ***", shown);
+
+		// AppFlowViewer runs the flow table: after the title, the main menu's my_room screen.
+		Scene("AppFlowViewer");
+		Device.Until(() => GameObject.Find("MyroomInfo(Clone)") != null);
 	}
 
 	// Flow testers after login: the series 3 board, the login bonus board, tutorialEnd (refused for a
@@ -68,13 +82,20 @@ public class TestSceneTests
 	}
 
 	// Loaders: test1 loads its model by name on a click (its later walk over the animation states, which
-	// reads Current before MoveNext, stops it there).
+	// reads Current before MoveNext, stops it there); LoadButton loads the scene NMHS and times it.
 	[Fact]
 	public void Test1LoadsItsModelOnClick()
 	{
 		Scene("test1");
 		Assert.True(EngineHost.Tap("UI Root/Camera/test1"));
 		Assert.NotNull(GameObject.Find("TGR001(Clone)"));
+
+		// LoadButton loads NMHS on its button; its timer, kept through the load, counts on the new level's clock.
+		Scene("LoadButton", 2);
+		Assert.True(EngineHost.Tap("Load"));
+		Assert.Equal("NMHS", Application.loadedLevelName);
+		EngineHost.RunSeconds(1);
+		Assert.Matches("^-?[0-9.]+$", Device.Find<GUIText>("LoadButton/m_timer").text);
 	}
 
 	// Input samples: the long press raises TBLongPress's event; MoveToFinger goes where the finger goes down.
@@ -159,13 +180,38 @@ public class TestSceneTests
 		Assert.Contains("hogehoge", log);
 	}
 
-	// Motion testers after login: SPvpMotTest builds its fighter and starts it on its idle motion.
+	// Motion testers after login, each started by a touch: SPvpMotTest's three rounds won by the first
+	// player (two hits each, the combo counting from 2 to 7) and its sixth special move; SBossMotTest's
+	// boss attack; SMissionTest's enemy event; SMyroomMotTest's sofa pose over the room's background.
 	[Fact]
-	public void PvpMotionTesterBuildsItsFighter()
+	public void MotionTestersPlayTheirMotions()
 	{
 		Device.ToMyRoom("1");
 		Application.LoadLevel("SPvpMotTest");
-		Device.Until(() => GameObject.Find("compo1/body(Clone)") != null && GameObject.Find("compo1/body(Clone)").animation.isPlaying, 300);
-		Assert.Contains("body(Clone) (0.0, 0.0, 0.0) [Animation playing mot_ken_idol_1]", EngineHost.Show());
+		Device.Until(() => EngineHost.Show().Contains("body(Clone) (0.0, 0.0, 0.0) [Animation playing mot_ken_idol_1]"), 300);
+		SPvpMotTest pvp = Device.Find<SPvpMotTest>("SPvpMotTest");
+		pvp.Weapon1p = 2;
+		pvp.Extra1p = 6;
+		Assert.True(EngineHost.Tap("SPvpMotTest"));
+		Device.Until(() => EngineHost.Show().Contains("ScenePlayerCamera (0.0, 0.0, 0.0) [Animation playing cam_ken_kati_N_4]"), 300);
+		Device.Until(() => Device.Find<UILabel>("UI/Boss/LogoCombo/ComboNum")?.text == "7", 600);
+		Device.Until(() => GameObject.Find("UI/Boss/Hissatu/Hissatuwaza") != null, 300);
+		Device.Until(() => EngineHost.Show().Contains("[Animation playing cam_ken_EX_6]"), 300);
+
+		Application.LoadLevel("SBossMotTest");
+		EngineHost.Frame();
+		Device.Find<SBossMotTest>("SBossMotTest").testMotNum = 6;
+		Device.Until(() => GameObject.Find("UI/Boss/BottomTime") != null, 300);
+		Assert.True(EngineHost.Tap("SBossMotTest"));
+		Device.Until(() => EngineHost.Show().Contains("SKE001(Clone) (0.0, 0.0, 0.0) [Animation playing SKE_attack_01]"), 60);
+
+		Application.LoadLevel("SMissionTest");
+		Device.Until(() => EngineHost.Show().Contains("[Animation playing ken_intro]"), 300);
+		Assert.True(EngineHost.Tap("SMissionTest"));
+		Device.Until(() => GameObject.Find("char1/ENA001(Clone)") != null || GameObject.Find("char1/ENC002(Clone)") != null, 60);
+
+		Application.LoadLevel("SMyroomMotTest");
+		Device.Until(() => EngineHost.Show().Contains("body(Clone) (0.0, 0.0, 0.0) [Animation playing mot_myroom_sofa_ken]"), 300);
+		Assert.NotNull(Device.Find<SMyRoomBg>("bgsetting_myroom"));
 	}
 }
