@@ -27,7 +27,8 @@ static partial class Scenes
 		{
 			Objects("Under", "mission_button/On/Eff_CircleW", "mission_button/Off", "BigButton");
 			Objects("mission_ctrl_panel");
-			Objects("log_window", "LogText");
+			// The log's lines go to a label on its own object (the events' texts: drops, level up, fever, clear).
+			Place<LogText>("log_window/LogText", l => l.textLabel = l.gameObject);
 			Objects("progress_bar", "FontLabel");
 			Objects("fever_root");
 			Objects("ScenePlayerCamera");
@@ -42,6 +43,15 @@ static partial class Scenes
 			foreach (string reel in new[] { "L", "C", "R" })
 				for (int i = 0; i < 5; i++)
 					prefab.transform.Find("Slot_Reel/Picture_" + reel + i).localPosition = new Vector3(0, -100 * i, 0);
+		};
+
+		// A tap's gains (exp, money, ranking points) and a fever's banner with its time left: labels on their own objects.
+		prefabs["UI/mission/popup"] = prefab => prefab.GetComponent<MissionPopup>().label = prefab;
+		prefabs["UI/mission/FeverTime"] = prefab =>
+		{
+			FeverInfo fever = prefab.GetComponent<FeverInfo>();
+			fever.timeLabel = prefab.GetComponent<UILabel>();
+			fever.explain = prefab.GetComponent<UISprite>();
 		};
 
 		// Out of AP: the popup's three buttons (close, use a recovery item, go to the shop) and the

@@ -32,6 +32,13 @@ static partial class Scenes
 			b.性能発揮率テーブル = RateTable(prefab, "性能発揮率テーブル");
 			b.性能発揮率テーブル相手 = RateTable(prefab, "性能発揮率テーブル相手");
 		};
+		// Out of attack or defence cost: the popup's three buttons (back, use the recovery item, shop)
+		// and the label the owned count is added to.
+		prefabs["UI/pvp_battle_2DUI/BattleEmptyBoard"] = prefab =>
+		{
+			Popup(prefab);
+			prefab.GetComponent<PopupBoard>().サブテキスト = new[] { prefab.transform.Find("SubText0").GetComponent<NMHLabel>() };
+		};
 		// After the fight: its one button, back to the area select.
 		prefabs["UI/pvp_battle_2dui/s_pvp_after"] = AfterSetting;
 		prefabs["UI/pvp_battle_2dui/s_pvp_after_lose"] = AfterSetting;

@@ -62,7 +62,6 @@ static partial class Scenes
 		["UI/RewardBoardMain"] = Popup,
 		["UI/PopupShopItemMain"] = Popup,
 		["UI/PopupItemResultMain"] = Popup,
-		["UI/pvp_battle_2DUI/BattleEmptyBoard"] = Popup,
 		["UI/tutorial/Tutorial2D"] = prefab => prefab.GetComponent<Tutorial2D>().テキスト折り返し文字数 = 16,
 	};
 

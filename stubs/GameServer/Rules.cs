@@ -181,6 +181,12 @@ namespace GameServerStandIn
 			foreach (JsonObject row in req.Data.Master.Rows("LevelExp")) {
 				if (Json.Int(row["exp"]) <= exp) level = Math.Max(level, Json.Int(row["level"]));
 			}
+			// A level up fills the three gauges and gives a status point a level (as the mission's
+			// level-up log tells the player).
+			if (level > Json.Int(p["level"])) {
+				foreach (string g in GAUGES) Recover(p, g, Json.Int(p[g + "_ap_max"]));
+				p["sp_point"] = Json.Int(p["sp_point"]) + level - Json.Int(p["level"]);
+			}
 			p["level"] = level;
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -69,6 +70,8 @@ public class MissionTests
 	[Fact]
 	public void EachTapOfAMissionSpendsItsApOnTheServerAndMovesTheMissionOn()
 	{
+		// Mission 1211 as shipped, not yet cleared.
+		Device.FreshServer();
 		ToMissionPlay();
 		int ap = (int)Server("profileGet", "{}")["player"]["m_ap"];
 		int progress = (int)Server("missionListGet", "{\"area\":12}")["missions"][0]["progress"];
@@ -79,6 +82,79 @@ public class MissionTests
 		Assert.Equal(ap - 1, (int)Server("profileGet", "{}")["player"]["m_ap"]);
 		Assert.Equal(progress + 20, (int)Server("missionListGet", "{\"area\":12}")["missions"][0]["progress"]);
 		Assert.Equal(ap - 1, UserData.Instance().mApNow);
+	}
+
+	// The server stand-in's player (shared with the client's session): its next mission event is set as a roll would draw it.
+	static JsonObject ServerPlayer(int id)
+	{
+		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		return ((System.Collections.Generic.Dictionary<int, JsonObject>)data.GetType().GetField("Players").GetValue(data))[id];
+	}
+
+	static JsonObject NextEvent(int item, int collection, int slot, bool clear)
+	{
+		return new JsonObject { ["type"] = slot != 0 ? 1 : 0, ["param"] = 0, ["get_item_id"] = item, ["get_collection_id"] = collection,
+			["comp_series"] = 0, ["slot"] = slot, ["boss"] = false, ["is_clear"] = clear };
+	}
+
+	static string Log() { return Device.Find<LogText>("log_window/LogText").text; }
+
+	// A tap the mission takes: its button is off until the events of the reply have been played.
+	static void TapAndPlay()
+	{
+		EngineHost.Tap("Under/BigButton");
+		Device.Until(() => GameObject.Find("Under/BigButton") == null);
+	}
+
+	[Fact]
+	public void TheEventsOfAMissionsTapsArePlayedItemAndLevelUpSlotAndFeverCollectionAndClear()
+	{
+		Device.FreshServer();
+		JsonObject player = ServerPlayer(1);
+		// 2 exp short of level 6 (a tap gives 5); mission 1211 stands at 40 %, three taps from its clear.
+		player["exp"] = 498;
+		player["mission_next"]["1211"] = NextEvent(201, 0, 0, false);
+		ToMissionPlay();
+		int sp = (int)player["sp_point"];
+
+		// An equipment drop and a level up: the drop's sign and log line, then the level up's.
+		TapAndPlay();
+		Device.Until(() => GameObject.Find("signGet") != null);
+		Assert.EndsWith("ゲットだぜ！\n", Log());
+		Device.Until(() => Log().EndsWith("仲間上限+1\n"));
+		Device.Until(() => GameObject.Find("Under/BigButton") != null);
+		Assert.Equal("6", Device.Find<UILabel>("CommonPanel/レベル").text);
+		Assert.Equal(6, (int)player["level"]);
+		// The level up fills AP again (the tap's point included) and gives a status point.
+		Assert.Equal("20/20", Device.Find<UILabel>("CommonPanel/LabelActNum").text);
+		Assert.Equal(sp + 1, (int)player["sp_point"]);
+		Assert.Equal(2, player["equipment"].AsArray().Count(e => (int)e["master_id"] == 201));
+		Assert.True((bool)Server("missionListGet", "{\"area\":12}")["missions"][0]["item1_get"]);
+
+		// A triple seven on the slot: all four fevers, each with its banner below fever_root.
+		player["mission_next"]["1211"] = NextEvent(0, 0, 6, false);
+		TapAndPlay();
+		Device.Until(() => GameObject.Find("slot_play(Clone)") != null);
+		Assert.Equal(SlotMain.PicType.SEVEN, Device.Find<SlotMain>("slot_play(Clone)").targetType);
+		Device.Until(() => GameObject.Find("Under/BigButton") != null);
+		Assert.Contains("フィーバー！", Log());
+		foreach (string banner in new[] { "fever_cherry", "fever_suika", "fever_bell", "fever_bar" })
+			Assert.NotNull(GameObject.Find(banner));
+		Assert.Equal(4, player["fevers"].AsArray().Count);
+
+		// The last action: a collection piece and the clear, then mission select with the next mission in focus.
+		player["mission_next"]["1211"] = NextEvent(0, 2, 0, true);
+		TapAndPlay();
+		Device.Until(() => Log().Contains("クリアー！"));
+		Assert.Equal("100%", Device.Find<NMHLabel>("progress_bar/FontLabel").text);
+		Assert.Contains("ゲット！", Log());
+		JsonNode mission = Server("missionListGet", "{\"area\":12}")["missions"][0];
+		Assert.True((bool)mission["complete"] && (bool)mission["treasure_get"]);
+		Assert.Equal(100, (int)mission["progress"]);
+		Assert.Equal(sp + 2, (int)player["sp_point"]);
+		Device.Until(() => Application.loadedLevelName == "s_main" && GameObject.Find("MissionRow(Clone)") != null && Mode() == "STABLE");
+		Assert.Equal("mission_select", AppFlow.FlowBase2.Instance().CurrentScreenName);
+		Assert.Equal("2-1-2", Device.Find<NMHLabel>("Marker/タイトル").text);
 	}
 
 	[Fact]

@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +36,11 @@ public class PvpTests
 	static void StartFight()
 	{
 		ToOpponentSelect();
+		StartWithFirstOpponent();
+	}
+
+	static void StartWithFirstOpponent()
+	{
 		EngineHost.Tap(Row(null) + "offset/Button0");
 		Device.Until(() => GameObject.Find("決定ボタン0") != null);
 		EngineHost.Tap("決定ボタン0");
@@ -43,6 +51,11 @@ public class PvpTests
 	static void Fight(string choice)
 	{
 		StartFight();
+		FightOn(choice);
+	}
+
+	static void FightOn(string choice)
+	{
 		for (int frames = 0; Application.loadedLevelName == "s_pvp_fight"; frames++)
 		{
 			Assert.True(frames < 20000, "the fight did not end");
@@ -102,6 +115,42 @@ public class PvpTests
 		Assert.NotNull(cui.PvpEndResp);
 		// Player 1's attack points, 5 of 5 before, less the fight's cost.
 		Device.Until(() => Device.Find<UILabel>("CommonPanel/LabelAtkNum").text == (5 - cui.PvpPreResp.use_fp) + "/5");
+	}
+
+	// Player 1's state on the server, asked straight.
+	static JsonData Server(string op)
+	{
+		string body = "{\"opensocial_app_id\":\"YOUR_APP_ID\",\"opensocial_viewer_id\":1,\"session_id\":\"" + GameData.instance().session_id + "\"}";
+		using (HttpClient http = new HttpClient())
+			return JsonMapper.ToObject(http.PostAsync("http://" + Device.Server + "/nmh/api/" + op + "/", new StringContent(body, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result)["result"];
+	}
+
+	[Fact]
+	public void OutOfFpTheRecoveryItemRefillsItAndTheFightStarts()
+	{
+		// Player 1's 5 FP go on five fights, one each; the sixth start is refused (536).
+		ToOpponentSelect();
+		for (int i = 0; i < 5; i++)
+		{
+			StartWithFirstOpponent();
+			FightOn("Button2Zan");
+			SystemProgram.ChangeAlmighty("pvp_select");
+			Device.Until(() => Row(null) != null && !SystemProgram.GetCommonPanelUI().isNowLoading());
+		}
+		EngineHost.Tap(Row(null) + "offset/Button0");
+		TapWhen("決定ボタン0");
+		// The popup counts the recovery items player 1 holds (3 of item 2); "use" spends one.
+		Device.Until(() => Device.Find<NMHLabel>("BattleEmptyBoard(Clone)/SubText0")?.text == "3" && !SystemProgram.GetCommonPanelUI().isNowLoading());
+		string session = CurrentUIData.Instance().PvpPreResp.pvp_session_id;
+		Assert.True(EngineHost.Tap("BattleEmptyBoard(Clone)/Button1"));
+		// Before the fight anew, with a new pvpPre: FP and DP full, two items left.
+		Device.Until(() => CurrentUIData.Instance().PvpPreResp.pvp_session_id != session && !SystemProgram.GetCommonPanelUI().isNowLoading());
+		JsonData player = Server("profileGet")["player"];
+		Assert.Equal(5, (int)player["f_ap"]);
+		Assert.Equal(5, (int)player["d_ap"]);
+		Assert.Equal(2, (int)Server("itemListGet")["itemList"][1]["num"]); // item 2, the second row
+		TapWhen("決定ボタン0");
+		Device.Until(() => Application.loadedLevelName == "s_pvp_intro" || Application.loadedLevelName == "s_pvp_fight");
 	}
 
 	// The button that beats what the enemy's stock on the HUD holds most of (ZAN beats SHA, SHA
