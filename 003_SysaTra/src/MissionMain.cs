@@ -1021,12 +1021,12 @@ public partial class MissionMain : MonoBehaviour
         int collection_id = missionResult.comp_series;
         if (collection_id == 0) throw new AssertionFailedException("id != 0");
 	debugReport("onCollectionComplete("+collection_id+")");
-        CollectionMaster clmas = MasterDB.getCollectionMaster( (uint)collection_id );
+        CollectionSeriesMaster clmas = MasterDB.getCollectionSeriesMaster( (uint)collection_id );
         if( clmas != null )
         {
             if( clmas.name_tmid != 0 ) name = MasterDBUtil.GetMasterTextJa( (int)clmas.name_tmid );
-            else name = "no name for CollectionMaster("+clmas.id+")";
-        }else name = "CollectionMaster("+collection_id+") not found";
+            else name = "no name for CollectionSeriesMaster("+clmas.id+")";
+        }else name = "CollectionSeriesMaster("+collection_id+") not found";
         logText.addLog(name + "コンプリート！");
         
         compBoard = NMHBehaviour.instantiateResource("UI/mission/MissionCollectionBoard");

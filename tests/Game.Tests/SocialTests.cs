@@ -264,6 +264,7 @@ public class SocialTests
 		EngineHost.Tap("Under/BigButton");
 		Device.Until(() => GameObject.Find("MissionCollectionBoard(Clone)/seriesTitle") != null, 10000);
 		Assert.Equal("Heroes of the East", Text("MissionCollectionBoard(Clone)/seriesTitle"));
+		Assert.Contains("Heroes of the Eastコンプリート！", Device.Find<LogText>("log_window/LogText").text);
 		Assert.Equal("hero_3", Device.Find<UISprite>("MissionCollectionBoard(Clone)/icons2").spriteName);
 		Assert.True((bool)Api(1, "collectionListGet", new JsonObject { ["user_id"] = 1 })["result"]["seriesList"][0]["is_complete"]);
 		// Its close button lets the mission go on.
