@@ -57,16 +57,7 @@ static partial class Scenes
 			if (!createMotionsAdded)
 			{
 				createMotionsAdded = true;
-				prefabs.TryGetValue(ClipsPath, out Action<GameObject> others);
-				prefabs[ClipsPath] = prefab =>
-				{
-					others?.Invoke(prefab);
-					AnimationClipContainer c = prefab.GetComponent<AnimationClipContainer>();
-					var clips = new System.Collections.Generic.List<AnimationClip>(c.clips);
-					clips.Add(new AnimationClip { name = "mot_create_male" });
-					clips.Add(new AnimationClip { name = "mot_create_female" });
-					c.clips = clips.ToArray();
-				};
+				AddClips(new[] { "mot_create_male", "mot_create_female" });
 			}
 			startup();
 		};
@@ -91,7 +82,6 @@ static partial class Scenes
 		};
 	}
 
-	const string ClipsPath = "Assets_3d/Motion_main/_AnimationClips";
 	static bool createMotionsAdded;
 
 	// A button of character making: the button object NAME under the screen's root, with its label.

@@ -67,6 +67,8 @@ static partial class Scenes
 		prefabs["UI/window_items/ListEquipInfo"] += prefab => prefab.GetComponent<WindowChild>().本体テキスト = Labels(prefab, "本体テキスト", 5);
 		foreach (string row in new[] { "ListItemInfo", "ListTradeBlank" })
 			prefabs["UI/window_items/" + row] += prefab => prefab.GetComponent<WindowChild>().本体テキスト = Labels(prefab, "本体テキスト", 1);
+		// The blank row's add button: offset/ButtonAdd/ButtonLine.
+		prefabs["UI/window_items/ListTradeBlank"] += prefab => prefab.GetComponent<WindowChild>().ボタン[0] = ShopButton(prefab, "offset/ButtonAdd/ButtonLine");
 	}
 
 	// A list window on the blank child NAME: the frame, title, slider... its code finds below its main object.
@@ -90,12 +92,9 @@ static partial class Scenes
 		return labels;
 	}
 
-	// A row's buttons sit below its "offset" (item0/offset/Button0 in the tutorial's steps); the blank row's
-	// add button is offset/ButtonAdd/ButtonLine.
+	// A row's buttons sit below its "offset" (item0/offset/Button0 in the tutorial's steps).
 	static void ListRow(GameObject prefab)
 	{
-		WindowChild.Button[] buttons = Buttons<WindowChild.Button>(prefab.transform.Find("offset").gameObject, "Button", 3);
-		if (prefab.name == "ListTradeBlank") buttons[0] = ShopButton(prefab, "offset/ButtonAdd/ButtonLine");
-		prefab.GetComponent<WindowChild>().ボタン = buttons;
+		prefab.GetComponent<WindowChild>().ボタン = Buttons<WindowChild.Button>(prefab.transform.Find("offset").gameObject, "Button", 3);
 	}
 }

@@ -23,15 +23,7 @@ static partial class Scenes
 				prefab.transform.Find("WPN_L");
 			};
 		// The motions' clip container: the room's sitting motion (added to what others give).
-		prefabs.TryGetValue("Assets_3d/Motion_main/_AnimationClips", out Action<GameObject> others);
-		prefabs["Assets_3d/Motion_main/_AnimationClips"] = prefab =>
-		{
-			others?.Invoke(prefab);
-			AnimationClipContainer c = prefab.GetComponent<AnimationClipContainer>();
-			var clips = new System.Collections.Generic.List<AnimationClip>(c.clips);
-			clips.Add(new AnimationClip { name = "mot_myroom_sofa_loop" });
-			c.clips = clips.ToArray();
-		};
+		AddClips(new[] { "mot_myroom_sofa_loop" });
 		// The bundles built, as far as the options' BGM download needs them: the BGM bundles the
 		// resource loader names (shared: given once).
 		if (!prefabs.ContainsKey("AssetBundleBuilder")) prefabs["AssetBundleBuilder"] = prefab =>

@@ -2,6 +2,7 @@
 // values it can't do without.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 static partial class Scenes
@@ -9,17 +10,7 @@ static partial class Scenes
 	static partial void AddMissions()
 	{
 		// The motions' clip container: the mission scenes' motions (added to what others give).
-		const string clipsPath = "Assets_3d/Motion_main/_AnimationClips";
-		prefabs.TryGetValue(clipsPath, out Action<GameObject> others);
-		prefabs[clipsPath] = prefab =>
-		{
-			others?.Invoke(prefab);
-			AnimationClipContainer c = prefab.GetComponent<AnimationClipContainer>();
-			var clips = new List<AnimationClip>(c.clips);
-			foreach (string name in MissionMotions()) clips.Add(new AnimationClip { name = name });
-			foreach (string name in BossMotions()) clips.Add(new AnimationClip { name = name });
-			c.clips = clips.ToArray();
-		};
+		AddClips(MissionMotions().Concat(BossMotions()));
 
 		// The mission panel, loaded additively over the stage: MissionMain finds its buttons, bars and
 		// log by path; the event scenes' player (mission1) drives the stage it sits on.

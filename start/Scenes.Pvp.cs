@@ -44,14 +44,7 @@ static partial class Scenes
 		prefabs["UI/pvp_battle_2dui/s_pvp_after_lose"] = AfterSetting;
 
 		// The motions' clip container: the intro's motions and the fight's (added to what others give).
-		const string clipsPath = "Assets_3d/Motion_main/_AnimationClips";
-		prefabs.TryGetValue(clipsPath, out Action<GameObject> others);
-		prefabs[clipsPath] = prefab =>
-		{
-			others?.Invoke(prefab);
-			AnimationClipContainer c = prefab.GetComponent<AnimationClipContainer>();
-			c.clips = c.clips.Concat(PvpMotions.Select(name => new AnimationClip { name = name })).ToArray();
-		};
+		AddClips(PvpMotions);
 
 		table["s_pvp_fight"] = () =>
 		{

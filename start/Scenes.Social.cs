@@ -19,7 +19,7 @@ static partial class Scenes
 			if (!prefabs.ContainsKey("UI/window_items/" + row)) prefabs["UI/window_items/" + row] = SocialRow;
 		// The series-complete board (after a mission tap or a PvP win that completes a series): its seven
 		// piece icons.
-		if (!prefabs.ContainsKey("UI/mission/MissionCollectionBoard")) prefabs["UI/mission/MissionCollectionBoard"] = prefab =>
+		prefabs["UI/mission/MissionCollectionBoard"] = prefab =>
 		{
 			SeriesCompleteMain board = prefab.GetComponent<SeriesCompleteMain>();
 			for (int i = 0; i < board.icons.Length; i++) board.icons[i] = prefab.transform.Find("icons" + i).GetComponent<UISprite>();

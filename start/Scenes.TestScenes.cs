@@ -45,13 +45,7 @@ static partial class Scenes
 		// The scene LoadButton loads and times: the code finds nothing in it (blank art).
 		table["NMHS"] = () => Objects("NMHS");
 		// The motions' clip container: the motion testers' motions and camera motions (added to what others give).
-		prefabs.TryGetValue(ClipsPath, out Action<GameObject> others);
-		prefabs[ClipsPath] = prefab =>
-		{
-			others?.Invoke(prefab);
-			AnimationClipContainer c = prefab.GetComponent<AnimationClipContainer>();
-			c.clips = c.clips.Concat(TesterMotions().Select(name => new AnimationClip { name = name })).ToArray();
-		};
+		AddClips(TesterMotions());
 		// The bones the testers' hit effects are put on: the player's body, the mission's enemies, the bosses.
 		Bones("Assets_3d/Model/Character/chrPLCM001/body", PlayerBones);
 		Bones("Assets_3d/Model/Character/chrPLCW001/body", PlayerBones);
@@ -90,12 +84,7 @@ static partial class Scenes
 	// Blank bones below a model prefab (added to what others give).
 	static void Bones(string path, params string[] bones)
 	{
-		prefabs.TryGetValue(path, out Action<GameObject> others);
-		prefabs[path] = prefab =>
-		{
-			others?.Invoke(prefab);
-			foreach (string bone in bones) prefab.transform.Find(bone);
-		};
+		Also(path, prefab => { foreach (string bone in bones) prefab.transform.Find(bone); });
 	}
 
 	// The clips the motion testers play: SPvpMotTest's rounds (hits 1-7), charges and special moves (1-6)

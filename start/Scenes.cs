@@ -5,6 +5,7 @@
 // placeholders (a component asked of them is added, a child asked of them is made).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 static partial class Scenes
@@ -59,11 +60,28 @@ static partial class Scenes
 	{
 		["UI/PopupBoardMain"] = Popup,
 		["UI/ErrorBoardMain"] = Popup,
-		["UI/RewardBoardMain"] = Popup,
 		["UI/PopupShopItemMain"] = Popup,
 		["UI/PopupItemResultMain"] = Popup,
 		["UI/tutorial/Tutorial2D"] = prefab => prefab.GetComponent<Tutorial2D>().テキスト折り返し文字数 = 16,
 	};
+
+	// A prefab's fill, added to what others give for it.
+	static void Also(string path, Action<GameObject> fill)
+	{
+		prefabs.TryGetValue(path, out Action<GameObject> others);
+		prefabs[path] = others + fill;
+	}
+
+	// The motions' clip container (missing art): blank clips of these names, added to what others give.
+	const string ClipsPath = "Assets_3d/Motion_main/_AnimationClips";
+	static void AddClips(IEnumerable<string> names)
+	{
+		Also(ClipsPath, prefab =>
+		{
+			AnimationClipContainer c = prefab.GetComponent<AnimationClipContainer>();
+			c.clips = c.clips.Concat(names.Select(name => new AnimationClip { name = name })).ToArray();
+		});
+	}
 
 	static void Popup(GameObject prefab) { prefab.GetComponent<PopupBoard>().ボタン設定 = Buttons<WindowChild.Button>(prefab, "Button", 3); }
 
