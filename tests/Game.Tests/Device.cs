@@ -1,4 +1,7 @@
 using System;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +39,18 @@ static class Device
 	public static void Until(Func<bool> condition, int frames = 3000)
 	{
 		Assert.True(EngineHost.RunUntil(condition, frames), "the condition was not reached within " + frames + " frames");
+	}
+
+	// An operation asked of the server in the client's session (its viewer and session id), with these
+	// arguments: the server's whole reply, STATUS and result.
+	public static JsonNode ServerReply(string op, string args = "{}")
+	{
+		JsonObject body = JsonNode.Parse(args).AsObject();
+		body["opensocial_viewer_id"] = OpenSocialUtil.viewer_id;
+		body["session_id"] = GameData.instance().session_id;
+		using var http = new HttpClient();
+		string reply = http.PostAsync("http://" + Server + "/nmh/api/" + op + "/", new StringContent(body.ToJsonString(), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+		return JsonNode.Parse(reply);
 	}
 
 	// The server stand-in started anew on its port: the players as its data files hold them.

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -10,15 +8,7 @@ using Xunit;
 public class MissionTests
 {
 	// An operation asked of the server in the client's session: the player's state as the server holds it.
-	static JsonNode Server(string op, string args)
-	{
-		JsonObject body = JsonNode.Parse(args).AsObject();
-		body["opensocial_viewer_id"] = OpenSocialUtil.viewer_id;
-		body["session_id"] = GameData.instance().session_id;
-		using var http = new HttpClient();
-		string reply = http.PostAsync("http://" + Device.Server + "/nmh/api/" + op + "/", new StringContent(body.ToJsonString(), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-		return JsonNode.Parse(reply)["result"];
-	}
+	static JsonNode Server(string op, string args) { return Device.ServerReply(op, args)["result"]; }
 
 	static void ToMissionSelect(string area, string viewer = "1")
 	{
@@ -210,7 +200,7 @@ public class MissionTests
 		Assert.Equal("boss_result_win", AppFlow.FlowBase2.Instance().CurrentScreenName);
 		Assert.Equal("ボスに勝ちました", Device.Find<NMHLabel>("PopupBoardMain(Clone)/タイトルテキスト").text);
 		// The server holds area 11 cleared, its boss closed, and area 12 opened.
-		Assert.Equal(544, (int)JsonNode.Parse(BossGetStatus())["STATUS"]);
+		Assert.Equal(544, (int)Device.ServerReply("bossGet", "{\"area\":11}")["STATUS"]);
 		Assert.Contains(Server("areaListGet", "{\"world\":1}")["areas"].AsArray(), a => (int)a["id"] == 12);
 		Device.Until(() => Mode() == "STABLE");
 		EngineHost.Tap("PopupBoardMain(Clone)/Button0");
@@ -256,12 +246,6 @@ public class MissionTests
 		Assert.Equal(1, (int)Server("bossGet", "{\"area\":11}")["round_number"]);
 	}
 
-	static string BossGetStatus()
-	{
-		using var http = new HttpClient();
-		string body = "{\"opensocial_viewer_id\":" + OpenSocialUtil.viewer_id + ",\"session_id\":\"" + GameData.instance().session_id + "\",\"area\":11}";
-		return http.PostAsync("http://" + Device.Server + "/nmh/api/bossGet/", new StringContent(body, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-	}
 
 	static string Mode()
 	{

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
-using LitJson;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -118,12 +116,7 @@ public class PvpTests
 	}
 
 	// Player 1's state on the server, asked straight.
-	static JsonData Server(string op)
-	{
-		string body = "{\"opensocial_app_id\":\"YOUR_APP_ID\",\"opensocial_viewer_id\":1,\"session_id\":\"" + GameData.instance().session_id + "\"}";
-		using (HttpClient http = new HttpClient())
-			return JsonMapper.ToObject(http.PostAsync("http://" + Device.Server + "/nmh/api/" + op + "/", new StringContent(body, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result)["result"];
-	}
+	static JsonNode Server(string op) { return Device.ServerReply(op)["result"]; }
 
 	[Fact]
 	public void OutOfFpTheRecoveryItemRefillsItAndTheFightStarts()
@@ -145,7 +138,7 @@ public class PvpTests
 		Assert.True(EngineHost.Tap("BattleEmptyBoard(Clone)/Button1"));
 		// Before the fight anew, with a new pvpPre: FP and DP full, two items left.
 		Device.Until(() => CurrentUIData.Instance().PvpPreResp.pvp_session_id != session && !SystemProgram.GetCommonPanelUI().isNowLoading());
-		JsonData player = Server("profileGet")["player"];
+		JsonNode player = Server("profileGet")["player"];
 		Assert.Equal(5, (int)player["f_ap"]);
 		Assert.Equal(5, (int)player["d_ap"]);
 		Assert.Equal(2, (int)Server("itemListGet")["itemList"][1]["num"]); // item 2, the second row

@@ -1,7 +1,5 @@
 using System;
-using System.Net.Http;
-using System.Text;
-using LitJson;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -55,21 +53,13 @@ public class ShopTests
 	}
 
 	// The server's answer to an op for player 1, asked straight, as the player's state stands.
-	static JsonData Server(string op)
-	{
-		string body = "{\"opensocial_app_id\":\"YOUR_APP_ID\",\"opensocial_viewer_id\":1,\"session_id\":\"" + GameData.instance().session_id + "\"}";
-		using (HttpClient http = new HttpClient())
-		{
-			string text = http.PostAsync("http://" + Device.Server + "/nmh/api/" + op + "/", new StringContent(body, Encoding.UTF8)).Result.Content.ReadAsStringAsync().Result;
-			return JsonMapper.ToObject(text)["result"];
-		}
-	}
+	static JsonNode Server(string op) { return Device.ServerReply(op)["result"]; }
 
 	static int EquipNum() { return (int)Server("logListGet")["equip"]["num"]; }
 
 	static int ItemNum(int id)
 	{
-		foreach (JsonData i in Server("itemListGet")["itemList"]) if ((int)i["master_id"] == id) return (int)i["num"];
+		foreach (JsonNode i in Server("itemListGet")["itemList"].AsArray()) if ((int)i["master_id"] == id) return (int)i["num"];
 		return 0;
 	}
 
