@@ -110,10 +110,14 @@ namespace Boo.Lang.Compiler.Ast
 			visitor.Visit(this);
 		}
 
+		// A statement prints with its modifier (`yield while cond`).
 		public string ToCodeString()
 		{
 			CodeWriter w = new CodeWriter();
-			Write(w);
+			if (this is Statement)
+				((Statement)this).WriteLine(w);
+			else
+				Write(w);
 			return w.ToString().TrimEnd('\n');
 		}
 
@@ -2062,7 +2066,8 @@ namespace Boo.Lang.Compiler.Ast
 		public string Name { get; set; }
 		public TypeMemberModifiers Modifiers { get; set; }
 
-		// Members written in a block (a quoted class body): the type members among its statements.
+		// Members written in a block (a quoted class body): the type members among its statements,
+		// and in the blocks inside it (each an expanded macro's members).
 		public static TypeMemberCollection Lift(Block block)
 		{
 			TypeMemberCollection c = new TypeMemberCollection();
@@ -2071,6 +2076,8 @@ namespace Boo.Lang.Compiler.Ast
 				TypeMemberStatement m = s as TypeMemberStatement;
 				if (m != null)
 					c.Add(m.TypeMember);
+				else if (s is Block)
+					c.AddRange(Lift((Block)s));
 			}
 			return c;
 		}
@@ -2078,6 +2085,21 @@ namespace Boo.Lang.Compiler.Ast
 		public static TypeMember Lift(TypeMember member)
 		{
 			return member;
+		}
+
+		// The name with those of the types around it: Outer.Inner.Name (a module's name stays out).
+		public string FullName
+		{
+			get
+			{
+				TypeDefinition type = ParentNode as TypeDefinition;
+				return type == null || type is Module ? Name : type.FullName + "." + Name;
+			}
+		}
+
+		public override string ToString()
+		{
+			return FullName;
 		}
 
 		internal void WriteModifiers(CodeWriter w)

@@ -145,12 +145,14 @@ namespace Boo.Lang.Compiler
 			}
 		}
 
-		// The expansion as one block: what the compiler puts where the macro stood.
+		// The expansion as one block: what the compiler puts where the macro stood. A bare yield
+		// (a null node) stands for the macro's own body.
 		public override Statement Expand(MacroStatement macro)
 		{
 			Block block = new Block(macro.LexicalInfo);
-			foreach (Node node in ExpandGenerator(macro))
+			foreach (Node yielded in ExpandGenerator(macro))
 			{
+				Node node = yielded ?? macro.Body;
 				if (node == null)
 					continue;
 				if (node is Statement)

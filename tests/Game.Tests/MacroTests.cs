@@ -28,6 +28,13 @@ public class MacroTests
 		return macro.ExpandGenerator(statement).Select(n => n.ToCodeString()).ToArray();
 	}
 
+	// As the compiler does it, nested macros first: the macro's expansion takes its place in its block.
+	static void ExpandInPlace(AbstractAstMacro macro, MacroStatement statement)
+	{
+		StatementCollection statements = ((Block)statement.ParentNode).Statements;
+		statements[Array.IndexOf(statements.ToArray(), statement)] = macro.Expand(statement);
+	}
+
 	[Fact]
 	public void Main2DeclarationBecomesAFlowClassNamedAfterItsFile()
 	{
@@ -96,18 +103,53 @@ public class MacroTests
 	public void PlayerMacrosGiveTheSceneScriptSteps()
 	{
 		MacroStatement player = Macro("PLAYER", Ref("mission1"));
+		player.Body = new Block(new LexicalInfo("/scripts/mission1.boo", 1, 1));
+		MacroStatement start = Macro("S", Str("start"));
+		MacroStatement main = Macro("S", Str("main"));
 		MacroStatement roty = Macro("roty", Int(0), Int(90));
 		MacroStatement wait = Macro("wait", new MethodInvocationExpression(new MemberReferenceExpression(new MethodInvocationExpression(Ref("getChar"), Int(0)), "isReady")));
-		player.Body.Add(roty);
-		player.Body.Add(wait);
-		// mission1: getChar(0).rootObject().transform.localEulerAngles = new Vector3(0, 90, 0)
-		Assert.Equal(new[] { "c = getChar(0)\nc.rootObject().transform.localEulerAngles = Vector3(0, 90, 0)" },
-			Expand(new ScenePlayer.PLAYERMacro.RotyMacro(context), roty));
-		// mission1: while(getChar(0).isReady() == false) yield return null;
-		Assert.Equal("while not getChar(0).isReady():\n\tyield", Expand(new ScenePlayer.PLAYERMacro.WaitMacro(context), wait).Last());
-		Assert.Equal(new[] { "BossUI.enable('/LogoLose')" }, Expand(new ScenePlayer.PLAYERMacro.Logo_loseMacro(context), Macro("logo_lose")));
+		MacroStatement lose = Macro("logo_lose");
+		start.Body.Add(wait);
+		start.Body.Add(roty);
+		main.Body.Add(lose);
+		player.Body.Add(start);
+		player.Body.Add(main);
+		ExpandInPlace(new ScenePlayer.PLAYERMacro.WaitMacro(context), wait);
+		ExpandInPlace(new ScenePlayer.PLAYERMacro.RotyMacro(context), roty);
+		ExpandInPlace(new ScenePlayer.PLAYERMacro.Logo_loseMacro(context), lose);
+		ExpandInPlace(new ScenePlayer.PLAYERMacro.SMacro(context), start);
+		ExpandInPlace(new ScenePlayer.PLAYERMacro.SMacro(context), main);
 		ClassDefinition type = Assert.IsType<ClassDefinition>(new ScenePlayer.PLAYERMacro(context).ExpandGenerator(player).Single());
+		// mission1 : ScenePlayer.Player, a coroutine a state, InitialState() returns "__start__".
+		Assert.Equal("mission1", type.Name);
 		Assert.Equal("ScenePlayer.Player", type.BaseTypes.Single().ToCodeString());
+		Assert.Equal(new[] { "__start__", "InitialState", "__main__" }, type.Members.Select(m => m.Name));
+		Assert.Equal("return '__start__'", ((Method)type.Members[1]).Body.ToCodeString());
+		string code = type.Members[0].ToCodeString();
+		// mission1: while(getChar(0).isReady() == false) yield return null;
+		Assert.Contains("while not getChar(0).isReady():\n\t\t\tyield", code);
+		// mission1: getChar(0).rootObject().transform.localEulerAngles = new Vector3(0, 90, 0)
+		Assert.Contains("c = getChar(0)\n\t\tc.rootObject().transform.localEulerAngles = Vector3(0, 90, 0)", code);
+		Assert.Contains("BossUI.enable('/LogoLose')", type.Members[2].ToCodeString());
+	}
+
+	[Fact]
+	public void BossuiGivesItsUiObjectsCode()
+	{
+		MacroStatement bossui = Macro("bossui");
+		MacroStatement bar = Macro("uiobj", Str("Canvas/HP/Bar.png"));
+		MacroStatement gauge = Macro("uiobj", Ref("gauge"), Str("Canvas/HP/Gauge"));
+		bossui.Body.Add(bar);
+		bossui.Body.Add(gauge);
+		ExpandInPlace(new BossuiMacro.UiobjMacro(context), bar);
+		ExpandInPlace(new BossuiMacro.UiobjMacro(context), gauge);
+		// One argument names the object after its file; two give the name, then the path.
+		Assert.Equal("obj = GameObject.Find('Canvas/HP/Bar.png')\n" +
+			"if uiObjects.ContainsKey('Bar'):\n\traise ((('already exists in boss ui: ' + 'Bar') + ' : ') + 'Canvas/HP/Bar.png')\n" +
+			"uiObjects['Bar'] = obj\n" +
+			"obj = GameObject.Find('Canvas/HP/Gauge')\n" +
+			"if uiObjects.ContainsKey('gauge'):\n\traise ((('already exists in boss ui: ' + 'gauge') + ' : ') + 'Canvas/HP/Gauge')\n" +
+			"uiObjects['gauge'] = obj", new BossuiMacro(context).Expand(bossui).ToCodeString());
 	}
 
 	[Fact]
