@@ -68,13 +68,19 @@ static partial class Scenes
 		};
 		// AreaSelectDebug fills the mission select view of the scene.
 		table["AreaSelectDebug"] = () => { NMHBehaviour.instantiateResource("UI/mission_select/MissionSelectView"); Place<AreaSelectDebug>("AreaSelectDebug", a => a.エリア番号 = 1); };
-		// DialogMain opens its panel's dialog every 3 s; the panel's label takes the text through LabelHelper.
+		// DialogMain opens its panel's dialog every 3 s; the panel's label takes the text through LabelHelper. The
+		// dialog's scale tween waits, off, for the panel's Play and grows it from the size the panel gives it.
 		table["DialogMain"] = () =>
 		{
 			LabelHelper label = Place<LabelHelper>("DialogPanel/Label", h => h.label = h.GetComponent<UILabel>());
-			DialogController panel = Place<DialogController>("DialogPanel", d => { d.dialog = Objects("DialogPanel/Dialog"); d.label = label.gameObject; });
+			TweenScale tween = Place<TweenScale>("DialogPanel/Dialog", t => { t.fromValue = new Vector3(0.5f, 0.2f, 1f); t.enabled = false; });
+			DialogController panel = Place<DialogController>("DialogPanel", d => { d.dialog = tween.gameObject; d.label = label.gameObject; });
 			Place<DialogMain>("DialogMain", m => m.dialogPanel = panel.gameObject);
 		};
+		// FontMain keeps each of its three labels standing on its origin as the label's text changes.
+		table["FontMain"] = () => Place<FontMain>("FontMain", f => f.labels = new[] { 0, 1, 2 }.Select(i => Objects("FontMain/Label" + i).GetComponent<NMHLabel>()).ToArray());
+		// WindowTest's windows take their taps through NGUI's camera.
+		table["WindowTest"] = () => { Place<UICamera>("UI Root/Camera"); Place<WindowTest>("WindowTest"); };
 		// TutorialEndTest shows its outcome on its label.
 		table["TutorialEndTest"] = () => Place<TutorialEndTest>("TutorialEndTest", t => t.label = Objects("TutorialEndTest/Label").GetComponent<NMHLabel>());
 	}

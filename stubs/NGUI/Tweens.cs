@@ -1,7 +1,7 @@
 // Stand-in for NGUI 2's tweens as the game uses them (UITweener, TweenScale, TweenColor, SpringPosition), with
 // the project's own additions (TweenScale.fromValue/getFrom/setFrom, TweenColor.getToColor/setFrom, a leading
-// wait). A tween runs once from its start to its end over its duration, in game time, and then turns itself
-// off and sends callWhenFinished to its own object.
+// wait). A tween runs once from its start to its end (or back to its start, after Play(false)) over its
+// duration, in game time, and then turns itself off and sends callWhenFinished to its own object.
 using UnityEngine;
 
 public class UITweener : MonoBehaviour
@@ -12,6 +12,7 @@ public class UITweener : MonoBehaviour
 	public float leadingWaitTime;
 
 	float factor, waited;
+	bool forward = true;
 
 	void Update()
 	{
@@ -22,12 +23,20 @@ public class UITweener : MonoBehaviour
 			if (waited < leadingWaitTime) return;
 			delta = waited - leadingWaitTime;
 		}
-		factor = duration > 0f ? Mathf.Clamp01(factor + delta / duration) : 1f;
+		if (!forward) delta = -delta;
+		factor = duration > 0f ? Mathf.Clamp01(factor + delta / duration) : forward ? 1f : 0f;
 		Sample(factor);
-		if (factor < 1f) return;
+		if (forward ? factor < 1f : factor > 0f) return;
 		enabled = false;
 		if (!string.IsNullOrEmpty(callWhenFinished))
 			gameObject.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// Plays on from where it is, forward to its end or back to its start.
+	public void Play(bool forward)
+	{
+		this.forward = forward;
+		enabled = true;
 	}
 
 	// Back to the start, wait included (the game broadcasts "Reset" to replay its tweens).

@@ -124,11 +124,12 @@ namespace UnityEngine
 			return target;
 		}
 		// The mouse pressed at a screen point (pixels from the bottom left, as Input.mousePosition) and held
-		// there for that many seconds of the device's clock, then released.
+		// there for that many seconds of the device's clock, then released; a finger goes down there too.
 		public static void HoldAt(float x, float y, float seconds)
 		{
 			Input.mousePosition = new Vector3(x, y, 0);
 			Input.mouseDown = Input.mouseHeld = true;
+			FingerGestures.RaiseFingerDown(0, new Vector2(x, y));
 			RunSeconds(seconds);
 			Input.mouseHeld = false;
 			Input.mouseUp = true;

@@ -60,6 +60,8 @@ namespace UnityEngine
 			float unit = Screen.height / (2f * orthographicSize);
 			return transform.TransformPoint(new Vector3((position.x - Screen.width / 2f) / unit, (position.y - Screen.height / 2f) / unit, position.z));
 		}
+		// The viewport (x, y, width, height as fractions of the screen) and the orthographic size.
+		internal override string Describe() { return string.Format("Camera rect ({0:F2}, {1:F2}, {2:F2}, {3:F2}) size {4:F2}", rect.x, rect.y, rect.width, rect.height, orthographicSize); }
 	}
 
 	public class Shader : Object

@@ -101,9 +101,13 @@ namespace UnityEngine
 			Engine.gui.Add("Button \"" + text + "\"");
 			return Input.mouseUp && Engine.guiClick == text;
 		}
-		// The slider is not dragged here: it gives back its value, kept inside its range.
+		// While the mouse is held inside the slider, it takes the value at the mouse's position (its left edge
+		// leftValue, its right edge rightValue); its value is kept inside its range.
 		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
 		{
+			Vector2 mouse = Event.current.mousePosition;
+			if (Input.mouseHeld && mouse.x >= position.x && mouse.x <= position.x + position.width && mouse.y >= position.y && mouse.y <= position.y + position.height)
+				value = leftValue + (rightValue - leftValue) * (mouse.x - position.x) / position.width;
 			value = Mathf.Clamp(value, Mathf.Min(leftValue, rightValue), Math.Max(leftValue, rightValue));
 			Engine.gui.Add("Slider " + value);
 			return value;

@@ -34,12 +34,14 @@ public class TestSceneTests
 		Assert.Matches("GUI Label \"FPS:[0-9]", Scene("FPSDisplayCS"));
 	}
 
-	// WindowTest fills the window with its children and their buttons; AreaSelectDebug fills mission
-	// select with six dummy missions and a boss, the marker on the first; NetLogger shows its log; AppFlowViewer runs the flow.
+	// WindowTest fills the window with its children and their buttons, which take taps right after the title;
+	// AreaSelectDebug fills mission select with six dummy missions and a boss, the marker on the first; NetLogger
+	// shows its log; AppFlowViewer runs the flow.
 	[Fact]
 	public void DebugScreensFillTheirViews()
 	{
 		Assert.Contains("NMHLabel \"t1\"", Scene("WindowTest"));
+		Assert.Contains("c0b0", Logged(() => EngineHost.Tap("WindowRoot(Clone)/WindowContentsRoot/ContentsPanel/item0/offset/Button0")));
 
 		string shown = Scene("AreaSelectDebug", 80);
 		Assert.Equal(6, shown.Split("MissionRow(Clone)").Length - 1);
@@ -98,7 +100,8 @@ public class TestSceneTests
 		Assert.Matches("^-?[0-9.]+$", Device.Find<GUIText>("LoadButton/m_timer").text);
 	}
 
-	// Input samples: the long press raises TBLongPress's event; MoveToFinger goes where the finger goes down.
+	// Input samples: the long press raises TBLongPress's event; MoveToFinger goes where the finger goes down, on an
+	// object's tap or a held screen point.
 	[Fact]
 	public void InputSamplesTakeLongPressAndTap()
 	{
@@ -117,10 +120,21 @@ public class TestSceneTests
 		Assert.True(EngineHost.Tap("Spot"));
 		Vector3 moved = GameObject.Find("MoveToFinger").transform.position;
 		Assert.True(Vector3.Distance(moved, spot.transform.position) < 0.01f, moved.ToString());
+		EngineHost.HoldAt(400, 600, 0.1f);
+		moved = GameObject.Find("MoveToFinger").transform.position;
+		Assert.True(Vector3.Distance(moved, Camera.main.ScreenToWorldPoint(new Vector3(400, 600, 10))) < 0.01f, moved.ToString());
 
-		// LabelHelper takes the dialog's message from DialogController's SetLabel, 3 s after DialogMain starts.
+		// LabelHelper takes the dialog's message from DialogController's SetLabel, 3 s after DialogMain starts,
+		// as the dialog's tween plays.
 		Scene("DialogMain", 2);
 		Device.Until(() => Device.Find<UILabel>("DialogPanel/Label").text == "dialog message 0", 200);
+		Assert.Empty(EngineHost.Errors);
+
+		// FontMain stands a label on its origin as its text changes: two lines, half their height.
+		Scene("FontMain", 2);
+		NMHLabel label = Device.Find<NMHLabel>("FontMain/Label0");
+		label.text = "two\nlines";
+		Assert.Equal(1f, label.transform.localPosition.y);
 	}
 
 	// 002_part EventDispatcher and 004_part SoftKeyboard, as SoftkeyboardMain joins them: the label's press
@@ -145,10 +159,7 @@ public class TestSceneTests
 		viewport.topLeft.position = source.ScreenToWorldPoint(new Vector3(UIScreenSize.width * 0.25f, UIScreenSize.height * 0.75f, 10));
 		viewport.bottomRight.position = source.ScreenToWorldPoint(new Vector3(UIScreenSize.width * 0.75f, UIScreenSize.height * 0.25f, 10));
 		EngineHost.Frame();
-		Camera cam = viewport.GetComponent<Camera>();
-		Assert.Equal(0.25f, cam.rect.x, 3);
-		Assert.Equal(0.5f, cam.rect.height, 3);
-		Assert.Equal(0.5f * viewport.fullSize, cam.orthographicSize, 3);
+		Assert.Contains("UIViewport (0.0, 0.0, 0.0) [UIViewport, Camera rect (0.25, 0.25, 0.50, 0.50) size 0.50]", EngineHost.Show());
 	}
 
 	// What the code logs while it runs.
