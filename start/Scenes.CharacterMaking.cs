@@ -33,8 +33,11 @@ static partial class Scenes
 				s.nameEntryRoot = Objects("SCharMakingMain/Name");
 				s.名前決定ボタン = CharmakeButton(s.nameEntryRoot, "OK");
 				s.nameEntryUIInput = Objects("SCharMakingMain/Name/Input").GetComponent<UIInput>();
+				// The contract: a popup that isn't removed with the others, inactive until the code opens it.
 				s.resultBoardRoot = Objects("SCharMakingMain/Result");
+				s.resultBoardRoot.active = false;
 				s.resultBoard = s.resultBoardRoot.GetComponent<PopupBoard>();
+				s.resultBoard.自動削除する = false;
 				Popup(s.resultBoardRoot);
 				// The contract's three rows (name, sex, style): a title and a text each.
 				s.resultBoard.サブタイトル = new NMHLabel[3];

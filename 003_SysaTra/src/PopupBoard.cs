@@ -628,10 +628,11 @@ public class PopupBoard : NMHBehaviour
         }
         else
         {
-            // Custom OK path: input is re-enabled before okmethod runs, and the board's GameObject
-            // is destroyed afterwards, so okmethod still sees the board alive.
+            // Custom OK path: the lock is lifted and input re-enabled before okmethod runs, and the
+            // board's GameObject is destroyed afterwards, so okmethod still sees the board alive.
             void0 = new System.Action<object>(delegate(object p)
             {
+                component.fatalErrorPop = false;
                 UICamera.enableAll();
                 okmethod();
                 UnityEngine.Object.Destroy(gameObject);

@@ -1,6 +1,6 @@
 // Stand-in for the mobile social SDK's calls (sign-in, people, friends, blacklist, NG words, text data,
 // bank and portal screens, balance). Plain and in memory: login reports the viewer id from the setting
-// MOBAGE_VIEWER_ID ("1" when unset); people, friends, blacklists, NG words and text entries are kept in
+// MOBAGE_VIEWER_ID ("1" when unset); people, friends, blacklists and text entries are kept in
 // the internal collections below (empty at start, tests may fill them); a payment confirmation answers
 // not paid (cancel) unless MobageBankDebit.paid is set; the bank, portal, document and friend picker
 // screens show nothing and report dismissed. Handlers are called at once, inside the call.
@@ -180,8 +180,8 @@ public static class MobageBlacklist
 
 public static class MobageProfanity
 {
-	// NG words; a text that contains one of them fails the check.
-	internal static readonly List<string> ngWords = new List<string>();
+	// NG words, a short list of the stand-in's own; a text that contains one of them fails the check.
+	internal static readonly List<string> ngWords = new List<string> { "バカ", "アホ", "クソ" };
 
 	// Answers true when the text is clean.
 	public static void checkProfanity(string text, Action<object> onSuccess, Action<object> onError)

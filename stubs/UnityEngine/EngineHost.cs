@@ -85,11 +85,11 @@ namespace UnityEngine
 			Input.tapped = null;
 			return true;
 		}
-		// A tap on the active object of that name or path, or else on the GUI button of that text drawn in the
-		// last frame: the mouse pressed on it for a frame and released.
+		// A tap on the active object of that name or path (looked up: none is made), or else on the GUI button
+		// of that text drawn in the last frame: the mouse pressed on it for a frame and released.
 		public static bool Tap(string nameOrPath)
 		{
-			GameObject target = GameObject.Find(nameOrPath);
+			GameObject target = GameObject.Find(nameOrPath, false);
 			if (target == null && !Engine.gui.Contains("Button \"" + nameOrPath + "\"")) return false;
 			Engine.guiClick = target == null ? nameOrPath : null;
 			Input.tapped = target;

@@ -90,7 +90,8 @@ namespace UnityEngine
 		}
 
 		// "/A/B" from the roots, "A/B" or "A" anywhere; active objects only.
-		public static GameObject Find(string name)
+		public static GameObject Find(string name) { return Find(name, true); }
+		internal static GameObject Find(string name, bool blanks)
 		{
 			string[] path = name.TrimStart('/').Split('/');
 			IEnumerable<GameObject> starts = name.StartsWith("/")
@@ -99,7 +100,7 @@ namespace UnityEngine
 			foreach (GameObject start in starts)
 			{
 				if (start.destroyed || !start.active || start.name != path[0]) continue;
-				Transform t = path.Length == 1 ? start.transform : start.transform.Find(string.Join("/", path, 1, path.Length - 1));
+				Transform t = path.Length == 1 ? start.transform : start.transform.Find(string.Join("/", path, 1, path.Length - 1), blanks);
 				if (t != null && t.gameObject.active) return t.gameObject;
 			}
 			return null;

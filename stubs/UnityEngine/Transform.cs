@@ -71,14 +71,15 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		// A relative path of child names; inactive children are found too. Below a placeholder a missing
-		// child is a blank placeholder child of that name.
-		public Transform Find(string name)
+		// child is a blank placeholder child of that name (none when only looked up: the host's tap).
+		public Transform Find(string name) { return Find(name, true); }
+		internal Transform Find(string name, bool blanks)
 		{
 			Transform t = this;
 			foreach (string part in name.Split('/'))
 			{
 				Transform next = t.children.Find(c => c.name == part && !c.destroyed);
-				if (next == null && t.gameObject.isPlaceholder)
+				if (next == null && blanks && t.gameObject.isPlaceholder)
 				{
 					GameObject blank = new GameObject(part, t.gameObject.isAsset) { isPlaceholder = true };
 					blank.transform.parent = t;

@@ -124,24 +124,24 @@ public class CharacterMakingTests
 		Device.ToMyRoom("704");
 	}
 
+	// A name refused by the code's own check or by the platform's NG words (the stand-in's list): after the
+	// popup's OK the name entry takes taps again, and a good name then leads to the contract and on.
 	[Theory]
-	[InlineData("", "名前が無いか長過ぎます")]
-	[InlineData("ワルイコトバ", "好ましくない名前です")]
-	public void AnEmptyOrNgNameIsRefusedAndTheNameIsAskedAgain(string name, string title)
+	[InlineData("703", "", "名前が無いか長過ぎます")]
+	[InlineData("705", "バカヤロウ", "好ましくない名前です")]
+	public void AnEmptyOrNgNameIsRefusedAndAGoodOneThenLeadsToTheContract(string viewerId, string name, string title)
 	{
-		MobageProfanity.ngWords.Add("ワルイ");
-		try
-		{
-			ToNameCheck("703", name);
-			Device.Until(() => GameObject.Find("ErrorBoardMain(Clone)") != null);
-			Assert.Equal(title, Device.Find<NMHLabel>("ErrorBoardMain(Clone)/タイトルテキスト").text);
-			EngineHost.Tap("ErrorBoardMain(Clone)/Button0");
-			Device.Until(() => GameObject.Find("SCharMakingMain/Name/OK") != null);
-			Assert.True(LoginContext.Instance().isNotRegistered);
-		}
-		finally
-		{
-			MobageProfanity.ngWords.Remove("ワルイ");
-		}
+		ToNameCheck(viewerId, name);
+		Device.Until(() => GameObject.Find("ErrorBoardMain(Clone)") != null);
+		Assert.Equal(title, Device.Find<NMHLabel>("ErrorBoardMain(Clone)/タイトルテキスト").text);
+		EngineHost.Tap("ErrorBoardMain(Clone)/Button0");
+		Assert.True(LoginContext.Instance().isNotRegistered);
+		TapWhenShown("SCharMakingMain/Name/Input");
+		Assert.True(EngineHost.Type("ジョン"));
+		EngineHost.Tap("SCharMakingMain/Name/OK");
+		Device.Until(() => GameObject.Find("SCharMakingMain/Result/Button0") != null);
+		Assert.Equal("ジョン", Device.Find<NMHLabel>("SCharMakingMain/Result/SubText0").text);
+		EngineHost.Tap("SCharMakingMain/Result/Button0");
+		Device.Until(() => Application.loadedLevelName == "s_after_charmake");
 	}
 }
