@@ -46,18 +46,20 @@ static partial class Scenes
 			d.メイン装備表示.本体テキスト = Labels(d.メイン装備表示.gameObject, "本体テキスト", 5);
 		};
 		// The composition's board: its result popup GetBoard with its OK button, where the tutorial's
-		// composition points (GetBoard0/Button/Button0 for the first copy).
+		// composition points (GetBoard0/Button/Button0 for the first copy), and five stat lines.
 		prefabs["UI/gacha/GouseiMain"] = prefab =>
 		{
 			PopupBoard result = prefab.GetComponent<GachaMain>().結果ポップアップ;
 			result.gameObject.name = "GetBoard";
 			result.ボタン設定 = new[] { ShopButton(result.gameObject, "Button/Button0") };
+			result.サブテキスト = Labels(result.gameObject, "SubText", 5);
 		};
-		// The evolution's board: the result popup's one button (OK or next).
+		// The evolution's board: the result popup's one button (OK or next), and five stat lines.
 		prefabs["UI/gacha/EvoGouseiMain"] = prefab =>
 		{
 			PopupBoard result = prefab.GetComponent<GachaMain>().結果ポップアップ;
 			result.ボタン設定 = Buttons<WindowChild.Button>(result.gameObject, "Button", 1);
+			result.サブテキスト = Labels(result.gameObject, "SubText", 5);
 		};
 		// The list rows of equipment and the blank row: their buttons (shared: given once).
 		foreach (string row in new[] { "ListEquipInfo", "ListTradeBlank", "ListItemInfo" })

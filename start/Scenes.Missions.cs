@@ -53,10 +53,11 @@ static partial class Scenes
 			prefab.GetComponent<PopupBoard>().サブテキスト = new[] { prefab.transform.Find("PopupBord/Case1/SubText").gameObject.GetComponent<NMHLabel>() };
 		};
 
-		// Before the boss: where the boss's picture goes, and the two buttons whose names the
-		// boss_intro screen's event handlers take.
+		// Before the boss: its behaviour (the boss's picture, the player's row, the helper friend), where
+		// the boss's picture goes, and the two buttons whose names the boss_intro screen's event handlers take.
 		prefabs["UI/mission_select/s_mission_boss_before"] = prefab =>
 		{
+			prefab.GetComponent<UIBossBefore>();
 			prefab.transform.Find("Anchor/ListMissionBossInfo");
 			prefab.transform.Find("button_battle").gameObject.GetComponent<UIMessageSender>();
 			prefab.transform.Find("button_back").gameObject.GetComponent<UIMessageSender>();
@@ -80,6 +81,10 @@ static partial class Scenes
 			// The fight reads the player's taps and swipes through FingerGestures.
 			Place<SBossPlayer>("SBossPlayer", p => p.useFingerGesture = true);
 		};
+
+		// The bosses' models as the master data names them (enemy_1..5, blank art): the bones the help
+		// turn's effects go on, as the NPC models have them.
+		for (int n = 1; n <= 5; n++) Bones("Assets_3d/Model/enemy_" + n, PlayerBones);
 
 		// The boss win screen: its behaviour, which opens the result popup.
 		prefabs["UI/boss/s_boss_result_win"] = prefab => prefab.GetComponent<BossResultWin>();

@@ -76,6 +76,10 @@ static partial class Scenes
 				Objects(hud + "HitPointNum" + side).GetComponent<UILabel>();
 				NMHDeck deck = Objects(hud + "Deck" + side).GetComponent<NMHDeck>();
 				for (int i = 0; i < deck.slots.Length; i++) deck.slots[i] = Objects(hud + "Deck" + side + "/slot" + i);
+				// A round's choice in the deck: its icon (in Message order, as SPvpFight.choiseIcon names them) in
+				// the colour of the round's result (WIN gold, LOSE grey, TIE white).
+				deck.icons = new[] { "icon_shot.png", "icon_slash.png", "icon_grap.png", "icon_q.png" };
+				deck.iconColors = new[] { new Color(1, 0.8f, 0, 1), new Color(0.5f, 0.5f, 0.5f, 1), Color.white };
 				Objects(hud + "UseAttack" + side).GetComponent<Animation>();
 				Objects(hud + "UseAttack" + side + "/DamageNum").GetComponent<UILabel>();
 				Objects(hud + "UseAttack" + side + "/WeaponThumb").GetComponent<UISprite>();

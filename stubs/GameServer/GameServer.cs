@@ -119,6 +119,12 @@ public static class GameServer
 				if (int.TryParse(ctx.Request.QueryString["opensocial_viewer_id"], out viewer)) d.Authorize(viewer);
 				JsonObject o = new JsonObject { ["STATUS"] = 0, ["result"] = new JsonObject(), ["error_message"] = "" };
 				Send(ctx, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(o.ToJsonString()));
+			} else if (path == "/nmh/api/payment_notice/") {
+				// The payment platform's notice that the viewer paid a transaction.
+				int viewer;
+				int.TryParse(ctx.Request.QueryString["opensocial_viewer_id"], out viewer);
+				d.Paid(viewer, ctx.Request.QueryString["transaction_id"]);
+				Send(ctx, 200, "text/plain", new byte[0]);
 			} else if (path == "/nmh_static/top.html" || path == "/nmh_static/help.html") {
 				string title = path.EndsWith("top.html") ? "News" : "Help";
 				string html = "<html><head><title>" + title + "</title></head><body><h1>" + title + "</h1><p>Nothing new.</p></body></html>";

@@ -234,9 +234,10 @@ namespace GameServerStandIn
 			return m.Rows("AreaMaster").Where(a => Json.Int(a["world_master_id"]) == Json.Int(nextWorld["id"])).OrderBy(a => Json.Int(a["number"])).FirstOrDefault();
 		}
 
-		// The end of a boss fight. A win gives the round's exp and gold and moves the player on: to
-		// the area's next round, or, after its last round, into the next area (the area stays
-		// cleared). unlockInfo holds the world, area and round ids the player is at after it.
+		// The end of a boss fight. A win gives the round's exp and gold and the prizes of its boss's
+		// EnemyMaster row (a piece of equipment only while there is room for it), and moves the
+		// player on: to the area's next round, or, after its last round, into the next area (the area
+		// stays cleared). unlockInfo holds the world, area and round ids the player is at after it.
 		static JsonObject BossResult(Request req)
 		{
 			JsonObject p = req.Player;
@@ -248,9 +249,15 @@ namespace GameServerStandIn
 			JsonObject before = Rules.Snapshot(p);
 			JsonObject areaMaster = req.Data.Master.Row("AreaMaster", areaId);
 			JsonObject at = area;
+			JsonArray prizes = new JsonArray();
 			if (Json.Bool(req.Args["is_win"])) {
 				Rules.AddExp(req, p, Json.Int(round["exp"]));
 				Rules.AddGold(p, Json.Int(round["gold"]));
+				foreach (JsonObject prize in Rules.Objects(req.Data.Master.Row("EnemyMaster", Json.Int(round["boss"]))["prizes"])) {
+					int type = Json.Int(prize["type"]);
+					if (type == 1 && Rules.Equipment(p).Count() >= Rules.EquipMax(req)) continue;
+					prizes.Add(GivePrize(req, p, type, Json.Int(prize["master_id"]), Math.Max(1, Json.Int(prize["num"]))));
+				}
 				area["is_boss"] = false;
 				if (RoundOf(req, areaId, Json.Int(round["number"]) + 1) != null) {
 					area["round_number"] = Json.Int(round["number"]) + 1;
@@ -271,7 +278,7 @@ namespace GameServerStandIn
 			JsonObject unlock = new JsonObject {
 				["world"] = Json.Int(atMaster["world_master_id"]), ["area"] = Json.Int(at["id"]), ["round"] = atRound == null ? 0 : Json.Int(atRound["id"]),
 			};
-			return Rules.WithPlayer(req, new JsonObject { ["unlockInfo"] = unlock, ["prizes"] = new JsonArray() }, before);
+			return Rules.WithPlayer(req, new JsonObject { ["unlockInfo"] = unlock, ["prizes"] = prizes }, before);
 		}
 
 		// The viewer's (or, with user_id, another player's) items.

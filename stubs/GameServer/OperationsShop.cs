@@ -111,23 +111,23 @@ namespace GameServerStandIn
 			}
 			if (lines.Count == 0) throw new ApiError(Status.ILLEGAL_ARGS, "nothing to pay for");
 			string tx = "tx-" + req.ViewerId + "-" + req.Data.NextId();
-			req.Data.Transactions[tx] = new JsonObject { ["viewer"] = req.ViewerId, ["type"] = type, ["items"] = lines, ["used"] = false };
+			req.Data.Transactions[tx] = new JsonObject { ["viewer"] = req.ViewerId, ["type"] = type, ["items"] = lines, ["paid"] = false, ["used"] = false };
 			return new JsonObject { ["transaction_id"] = tx };
 		}
 
-		// A transaction this server issued to the viewer, of the type given and not used yet; 532
-		// otherwise.
+		// A transaction this server issued to the viewer, of the type given, that the payment platform
+		// confirmed paid and not used yet; 532 otherwise.
 		static JsonObject Transaction(Request req, string tx, int type)
 		{
 			JsonObject t;
 			if (tx == null || !req.Data.Transactions.TryGetValue(tx, out t) || Json.Int(t["viewer"]) != req.ViewerId
-				|| Json.Int(t["type"]) != type || Json.Bool(t["used"])) {
+				|| Json.Int(t["type"]) != type || !Json.Bool(t["paid"]) || Json.Bool(t["used"])) {
 				throw new ApiError(Status.PAYMENT_FAILED, "no such transaction: " + tx);
 			}
 			return t;
 		}
 
-		// Ends an item payment (the client asks only after the platform said paid): gives the
+		// Ends an item payment (once the platform has confirmed it paid): gives the
 		// items; an item with a game-money price (buy_price_v) also costs that gold (514 when short).
 		// items: the item ids given.
 		static JsonObject PaymentResult(Request req)
@@ -157,8 +157,8 @@ namespace GameServerStandIn
 
 		// One draw: pays what the gacha costs (consume_num gacha points, 262 when short; consume_num
 		// of item consume_value, 531 when short; or the paid transaction of the gacha, 532 without
-		// one), and gives one piece of equipment drawn by the weights of its rate table (533 when
-		// the holding limit is reached).
+		// one or before the platform confirmed it paid), and gives one piece of equipment drawn by
+		// the weights of its rate table (533 when the holding limit is reached).
 		static JsonObject GatyaDo(Request req)
 		{
 			JsonObject p = req.Player;

@@ -167,6 +167,15 @@ namespace GameServerStandIn
 			}
 		}
 
+		// A transaction of the viewer's that the payment platform confirmed paid.
+		public void Paid(int viewerId, string tx)
+		{
+			lock (gate) {
+				JsonObject t;
+				if (tx != null && Transactions.TryGetValue(tx, out t) && Json.Int(t["viewer"]) == viewerId) t["paid"] = true;
+			}
+		}
+
 		public bool IsAuthorized(int viewerId)
 		{
 			return authorized.Contains(viewerId);

@@ -2,8 +2,9 @@
 // bank and portal screens, balance). Plain and in memory: login reports the viewer id from the setting
 // MOBAGE_VIEWER_ID ("1" when unset); people, friends, blacklists, NG words and text entries are kept in
 // the internal collections below (empty at start, tests may fill them); a payment confirmation answers
-// not paid (cancel) unless MobageBankDebit.paid is set; the bank, portal, document and friend picker
-// screens show nothing and report dismissed. Handlers are called at once, inside the call.
+// not paid (cancel) unless MobageBankDebit.paid is set (then the game server is told it was paid); the
+// bank, portal, document and friend picker screens show nothing and report dismissed. Handlers are
+// called at once, inside the call.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -263,11 +264,15 @@ public static class MobageBankDebit
 	// Set by a test to have confirmations answer paid.
 	internal static bool paid;
 
-	// Not paid: the user closed the confirmation (cancel). Paid: the transaction comes back.
+	// Not paid: the user closed the confirmation (cancel). Paid: the platform tells the game server
+	// (GAME_SERVER) that the viewer paid it, and the transaction comes back.
 	public static void continueTransaction(string transactionId, Action<MobageTransaction> onComplete, Action<MobageError> onError, Action onCancel)
 	{
 		if (paid)
 		{
+			using (System.Net.Http.HttpClient http = new System.Net.Http.HttpClient())
+				http.GetAsync("http://" + Environment.GetEnvironmentVariable("GAME_SERVER") + "/nmh/api/payment_notice/?opensocial_viewer_id="
+					+ Uri.EscapeDataString(MobagePlatform.ViewerId) + "&transaction_id=" + Uri.EscapeDataString(transactionId)).Result.EnsureSuccessStatusCode();
 			MobageTransaction transaction = new MobageTransaction();
 			transaction.id = transactionId;
 			transaction.published = transaction.updated = MobagePlatform.Now();
