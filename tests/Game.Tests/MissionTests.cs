@@ -208,6 +208,41 @@ public class MissionTests
 	}
 
 	[Fact]
+	public void AtTheBossTheFriendIsOfferedAndHelpsAndTheWinReportsItAndGivesTheBossesPrizes()
+	{
+		// Player 1 has friend 2 and area 11's boss open (EnemyMaster 1: equipment 111 and one item 1).
+		Device.FreshServer();
+		JsonObject player = ServerPlayer(1);
+		Func<int> equip = () => player["equipment"].AsArray().Count(e => (int)e["master_id"] == 111);
+		Func<int> items = () => player["items"].AsArray().Where(i => (int)i["master_id"] == 1).Sum(i => (int)i["num"]);
+		int equipBefore = equip(), itemsBefore = items();
+		ToMissionSelect("area1");
+		EngineHost.Tap("Marker/button1");
+		// The boss intro asks for the friends and the profile of the one it offers.
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "boss_intro" && UIBossBefore.IsFriendSelected() && Mode() == "STABLE");
+		Assert.Equal(2, UIBossBefore.LastSelectedPlayerID);
+		EngineHost.Tap("button_battle");
+		Device.Until(() => Application.loadedLevelName == "s_boss_play" && GameObject.Find("SBossPlayer") != null);
+		// The help turn's roll (40 in 100 a turn), made sure of.
+		Device.Find<SBossPlayer>("SBossPlayer").helpOdds = 100;
+		for (int i = 0; i < 40 && GameObject.Find("PopupBoardMain(Clone)/Button0") == null; i++)
+		{
+			if (GameObject.Find("SBossPlayer") != null) EngineHost.Tap("SBossPlayer");
+			EngineHost.RunUntil(() => GameObject.Find("PopupBoardMain(Clone)/Button0") != null, 60);
+		}
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "boss_result_win" && GameObject.Find("PopupBoardMain(Clone)/Button0") != null);
+		// The win was sent with the friend as its helper, and its effects found their bones.
+		Assert.Equal(2, ScenePlayer.Player.HelperID);
+		Assert.DoesNotContain(EngineHost.Errors, e => e.Contains("Exception"));
+		// The boss's prizes: shown, and held on the server.
+		string text = Device.Find<NMHLabel>("PopupBoardMain(Clone)/メインテキスト").text;
+		Assert.Contains("報酬:" + MasterDB.getEquipMaster(111).name, text);
+		Assert.Contains("報酬:" + MasterDB.getItemMaster(1).name, text);
+		Assert.Equal(equipBefore + 1, equip());
+		Assert.Equal(itemsBefore + 1, items());
+	}
+
+	[Fact]
 	public void WithoutAWeaponThePlayerCantHurtTheBossAndItsBlowsEndInTheLossScreenWithTheBossStillOpen()
 	{
 		Device.FreshServer();

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -134,6 +135,31 @@ public class ShopTests
 		Assert.Equal(before + 3, ItemNum(1));
 		Tap("PopupItemResultMain(Clone)/Button0");
 		Device.Until(() => Screen() == "shop_gacha" && Shown("PopupItemResultMain(Clone)") == null);
+	}
+
+	// The item transactions the server stand-in opened for player 1, in order (its state is shared with the client's session).
+	static string[] ItemTransactions()
+	{
+		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		var transactions = (System.Collections.Generic.Dictionary<string, JsonObject>)data.GetType().GetField("Transactions").GetValue(data);
+		return transactions.Where(t => (int)t.Value["viewer"] == 1 && (int)t.Value["type"] == 0).Select(t => t.Key).ToArray();
+	}
+
+	[Fact]
+	public void TheServerGrantsNoTransactionThePaymentPlatformHasNotConfirmedPaid()
+	{
+		Device.ToMyRoom("1");
+		int items = ItemNum(1), equip = EquipNum(), opened = ItemTransactions().Length;
+		// The client's purchase: opened on the server, not paid on the platform.
+		BuyOne();
+		Device.Until(() => ItemTransactions().Length > opened && Screen() == "shop_gacha" && ShopReady() && Shown("PickerRoot(Clone)") == null);
+		string tx = ItemTransactions()[opened];
+		Assert.Equal(532, (int)Device.ServerReply("paymentResult", "{\"transaction_id\":\"" + tx + "\"}")["STATUS"]);
+		// The paid gacha's transaction, opened and not paid, draws nothing either.
+		string gacha = (string)Device.ServerReply("paymentStart", "{\"payment_type\":1,\"items\":[{\"item_id\":2,\"quantity\":1}]}")["result"]["transaction_id"];
+		Assert.Equal(532, (int)Device.ServerReply("gatyaDo", "{\"gatya_id\":2,\"transaction_id\":\"" + gacha + "\"}")["STATUS"]);
+		Assert.Equal(items, ItemNum(1));
+		Assert.Equal(equip, EquipNum());
 	}
 
 	// From the sell tab's control row to the equipment choice and back.
