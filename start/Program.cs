@@ -1,6 +1,6 @@
 // The Unity player's part, and no more: loads the first scene (or the one that --scene names), runs frames,
 // and reads the device's input and screen as commands from stdin or --script FILE:
-//   tap NAME, hold NAME, hold X Y SECONDS, press BUTTON, drag DX DY [NAME], swipe DIRECTION, type TEXT, wait SECONDS, show, scene NAME, quit
+//   tap NAME, hold NAME, hold X Y SECONDS, press BUTTON, drag DX DY [NAME], swipe DIRECTION, type TEXT, pick [ID...], wait SECONDS, show, scene NAME, quit
 using System;
 using System.IO;
 using System.Globalization;
@@ -57,6 +57,9 @@ static class Program
 					break;
 				case "type":
 					if (!EngineHost.Type(rest)) Console.WriteLine("no text input has the focus");
+					break;
+				case "pick":
+					if (!EngineHost.Pick(words[1..])) Console.WriteLine("no friend picker is open, or not a friend: " + rest);
 					break;
 				case "wait": EngineHost.RunSeconds(Number(rest)); break;
 				case "scene":

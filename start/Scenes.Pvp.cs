@@ -10,10 +10,15 @@ static partial class Scenes
 	static partial void AddPvp()
 	{
 		// The item select screen's seven tabs (opponent select, history and other list screens):
-		// each a button root with on/off sprites and labels. Shared: given once.
+		// each a button root with on/off sprites and labels; its composition footer, which holds the
+		// footer's button root, which holds the button and its text. Shared: given once.
 		if (!prefabs.ContainsKey("UI/item_and_equipment/ItemSelectRoot")) prefabs["UI/item_and_equipment/ItemSelectRoot"] = prefab =>
 		{
 			SelectItem s = prefab.GetComponent<SelectItem>();
+			s.compositionRoot = prefab.transform.Find("compositionRoot").gameObject;
+			s.compositionButtonRoot = s.compositionRoot.transform.Find("compositionButtonRoot").gameObject;
+			s.compositionButton.transform.parent = s.compositionButtonRoot.transform;
+			s.compositionButtonText.transform.parent = s.compositionButtonRoot.transform;
 			for (int i = 0; i < s.tabObjects.Length; i++)
 			{
 				Transform t = prefab.transform.Find("tab" + i);

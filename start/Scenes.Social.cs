@@ -17,6 +17,33 @@ static partial class Scenes
 		foreach (string row in new[] { "ListFriendInfo", "ListItemText", "ListGiftInfo", "ListTradeInfo2", "ListCollectionSeriesInfo",
 			"ListHistoryInfo", "ListTradeBlank2", "ListTradeLB", "ListItemUp", "ListItemDown", "ListItemRefresh" })
 			if (!prefabs.ContainsKey("UI/window_items/" + row)) prefabs["UI/window_items/" + row] = SocialRow;
+		// The body texts the rows' code writes: a trade row's eight (each side's equipment, items and
+		// LB$ in 1-3 and 5-7), the others' two (a present's contents, a friend's level and rank, a
+		// greeting, the points, a title's description, the LB$ amount...).
+		foreach (string row in new[] { "ListFriendInfo", "ListItemText", "ListGiftInfo", "ListTradeInfo2", "ListCollectionSeriesInfo",
+			"ListHistoryInfo", "ListTradeBlank2", "ListTradeLB" })
+			Also("UI/window_items/" + row, prefab => prefab.GetComponent<WindowChild>().本体テキスト = Labels(prefab, "本体テキスト", row == "ListTradeInfo2" ? 8 : 2));
+		// A series row: each piece's icon and count (seven, as the series board shows) and the
+		// complete mark.
+		Also("UI/window_items/ListCollectionSeriesInfo", prefab =>
+		{
+			WindowChild w = prefab.GetComponent<WindowChild>();
+			w.その他アイコン列 = new WindowChild.OtherIcon[7];
+			for (int i = 0; i < w.その他アイコン列.Length; i++)
+				w.その他アイコン列[i] = new WindowChild.OtherIcon { アイコン = prefab.transform.Find("その他アイコン" + i).GetComponent<UISprite>(),
+					テキスト = prefab.transform.Find("その他アイコン" + i + "/Label").GetComponent<NMHLabel>() };
+			w.コンプリート表示 = prefab.transform.Find("コンプリート表示").gameObject;
+		});
+		// A friend's room: the friend and battle buttons, each below its root, which the room hides
+		// for a friend.
+		prefabs["UI/FriendroomInfo"] = prefab =>
+		{
+			MyroomInfo m = prefab.GetComponent<MyroomInfo>();
+			m.friendButtonRoot = prefab.transform.Find("friendButtonRoot").gameObject;
+			m.friendButton.transform.parent = m.friendButtonRoot.transform;
+			m.vsButtonRoot = prefab.transform.Find("vsButtonRoot").gameObject;
+			m.vsButton.transform.parent = m.vsButtonRoot.transform;
+		};
 		// The series-complete board (after a mission tap or a PvP win that completes a series): its seven
 		// piece icons.
 		prefabs["UI/mission/MissionCollectionBoard"] = prefab =>

@@ -27,6 +27,9 @@ static partial class Scenes
 					icon.highlight = icon.obj.transform.Find("highlight").gameObject;
 				}
 			});
+			// No web view in the scene: the panel makes and sets up its own when it opens one.
+			UnityEngine.Object.Destroy(panel.webView.gameObject);
+			panel.webView = null;
 			Place<UICamera>("CommonPanel/UICamera");
 			Place<SystemProgram>("SystemProgram", s => s.commonPanel = panel);
 			Place<SStartUpNow>("SStartUpNow");

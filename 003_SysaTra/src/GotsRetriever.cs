@@ -179,7 +179,7 @@ public partial class GotsRetriever : EmptyRetriever
 				continue;
 			}
 			status = 0;
-			ApiRequest req2 = osaUtil.makeTextDataGetApiRequest("COMMENT", new string[1] { gots.comment }, delegate(object p)
+			ApiRequest req2 = osaUtil.makeTextDataGetApiRequest("comment", new string[1] { gots.comment }, delegate(object p)
 			{
 				traceLog("GotsRtrv4/" + processIdx + ": gettext ok " + gots.player.id + "/" + gots.comment);
 				Boo.Lang.List<TextData> list = p as Boo.Lang.List<TextData>;

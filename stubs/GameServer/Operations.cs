@@ -328,7 +328,7 @@ namespace GameServerStandIn
 			};
 			JsonObject r = new JsonObject {
 				["title"] = Json.Int(p["title_id"]),
-				["wants"] = p["wants"].DeepClone(),
+				["wants"] = Wants(p),
 				["equip"] = Rules.EquipNum(req, p),
 				["battlecounts"] = new JsonObject { ["total"] = total, ["attack"] = wl("attack"), ["defence"] = wl("defence") },
 				["gatya_pt"] = Json.Int(p["gatya_pt"]),
@@ -344,6 +344,14 @@ namespace GameServerStandIn
 				&& Json.Int(Rules.EquipMaster(req, e)["position"]) == Rules.POSITION_SUPER_ARTS);
 			if (special != null) r["special"] = special.DeepClone();
 			return r;
+		}
+
+		// The wish list as the profile's wish window shows it: its five slots, the empty ones {0, 0}.
+		static JsonArray Wants(JsonObject p)
+		{
+			JsonArray wants = (JsonArray)p["wants"].DeepClone();
+			while (wants.Count < 5) wants.Add(new JsonObject { ["item_type"] = 0, ["item_id"] = 0 });
+			return wants;
 		}
 
 		// Keeps the viewer's wish list: {item_type (0 item, 1 equipment), item_id (master id)}.

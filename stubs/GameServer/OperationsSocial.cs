@@ -254,7 +254,8 @@ namespace GameServerStandIn
 			return a;
 		}
 
-		// 262 unless the owner holds all the goods (pieces not worn and sendable).
+		// The owner holds all the goods: 531 for an item or piece not held, 514 for gold not held, 262
+		// for a piece worn or not sendable.
 		static void CheckGoods(Request req, JsonObject owner, JsonNode goods)
 		{
 			Dictionary<int, int> items = new Dictionary<int, int>();
@@ -268,7 +269,8 @@ namespace GameServerStandIn
 					items[item] = (items.ContainsKey(item) ? items[item] : 0) + value;
 				} else if (type == Rules.PRIZE_EQUIP) {
 					JsonObject e = Rules.Equipment(owner).FirstOrDefault(x => Json.Int(x["id"]) == value);
-					if (e == null || Json.Bool(e["equipped"]) || !Json.Bool(Rules.EquipMaster(req, e)["can_send"])) throw new ApiError(Status.ILLEGAL_ARGS, "equipment " + value + " can't be traded");
+					if (e == null) throw new ApiError(Status.NO_ITEM, "no equipment " + value);
+					if (Json.Bool(e["equipped"]) || !Json.Bool(Rules.EquipMaster(req, e)["can_send"])) throw new ApiError(Status.ILLEGAL_ARGS, "equipment " + value + " can't be traded");
 				} else if (type == Rules.PRIZE_GOLD) {
 					if (value <= 0) throw new ApiError(Status.ILLEGAL_ARGS, "bad gold goods");
 					gold += value;
@@ -277,9 +279,9 @@ namespace GameServerStandIn
 				}
 			}
 			foreach (KeyValuePair<int, int> kv in items) {
-				if (Rules.ItemCount(owner, kv.Key) < kv.Value) throw new ApiError(Status.ILLEGAL_ARGS, "not enough of item " + kv.Key);
+				if (Rules.ItemCount(owner, kv.Key) < kv.Value) throw new ApiError(Status.NO_ITEM, "not enough of item " + kv.Key);
 			}
-			if (Json.Int(owner["gold"]) < gold) throw new ApiError(Status.ILLEGAL_ARGS, "not enough gold");
+			if (Json.Int(owner["gold"]) < gold) throw new ApiError(Status.NO_V_MONEY, "not enough gold");
 		}
 
 		// Moves goods from owner to the receiver's presents.
@@ -320,7 +322,7 @@ namespace GameServerStandIn
 		}
 
 		// Offers a trade to to_id: the viewer's send_items for their want_items, both held now
-		// (262 otherwise); 534 past the open trades limit of the data file.
+		// (531, 514 otherwise); 534 past the open trades limit of the data file.
 		static JsonObject TradeRequest(Request req)
 		{
 			JsonObject v = req.Player;
@@ -342,8 +344,8 @@ namespace GameServerStandIn
 			return new JsonObject { ["trade"] = TradeView(req, trade) };
 		}
 
-		// Accepts a trade offered to the viewer: each side's goods go to the other's presents. 262
-		// when a side no longer holds its goods (or a piece is worn).
+		// Accepts a trade offered to the viewer: each side's goods go to the other's presents. 531,
+		// 514 when a side no longer holds its goods (262 when a piece is worn).
 		static JsonObject TradeAccept(Request req)
 		{
 			JsonObject v = req.Player;
@@ -381,8 +383,8 @@ namespace GameServerStandIn
 
 		// ---- greetings ----
 
-		// Greets another player once a day (262 again the same day) with a comment (a platform
-		// text id); the viewer gets the data file's gots points as gacha points.
+		// Greets another player with a comment (a platform text id); the viewer gets the data file's
+		// gots points as gacha points for the first greeting of the day to that player only.
 		static JsonObject GotsDo(Request req)
 		{
 			JsonObject v = req.Player;
@@ -390,12 +392,12 @@ namespace GameServerStandIn
 			if (o == v) throw new ApiError(Status.ILLEGAL_USERID, "can't greet oneself");
 			JsonObject given = (JsonObject)v["gots_given"];
 			string key = Json.Int(o["id"]).ToString();
-			if (Json.Str(given[key]) == Rules.Today(req)) throw new ApiError(Status.ILLEGAL_ARGS, "already greeted today");
+			bool first = Json.Str(given[key]) != Rules.Today(req);
 			Rules.Settle(req, v);
 			JsonObject before = Rules.Snapshot(v);
 			given[key] = Rules.Today(req);
 			Rules.Array(o, "gots").Insert(0, new JsonObject { ["from_id"] = req.ViewerId, ["comment"] = Json.Str(req.Args["comment_id"]) ?? "", ["c_time"] = Json.Time(req.Now) });
-			v["gatya_pt"] = Json.Int(v["gatya_pt"]) + Rules.Setting(req, "gots_point");
+			if (first) v["gatya_pt"] = Json.Int(v["gatya_pt"]) + Rules.Setting(req, "gots_point");
 			return Rules.WithPlayer(req, new JsonObject(), before);
 		}
 

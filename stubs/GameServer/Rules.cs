@@ -312,10 +312,11 @@ namespace GameServerStandIn
 			if (Json.Int(c["num"]) <= 0) cols.Remove(c);
 		}
 
+		// Every piece of the series held; a series with no pieces is never complete.
 		public static bool SeriesComplete(Request req, JsonObject p, int seriesId)
 		{
-			return req.Data.Master.Rows("CollectionMaster").Where(c => Json.Int(c["series_master_id"]) == seriesId)
-				.All(c => CollectionCount(p, Json.Int(c["id"])) > 0);
+			List<JsonObject> pieces = req.Data.Master.Rows("CollectionMaster").Where(c => Json.Int(c["series_master_id"]) == seriesId).ToList();
+			return pieces.Count > 0 && pieces.All(c => CollectionCount(p, Json.Int(c["id"])) > 0);
 		}
 
 		// Gives a collection piece; the series id when this piece completes its series, else 0.

@@ -177,12 +177,16 @@ namespace GameServerStandIn
 			avatarImages[playerId] = png;
 		}
 
-		// The PNG of a player's avatar, or null.
+		// A blank picture (1x1, transparent) for a registered player who has sent none.
+		static readonly byte[] BlankAvatar = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII=");
+
+		// The PNG of a player's avatar, the blank one when the player has sent none, or null for no
+		// such player.
 		public byte[] AvatarImage(int playerId)
 		{
 			lock (gate) {
 				byte[] b;
-				return avatarImages.TryGetValue(playerId, out b) ? b : null;
+				return avatarImages.TryGetValue(playerId, out b) ? b : Players.ContainsKey(playerId) ? BlankAvatar : null;
 			}
 		}
 
@@ -299,7 +303,7 @@ namespace GameServerStandIn
 			return o;
 		}
 
-		// Every avatar carries the address of its picture (404 until avatarImageSet sent one).
+		// Every avatar carries the address of its picture (blank until avatarImageSet sent one).
 		public void SetImageUrl(JsonObject player)
 		{
 			JsonObject avatar = player["avatar"] as JsonObject;

@@ -1,9 +1,11 @@
 // Stand-in for the mobile social SDK's calls (sign-in, people, friends, blacklist, NG words, text data,
 // bank and portal screens, balance). Plain and in memory: login reports the viewer id from the setting
 // MOBAGE_VIEWER_ID ("1" when unset); people, friends, blacklists, NG words and text entries are kept in
-// the internal collections below (empty at start, tests may fill them); a payment confirmation answers
-// not paid (cancel) unless MobageBankDebit.paid is set; the bank, portal, document and friend picker
-// screens show nothing and report dismissed. Handlers are called at once, inside the call.
+// the internal collections below (empty at start, tests may fill them; a viewer's friends are the other
+// players of the stand-in until set); a payment confirmation answers not paid (cancel) unless
+// MobageBankDebit.paid is set; the bank, portal and document screens show nothing and report dismissed.
+// Handlers are called at once, inside the call, but the friend picker's: it stays open until the user
+// answers it (answerFriendPicker, the host's pick).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -76,6 +78,9 @@ public static class MobagePeople
 	// Users by id, and each user's friend ids. The viewer is added on first use with only its id.
 	internal static readonly Dictionary<string, MobageUser> users = new Dictionary<string, MobageUser>();
 	internal static readonly Dictionary<string, List<string>> friends = new Dictionary<string, List<string>>();
+	// The players of the stand-in (the registered players 1 to 4): each one's friends, unless set, are
+	// the others.
+	static readonly string[] players = { "1", "2", "3", "4" };
 
 	static MobageUser currentUser()
 	{
@@ -132,12 +137,17 @@ public static class MobagePeople
 		onSuccess?.Invoke(MobagePlatform.Page(friendsOf(userId, true), option));
 	}
 
+	internal static List<string> friendIds(string userId)
+	{
+		List<string> ids;
+		return friends.TryGetValue(userId, out ids) ? ids : players.Where(p => p != userId).ToList();
+	}
+
 	// A friend with no stored profile is a user with only its id.
 	static List<MobageUser> friendsOf(string userId, bool withGame)
 	{
 		List<MobageUser> result = new List<MobageUser>();
-		List<string> ids;
-		if (!friends.TryGetValue(userId ?? MobagePlatform.ViewerId, out ids)) return result;
+		List<string> ids = friendIds(userId ?? MobagePlatform.ViewerId);
 		foreach (string id in ids)
 		{
 			MobageUser user = find(id);
@@ -295,17 +305,29 @@ public static class MobageService
 		onSuccess?.Invoke(balance);
 	}
 
-	// The platform friends the user picks in the next friend picker (only a test sets them); with
-	// nobody picked the picker reports dismissed.
-	internal static List<string> picks;
+	// The open friend picker: what it does with the user's answer.
+	static Action<List<string>> picker;
 
+	// The picker lists the viewer's platform friends and stays open until the user answers it.
 	public static void openFriendPicker(int maxPerSelect, Action<List<string>> onPicked, Action<List<string>> onInviteSent, Action onDismiss)
 	{
-		List<string> picked = picks;
-		picks = null;
-		if (picked == null || picked.Count == 0) { onDismiss?.Invoke(); return; }
-		onPicked?.Invoke(new List<string>(picked));
-		onInviteSent?.Invoke(new List<string>(picked));
+		picker = picked =>
+		{
+			if (picked.Count == 0) { onDismiss?.Invoke(); return; }
+			onPicked?.Invoke(new List<string>(picked));
+			onInviteSent?.Invoke(new List<string>(picked));
+		};
+	}
+
+	// The user's answer to the open picker: the friends picked, who are invited; none dismisses it.
+	// False when no picker is open or one picked isn't among the viewer's friends.
+	internal static bool answerFriendPicker(List<string> picked)
+	{
+		Action<List<string>> open = picker;
+		if (open == null || picked.Any(id => !MobagePeople.friendIds(MobagePlatform.ViewerId).Contains(id))) return false;
+		picker = null;
+		open(picked);
+		return true;
 	}
 
 	public static void showBankUI(Action onDismiss)

@@ -157,6 +157,15 @@ namespace UnityEngine
 			return taken;
 		}
 
+		// The user's answer to the platform's open friend picker: the friends picked (ids), none to
+		// dismiss it; a frame runs after it. False when no picker is open or an id isn't a friend.
+		public static bool Pick(params string[] ids)
+		{
+			bool taken = MobageService.answerFriendPicker(new System.Collections.Generic.List<string>(ids));
+			Engine.Frame();
+			return taken;
+		}
+
 		public static string Show() { return Engine.Show(); }
 	}
 }

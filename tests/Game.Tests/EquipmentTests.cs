@@ -76,7 +76,7 @@ public class EquipmentTests
 		Device.Until(() => Settled && MaterialWindow != null && MaterialWindow.getChildNum() == 1);
 		Tap(Materials + "item0/offset/ButtonAdd/ButtonLine");
 		Tap(Row("Short Blade+"));
-		Tap("ItemSelectRoot(Clone)/compositionButton");
+		Tap("ItemSelectRoot(Clone)/compositionRoot/compositionButtonRoot/compositionButton");
 		Device.Until(() => Settled && MaterialWindow != null && MaterialWindow.getChildNum() == 2);
 		Assert.Equal("合成費用 LB$:100", Device.Find<NMHLabel>(Top + "サブタイトルテキスト").text);
 		player["gold"] = gold;

@@ -145,7 +145,7 @@ public class ShopTests
 		Tap(LIST + "item0/offset/ButtonAdd/ButtonLine");
 		Device.Until(() => Screen() == "sell_select" && Shown(LIST + "item0/offset/Button0") != null);
 		if (pick) Tap(LIST + "item0/offset/Button0");
-		Tap("ItemSelectRoot(Clone)/compositionButton");
+		Tap("ItemSelectRoot(Clone)/compositionRoot/compositionButtonRoot/compositionButton");
 		Device.Until(() => Screen() == "shop_gacha" && ShopReady() && Shown(LIST + "item0/offset/Button0") != null);
 	}
 

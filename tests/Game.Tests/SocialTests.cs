@@ -42,6 +42,13 @@ public class SocialTests
 
 	static string Text(string path) { return Device.Find<NMHLabel>(path).text; }
 
+	// A player as the server stand-in keeps it.
+	static JsonObject ServerPlayer(int id)
+	{
+		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		return ((System.Collections.Generic.Dictionary<int, JsonObject>)data.GetType().GetField("Players").GetValue(data))[id];
+	}
+
 	// my_room, then the own profile once it has been filled from the server.
 	static void ToProfile()
 	{
@@ -71,10 +78,10 @@ public class SocialTests
 		TapWhen("item0/offset/Button0");
 		TapWhen("PopupBoardMain(Clone)/Button0");
 		Assert.Contains(4, Api(1, "friendListGet", new JsonObject { ["user_id"] = 1 })["result"]["friends"].AsArray().Select(f => (int)f["id"]));
-		// Inviting a platform friend through the friend picker.
-		MobageService.picks = new System.Collections.Generic.List<string> { "9" };
-		TapWhen("ItemSelectRoot(Clone)/compositionButton");
-		Device.Until(() => MobageService.picks == null && GameObject.Find("item0/タイトル") != null);
+		// Inviting a platform friend, 3, picked in the friend picker: the server notes it.
+		TapWhen("ItemSelectRoot(Clone)/compositionRoot/compositionButtonRoot/compositionButton");
+		Device.Until(() => EngineHost.Pick("3"));
+		Device.Until(() => ServerPlayer(1)["invited"].AsArray().Any(id => (int)id == 3), 600);
 	}
 
 	[Fact]
@@ -245,8 +252,7 @@ public class SocialTests
 	public void AMissionDropThatCompletesASeriesShowsItsBoard()
 	{
 		Device.FreshServer();
-		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-		JsonObject player = ((System.Collections.Generic.Dictionary<int, JsonObject>)data.GetType().GetField("Players").GetValue(data))[1];
+		JsonObject player = ServerPlayer(1);
 		player["collections"].AsArray().Add(new JsonObject { ["master_id"] = 2, ["num"] = 1 });
 		// my_room's exit icon, the map, area 12 and its first mission (as MissionTests goes there).
 		Func<bool> stable = () => typeof(AppFlow.FlowBase2).GetField("_mode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AppFlow.FlowBase2.Instance()).ToString() == "STABLE";

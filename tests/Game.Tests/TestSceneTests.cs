@@ -71,7 +71,7 @@ public class TestSceneTests
 		Application.LoadLevel("SeriesCompleteTest");
 		Device.Until(() => GameObject.Find("MissionCollectionBoard(Clone)/seriesTitle") != null);
 		EngineHost.RunFrames(10);
-		Assert.Contains("seriesTitle (0.0, 0.0, 0.0) [NMHLabel \"Heroes of the West\"]", EngineHost.Show());
+		Assert.Contains("seriesTitle (0.0, 0.0, 0.0) [NMHLabel \"Heroes of the North\"]", EngineHost.Show());
 		Assert.Empty(EngineHost.Errors);
 
 		Application.LoadLevel("LoginBonusTest");
