@@ -20,8 +20,7 @@ static partial class Scenes
 		// The body texts the rows' code writes: a trade row's eight (each side's equipment, items and
 		// LB$ in 1-3 and 5-7), the others' two (a present's contents, a friend's level and rank, a
 		// greeting, the points, a title's description, the LB$ amount...).
-		foreach (string row in new[] { "ListFriendInfo", "ListItemText", "ListGiftInfo", "ListTradeInfo2", "ListCollectionSeriesInfo",
-			"ListHistoryInfo", "ListTradeBlank2", "ListTradeLB" })
+		foreach (string row in new[] { "ListFriendInfo", "ListItemText", "ListGiftInfo", "ListTradeInfo2", "ListHistoryInfo", "ListTradeBlank2", "ListTradeLB" })
 			Also("UI/window_items/" + row, prefab => prefab.GetComponent<WindowChild>().本体テキスト = Labels(prefab, "本体テキスト", row == "ListTradeInfo2" ? 8 : 2));
 		// A series row: each piece's icon and count (seven, as the series board shows) and the
 		// complete mark.

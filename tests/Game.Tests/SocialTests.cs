@@ -155,7 +155,39 @@ public class SocialTests
 		TapWhen("item0/ユーザーアイコンボタン0");
 		TapWhen("FriendroomInfo(Clone)/tradeButton");
 		Device.Until(() => Device.Find<ScreenTradeCreate>("Program") != null && GameObject.Find("item0/offset/Button0") != null);
-		Assert.False(Device.Find<SelectItem>("ItemSelectRoot(Clone)").compositionButtonRoot.active);
+		Assert.Null(GameObject.Find(RequestButton));
+	}
+
+	const string RequestButton = "ItemSelectRoot(Clone)/compositionRoot/compositionButtonRoot/compositionButton";
+
+	// A trade with player 2 where only the own side holds goods: no request button until the other
+	// side holds some too.
+	[Fact]
+	public void ATradeWithAnEmptySideCantBeRequested()
+	{
+		ToFriends();
+		Device.Until(() => GameObject.Find("item0/ユーザーアイコンボタン0") != null && Text("item0/タイトル") == "Player Two");
+		TapWhen("item0/ユーザーアイコンボタン0");
+		TapWhen("FriendroomInfo(Clone)/tradeButton");
+		Device.Until(() => Device.Find<ScreenTradeCreate>("Program") != null && GameObject.Find("item0/offset/Button0") != null);
+		Func<bool> choosing = () => Device.Find<ScreenTradeSelectItem>("Program") != null && GameObject.Find("item0/offset/Button0/Label") != null
+			&& Text("item0/offset/Button0/Label") == "選択";
+		// The own side: its first weapon.
+		TapWhen("item0/offset/Button0");
+		Device.Until(choosing);
+		TapWhen("item0/offset/Button0");
+		Device.Until(() => Device.Find<ScreenTradeCreate>("Program") != null && GameObject.Find("item1/offset/Button0") != null);
+		EngineHost.RunSeconds(1);
+		Assert.Null(GameObject.Find(RequestButton));
+		// The other side: 100 LB$ of player 2's.
+		TapWhen("ItemSelectRoot(Clone)/tab1");
+		Device.Until(() => GameObject.Find("item0/本体テキスト0") != null && Text("item0/本体テキスト0") == "Player Twoさんのブツを追加してください");
+		TapWhen("item0/offset/Button0");
+		TapWhen("ItemSelectRoot(Clone)/tab3");
+		Device.Until(() => choosing() && Text("item0/タイトル") == "LB$");
+		TapWhen("item0/offset/Button0");
+		Device.Until(() => EngineHost.Type("100"));
+		Device.Until(() => GameObject.Find(RequestButton) != null);
 	}
 
 	[Fact]
@@ -170,6 +202,33 @@ public class SocialTests
 		TapWhen("GotzWindowMain(Clone)/Button0");
 		TapWhen("GotzWindowMain(Clone)/Button0");
 		Device.Until(() => (int)Api(2, "gotsListGet", new JsonObject { ["user_id"] = 2 })["result"]["total"] == before + 1, 600);
+	}
+
+	// Player 2 greets player 1 with a text of its own: it is in player 1's greeting log; a second
+	// greeting the same day is taken, with no GP.
+	[Fact]
+	public void AGreetingIsInTheOthersLog()
+	{
+		Device.ToMyRoom("2");
+		EngineHost.RunSeconds(3);
+		OpenProfile();
+		TapWhen("My_Profile(Clone)/下部ボタン2");
+		TapWhen("ItemSelectRoot(Clone)/tab0");
+		Device.Until(() => GameObject.Find("item0/offset/Button1") != null && Text("item0/タイトル") == "Player One");
+		TapWhen("item0/offset/Button1");
+		TapWhen("GotzWindowMain(Clone)/入力");
+		Assert.True(EngineHost.Type("Hello from Two"));
+		TapWhen("GotzWindowMain(Clone)/Button0");
+		TapWhen("GotzWindowMain(Clone)/Button0");
+		Device.Until(() => GameObject.Find("GotzWindowMain(Clone)/Button2") != null);
+		ToProfile();
+		TapWhen("My_Profile(Clone)/ステータスゴッツタッチエリアB0");
+		Device.Until(() => GameObject.Find("item0/本体テキスト0") != null);
+		Assert.Equal("from Player Two", Text("item0/タイトル"));
+		Assert.Equal("Hello from Two", Text("item0/本体テキスト0"));
+		int gp = (int)Api(2, "logListGet", new JsonObject { ["user_id"] = 2 })["result"]["gatya_pt"];
+		Assert.Equal(0, (int)Api(2, "gotsDo", new JsonObject { ["to_id"] = 1, ["comment_id"] = "!!SYRETIX!!1" })["STATUS"]);
+		Assert.Equal(gp, (int)Api(2, "logListGet", new JsonObject { ["user_id"] = 2 })["result"]["gatya_pt"]);
 	}
 
 	[Fact]
