@@ -137,6 +137,7 @@ public static class MobagePeople
 		onSuccess?.Invoke(MobagePlatform.Page(friendsOf(userId, true), option));
 	}
 
+	// A user's friend ids: those set, else the other players.
 	internal static List<string> friendIds(string userId)
 	{
 		List<string> ids;
