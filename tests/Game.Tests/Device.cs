@@ -60,6 +60,19 @@ static class Device
 		GameServer.Start(int.Parse(Server.Split(':')[1]));
 	}
 
+	// A part of the server stand-in's state (Players, Transactions...), shared with the client's session.
+	public static T ServerData<T>(string field)
+	{
+		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		return (T)data.GetType().GetField(field).GetValue(data);
+	}
+
+	// A player as the server stand-in keeps it.
+	public static JsonObject ServerPlayer(int id)
+	{
+		return ServerData<System.Collections.Generic.Dictionary<int, JsonObject>>("Players")[id];
+	}
+
 	// Boots and taps through the title: the new player's BGM question answered ON.
 	public static void ToTitle(string viewerId)
 	{

@@ -17,11 +17,8 @@ public class EquipmentTests
 	// The server's state of a player, fresh from its data files.
 	static JsonObject FreshPlayer(int id)
 	{
-		int port = int.Parse(Device.Server.Split(':')[1]);
-		GameServer.Stop();
-		GameServer.Start(port);
-		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-		return ((Dictionary<int, JsonObject>)data.GetType().GetField("Players").GetValue(data))[id];
+		Device.FreshServer();
+		return Device.ServerPlayer(id);
 	}
 
 	static JsonObject Piece(JsonObject player, int id)

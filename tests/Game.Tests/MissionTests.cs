@@ -74,13 +74,6 @@ public class MissionTests
 		Assert.Equal(ap - 1, UserData.Instance().mApNow);
 	}
 
-	// The server stand-in's player (shared with the client's session): its next mission event is set as a roll would draw it.
-	static JsonObject ServerPlayer(int id)
-	{
-		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-		return ((System.Collections.Generic.Dictionary<int, JsonObject>)data.GetType().GetField("Players").GetValue(data))[id];
-	}
-
 	static JsonObject NextEvent(int item, int collection, int slot, bool clear)
 	{
 		return new JsonObject { ["type"] = slot != 0 ? 1 : 0, ["param"] = 0, ["get_item_id"] = item, ["get_collection_id"] = collection,
@@ -100,7 +93,7 @@ public class MissionTests
 	public void TheEventsOfAMissionsTapsArePlayedItemAndLevelUpSlotAndFeverCollectionAndClear()
 	{
 		Device.FreshServer();
-		JsonObject player = ServerPlayer(1);
+		JsonObject player = Device.ServerPlayer(1);
 		// 2 exp short of level 6 (a tap gives 5); mission 1211 stands at 40 %, three taps from its clear.
 		player["exp"] = 498;
 		player["mission_next"]["1211"] = NextEvent(201, 0, 0, false);
@@ -212,7 +205,7 @@ public class MissionTests
 	{
 		// Player 1 has friend 2 and area 11's boss open (EnemyMaster 1: equipment 111 and one item 1).
 		Device.FreshServer();
-		JsonObject player = ServerPlayer(1);
+		JsonObject player = Device.ServerPlayer(1);
 		Func<int> equip = () => player["equipment"].AsArray().Count(e => (int)e["master_id"] == 111);
 		Func<int> items = () => player["items"].AsArray().Where(i => (int)i["master_id"] == 1).Sum(i => (int)i["num"]);
 		int equipBefore = equip(), itemsBefore = items();

@@ -140,9 +140,7 @@ public class ShopTests
 	// The item transactions the server stand-in opened for player 1, in order (its state is shared with the client's session).
 	static string[] ItemTransactions()
 	{
-		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-		var transactions = (System.Collections.Generic.Dictionary<string, JsonObject>)data.GetType().GetField("Transactions").GetValue(data);
-		return transactions.Where(t => (int)t.Value["viewer"] == 1 && (int)t.Value["type"] == 0).Select(t => t.Key).ToArray();
+		return Device.ServerData<System.Collections.Generic.Dictionary<string, JsonObject>>("Transactions").Where(t => (int)t.Value["viewer"] == 1 && (int)t.Value["type"] == 0).Select(t => t.Key).ToArray();
 	}
 
 	[Fact]

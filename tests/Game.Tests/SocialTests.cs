@@ -42,13 +42,6 @@ public class SocialTests
 
 	static string Text(string path) { return Device.Find<NMHLabel>(path).text; }
 
-	// A player as the server stand-in keeps it.
-	static JsonObject ServerPlayer(int id)
-	{
-		object data = typeof(GameServer).GetField("data", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-		return ((System.Collections.Generic.Dictionary<int, JsonObject>)data.GetType().GetField("Players").GetValue(data))[id];
-	}
-
 	// my_room, then the own profile once it has been filled from the server.
 	static void ToProfile()
 	{
@@ -81,7 +74,7 @@ public class SocialTests
 		// Inviting a platform friend, 3, picked in the friend picker: the server notes it.
 		TapWhen("ItemSelectRoot(Clone)/compositionRoot/compositionButtonRoot/compositionButton");
 		Device.Until(() => EngineHost.Pick("3"));
-		Device.Until(() => ServerPlayer(1)["invited"].AsArray().Any(id => (int)id == 3), 600);
+		Device.Until(() => Device.ServerPlayer(1)["invited"].AsArray().Any(id => (int)id == 3), 600);
 	}
 
 	[Fact]
@@ -311,7 +304,7 @@ public class SocialTests
 	public void AMissionDropThatCompletesASeriesShowsItsBoard()
 	{
 		Device.FreshServer();
-		JsonObject player = ServerPlayer(1);
+		JsonObject player = Device.ServerPlayer(1);
 		player["collections"].AsArray().Add(new JsonObject { ["master_id"] = 2, ["num"] = 1 });
 		// my_room's exit icon, the map, area 12 and its first mission (as MissionTests goes there).
 		Func<bool> stable = () => typeof(AppFlow.FlowBase2).GetField("_mode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AppFlow.FlowBase2.Instance()).ToString() == "STABLE";
