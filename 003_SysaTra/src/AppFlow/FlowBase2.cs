@@ -752,6 +752,10 @@ public class FlowBase2 : NMHBehaviour
 		}
 
 
+		if (name == null) {
+			_changeScreenIsEnd = true;
+			yield break;
+		}
 		if (_screens.ContainsKey(name)) {
 			try{
 				// The types must be recorded before the binders are destroyed, because destroying
