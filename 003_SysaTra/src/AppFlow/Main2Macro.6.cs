@@ -133,11 +133,10 @@ namespace AppFlow
                                 // order.
                                 references.Add(new ReferenceExpression(Main2Macro.toString(value)));
                             }
-                            else if (index == 1)
+                            else if (index == 1 && value == null)
                             {
-                                // Only position 1 sets the title, and it uses the key rather than
-                                // the value. For example, scrn "main", "Home" gives name "main"
-                                // and title "Home".
+                                // Only a bare key in position 1 sets the title. For example,
+                                // scrn "main", "Home" gives name "main" and title "Home".
                                 valueText = key;
                             }
                             else
