@@ -78,8 +78,12 @@ public class AssetBundleLoader : MonoBehaviour {
 	public void Update(){
 		if(www!=null){
 			if(www.isDone){
-				// complete stops a second LoadAll if Update sees the same finished request again.
-				if(!complete){
+				if(www.error!=null){
+					string str = "asset bundle loading error: " + www.error;
+					NetLogger.AppLog(str, "AssetBundleLoader", 97);
+					Debug.LogError(str);
+				}else if(!complete){
+					// complete stops a second LoadAll if Update sees the same finished request again.
 					complete = true;
 					assetBundle = www.assetBundle;
 					objs = assetBundle.LoadAll();
@@ -95,8 +99,8 @@ public class AssetBundleLoader : MonoBehaviour {
 				// Dropping the request stops it from being polled on later frames.
 				www=null;
 			}else{
-				// An error is only checked while isDone is false, so an error on a finished
-				// request goes down the success path above.
+				// An error seen while isDone is false is reported here; an error on a finished
+				// request is reported above.
 				if(www.error!=null){
 					string str = "asset bundle loading error: " + www.error;
 					NetLogger.AppLog(str, "AssetBundleLoader", 97);
