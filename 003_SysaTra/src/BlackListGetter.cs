@@ -136,9 +136,10 @@ public class BlackListGetter : NMHBehaviour
 			}
 			catch (Exception)
 			{
-				// When building or queueing the request throws, continue_ stays true, so the loop
-				// tries the same page again on the next pass.
+				// When building or queueing the request throws, paging ends and the ids gathered
+				// so far are cached.
 				success = true;
+				continue_ = false;
 			}
 			while (!success)
 			{
