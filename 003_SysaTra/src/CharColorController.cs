@@ -137,9 +137,9 @@ public class CharColorController
 				src_1[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex((System.Array)src_1, j_)].shader = UnityEngine.Shader.Find(names_[Boo.Lang.Runtime.RuntimeServices.NormalizeArrayIndex((System.Array)names_, j_)]);
 			}
 
-			// Both shared and instanced materials go into the list. Reading .materials creates
+			// Only instanced materials go into the list. Reading .materials creates
 			// per-renderer copies, and those copies are what changeColor then tints.
-			mats_ = (Material[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.Material), mats_, (UnityEngine.Material[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.Material), src_1, self_1[l].materials));
+			mats_ = (Material[])Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.Material), mats_, self_1[l].materials);
 		}
 
 		IEnumerator<GameObject> enumerable = ExtensionModule.Children(obj).GetEnumerator();
