@@ -71,6 +71,7 @@ public class CharModel : NMHMotionChar, ICharModel
 		}
 		Dispose();
 		destroyTable();
+		_createdTable = false;
 		_modelTable = table;
 	}
 	
@@ -188,7 +189,7 @@ public class CharModel : NMHMotionChar, ICharModel
 			_objects[i] = model;
 			model.transform.parent = this.gameObject.transform;
 			model.transform.localPosition = UnityEngine.Vector3.zero;
-			model.transform.rotation = UnityEngine.Quaternion.identity;
+			model.transform.localRotation = UnityEngine.Quaternion.identity;
 			model.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
 		}
 		// The local transforms are recorded after every part is parented, so that PlayAnimation
