@@ -77,6 +77,7 @@ public class EffectPlayer : NMHBehaviour {
 	public void Play(string path, float delay, float span) {
 		EffectPlayer a = this;
 		a.path  = path;
+		a.pos   = transform.position;
 		a.delay = delay;
 		a.span  = span;
 		co = StartCoroutine(a.MainProg());
