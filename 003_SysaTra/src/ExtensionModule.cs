@@ -31,7 +31,7 @@ public static class ExtensionModule
 
         [Boo.Lang.Extension]static public GameObject GetParent(this GameObject obj)
         {
-                if (obj!=null)
+                if (obj!=null && obj.transform.parent!=null)
                         return obj.transform.parent.gameObject;
                 return null;
         }
@@ -392,7 +392,7 @@ public static class ExtensionModule
             /* 最初の文字が開始記号だったら1字前にずらす
              * なお開始記号がすでに行末だったら何もしない
              */
-            if (end>0 && t.IndexOf(text.Substring(end-1,1))>=0) {
+            if (end>0 && sz>1 && t.IndexOf(text.Substring(end-1,1))>=0) {
                 // Both shifts can apply to the same chunk, leaving its length unchanged.
                 sz = sz - 1;
             }
