@@ -613,6 +613,12 @@ public class GotzWindow : NMHBehaviour {
 
 		while (!recived) yield return null;
 
+		if (apifail) {
+			cmnui.endNowLoading();
+			errorPop("A");
+			yield break;
+		}
+
 		//成功時の処理
 		if (commentSetHandler != null) commentSetHandler(input_text);
 		cmnui.endNowLoading();
