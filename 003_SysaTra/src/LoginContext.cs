@@ -382,8 +382,8 @@ public class LoginContext: MonoBehaviour {
 					yield break;
 				}
 				
-				// The payload is decoded as ASCII, so any byte above 0x7F becomes '?'.
-				var enc = System.Text.Encoding.ASCII;
+				// The payload is decoded as UTF-8.
+				var enc = System.Text.Encoding.UTF8;
 				int count = enc.GetCharCount(bin, 0, bin.Length);
 				char[] strBuf = new char[count];
 				enc.GetChars(bin, 0, bin.Length, strBuf, 0 );
