@@ -325,8 +325,11 @@ public class MapArea : NMHBehaviour {
                     curMission.setAreaData(worldNo, ((int)(number)), data);
                 }
             }
+        } else {
+            PopupBoard.CommunicationError(((SyretixApiResponse.Status)(response.status)), "my_room");
+            return;
         }
-        // This runs even when the status is non-zero, using whatever area data was stored before.
+        // This runs only when the status is 0.
         onAreaListGet();
     }
     
