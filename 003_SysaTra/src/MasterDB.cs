@@ -151,7 +151,9 @@ public class MasterDB
 		JsonWriter writer = new JsonWriter(builder);
 		
 		MasterDB mdb = getInstance();
+		writer.WriteObjectStart();
 		__workForAllTables((cls, arg) => mdb.__save(cls, (JsonWriter)arg), writer);
+		writer.WriteObjectEnd();
 		
 		string json = builder.ToString();
 		GameFile.SaveCache(SAVEDATA_PATH, json);
