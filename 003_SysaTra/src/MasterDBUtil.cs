@@ -30,9 +30,19 @@ public class MasterDBUtil
     // ------------
     public static List FetchMission( int areaID )
     {
-        // The areaID argument is not used here: every MissionMaster row is returned, sorted by
+        // Only missions whose round belongs to the given area are returned, sorted by
         // primary key.
-        List results = MasterDB.fetchAll( typeof( MissionMaster ), new MasterData.PrimaryComparer() );
+        List rounds = MasterDB.fetchData( typeof( RoundMaster ), ( MasterData md ) =>
+            ( int )( ( RoundMaster )md ).area_master_id == areaID );
+        List results = MasterDB.fetchData( typeof( MissionMaster ), ( MasterData md ) =>
+        {
+            int roundID = ( int )( ( MissionMaster )md ).round_master_id;
+            foreach( RoundMaster rm in rounds )
+            {
+                if( ( int )rm.id == roundID ) { return true; }
+            }
+            return false;
+        }, new MasterData.PrimaryComparer() );
 
         return results;
     }
