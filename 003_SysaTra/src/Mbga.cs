@@ -442,9 +442,15 @@ public class MbgaAuthCommunicator {
         __request.printLog("temporary_crediential received");
 
         // The reply is expected to be JSON holding an "oauth_token" string; a reply without it
-        // fails at this cast or lookup, before the SDK is called.
-        JsonData json = MyJsonMapper.ToObject(responseStr);
-        string oauth_token = (string)json["oauth_token"];
+        // ends the exchange with an error before the SDK is called.
+        string oauth_token;
+        try {
+            JsonData json = MyJsonMapper.ToObject(responseStr);
+            oauth_token = (string)json["oauth_token"];
+        } catch (Exception e) {
+            setError(OsaError.makeError("invalid temporary_crediential response: " + e.Message));
+            yield break;
+        }
         __request.printLog("oauth_token received");
         // The exchange stays open after this coroutine ends; only onAuthorizeComplete,
         // onAuthorizeError or sendVerifier finish it.
