@@ -294,11 +294,11 @@ public class MissionSelectView2D : NMHBehaviour
 		// once it slows.
 		if (amari > (70*dt)) // 70は経験値
 		{
-			self_._marker.gameObject.SetActiveRecursively(false);
+			if (self_._marker != null) self_._marker.gameObject.SetActiveRecursively(false);
 		}
 		else 							// 停止し始め=>マーカーを再開
 		{
-			self_._marker.gameObject.SetActiveRecursively(true);
+			if (self_._marker != null) self_._marker.gameObject.SetActiveRecursively(true);
 		}
 	}
 }
