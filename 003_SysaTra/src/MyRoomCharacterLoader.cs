@@ -205,6 +205,7 @@ public class MyRoomCharacterLoader : NMHBehaviour {
 		
 		//キャンセルされていた場合
 		if (req.canceled) {
+			cmdl.DestroyMe();
 			ResourceLoader.UnloadCharMotionBundles();
 			nowSetupAvatar = false;
 			yield break;
@@ -221,6 +222,7 @@ public class MyRoomCharacterLoader : NMHBehaviour {
 		ResourceLoader.UnloadCharMotionBundles();
 		
         if(req.canceled) {
+            cmdl.DestroyMe();
             nowSetupAvatar = false;
             yield break;
 		}
@@ -229,6 +231,7 @@ public class MyRoomCharacterLoader : NMHBehaviour {
 		while(!ResourceLoader.IsCharWeaponBundlesReady()) { yield return null; }
 
         if(req.canceled) {
+            cmdl.DestroyMe();
             ResourceLoader.UnloadCharWeaponBundles();
             nowSetupAvatar = false;
             yield break;
