@@ -552,7 +552,7 @@ public class NMHPVPMotionsBase: NMHBehaviour
             int matchval = condition.match(cond);
 
             if(_guard != null) 
-                return _guard(cond) ? matchval + 1 : 0;
+                return _guard(cond) ? matchval + 1 : -1;
             return matchval;
         }
 
