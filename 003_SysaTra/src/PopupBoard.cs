@@ -618,13 +618,15 @@ public class PopupBoard : NMHBehaviour
         String str = "";
         System.Action<object> void0 = null;
         // With no okmethod the scene name rides along as the handler parameter and
-        // OnErrorConfirmed changes to it; a null scene means OK only re-enables input.
+        // OnErrorConfirmed changes to it; a null scene means OK only re-enables input and closes
+        // the board.
         if (okmethod == null)
         {
             System.Action<object> proc1 = new System.Action<object>(PopupBoard.OnErrorConfirmed);
             void0 = proc1;
             str = (String)scene;
             component.SetButton(((int)(0)), "OK", (object)scene, proc1);
+            component.AddCloseHandler(((int)(0)));
         }
         else
         {
