@@ -824,10 +824,9 @@ public partial class Profile : NMHBehaviour
 			bool profile_finished;
 			bool profile_isError;
 			// The player's own profile is always fetched. Another player's profile is fetched
-			// again only when the cached one belongs to a different id. Otherwise the cached
-			// LastSelectedFriendProfile is reused, and if that cache is null, setup stops at the
-			// next check.
-			if (is_player || (lastSelectProfile != null && lastSelectProfile.player.id != user_id))
+			// again when there is no cached one or it belongs to a different id. Otherwise the
+			// cached LastSelectedFriendProfile is reused.
+			if (is_player || lastSelectProfile == null || lastSelectProfile.player.id != user_id)
 			{
 				profile_finished = false;
 				profile_isError = false;
