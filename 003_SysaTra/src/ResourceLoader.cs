@@ -1280,8 +1280,8 @@ public class ResourceLoader : NMHBehaviour
 
 	/// <summary>
 	/// Loads or caches one bundle with up to 5 attempts. Already-loaded bundles only get a
-	/// reference added. A bundle already in loadingNames is skipped without touching req, so that
-	/// req stays PREPARED and reports progress 0. When BGM is off, BGM bundles are marked OK
+	/// reference added. A bundle already in loadingNames is waited for and then requested again,
+	/// unless a normal load finds it loaded. When BGM is off, BGM bundles are marked OK
 	/// without downloading unless req.ignoreBgmMode is set.
 	/// </summary>
 	private IEnumerator loadOneAssetBundle(Req req)
@@ -1313,11 +1313,12 @@ public class ResourceLoader : NMHBehaviour
 
 				bool isSucceeded = false;
 
-				// A second load of a loaded bundle only raises refCount. Every LoadBundle call
+				// A second normal load of a loaded bundle only raises refCount. Every LoadBundle call
 				// therefore needs a matching UnloadBundle before the bundle is freed.
 				if (isLoaded(bname))
 				{
-					refBundle(bname);
+					if (!cacheOnly) refBundle(bname);
+					req.endDownloading();
 					str = "ResourceLoader: " + bname + " is already loaded.";
 					NetLogger.NetLog(str);
 					Debug.Log(str);
@@ -1329,6 +1330,11 @@ public class ResourceLoader : NMHBehaviour
 					NetLogger.NetLog(str);
 					Debug.Log(str);
 					TestFlightSDK.Log(str);
+					while (loadingNames.Contains(bname))
+					{
+						yield return null;
+					}
+					if (cacheOnly || !isLoaded(bname)) yield return StartCoroutine(loadOneAssetBundle(req));
 				}
 				else
 				{
