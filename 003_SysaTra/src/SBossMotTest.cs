@@ -1210,7 +1210,7 @@ public class SBossMotTest : ScenePlayer.Player {
 
 	public void textSet() {
 		// The list is cached by battle number alone, so changing testBossID without changing
-		// testBtlNum keeps the previous boss's lines. An unknown boss leaves the list unset.
+		// testBtlNum keeps the previous boss's lines. An unknown boss gets a list of blank lines.
 		if (testBtlNumPrev != testBtlNum) {
 			testBtlNumPrev = testBtlNum;
 			switch (testBossID) {
@@ -1289,6 +1289,7 @@ public class SBossMotTest : ScenePlayer.Player {
 					break;
 				}
 				default: {
+					testTxtList = new string[] { string.Empty, string.Empty, string.Empty, string.Empty };
 					break;
 				}
 			}
