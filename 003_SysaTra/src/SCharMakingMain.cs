@@ -973,7 +973,7 @@ public class SCharMakingMain : ScenePlayer.Player
 				registDone = true;
 		};
 		// On transport failure a fatal popup asks for a restart. registDone is still set so the
-		// coroutine continues.
+		// wait loop below ends.
 		System.Action<OsaError> fail = errcode => {
 					PopupBoard brd = PopupBoard.FatalError("通信エラー", "起動しなおしてください");
 					registDone = true;
@@ -981,6 +981,7 @@ public class SCharMakingMain : ScenePlayer.Player
 		};
 		SyretixApi.userRegist( registArgs, succ, fail );
 		while (!(registDone)) yield return null;
+		if (registFailed) yield break;
 
 		// initからチュートリアル開始
 		TutorialBase.Term();
