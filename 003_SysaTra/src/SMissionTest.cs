@@ -173,7 +173,7 @@ public class SMissionTest : ScenePlayer.Player
 		{
 			if (eraseAllEffectAtGo)
 				EraseAllEffects();
-			changeCurrent("__Noenergy__", "Noenergy");
+			changeCurrent("__noenergy__", "noenergy");
 			yield break;
 		}
 		if (eventCarOK)
