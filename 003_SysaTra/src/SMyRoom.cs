@@ -128,8 +128,9 @@ public class SMyRoom : NMHBehaviour {
 		// setBGM always sets bgmOk at its end, even with the music off or no AudioSource, so this
 		// wait ends once that coroutine finishes.
 		while(!bgmOk) { yield return null;}
+		SysaTra.APIRespEquipment[] eqs = null;
 		if(TutorialBase.IsInTutorial()){
-			SysaTra.APIRespEquipment[] eqs = ((IEnumerable)TutorialEquipments.GetEquips()).Cast<SysaTra.APIRespEquipment>().ToArray();
+			eqs = ((IEnumerable)TutorialEquipments.GetEquips()).Cast<SysaTra.APIRespEquipment>().ToArray();
 		}else{
 				StartCoroutine(cacheEquipments());
 		}
@@ -151,7 +152,7 @@ public class SMyRoom : NMHBehaviour {
 		}
 
 		//初期のロード(装備情報に依存)
-		LoadPlayerAvatar();
+		if(eqs != null) { LoadPlayerAvatar(eqs); } else { LoadPlayerAvatar(); }
 		//wait player p 装備model生成
 		while(MyRoomCharacterLoader.CurrentPlayerChar == null) { yield return null; }
 
