@@ -1837,8 +1837,8 @@ public partial class SPvpFight : NMHPVPTables
                         {
                             object[] attack = attackSeq.Current;
                             // attack[0] already includes the +1 from genAttackSeq. With comboNum
-                            // 0, the first hit reports combo 2 while comboNum becomes 1.
-                            int combo = (int)attack[0] + 1;
+                            // 0, the first hit reports combo 1 and comboNum becomes 1.
+                            int combo = (int)attack[0];
                             SysaTra.APIRespEquipment weapon = attack[1] as SysaTra.APIRespEquipment;
                             float power = (float)attack[2];
                             // Entries with zero or negative power are skipped without a motion and
