@@ -98,6 +98,7 @@ public class ScreenEquipDetail : ScreenBinder {
             // After an error, or when the player owns nothing, equipAll is empty. The method stops
             // here without building the UI.
             if (equipAll.Count<=0){
+                cui.endNowLoading();
                 yield break;
             }
 
@@ -210,17 +211,15 @@ public class ScreenEquipDetail : ScreenBinder {
             }
         }
         var temp=multiple.ToArray();
-        // If no item of this type is worn, the slots are left as they were and no change or add
-        // button is set up.
-        if(temp.Length<=0){
-            return;
+        // If no item of this type is worn, the main slot is left as it was, and the sub list below
+        // is still rebuilt with its add entry.
+        if(temp.Length>0){
+            UIItemUtil.setItem(ui.MainSlot, temp[0]);
+            ui.MainSlot.setButton(0,"変更",_=>{
+                ScreenEquipDetailSelectItem.ChangeTopMode(CurrentType, equipAll);
+                gotoSpecifiedScreen("sel");
+            });
         }
-        
-        UIItemUtil.setItem(ui.MainSlot, temp[0]);
-        ui.MainSlot.setButton(0,"変更",_=>{
-            ScreenEquipDetailSelectItem.ChangeTopMode(CurrentType, equipAll);
-            gotoSpecifiedScreen("sel");
-        });
         
         var window = ui.SubWindow;
         window.removeChildren();
