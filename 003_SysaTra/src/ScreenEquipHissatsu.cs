@@ -83,18 +83,22 @@ public class ScreenEquipHissatsu : ScreenItemSelectBase
 			yield return null;
 		
 		// An empty list, whether from a request error or a real empty reply, stops here, and
-		// endNowLoading is never called on this path.
-		if (eq_list.Count <= 0)
+		// the loading panel is closed before leaving.
+		if (eq_list.Count <= 0) {
+			cui.endNowLoading();
 			yield break;
+		}
 		
 		//エサとして使わないように除去
 		eq_list.RemoveAll (e => e.position == 9);
 
 		// 一番最初の必殺だけ除去しない 装備状態がなくなる為
 		var sarts = SelectedData as SysaTra.APIRespEquipment;
-		// With no selection nothing is sent, and the loading panel started above stays up.
-		if (sarts == null)
+		// With no selection nothing is sent, and the loading panel started above is closed.
+		if (sarts == null) {
+			cui.endNowLoading();
 			yield break;
+		}
 		// The selected move goes back in after the position 9 entries are removed, so the sent set
 		// keeps exactly one entry at that position.
 		eq_list.Add (sarts);
