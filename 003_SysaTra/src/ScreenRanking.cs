@@ -52,7 +52,8 @@ public class ScreenRanking : ScreenItemSelectBase
 			notiReqEnd = false;
 			System.Action<SyretixApiResponse> succ = delegate(SyretixApiResponse response)
 			{
-				// noti is null on this branch.
+				// noti is null on this branch, so a new one is made.
+				noti = new Notification();
 				noti.setWithJson(response.result);
 				currentBpLevel = noti.bp_level;
 
