@@ -211,9 +211,9 @@ public partial class ScreenShop : ScreenItemSelectBase {
 		while (fin == false) {
 			yield return null;
 		}
-		// Stops only when both logListGet and shopEnter reported failure. A failure of just one of
-		// them lets the coroutine continue past this point.
-		if (failedflg == true && failedAddLogflg == true) {
+		// Stops when shopEnter reported failure. A failure of logListGet alone lets the coroutine
+		// continue past this point.
+		if (failedflg == true) {
 			// 初期処理でエラー判定されたらここで処理中止
 			yield break;
 		}
@@ -635,6 +635,7 @@ public partial class ScreenShop : ScreenItemSelectBase {
 				}
 				// A successful paymentStart without a transaction id returns to the shop.
 				if (transactionId == null) {
+					cmnui.endNowLoading();
 					gotoScreen("shop_gacha@");
 					yield break;
 				}
@@ -1061,6 +1062,7 @@ public partial class ScreenShop : ScreenItemSelectBase {
 			// proceeds otherwise.
 			if (oauthFailed == false) {
 				if (transactionId == null) {
+					SystemProgram.GetCommonPanelUI().endNowLoading();
 					yield break;
 				}
 				break;
