@@ -32,13 +32,14 @@ public class TradeRequestRetriever : EmptyRetriever
 
     /// <summary>
     /// Only the first call reaches the server; later calls just update the paging window used by
-    /// getData. The cached page is built on the first getData after the response arrives, so a
-    /// later window change does not rebuild it.
+    /// getData. The cached page is built on the first getData after each request call, so a
+    /// later window change rebuilds it.
     /// </summary>
     public override void request(int tabIndex, int titleIndex, int sortIndex, int top, int num)
     {
         this.top = top;
         this.num = num;
+        this.trades = null;
         if (response == 	null){
 			bool comp = false;
 			bool errComp = false;
@@ -149,26 +150,28 @@ public class TradeRequestRetriever : EmptyRetriever
 
 		if(trades == null){
             List<SysaTra.APIRespTradeData> ls = new List<SysaTra.APIRespTradeData>();
-			// The window checks the index in the full server array, not the position among
-			// matches. Example: top=0, num=10 keeps only matching trades among entries 0 to 9, so
-			// matches further down are dropped.
+			// The window checks the position among matches. Example: top=0, num=10 keeps the
+			// first ten matching trades wherever they lie in the server array.
 			int topA = top + num;
+			int m = 0;
 
 			for(int i = 0; i < response.trade.Length; i++){
 				SysaTra.APIRespTradeData data = response.trade[i];
                 if (fromMe && playerId == data.from_id)
                 {
-					if(top <= i && i < topA)
+					if(top <= m && m < topA)
                         ls.Add(data);
+					m++;
                 }
                 else if (!fromMe && playerId == data.to_id)
                 {
-					if(top <= i && i < topA)
+					if(top <= m && m < topA)
                         ls.Add(data);
+					m++;
                 }
 			}
 
-			// The filtered array is cached, so top and num changes after this point are ignored.
+			// The filtered array is cached until the next request call changes the window.
 			trades = ls.ToArray();
 
 		}
