@@ -186,7 +186,7 @@ public partial class Tutorial2D:NMHBehaviour {
 			UISprite txt = o.GetComponent(typeof(UISprite)) as UISprite;
 			if( txt != null ) {
 				// For sprites, points at the top-centre edge rather than the pivot.
-				pos = t.TransformPoint(0, t.localScale.y * 0.5f, 0);
+				pos = t.TransformPoint(0, 0.5f, 0);
 			}
 			UnityEngine.Transform parent = ArrowRoot.transform.parent;
 			// Converted to the arrow parent's space so ArrowOffset is applied in that local space.
