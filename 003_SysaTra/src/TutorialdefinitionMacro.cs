@@ -819,12 +819,12 @@ public sealed class TutorialdefinitionMacro : Boo.Lang.Compiler.LexicalInfoPrese
 				textColor.Target = new ReferenceExpression(LexicalInfo.Empty) { Name = "st" };
 				MethodInvocationExpression color = new MethodInvocationExpression(LexicalInfo.Empty);
 				color.Target = new ReferenceExpression(LexicalInfo.Empty) { Name = "Color" };
-				// The integer literals 0, 0, 1, 1 become the red, green, blue and alpha arguments
+				// The integer literals 0, 1, 1, 1 become the red, green, blue and alpha arguments
 				// of Color. They are converted to floats when the generated code compiles.
 				color.Arguments = ExpressionCollection.FromArray(new Expression[]
 				{
 					new IntegerLiteralExpression(LexicalInfo.Empty) { Value = 0L, IsLong = false },
-					new IntegerLiteralExpression(LexicalInfo.Empty) { Value = 0L, IsLong = false },
+					new IntegerLiteralExpression(LexicalInfo.Empty) { Value = 1L, IsLong = false },
 					new IntegerLiteralExpression(LexicalInfo.Empty) { Value = 1L, IsLong = false },
 					new IntegerLiteralExpression(LexicalInfo.Empty) { Value = 1L, IsLong = false }
 				});
