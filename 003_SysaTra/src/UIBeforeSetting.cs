@@ -222,7 +222,7 @@ public partial class UIBeforeSetting : NMHBehaviour
 			// Tells the opponent select screen to reuse the last collection search when the player
 			// comes back.
 			ScreenPvpOpponentSelect.UseLastByCollectionRtrv = true;
-			SystemProgram.ChangeAlmighty(SyretixScreenName.SyretixShop);
+			SystemProgram.ChangeAlmighty(SyretixScreenName.SyretixPvpSelect);
 		});
 
 		LitJson.JsonData rateTable = cui.PvpPreResp.rateTable;
