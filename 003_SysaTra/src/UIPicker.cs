@@ -218,24 +218,22 @@ public class UIPicker : NMHBehaviour {
     }
 
 	private void toggleSelectActivation() {
+		// True only when the button switches from selecting to not selecting, which confirms the
+		// current item.
+		bool old = this.isSelecting;
 		activateSelection( !this.isSelecting );
+		if( old ) {
+			invokeCurrentItemHandler();
+		}
 	}
 
 	public void activateSelection( bool b ) {
-		// True only when switching from selecting to not selecting.
-		bool old = isSelecting && !b;
-		
 		this.uiDragObject.gameObject.SetActiveRecursively(b);
 		this.menuCamera.gameObject.SetActiveRecursively(b);
 		drumFrame.SetActiveRecursively(b);
 		this.uiDragObject.gameObject.SetActiveRecursively(b);
 
 		isSelecting = b;
-		// Needs old and the new state both true, which cannot happen together after the assignment
-		// above.
-		if( old && isSelecting ) {
-			invokeCurrentItemHandler();
-		}
 	}
 
     public void invokeCurrentItemHandler() {
