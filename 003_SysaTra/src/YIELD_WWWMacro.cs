@@ -61,11 +61,7 @@ public sealed class YIELD_WWWMacro : LexicalInfoPreservingGeneratorMacro
 			
 			internal Expression www;
 			
-			internal ReferenceExpression isDoneTarget;
-			
 			internal MemberReferenceExpression isDoneReference;
-			
-			internal ReferenceExpression errorTarget;
 			
 			internal MemberReferenceExpression errorReference;
 			
@@ -120,18 +116,14 @@ public sealed class YIELD_WWWMacro : LexicalInfoPreservingGeneratorMacro
 				
 				isDoneReference = new MemberReferenceExpression(LexicalInfo.Empty);
 				isDoneReference.Name = "isDone";
-				isDoneTarget = new ReferenceExpression(LexicalInfo.Empty);
-				isDoneTarget.Name = "www";
-				isDoneReference.Target = isDoneTarget;
+				isDoneReference.Target = (Expression)www.CloneNode();
 				doneOrError.Left = isDoneReference;
 				
 				errorCheck = new BinaryExpression(LexicalInfo.Empty);
 				errorCheck.Operator = BinaryOperatorType.Inequality;
 				errorReference = new MemberReferenceExpression(LexicalInfo.Empty);
 				errorReference.Name = "error";
-				errorTarget = new ReferenceExpression(LexicalInfo.Empty);
-				errorTarget.Name = "www";
-				errorReference.Target = errorTarget;
+				errorReference.Target = (Expression)www.CloneNode();
 				errorCheck.Left = errorReference;
 				errorCheck.Right = new NullLiteralExpression(LexicalInfo.Empty);
 				doneOrError.Right = errorCheck;

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
 
 namespace Boo.Lang.Compiler.Ast
@@ -108,6 +109,25 @@ namespace Boo.Lang.Compiler.Ast
 		public virtual void Accept(IAstVisitor visitor)
 		{
 			visitor.Visit(this);
+		}
+
+		// A deep copy: the parts and collections are copied too, and the copy has no parent.
+		public Node CloneNode()
+		{
+			Node copy = (Node)MemberwiseClone();
+			copy.ParentNode = null;
+			if (_annotations != null)
+				copy._annotations = new Dictionary<object, object>(_annotations);
+			for (Type t = GetType(); t != typeof(Node); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					object part = f.GetValue(this);
+					if (part is Node)
+						f.SetValue(copy, copy.Adopt(((Node)part).CloneNode()));
+					else if (part is IOwnedCollection)
+						f.SetValue(copy, copy.Owned(((IOwnedCollection)part).Clone()));
+				}
+			return copy;
 		}
 
 		// A statement prints with its modifier (`yield while cond`).
@@ -221,11 +241,12 @@ namespace Boo.Lang.Compiler.Ast
 	internal interface IOwnedCollection
 	{
 		void SetParent(Node parent);
+		IOwnedCollection Clone();
 	}
 
 	public class NodeCollection<T> : IEnumerable<T>, ICollection, IOwnedCollection where T : Node
 	{
-		readonly List<T> _items = new List<T>();
+		List<T> _items = new List<T>();
 		internal Node Parent;
 
 		public int Count
@@ -280,6 +301,16 @@ namespace Boo.Lang.Compiler.Ast
 			Parent = parent;
 			foreach (T item in _items)
 				parent.Adopt(item);
+		}
+
+		IOwnedCollection IOwnedCollection.Clone()
+		{
+			NodeCollection<T> copy = (NodeCollection<T>)MemberwiseClone();
+			copy.Parent = null;
+			copy._items = new List<T>();
+			foreach (T item in _items)
+				copy._items.Add((T)item.CloneNode());
+			return copy;
 		}
 
 		T Owned(T item)
