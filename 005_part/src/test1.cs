@@ -32,8 +32,9 @@ public class test1 : MonoBehaviour {
 		print( "anim="+ anmO.animation.GetClip("ken_1_n") );
 		print( "anim clip num="+ anmO.animation.GetClipCount() );
 		
-		AnimationState anim = anmO.animation.GetEnumerator().Current as AnimationState;
-		print( "enum ss="+ anim.clip );
+		var animEnum = anmO.animation.GetEnumerator();
+		AnimationState anim = animEnum.MoveNext() ? animEnum.Current as AnimationState : null;
+		print( "enum ss="+ (anim != null ? anim.clip : null) );
 
 		foreach(AnimationState s in anmO.animation){
 			print("anim state:"+ s +" clip:" + s.clip );
