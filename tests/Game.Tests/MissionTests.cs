@@ -275,6 +275,17 @@ public class MissionTests
 	}
 
 
+	[Fact]
+	public void ABundleLoadedWhileTheNextAreaPreloadIsStillDownloadingItBecomesReady()
+	{
+		Device.ToMyRoom("1");
+		// Area 1-2's bundle (world 0, area 1 in the asset list) is not in the device's cache yet, as on a fresh install.
+		PlayerPrefs.SetInt("ABarea_1_2", 0);
+		ResourceLoader.NextAreaCache(0, 1);
+		ResourceLoader.LoadBundle("area_1_2");
+		Device.Until(() => ResourceLoader.IsReady("area_1_2"));
+	}
+
 	static string Mode()
 	{
 		return typeof(AppFlow.FlowBase2).GetField("_mode", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(AppFlow.FlowBase2.Instance()).ToString();
