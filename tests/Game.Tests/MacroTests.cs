@@ -228,6 +228,18 @@ public class MacroTests
 	}
 
 	[Fact]
+	public void YieldWwwWaitsOnTheRequestItIsGiven()
+	{
+		Assert.Equal("yield while not (req.isDone or (req.error != null))", Expand(new YIELD_WWWMacro(context), Macro("YIELD_WWW", Ref("req"))).Single());
+	}
+
+	[Fact]
+	public void TextcyanColoursTheStepsTextCyan()
+	{
+		Assert.Equal("st.textColor = Color(0, 1, 1, 1)", Expand(new TutorialdefinitionMacro.SMacro.TextcyanMacro(context), Macro("textcyan")).Single());
+	}
+
+	[Fact]
 	public void WarnMacrosSwitchCompilerWarnings()
 	{
 		Assert.Null(new WARN_OFFMacro(context).Expand(Macro("WARN_OFF", Ref("BCW0011"))));

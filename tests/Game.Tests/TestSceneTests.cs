@@ -83,14 +83,15 @@ public class TestSceneTests
 		Device.Until(() => Device.Find<NMHLabel>("TutorialEndTest/Label")?.text == "Tutorial end Success!");
 	}
 
-	// Loaders: test1 loads its model by name on a click (its later walk over the animation states, which
-	// reads Current before MoveNext, stops it there); LoadButton loads the scene NMHS and times it.
+	// Loaders: test1 loads its model by name on a click and gives it the motion's clip; LoadButton loads
+	// the scene NMHS and times it.
 	[Fact]
 	public void Test1LoadsItsModelOnClick()
 	{
 		Scene("test1");
 		Assert.True(EngineHost.Tap("UI Root/Camera/test1"));
 		Assert.NotNull(GameObject.Find("TGR001(Clone)"));
+		Assert.Equal("ken_1_n", GameObject.Find("TGR001(Clone)").animation.clip.name);
 
 		// LoadButton loads NMHS on its button; its timer, kept through the load, counts on the new level's clock.
 		Scene("LoadButton", 2);
