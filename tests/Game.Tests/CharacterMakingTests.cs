@@ -54,6 +54,21 @@ public class CharacterMakingTests
 		Assert.Equal((int)Gender.MALE, UserData.Instance().avatar.sex);
 	}
 
+	// A registration the server refuses (the viewer registered meanwhile) keeps the restart popup up
+	// instead of going on into the tutorial.
+	[Fact]
+	public void ARefusedRegistrationDoesNotGoOnToTheTutorial()
+	{
+		ToNameCheck("706", "ジョン");
+		Device.Until(() => GameObject.Find("SCharMakingMain/Result/Button0") != null);
+		Assert.Equal(0, (int)Device.ServerReply("userRegist", "{\"name\":\"ケイト\",\"avatar\":{\"job\":0}}")["STATUS"]);
+		EngineHost.Tap("SCharMakingMain/Result/Button0");
+		Device.Until(() => GameObject.Find("ErrorBoardMain(Clone)") != null);
+		EngineHost.RunSeconds(3);
+		Assert.NotEqual("s_after_charmake", Application.loadedLevelName);
+		Assert.NotNull(GameObject.Find("ErrorBoardMain(Clone)"));
+	}
+
 	[Fact]
 	public void AfterCharacterMakingTheTutorialIsRecordedAndLeadsToTheTutorialPvp()
 	{

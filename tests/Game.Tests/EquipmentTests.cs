@@ -182,6 +182,20 @@ public class EquipmentTests
 		Assert.True((bool)Piece(player, 1)["equipped"]);
 	}
 
+	// With nothing worn any more, choosing a special move sends nothing and the screen takes taps again.
+	[Fact]
+	public void ChoosingASpecialMoveWithNothingWornLeavesTheScreenUsable()
+	{
+		JsonObject player = FreshPlayer(1);
+		ToProfile();
+		Tap("My_Profile(Clone)/必殺技ボタンB0");
+		string row = Row("Bullet Storm");
+		foreach (JsonNode e in player["equipment"].AsArray()) e["equipped"] = false;
+		Tap(row);
+		Device.Until(() => Settled);
+		Assert.False((bool)Piece(player, 14)["equipped"]);
+	}
+
 	[Fact]
 	public void TakingOffAllInASlotKeepsOnlyItsMainPiece()
 	{
@@ -196,6 +210,25 @@ public class EquipmentTests
 		Device.Until(() => Settled && !(bool)Piece(player, 8)["equipped"]);
 		Assert.True((bool)Piece(player, 1)["equipped"]);
 		Assert.Equal("Short Blade", Text("EquipDetail(Clone)/メイン装備表示/タイトル"));
+	}
+
+	// The slot's pieces gone from the server, auto-equip leaves the slot empty: its old sub row goes and
+	// the add row stays.
+	[Fact]
+	public void AnEmptiedSlotDropsItsOldRowsAndKeepsTheAddRow()
+	{
+		JsonObject player = FreshPlayer(1);
+		Piece(player, 8)["equipped"] = true;
+		Device.ToMyRoom("1");
+		Tap("CommonPanel/ConpaneBottom/IconSet4");
+		Tap("SumahoMenu(Clone)/Page1/Line3/Menu10/offset/Button0");
+		Tap("EquipTop_Panel(Clone)/Main/Weapon/InfoZAN");
+		Device.Until(() => Settled && Text("EquipDetail(Clone)/SubWindow/WindowContentsRoot/ContentsPanel/item0/タイトル") == "Short Blade+");
+		player["equipment"].AsArray().Remove(Piece(player, 8));
+		foreach (int id in new[] { 1, 10, 11 }) player["equipment"].AsArray().Remove(Piece(player, id));
+		Tap("EquipDetail(Clone)/AutoButton0");
+		Device.Until(() => Settled && Children("EquipDetail(Clone)/SubWindow/WindowContentsRoot/ContentsPanel").Count == 1);
+		Assert.NotNull(GameObject.Find("EquipDetail(Clone)/SubWindow/WindowContentsRoot/ContentsPanel/item0/offset/ButtonAdd/ButtonLine"));
 	}
 
 	[Fact]
