@@ -186,6 +186,32 @@ public class PvpTests
 	}
 
 	[Fact]
+	public void TheChangeButtonGoesBackToTheOpponentList()
+	{
+		ToOpponentSelect();
+		EngineHost.Tap(Row(null) + "offset/Button0");
+		TapWhen("変更ボタン0");
+		Device.Until(() => Screen() == "pvp_select" && Row(null) != null);
+	}
+
+	// The fight's first hit plays the first combo motion (its camera clip ends in _1).
+	[Fact]
+	public void TheFirstHitPlaysTheFirstComboMotion()
+	{
+		StartFight();
+		string clip = null;
+		for (int frames = 0; clip == null; frames++)
+		{
+			Assert.True(frames < 20000, "no hit was played");
+			string playing = Device.Find<Animation>("Camera")?.playingClip;
+			if (playing != null && playing.Contains("_kati_")) clip = playing;
+			else if (GameObject.Find("Button2Zan") != null) EngineHost.Tap("Button2Zan");
+			else EngineHost.Frame();
+		}
+		Assert.EndsWith("_1", clip);
+	}
+
+	[Fact]
 	public void EachRoundIsJudgedWinLoseOrDrawAndNoChoiceLoses()
 	{
 		SPvpFight fight = new GameObject("fight").AddComponent<SPvpFight>();
