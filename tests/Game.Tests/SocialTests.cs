@@ -151,6 +151,26 @@ public class SocialTests
 		Assert.Null(GameObject.Find(RequestButton));
 	}
 
+	// Eight newer trades of player 1's own come first in the server's list: the request of player 2
+	// behind them is still on the first page of requests.
+	[Fact]
+	public void ARequestBehindOwnTradesIsListed()
+	{
+		Device.FreshServer();
+		var trades = Device.ServerData<System.Collections.Generic.List<JsonObject>>("Trades");
+		JsonObject asked = trades.Single();
+		for (int i = 1; i <= 8; i++) trades.Add(new JsonObject { ["id"] = 100000 + i, ["from_id"] = 1, ["to_id"] = 2,
+			["send_items"] = asked["want_items"].DeepClone(), ["want_items"] = new JsonArray(), ["c_time"] = asked["c_time"].DeepClone() });
+		try
+		{
+			ToProfile();
+			TapWhen("My_Profile(Clone)/下部ボタン1");
+			Device.Until(() => Device.Find<ScreenTradeMyProfile>("Program") != null && GameObject.Find("item0") != null);
+			Assert.Equal("Player Twoからのトレード", Device.Find<NMHLabel>("item0/タイトル")?.text);
+		}
+		finally { trades.RemoveAll(t => (int)t["from_id"] == 1); }
+	}
+
 	const string RequestButton = "ItemSelectRoot(Clone)/compositionRoot/compositionButtonRoot/compositionButton";
 
 	// A trade with player 2 where only the own side holds goods: no request button until the other
