@@ -12,7 +12,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
   /// by one per set; initTable sets it to 0 before it calls this method.
   /// </summary>
   public override void initTableSub(){
-    // Each set's body is built by its builder class (NMHPVPMotions.5-.7, in the order of the sets
+    // Each set's body is built by its builder class (the *Sequences.cs pieces, in the order of the sets
     // below); all of them keep their list in this one holder.
     var locals = new bdx();
 
