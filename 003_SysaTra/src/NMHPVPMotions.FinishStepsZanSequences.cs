@@ -652,13 +652,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     /// built last replaces the earlier ones.
     /// </summary>
     [Serializable]
-    internal class bdx {
+    internal class SequenceClosure {
         /// <summary>
         /// Null until some builder's Invoke runs. After that it holds the most recent list.
         /// </summary>
         internal List<NMHPVPMotionsBase.MotionEvent> nld;
 
-        public bdx() {
+        public SequenceClosure() {
         }
     }
 
@@ -667,11 +667,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     /// reordering the Add calls changes the order of the steps.
     /// </summary>
     [Serializable]
-    internal class bdy {
-        internal NMHPVPMotions.bdx nle;
+    internal class DefaultSequence {
+        internal NMHPVPMotions.SequenceClosure nle;
         internal NMHPVPMotions nlf;
 
-        public bdy(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public DefaultSequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nle = a;
             nlf = b;
         }
@@ -692,11 +692,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bdz {
-        internal NMHPVPMotions.bdx nlg;
+    internal class IdlingNonStyleSequence {
+        internal NMHPVPMotions.SequenceClosure nlg;
         internal NMHPVPMotions nlh;
 
-        public bdz(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public IdlingNonStyleSequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nlg = a;
             nlh = b;
         }
@@ -714,11 +714,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bea {
-        internal NMHPVPMotions.bdx nli;
+    internal class IdlingAssassinSequence {
+        internal NMHPVPMotions.SequenceClosure nli;
         internal NMHPVPMotions nlj;
 
-        public bea(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public IdlingAssassinSequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nli = a;
             nlj = b;
         }
@@ -733,11 +733,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class beb {
-        internal NMHPVPMotions.bdx nlk;
+    internal class IdlingHitmanSequence {
+        internal NMHPVPMotions.SequenceClosure nlk;
         internal NMHPVPMotions nll;
 
-        public beb(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public IdlingHitmanSequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nlk = a;
             nll = b;
         }
@@ -753,15 +753,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bec {
+    internal class IdlingGrapplerSequence {
         internal NMHPVPMotions nlm;
-        internal NMHPVPMotions.bdx nln;
+        internal NMHPVPMotions.SequenceClosure nln;
 
         /// <summary>
         /// The constructor arguments come in the opposite order here (motions first, holder
         /// second), unlike most of the other builders. Callers must pass them in that order.
         /// </summary>
-        public bec(NMHPVPMotions a, NMHPVPMotions.bdx b) {
+        public IdlingGrapplerSequence(NMHPVPMotions a, NMHPVPMotions.SequenceClosure b) {
             nlm = a;
             nln = b;
         }
@@ -777,11 +777,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bed {
-        internal NMHPVPMotions.bdx nlo;
+    internal class ZanCombo1Sequence {
+        internal NMHPVPMotions.SequenceClosure nlo;
         internal NMHPVPMotions nlp;
 
-        public bed(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ZanCombo1Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nlo = a;
             nlp = b;
         }
@@ -805,11 +805,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bee {
-        internal NMHPVPMotions.bdx nlq;
+    internal class ZanCombo2Sequence {
+        internal NMHPVPMotions.SequenceClosure nlq;
         internal NMHPVPMotions nlr;
 
-        public bee(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ZanCombo2Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nlq = a;
             nlr = b;
         }
@@ -829,14 +829,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bef {
+    internal class ZanCombo3Sequence {
         internal NMHPVPMotions nls;
-        internal NMHPVPMotions.bdx nlt;
+        internal NMHPVPMotions.SequenceClosure nlt;
 
         /// <summary>
         /// Again takes the motions object first and the holder second.
         /// </summary>
-        public bef(NMHPVPMotions a, NMHPVPMotions.bdx b) {
+        public ZanCombo3Sequence(NMHPVPMotions a, NMHPVPMotions.SequenceClosure b) {
             nls = a;
             nlt = b;
         }
@@ -856,11 +856,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class beg {
-        internal NMHPVPMotions.bdx nlu;
+    internal class ZanCombo4Sequence {
+        internal NMHPVPMotions.SequenceClosure nlu;
         internal NMHPVPMotions nlv;
 
-        public beg(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ZanCombo4Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nlu = a;
             nlv = b;
         }
@@ -880,11 +880,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class beh {
-        internal NMHPVPMotions.bdx nlw;
+    internal class ZanCombo5Sequence {
+        internal NMHPVPMotions.SequenceClosure nlw;
         internal NMHPVPMotions nlx;
 
-        public beh(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ZanCombo5Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nlw = a;
             nlx = b;
         }
@@ -904,11 +904,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bei {
-        internal NMHPVPMotions.bdx nly;
+    internal class ZanCombo6Sequence {
+        internal NMHPVPMotions.SequenceClosure nly;
         internal NMHPVPMotions nlz;
 
-        public bei(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ZanCombo6Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nly = a;
             nlz = b;
         }
@@ -928,11 +928,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bej {
-        internal NMHPVPMotions.bdx nma;
+    internal class ZanCombo7Sequence {
+        internal NMHPVPMotions.SequenceClosure nma;
         internal NMHPVPMotions nmb;
 
-        public bej(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ZanCombo7Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nma = a;
             nmb = b;
         }
@@ -952,11 +952,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bek {
-        internal NMHPVPMotions.bdx nmc;
+    internal class ShaCombo1Sequence {
+        internal NMHPVPMotions.SequenceClosure nmc;
         internal NMHPVPMotions nmd;
 
-        public bek(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ShaCombo1Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nmc = a;
             nmd = b;
         }
@@ -980,11 +980,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal class bel {
-        internal NMHPVPMotions.bdx nme;
+    internal class ShaCombo2Sequence {
+        internal NMHPVPMotions.SequenceClosure nme;
         internal NMHPVPMotions nmf;
 
-        public bel(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ShaCombo2Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nme = a;
             nmf = b;
         }
@@ -1005,15 +1005,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     }
 
     [Serializable]
-    internal partial class bem {
+    internal partial class ShaCombo3Sequence {
         /// <summary>
         /// Holds the same pair of fields as the other builders. Its list-building code is part of
         /// this class but not in this file.
         /// </summary>
-        internal NMHPVPMotions.bdx nmg;
+        internal NMHPVPMotions.SequenceClosure nmg;
         internal NMHPVPMotions nmh;
 
-        public bem(NMHPVPMotions.bdx a, NMHPVPMotions b) {
+        public ShaCombo3Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
             nmg = a;
             nmh = b;
         }

@@ -4,9 +4,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public partial class NMHPVPMotions : NMHPVPMotionsBase {
-    internal partial class bfp {
-        internal sealed partial class bfq : Boo.Lang.GenericGenerator<float> {
-            internal sealed partial class bfr : Boo.Lang.GenericGeneratorEnumerator<float>, IEnumerator {
+    internal partial class RejectSoundStep {
+        internal sealed partial class Generator : Boo.Lang.GenericGenerator<float> {
+            internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, IEnumerator {
                 // 指定の待ち時間の後に効果音
                 public override bool MoveNext() {
                     // The step runs in two calls. The first call yields a wait and moves to state
@@ -34,13 +34,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     /// <summary>
     /// This builds the ordered step list for a strike. Fixed opening and closing steps surround six
-    /// delayed steps, each of which is followed by a bfp step.
+    /// delayed steps, each of which is followed by a RejectSoundStep.
     /// </summary>
     [Serializable]
     internal class StrikeSequence {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public StrikeSequence(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public StrikeSequence(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -59,17 +59,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             // one Invoke always yields 3 + 12 + 3 = 18 steps.
             double[] delays = new double[]{0.3, 0.5, 0.7, 0.9, 1.1, 1.3};
             for (int i = 0; i < delays.Length; i++) {
-                // Even indices (0.3, 0.7, 1.1) get a bfj step and odd indices (0.5, 0.9, 1.3) get
-                // a bfm step. The same array and index are handed over, so each step reads its own
-                // delay from delays[i].
+                // Even indices (0.3, 0.7, 1.1) get a RightShoulderBlastStep and odd indices (0.5, 0.9,
+                // 1.3) get a LeftShoulderBlastStep. The same array and index are handed over, so each
+                // step reads its own delay from delays[i].
                 if (count % 2 == 0) {
-                    closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.bfj(delays, i).Invoke));
+                    closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.RightShoulderBlastStep(delays, i).Invoke));
                 } else {
-                    closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.bfm(delays, i).Invoke));
+                    closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.LeftShoulderBlastStep(delays, i).Invoke));
                 }
-                // Each bfj or bfm step is followed at once by a bfp step for the same index, so
-                // the order alternates step, bfp, step, bfp across the whole run.
-                closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.bfp(delays, i).Invoke));
+                // Each blast step is followed at once by a RejectSoundStep for the same index, so the
+                // order alternates blast, sound, blast, sound across the whole run.
+                closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.RejectSoundStep(delays, i).Invoke));
                 count++;
             }
             // These closing steps come after all twelve delayed steps.
@@ -87,9 +87,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     /// </summary>
     [Serializable]
     internal class MotionSequence1 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence1(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence1(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -112,9 +112,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence2 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence2(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence2(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -138,9 +138,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence3 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence3(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence3(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -164,9 +164,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence4 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence4(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence4(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -192,9 +192,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence5 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence5(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence5(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -218,9 +218,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence6 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence6(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence6(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -242,9 +242,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence7 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence7(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence7(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -267,9 +267,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence8 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence8(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence8(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -291,12 +291,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     [Serializable]
     internal class MotionSequence9 {
         internal NMHPVPMotions motions;
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         /// <summary>
         /// This constructor takes motions first and closure second, unlike most of the sequence
         /// classes. Callers must pass the arguments in this order.
         /// </summary>
-        public MotionSequence9(NMHPVPMotions motions, NMHPVPMotions.bdx closure) {
+        public MotionSequence9(NMHPVPMotions motions, NMHPVPMotions.SequenceClosure closure) {
             this.motions = motions;
             this.closure = closure;
         }
@@ -318,9 +318,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence10 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence10(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence10(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -341,9 +341,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence11 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence11(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence11(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -364,9 +364,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence12 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence12(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence12(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -381,9 +381,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence13 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence13(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence13(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -399,11 +399,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     [Serializable]
     internal class MotionSequence14 {
         internal NMHPVPMotions motions;
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         /// <summary>
         /// The arguments are in the order motions then closure, as in MotionSequence9.
         /// </summary>
-        public MotionSequence14(NMHPVPMotions motions, NMHPVPMotions.bdx closure) {
+        public MotionSequence14(NMHPVPMotions motions, NMHPVPMotions.SequenceClosure closure) {
             this.motions = motions;
             this.closure = closure;
         }
@@ -419,9 +419,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence15 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence15(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence15(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -437,9 +437,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence16 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence16(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence16(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -454,9 +454,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence17 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence17(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence17(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -471,9 +471,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence18 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence18(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence18(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -488,9 +488,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence19 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence19(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence19(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -506,9 +506,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // 途中の一手は2通りからランダムに選ぶ
     [Serializable]
     internal class RandomBranchSequence {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public RandomBranchSequence(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public RandomBranchSequence(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -538,9 +538,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence20 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence20(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence20(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -559,9 +559,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence21 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence21(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence21(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -580,9 +580,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
     [Serializable]
     internal class MotionSequence22 {
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         internal NMHPVPMotions motions;
-        public MotionSequence22(NMHPVPMotions.bdx closure, NMHPVPMotions motions) {
+        public MotionSequence22(NMHPVPMotions.SequenceClosure closure, NMHPVPMotions motions) {
             this.closure = closure;
             this.motions = motions;
         }
@@ -602,12 +602,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     [Serializable]
     internal class MotionSequence23 {
         internal NMHPVPMotions motions;
-        internal NMHPVPMotions.bdx closure;
+        internal NMHPVPMotions.SequenceClosure closure;
         /// <summary>
         /// The arguments are in the order motions then closure, as in MotionSequence9 and
         /// MotionSequence14.
         /// </summary>
-        public MotionSequence23(NMHPVPMotions motions, NMHPVPMotions.bdx closure) {
+        public MotionSequence23(NMHPVPMotions motions, NMHPVPMotions.SequenceClosure closure) {
             this.motions = motions;
             this.closure = closure;
         }
@@ -751,7 +751,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
                     YieldDefault(1);
                     return false;
                 default:
-                    // This is a fixed wait of 0.2. Unlike the bfr step, it does not read any
+                    // This is a fixed wait of 0.2. Unlike RejectSoundStep, it does not read any
                     // table.
                     return Yield(2, 0.2f);
                 }

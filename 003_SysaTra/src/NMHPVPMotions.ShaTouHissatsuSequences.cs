@@ -1,6 +1,6 @@
 public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
-	internal partial class bem
+	internal partial class ShaCombo3Sequence
 	{
 		/// <summary>
 		/// This writes a brand-new list into nmg.nld and returns that same list. Anything still
@@ -23,13 +23,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class ben
+	internal class ShaCombo4Sequence
 	{
 		/// <summary>
 		/// This is shared state. Invoke writes its result list here, so other holders of the same
-		/// bdx see the replacement.
+		/// SequenceClosure see the replacement.
 		/// </summary>
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
@@ -37,7 +37,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// Both references are kept, not copied. locals is shared with whoever passed it, and
 		/// Invoke overwrites its nld.
 		/// </summary>
-		public ben(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public ShaCombo4Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -49,8 +49,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			// This replaces locals.nld on the shared bdx instead of adding to it. When several
-			// builders share one bdx, the list from the last Invoke called is the one left in
+			// This replaces locals.nld on the shared SequenceClosure instead of adding to it. When several
+			// builders share one SequenceClosure, the list from the last Invoke called is the one left in
 			// locals.nld.
 			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
 			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwm));
@@ -67,13 +67,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class beo
+	internal class ShaCombo5Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public beo(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public ShaCombo5Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -96,13 +96,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bep
+	internal class ShaCombo6Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bep(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public ShaCombo6Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -125,13 +125,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class beq
+	internal class ShaCombo7Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public beq(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public ShaCombo7Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -154,13 +154,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class ber
+	internal class TouCombo1Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public ber(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TouCombo1Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -186,13 +186,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bes
+	internal class TouCombo2Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bes(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TouCombo2Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -214,13 +214,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bet
+	internal class TouCombo3Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bet(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TouCombo3Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -242,13 +242,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class beu
+	internal class TouCombo4Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public beu(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TouCombo4Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -270,13 +270,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bev
+	internal class TouCombo5Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bev(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TouCombo5Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -298,13 +298,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bew
+	internal class TouCombo6Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bew(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TouCombo6Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -326,13 +326,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bex
+	internal class TouCombo7Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bex(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TouCombo7Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -354,13 +354,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bey
+	internal class TameDefaultSequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bey(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TameDefaultSequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -383,13 +383,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bez
+	internal class TameAssassinSequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bez(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TameAssassinSequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -409,13 +409,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfa
+	internal class TameHitmanSequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bfa(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TameHitmanSequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -436,13 +436,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfb
+	internal class TameGrapplerSequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bfb(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public TameGrapplerSequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -463,13 +463,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfc
+	internal class HissatsuDefaultSequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bfc(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public HissatsuDefaultSequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -489,13 +489,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfd
+	internal class HissatsuAssassin1Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bfd(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public HissatsuAssassin1Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -518,17 +518,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfe
+	internal class HissatsuAssassin2Sequence
 	{
 		internal NMHPVPMotions owner;
 
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		/// <summary>
 		/// The parameter order here is owner first and locals second, the reverse of most builders.
 		/// Callers must pass the arguments in this order.
 		/// </summary>
-		public bfe(NMHPVPMotions owner, NMHPVPMotions.bdx locals)
+		public HissatsuAssassin2Sequence(NMHPVPMotions owner, NMHPVPMotions.SequenceClosure locals)
 		{
 			this.owner = owner;
 			this.locals = locals;
@@ -552,13 +552,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bff
+	internal class HissatsuAssassin3Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bff(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public HissatsuAssassin3Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -580,17 +580,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfg
+	internal class HissatsuAssassin4Sequence
 	{
 		internal NMHPVPMotions owner;
 
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		/// <summary>
 		/// The parameter order here is owner first and locals second, the reverse of most builders.
 		/// Callers must pass the arguments in this order.
 		/// </summary>
-		public bfg(NMHPVPMotions owner, NMHPVPMotions.bdx locals)
+		public HissatsuAssassin4Sequence(NMHPVPMotions owner, NMHPVPMotions.SequenceClosure locals)
 		{
 			this.owner = owner;
 			this.locals = locals;
@@ -617,13 +617,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfh
+	internal class HissatsuAssassin5Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bfh(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public HissatsuAssassin5Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -646,13 +646,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfi
+	internal class HissatsuAssassin6Sequence
 	{
-		internal NMHPVPMotions.bdx locals;
+		internal NMHPVPMotions.SequenceClosure locals;
 
 		internal NMHPVPMotions owner;
 
-		public bfi(NMHPVPMotions.bdx locals, NMHPVPMotions owner)
+		public HissatsuAssassin6Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
 			this.locals = locals;
 			this.owner = owner;
@@ -676,7 +676,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfj
+	internal class RightShoulderBlastStep
 	{
 		/// <summary>
 		/// The array is held by reference, not copied. Any write to the caller's array before the
@@ -690,7 +690,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		internal int index;
 
-		public bfj(double[] times, int index)
+		public RightShoulderBlastStep(double[] times, int index)
 		{
 			this.times = times;
 			this.index = index;
@@ -702,17 +702,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		public System.Collections.Generic.IEnumerable<float> Invoke(NMHPVPMotionsBase.Env env)
 		{
-			return new NMHPVPMotions.bfj.bfk(env, this);
+			return new NMHPVPMotions.RightShoulderBlastStep.Generator(env, this);
 		}
 
 		[System.Serializable]
-		internal sealed class bfk : Boo.Lang.GenericGenerator<float>
+		internal sealed class Generator : Boo.Lang.GenericGenerator<float>
 		{
 			internal NMHPVPMotionsBase.Env env;
 
-			internal NMHPVPMotions.bfj owner;
+			internal NMHPVPMotions.RightShoulderBlastStep owner;
 
-			public bfk(NMHPVPMotionsBase.Env env, NMHPVPMotions.bfj self_)
+			public Generator(NMHPVPMotionsBase.Env env, NMHPVPMotions.RightShoulderBlastStep self_)
 			{
 				this.env = env;
 				owner = self_;
@@ -722,11 +722,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			{
 				// A new enumerator is built on every GetEnumerator call. Enumerating the same
 				// sequence twice therefore spawns the effect twice.
-				return new NMHPVPMotions.bfj.bfk.bfl(env, owner);
+				return new NMHPVPMotions.RightShoulderBlastStep.Generator.Enumerator(env, owner);
 			}
 
 			[System.Serializable]
-			internal sealed class bfl : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
+			internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
 			{
 				/// <summary>
 				/// This is set on the first step and kept only for the lifetime of this enumerator.
@@ -735,9 +735,9 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 				internal NMHPVPMotionsBase.Env env;
 
-				internal NMHPVPMotions.bfj owner;
+				internal NMHPVPMotions.RightShoulderBlastStep owner;
 
-				public bfl(NMHPVPMotionsBase.Env env, NMHPVPMotions.bfj self_)
+				public Enumerator(NMHPVPMotionsBase.Env env, NMHPVPMotions.RightShoulderBlastStep self_)
 				{
 					this.env = env;
 					owner = self_;
@@ -790,7 +790,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal class bfm
+	internal class LeftShoulderBlastStep
 	{
 		/// <summary>
 		/// The array is held by reference, not copied. Any write to the caller's array before the
@@ -800,7 +800,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		internal int index;
 
-		public bfm(double[] times, int index)
+		public LeftShoulderBlastStep(double[] times, int index)
 		{
 			this.times = times;
 			this.index = index;
@@ -812,17 +812,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		public System.Collections.Generic.IEnumerable<float> Invoke(NMHPVPMotionsBase.Env env)
 		{
-			return new NMHPVPMotions.bfm.bfn(env, this);
+			return new NMHPVPMotions.LeftShoulderBlastStep.Generator(env, this);
 		}
 
 		[System.Serializable]
-		internal sealed class bfn : Boo.Lang.GenericGenerator<float>
+		internal sealed class Generator : Boo.Lang.GenericGenerator<float>
 		{
 			internal NMHPVPMotionsBase.Env env;
 
-			internal NMHPVPMotions.bfm owner;
+			internal NMHPVPMotions.LeftShoulderBlastStep owner;
 
-			public bfn(NMHPVPMotionsBase.Env env, NMHPVPMotions.bfm self_)
+			public Generator(NMHPVPMotionsBase.Env env, NMHPVPMotions.LeftShoulderBlastStep self_)
 			{
 				this.env = env;
 				owner = self_;
@@ -832,19 +832,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			{
 				// A new enumerator is built on every GetEnumerator call. Enumerating the same
 				// sequence twice therefore spawns the effect twice.
-				return new NMHPVPMotions.bfm.bfn.bfo(env, owner);
+				return new NMHPVPMotions.LeftShoulderBlastStep.Generator.Enumerator(env, owner);
 			}
 
 			[System.Serializable]
-			internal sealed class bfo : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
+			internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
 			{
 				internal EffectPlayer effect;
 
 				internal NMHPVPMotionsBase.Env env;
 
-				internal NMHPVPMotions.bfm owner;
+				internal NMHPVPMotions.LeftShoulderBlastStep owner;
 
-				public bfo(NMHPVPMotionsBase.Env env, NMHPVPMotions.bfm self_)
+				public Enumerator(NMHPVPMotionsBase.Env env, NMHPVPMotions.LeftShoulderBlastStep self_)
 				{
 					this.env = env;
 					owner = self_;
@@ -885,7 +885,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[System.Serializable]
-	internal partial class bfp
+	internal partial class RejectSoundStep
 	{
 		internal double[] noo;
 
@@ -895,7 +895,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// The array is stored by reference, so later writes to it by the caller are visible
 		/// through noo.
 		/// </summary>
-		public bfp(double[] a, int b)
+		public RejectSoundStep(double[] a, int b)
 		{
 			noo = a;
 			nop = b;
@@ -907,17 +907,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		public System.Collections.Generic.IEnumerable<float> Invoke(NMHPVPMotionsBase.Env env)
 		{
-			return new NMHPVPMotions.bfp.bfq(env, this);
+			return new NMHPVPMotions.RejectSoundStep.Generator(env, this);
 		}
 
 		[System.Serializable]
-		internal sealed partial class bfq : Boo.Lang.GenericGenerator<float>
+		internal sealed partial class Generator : Boo.Lang.GenericGenerator<float>
 		{
 			internal NMHPVPMotionsBase.Env noq;
 
-			internal NMHPVPMotions.bfp nor;
+			internal NMHPVPMotions.RejectSoundStep nor;
 
-			public bfq(NMHPVPMotionsBase.Env env, NMHPVPMotions.bfp self_)
+			public Generator(NMHPVPMotionsBase.Env env, NMHPVPMotions.RejectSoundStep self_)
 			{
 				noq = env;
 				nor = self_;
@@ -925,18 +925,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 			public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 			{
-				// Each enumeration gets a new enumerator holding the same env and bfp instance.
-				return new NMHPVPMotions.bfp.bfq.bfr(noq, nor);
+				// Each enumeration gets a new enumerator holding the same env and RejectSoundStep instance.
+				return new NMHPVPMotions.RejectSoundStep.Generator.Enumerator(noq, nor);
 			}
 
 			[System.Serializable]
-			internal sealed partial class bfr : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
+			internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
 			{
 				internal NMHPVPMotionsBase.Env nos;
 
-				internal NMHPVPMotions.bfp nou;
+				internal NMHPVPMotions.RejectSoundStep nou;
 
-				public bfr(NMHPVPMotionsBase.Env env, NMHPVPMotions.bfp self_)
+				public Enumerator(NMHPVPMotionsBase.Env env, NMHPVPMotions.RejectSoundStep self_)
 				{
 					nos = env;
 					nou = self_;

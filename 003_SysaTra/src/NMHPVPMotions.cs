@@ -14,7 +14,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
   public override void initTableSub(){
     // Each set's body is built by its builder class (the *Sequences.cs pieces, in the order of the sets
     // below); all of them keep their list in this one holder.
-    var locals = new bdx();
+    var locals = new SequenceClosure();
 
     // Both motion keys are created here as empty lists before any set is registered.
     // playWinnerDeadMotion and playLoserWinMotion later play these keys by name. Calling this
@@ -30,7 +30,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     // The body generator is a lambda, so the motion is only produced when the set is played, not
     // at registration time.
     ps.bodyGenerator = () => {
-      return new bdy(locals, this).Invoke();
+      return new DefaultSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("default:23");
@@ -41,7 +41,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("idling/non-style:31" , Style.NONE, Message.IDLING);
     ps.specname = "idling/non-style";
     ps.bodyGenerator = () => {
-      return new bdz(locals, this).Invoke();
+      return new IdlingNonStyleSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("idling/non-style:31");
@@ -53,7 +53,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
       // Only the assassin idling set wraps its body. On failure it logs the motion keys and
       // rethrows, so the caller still sees the failure.
       try {
-      return new bea(locals, this).Invoke();
+      return new IdlingAssassinSequence(locals, this).Invoke();
       } catch (System.Exception e) {
         Debug.Log(string.Join(",", new List<string>(motions.Keys).ToArray()));
         throw e;
@@ -66,7 +66,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("idling/hitman:41" , Style.HITMAN, Message.IDLING);
     ps.specname = "idling/hitman";
     ps.bodyGenerator = () => {
-      return new beb(locals, this).Invoke();
+      return new IdlingHitmanSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("idling/hitman:41");
@@ -75,7 +75,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("idling/grappler:47" , Style.GRAPPLER, Message.IDLING);
     ps.specname = "idling/grappler";
     ps.bodyGenerator = () => {
-      return new bec(this, locals).Invoke();
+      return new IdlingGrapplerSequence(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("idling/grappler:47");
@@ -89,7 +89,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("zan/combo1:57",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo1";
     ps.bodyGenerator = () => {
-      return new bed(locals, this).Invoke();
+      return new ZanCombo1Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo1:57");
@@ -101,7 +101,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("zan/combo2:68",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo2";
     ps.bodyGenerator = () => {
-      return new bee(locals, this).Invoke();
+      return new ZanCombo2Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo2:68");
@@ -111,7 +111,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("zan/combo3:79",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo3";
     ps.bodyGenerator = () => {
-      return new bef(this, locals).Invoke();
+      return new ZanCombo3Sequence(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo3:79");
@@ -121,7 +121,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("zan/combo4:90",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo4";
     ps.bodyGenerator = () => {
-      return new beg(locals, this).Invoke();
+      return new ZanCombo4Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo4:90");
@@ -131,7 +131,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("zan/combo5:101",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo5";
     ps.bodyGenerator = () => {
-      return new beh(locals, this).Invoke();
+      return new ZanCombo5Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo5:101");
@@ -141,7 +141,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("zan/combo6:112",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo6";
     ps.bodyGenerator = () => {
-      return new bei(locals, this).Invoke();
+      return new ZanCombo6Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo6:112");
@@ -151,7 +151,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("zan/combo7:123",  Style.NONE, Message.CHOISE_ZAN);
     ps.specname = "zan/combo7";
     ps.bodyGenerator = () => {
-      return new bej(locals, this).Invoke();
+      return new ZanCombo7Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("zan/combo7:123");
@@ -164,7 +164,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("sha/combo1:134",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo1";
     ps.bodyGenerator = () => {
-      return new bek(locals, this).Invoke();
+      return new ShaCombo1Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo1:134");
@@ -175,7 +175,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("sha/combo2:146",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo2";
     ps.bodyGenerator = () => {
-      return new bel(locals, this).Invoke();
+      return new ShaCombo2Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo2:146");
@@ -185,7 +185,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("sha/combo3:158",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo3";
     ps.bodyGenerator = () => {
-      return new bem(locals, this).Invoke();
+      return new ShaCombo3Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo3:158");
@@ -195,7 +195,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("sha/combo4:170",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo4";
     ps.bodyGenerator = () => {
-      return new ben(locals, this).Invoke();
+      return new ShaCombo4Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo4:170");
@@ -205,7 +205,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("sha/combo5:182",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo5";
     ps.bodyGenerator = () => {
-      return new beo(locals, this).Invoke();
+      return new ShaCombo5Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo5:182");
@@ -215,7 +215,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("sha/combo6:194",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo6";
     ps.bodyGenerator = () => {
-      return new bep(locals, this).Invoke();
+      return new ShaCombo6Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo6:194");
@@ -225,7 +225,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("sha/combo7:206",  Style.NONE, Message.CHOISE_SHA);
     ps.specname = "sha/combo7";
     ps.bodyGenerator = () => {
-      return new beq(locals, this).Invoke();
+      return new ShaCombo7Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("sha/combo7:206");
@@ -237,7 +237,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("tou/combo1:218",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo1";
     ps.bodyGenerator = () => {
-      return new ber(locals, this).Invoke();
+      return new TouCombo1Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo1:218");
@@ -248,7 +248,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("tou/combo2:229",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo2";
     ps.bodyGenerator = () => {
-      return new bes(locals, this).Invoke();
+      return new TouCombo2Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo2:229");
@@ -258,7 +258,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("tou/combo3:240",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo3";
     ps.bodyGenerator = () => {
-      return new bet(locals, this).Invoke();
+      return new TouCombo3Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo3:240");
@@ -268,7 +268,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("tou/combo4:251",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo4";
     ps.bodyGenerator = () => {
-      return new beu(locals, this).Invoke();
+      return new TouCombo4Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo4:251");
@@ -278,7 +278,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("tou/combo5:262",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo5";
     ps.bodyGenerator = () => {
-      return new bev(locals, this).Invoke();
+      return new TouCombo5Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo5:262");
@@ -288,7 +288,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("tou/combo6:273",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo6";
     ps.bodyGenerator = () => {
-      return new bew(locals, this).Invoke();
+      return new TouCombo6Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo6:273");
@@ -298,7 +298,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("tou/combo7:284",  Style.NONE, Message.CHOISE_TOU);
     ps.specname = "tou/combo7";
     ps.bodyGenerator = () => {
-      return new bex(locals, this).Invoke();
+      return new TouCombo7Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("tou/combo7:284");
@@ -312,7 +312,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-tame/default:297",  Style.NONE, Message.HISSATSU_TAME);
     ps.specname = "3ren-tame/default";
     ps.bodyGenerator = () => {
-      return new bey(locals, this).Invoke();
+      return new TameDefaultSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-tame/default:297");
@@ -321,7 +321,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-tame/assasin1:306",  Style.ASSASSIN, Message.HISSATSU_TAME);
     ps.specname = "3ren-tame/assasin1";
     ps.bodyGenerator = () => {
-      return new bez(locals, this).Invoke();
+      return new TameAssassinSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-tame/assasin1:306");
@@ -330,7 +330,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-tame/hitman1:315",  Style.HITMAN, Message.HISSATSU_TAME);
     ps.specname = "3ren-tame/hitman1";
     ps.bodyGenerator = () => {
-      return new bfa(locals, this).Invoke();
+      return new TameHitmanSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-tame/hitman1:315");
@@ -339,7 +339,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-tame/grappler1:325",  Style.GRAPPLER, Message.HISSATSU_TAME);
     ps.specname = "3ren-tame/grappler1";
     ps.bodyGenerator = () => {
-      return new bfb(locals, this).Invoke();
+      return new TameGrapplerSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-tame/grappler1:325");
@@ -351,7 +351,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-hissatsu/default:336",  Style.NONE, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/default";
     ps.bodyGenerator = () => {
-      return new bfc(locals, this).Invoke();
+      return new HissatsuDefaultSequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/default:336");
@@ -360,7 +360,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-hissatsu/assassin1:345",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin1";
     ps.bodyGenerator = () => {
-      return new bfd(locals, this).Invoke();
+      return new HissatsuAssassin1Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin1:345");
@@ -369,7 +369,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-hissatsu/assassin2:356",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin2";
     ps.bodyGenerator = () => {
-      return new bfe(this, locals).Invoke();
+      return new HissatsuAssassin2Sequence(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin2:356");
@@ -378,7 +378,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-hissatsu/assassin3:368",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin3";
     ps.bodyGenerator = () => {
-      return new bff(locals, this).Invoke();
+      return new HissatsuAssassin3Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin3:368");
@@ -387,7 +387,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-hissatsu/assassin4:378",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin4";
     ps.bodyGenerator = () => {
-      return new bfg(this, locals).Invoke();
+      return new HissatsuAssassin4Sequence(this, locals).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin4:378");
@@ -396,7 +396,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-hissatsu/assassin5:392",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin5";
     ps.bodyGenerator = () => {
-      return new bfh(locals, this).Invoke();
+      return new HissatsuAssassin5Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin5:392");
@@ -405,7 +405,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     ps = new PlaySetData("3ren-hissatsu/assassin6:404",  Style.ASSASSIN, Message.HISSATSU);
     ps.specname = "3ren-hissatsu/assassin6";
     ps.bodyGenerator = () => {
-      return new bfi(locals, this).Invoke();
+      return new HissatsuAssassin6Sequence(locals, this).Invoke();
     };
     playSetData.Add(ps);
     this.playSetNames.Add("3ren-hissatsu/assassin6:404");
