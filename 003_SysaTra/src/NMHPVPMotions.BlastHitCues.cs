@@ -6,11 +6,11 @@ using UnityEngine;
 
 public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
-	internal sealed partial class bml : GenericGenerator<float>
+	internal sealed partial class FinisherSound : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env nxt;
 
-		public bml(NMHPVPMotionsBase.Env env)
+		public FinisherSound(NMHPVPMotionsBase.Env env)
 		{
 			nxt = env;
 		}
@@ -67,11 +67,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Sound cue. It plays tgr_die_down one step after yielding 2.1.
 	/// </summary>
 	[Serializable]
-	internal sealed class bmn : GenericGenerator<float>
+	internal sealed class DieDownSound : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bmn(NMHPVPMotionsBase.Env env)
+		public DieDownSound(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -96,7 +96,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			}
 
 			/// <summary>
-			/// Same two-step shape as bml: yield the delay, then play the sound and stop.
+			/// Same two-step shape as FinisherSound: yield the delay, then play the sound and stop.
 			/// </summary>
 			public override bool MoveNext()
 			{
@@ -120,11 +120,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// ahead of it.
 	/// </summary>
 	[Serializable]
-	internal sealed class bmp : GenericGenerator<float>
+	internal sealed class WaistStarHitEffect3 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bmp(NMHPVPMotionsBase.Env env)
+		public WaistStarHitEffect3(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -186,11 +186,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[Serializable]
-	internal sealed class bmr : GenericGenerator<float>
+	internal sealed class LeftShoulderBlastHitEffect : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bmr(NMHPVPMotionsBase.Env env)
+		public LeftShoulderBlastHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -212,8 +212,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 			}
 
 			/// <summary>
-			/// Same shape as bmp: configure the effect on the first step, then finish on the
-			/// second.
+			/// Same shape as WaistStarHitEffect3: configure the effect on the first step, then finish
+			/// on the second.
 			/// </summary>
 			public override bool MoveNext()
 			{
@@ -231,7 +231,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 						effect.Play("Effects/Prefabs/PAR_BlastHitA", 1.1f, 0.5f);
 						effect.BoneName = "SholderL";
 						effect.Model = env.loser().charModel;
-						// Unlike bmp and bnd, this effect is not sticky.
+						// Unlike WaistStarHitEffect3 and StickyWaistBlastHitEffect, this effect is not sticky.
 						effect.Sticky = false;
 						effect.OffsetOnBone = new Vector3(0f, 0f, 0f);
 						return YieldDefault(2);
@@ -244,11 +244,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Sound cue with a short 0.2 delay.
 	/// </summary>
 	[Serializable]
-	internal sealed class bmt : GenericGenerator<float>
+	internal sealed class LightDamageSound2 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bmt(NMHPVPMotionsBase.Env env)
+		public LightDamageSound2(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -291,11 +291,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Sound cue with a 1.1 delay.
 	/// </summary>
 	[Serializable]
-	internal sealed class bmv : GenericGenerator<float>
+	internal sealed class Rejects2XSound : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bmv(NMHPVPMotionsBase.Env env)
+		public Rejects2XSound(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -336,11 +336,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Sound cue with a 1.7 delay.
 	/// </summary>
 	[Serializable]
-	internal sealed class bmx : GenericGenerator<float>
+	internal sealed class DownBSound : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bmx(NMHPVPMotionsBase.Env env)
+		public DownBSound(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -378,15 +378,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Effect cue on the left knee; it pairs with bnb and bnl on the right knee and bnn on the
-	/// left.
+	/// Effect cue on the left knee; it pairs with RightKneeBlastHitEffect1 and
+	/// RightKneeBlastHitEffect2 on the right knee and LeftKneeBlastHitEffect2 on the left.
 	/// </summary>
 	[Serializable]
-	internal sealed class bmz : GenericGenerator<float>
+	internal sealed class LeftKneeBlastHitEffect1 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bmz(NMHPVPMotionsBase.Env env)
+		public LeftKneeBlastHitEffect1(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -433,11 +433,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Effect cue on the right knee with a 0.5 first timing argument.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnb : GenericGenerator<float>
+	internal sealed class RightKneeBlastHitEffect1 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnb(NMHPVPMotionsBase.Env env)
+		public RightKneeBlastHitEffect1(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -481,15 +481,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Sticky waist effect. Besides bmp and bod, this is one of the few cues that sets Sticky to
-	/// true.
+	/// Sticky waist effect. Besides WaistStarHitEffect3 and LateWaistStarHitEffect, this is one of
+	/// the few cues that sets Sticky to true.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnd : GenericGenerator<float>
+	internal sealed class StickyWaistBlastHitEffect : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnd(NMHPVPMotionsBase.Env env)
+		public StickyWaistBlastHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -533,15 +533,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// bnf, bnh, bnr and bnt play the same clip and differ only in the yielded delay (0.2, 0.5,
-	/// 0.1, 0.4).
+	/// RejectSound1, RejectSound2, RejectSound3 and RejectSound4 play the same clip and differ only
+	/// in the yielded delay (0.2, 0.5, 0.1, 0.4).
 	/// </summary>
 	[Serializable]
-	internal sealed class bnf : GenericGenerator<float>
+	internal sealed class RejectSound1 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnf(NMHPVPMotionsBase.Env env)
+		public RejectSound1(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -579,14 +579,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Same clip as bnf, with a 0.5 delay.
+	/// Same clip as RejectSound1, with a 0.5 delay.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnh : GenericGenerator<float>
+	internal sealed class RejectSound2 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnh(NMHPVPMotionsBase.Env env)
+		public RejectSound2(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -624,14 +624,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Sound cue with a 1.5 delay, the same value as bml.
+	/// Sound cue with a 1.5 delay, the same value as FinisherSound.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnj : GenericGenerator<float>
+	internal sealed class BlownAwaySound : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnj(NMHPVPMotionsBase.Env env)
+		public BlownAwaySound(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -672,11 +672,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Right-knee effect with the smallest first timing argument in this file (0.1).
 	/// </summary>
 	[Serializable]
-	internal sealed class bnl : GenericGenerator<float>
+	internal sealed class RightKneeBlastHitEffect2 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnl(NMHPVPMotionsBase.Env env)
+		public RightKneeBlastHitEffect2(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -723,11 +723,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Left-knee effect with a 0.4 first timing argument.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnn : GenericGenerator<float>
+	internal sealed class LeftKneeBlastHitEffect2 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnn(NMHPVPMotionsBase.Env env)
+		public LeftKneeBlastHitEffect2(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -771,14 +771,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Head effect with a 2.2 first timing argument, matching the 2.2 delay on the bnv sound cue.
+	/// Head effect with a 2.2 first timing argument, matching the 2.2 delay on PoundHitFloorSound.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnp : GenericGenerator<float>
+	internal sealed class HeadBlastHitEffect : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnp(NMHPVPMotionsBase.Env env)
+		public HeadBlastHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -822,14 +822,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Same clip as bnf, with a 0.1 delay.
+	/// Same clip as RejectSound1, with a 0.1 delay.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnr : GenericGenerator<float>
+	internal sealed class RejectSound3 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnr(NMHPVPMotionsBase.Env env)
+		public RejectSound3(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -867,14 +867,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Same clip as bnf, with a 0.4 delay.
+	/// Same clip as RejectSound1, with a 0.4 delay.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnt : GenericGenerator<float>
+	internal sealed class RejectSound4 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnt(NMHPVPMotionsBase.Env env)
+		public RejectSound4(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -915,11 +915,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Sound cue with a 2.2 delay.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnv : GenericGenerator<float>
+	internal sealed class PoundHitFloorSound : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnv(NMHPVPMotionsBase.Env env)
+		public PoundHitFloorSound(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -957,15 +957,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Non-sticky waist effect. bnx, bnz and bob differ only in the first timing argument (0.2,
-	/// 0.5, 0.8).
+	/// Non-sticky waist effect. WaistBlastHitEffect1, WaistBlastHitEffect2 and WaistBlastHitEffect3
+	/// differ only in the first timing argument (0.2, 0.5, 0.8).
 	/// </summary>
 	[Serializable]
-	internal sealed class bnx : GenericGenerator<float>
+	internal sealed class WaistBlastHitEffect1 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnx(NMHPVPMotionsBase.Env env)
+		public WaistBlastHitEffect1(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -1012,11 +1012,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Waist effect with a 0.5 first timing argument.
 	/// </summary>
 	[Serializable]
-	internal sealed class bnz : GenericGenerator<float>
+	internal sealed class WaistBlastHitEffect2 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bnz(NMHPVPMotionsBase.Env env)
+		public WaistBlastHitEffect2(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -1063,11 +1063,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Waist effect with a 0.8 first timing argument.
 	/// </summary>
 	[Serializable]
-	internal sealed class bob : GenericGenerator<float>
+	internal sealed class WaistBlastHitEffect3 : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bob(NMHPVPMotionsBase.Env env)
+		public WaistBlastHitEffect3(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -1111,15 +1111,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	/// <summary>
-	/// Sticky waist effect using the StarHit prefab, as bmp does, but with longer timing arguments
-	/// (2 and 0.5).
+	/// Sticky waist effect using the StarHit prefab, as WaistStarHitEffect3 does, but with longer
+	/// timing arguments (2 and 0.5).
 	/// </summary>
 	[Serializable]
-	internal sealed class bod : GenericGenerator<float>
+	internal sealed class LateWaistStarHitEffect : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bod(NMHPVPMotionsBase.Env env)
+		public LateWaistStarHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
@@ -1163,34 +1163,33 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	}
 
 	[Serializable]
-	internal sealed partial class bof : GenericGenerator<float>
+	internal sealed partial class EmptyCue : GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env env;
 
-		public bof(NMHPVPMotionsBase.Env env)
+		public EmptyCue(NMHPVPMotionsBase.Env env)
 		{
 			this.env = env;
 		}
 
 		/// <summary>
-		/// This generator hands enumeration to bog, which receives the same env, rather than to a
-		/// nested Enumerator.
+		/// This generator hands enumeration to its Enumerator, which receives the same env.
 		/// </summary>
 		public override IEnumerator<float> GetEnumerator()
 		{
-			return new bog(env);
+			return new Enumerator(env);
 		}
 
 		/// <summary>
-		/// bof's enumerator. Its body is lost; this one takes the single step of the effect cues
+		/// EmptyCue's enumerator. Its body is lost; this one takes the single step of the effect cues
 		/// above and ends on the next call.
 		/// </summary>
 		[Serializable]
-		internal sealed class bog : GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
+		internal sealed class Enumerator : GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
 		{
 			internal NMHPVPMotionsBase.Env env;
 
-			public bog(NMHPVPMotionsBase.Env env)
+			public Enumerator(NMHPVPMotionsBase.Env env)
 			{
 				this.env = env;
 			}

@@ -4,18 +4,18 @@ using UnityEngine;
 
 public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
-    internal sealed partial class bqd : GenericGenerator<float>
+    internal sealed partial class MatXSoundGenerator : GenericGenerator<float>
     {
         internal Env environment;
 
-        public bqd(Env env)
+        public MatXSoundGenerator(Env env)
         {
             environment = env;
         }
 
         public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
         {
-            return new bqe(environment);
+            return new Enumerator(environment);
         }
 
         /// <summary>
@@ -23,11 +23,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
         /// the second plays the sound and ends. The sound is never started on the first call.
         /// </summary>
         [Serializable]
-        internal sealed class bqe : GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
         {
             internal Env environment;
 
-            public bqe(Env env)
+            public Enumerator(Env env)
             {
                 environment = env;
             }

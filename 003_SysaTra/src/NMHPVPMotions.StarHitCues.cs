@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Boo.Lang;
 public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
-	internal sealed partial class bit : Boo.Lang.GenericGenerator<float>
+	internal sealed partial class GuardOkSound : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env nth;
 
@@ -12,7 +12,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// Keeps the environment so each call to GetEnumerator can start a fresh run over the same
 		/// battle context.
 		/// </summary>
-		public bit(NMHPVPMotionsBase.Env env)
+		public GuardOkSound(NMHPVPMotionsBase.Env env)
 		{
 			nth = env;
 		}
@@ -20,7 +20,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		{
 			// Each enumeration gets its own Enumerator with its own _state, so this generator can
 			// be replayed without sharing progress.
-			return new NMHPVPMotions.bit.Enumerator(nth);
+			return new NMHPVPMotions.GuardOkSound.Enumerator(nth);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -61,16 +61,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// the second.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class biv : Boo.Lang.GenericGenerator<float>
+	internal sealed class OffsetWaistBlastHitEffect : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public biv(NMHPVPMotionsBase.Env env)
+		public OffsetWaistBlastHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.biv.Enumerator(motionEnv);
+			return new NMHPVPMotions.OffsetWaistBlastHitEffect.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -118,16 +118,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Sound routine: waits 0.3, then plays the bowl strike sound.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bix : Boo.Lang.GenericGenerator<float>
+	internal sealed class BowlStrikeSound : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bix(NMHPVPMotionsBase.Env env)
+		public BowlStrikeSound(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bix.Enumerator(motionEnv);
+			return new NMHPVPMotions.BowlStrikeSound.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -157,16 +157,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Star hit on the loser's head, with the shortest timing pair in this file (0.2, 0.3).
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class biz : Boo.Lang.GenericGenerator<float>
+	internal sealed class HeadStarHitEffect1 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public biz(NMHPVPMotionsBase.Env env)
+		public HeadStarHitEffect1(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.biz.Enumerator(motionEnv);
+			return new NMHPVPMotions.HeadStarHitEffect1.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -200,20 +200,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	/// <summary>
-	/// Sound routine: waits 0.2, then plays the savors damage sound. bjj and bjr are identical to
-	/// this one.
+	/// Sound routine: waits 0.2, then plays the savors damage sound. SaberDamageSSound2 and
+	/// SaberDamageSSound3 are identical to this one.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjb : Boo.Lang.GenericGenerator<float>
+	internal sealed class SaberDamageSSound1 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjb(NMHPVPMotionsBase.Env env)
+		public SaberDamageSSound1(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjb.Enumerator(motionEnv);
+			return new NMHPVPMotions.SaberDamageSSound1.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -239,19 +239,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	/// <summary>
-	/// Same as biz, except the timing pair is (0.3, 0.6).
+	/// Same as HeadStarHitEffect1, except the timing pair is (0.3, 0.6).
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjd : Boo.Lang.GenericGenerator<float>
+	internal sealed class HeadStarHitEffect2 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjd(NMHPVPMotionsBase.Env env)
+		public HeadStarHitEffect2(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjd.Enumerator(motionEnv);
+			return new NMHPVPMotions.HeadStarHitEffect2.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -283,20 +283,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	/// <summary>
-	/// Sound routine: waits 0.3, then plays the savorb damage sound. bjn and bjv use the same sound
-	/// with a 0.2 wait.
+	/// Sound routine: waits 0.3, then plays the savorb damage sound. SaberDamageBSound2 and
+	/// SaberDamageBSound3 use the same sound with a 0.2 wait.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjf : Boo.Lang.GenericGenerator<float>
+	internal sealed class SaberDamageBSound1 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjf(NMHPVPMotionsBase.Env env)
+		public SaberDamageBSound1(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjf.Enumerator(motionEnv);
+			return new NMHPVPMotions.SaberDamageBSound1.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -325,16 +325,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Star hit placed at the loser's Waist bone.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjh : Boo.Lang.GenericGenerator<float>
+	internal sealed class WaistStarHitEffect2 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjh(NMHPVPMotionsBase.Env env)
+		public WaistStarHitEffect2(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjh.Enumerator(motionEnv);
+			return new NMHPVPMotions.WaistStarHitEffect2.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -366,16 +366,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	[System.Serializable()]
-	internal sealed class bjj : Boo.Lang.GenericGenerator<float>
+	internal sealed class SaberDamageSSound2 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjj(NMHPVPMotionsBase.Env env)
+		public SaberDamageSSound2(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjj.Enumerator(motionEnv);
+			return new NMHPVPMotions.SaberDamageSSound2.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -405,16 +405,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// exactly.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjl : Boo.Lang.GenericGenerator<float>
+	internal sealed class LeftKneeStarHitEffect : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjl(NMHPVPMotionsBase.Env env)
+		public LeftKneeStarHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjl.Enumerator(motionEnv);
+			return new NMHPVPMotions.LeftKneeStarHitEffect.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -446,19 +446,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	/// <summary>
-	/// Same sound as bjf, with a shorter wait of 0.2.
+	/// Same sound as SaberDamageBSound1, with a shorter wait of 0.2.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjn : Boo.Lang.GenericGenerator<float>
+	internal sealed class SaberDamageBSound2 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjn(NMHPVPMotionsBase.Env env)
+		public SaberDamageBSound2(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjn.Enumerator(motionEnv);
+			return new NMHPVPMotions.SaberDamageBSound2.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -487,16 +487,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Star hit placed at the Neck bone.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjp : Boo.Lang.GenericGenerator<float>
+	internal sealed class NeckStarHitEffect2 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjp(NMHPVPMotionsBase.Env env)
+		public NeckStarHitEffect2(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjp.Enumerator(motionEnv);
+			return new NMHPVPMotions.NeckStarHitEffect2.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -528,19 +528,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	/// <summary>
-	/// Same behaviour as bjb.
+	/// Same behaviour as SaberDamageSSound1.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjr : Boo.Lang.GenericGenerator<float>
+	internal sealed class SaberDamageSSound3 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjr(NMHPVPMotionsBase.Env env)
+		public SaberDamageSSound3(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjr.Enumerator(motionEnv);
+			return new NMHPVPMotions.SaberDamageSSound3.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -566,19 +566,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	/// <summary>
-	/// Same as bjx, except Sticky is false.
+	/// Same as StickyHeadStarHitEffect, except Sticky is false.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjt : Boo.Lang.GenericGenerator<float>
+	internal sealed class HeadStarHitEffect3 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjt(NMHPVPMotionsBase.Env env)
+		public HeadStarHitEffect3(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjt.Enumerator(motionEnv);
+			return new NMHPVPMotions.HeadStarHitEffect3.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -610,16 +610,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	[System.Serializable()]
-	internal sealed class bjv : Boo.Lang.GenericGenerator<float>
+	internal sealed class SaberDamageBSound3 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjv(NMHPVPMotionsBase.Env env)
+		public SaberDamageBSound3(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjv.Enumerator(motionEnv);
+			return new NMHPVPMotions.SaberDamageBSound3.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -649,16 +649,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// bone-placed effect uses false.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjx : Boo.Lang.GenericGenerator<float>
+	internal sealed class StickyHeadStarHitEffect : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjx(NMHPVPMotionsBase.Env env)
+		public StickyHeadStarHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjx.Enumerator(motionEnv);
+			return new NMHPVPMotions.StickyHeadStarHitEffect.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -693,16 +693,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Sound routine: waits 0.2, then plays the bomb sound.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bjz : Boo.Lang.GenericGenerator<float>
+	internal sealed class BombSound : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bjz(NMHPVPMotionsBase.Env env)
+		public BombSound(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bjz.Enumerator(motionEnv);
+			return new NMHPVPMotions.BombSound.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -728,20 +728,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	/// <summary>
-	/// Yields 0, so the sound plays on the very next MoveNext after the first. The routines bkd,
-	/// bkf and bkh are identical to this one.
+	/// Yields 0, so the sound plays on the very next MoveNext after the first. The routines DoppelSound2,
+	/// DoppelSound3 and DoppelSound4 are identical to this one.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bkb : Boo.Lang.GenericGenerator<float>
+	internal sealed class DoppelSound1 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bkb(NMHPVPMotionsBase.Env env)
+		public DoppelSound1(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bkb.Enumerator(motionEnv);
+			return new NMHPVPMotions.DoppelSound1.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -769,16 +769,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	[System.Serializable()]
-	internal sealed class bkd : Boo.Lang.GenericGenerator<float>
+	internal sealed class DoppelSound2 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bkd(NMHPVPMotionsBase.Env env)
+		public DoppelSound2(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bkd.Enumerator(motionEnv);
+			return new NMHPVPMotions.DoppelSound2.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -804,16 +804,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	[System.Serializable()]
-	internal sealed class bkf : Boo.Lang.GenericGenerator<float>
+	internal sealed class DoppelSound3 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bkf(NMHPVPMotionsBase.Env env)
+		public DoppelSound3(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bkf.Enumerator(motionEnv);
+			return new NMHPVPMotions.DoppelSound3.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -839,16 +839,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		}
 	}
 	[System.Serializable()]
-	internal sealed class bkh : Boo.Lang.GenericGenerator<float>
+	internal sealed class DoppelSound4 : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bkh(NMHPVPMotionsBase.Env env)
+		public DoppelSound4(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bkh.Enumerator(motionEnv);
+			return new NMHPVPMotions.DoppelSound4.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -877,16 +877,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Star hit played at a fixed position vector instead of on a bone of the loser's model.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bkj : Boo.Lang.GenericGenerator<float>
+	internal sealed class PlacedStarHitEffect : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bkj(NMHPVPMotionsBase.Env env)
+		public PlacedStarHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bkj.Enumerator(motionEnv);
+			return new NMHPVPMotions.PlacedStarHitEffect.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -920,16 +920,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Missile hit on the loser's waist, slightly offset.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bkl : Boo.Lang.GenericGenerator<float>
+	internal sealed class OffsetWaistMissileHitEffect : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bkl(NMHPVPMotionsBase.Env env)
+		public OffsetWaistMissileHitEffect(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bkl.Enumerator(motionEnv);
+			return new NMHPVPMotions.OffsetWaistMissileHitEffect.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
@@ -967,16 +967,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	/// Sound routine: waits 0.2, then plays the boneori power sound.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class bkn : Boo.Lang.GenericGenerator<float>
+	internal sealed class BoneBreakSound : Boo.Lang.GenericGenerator<float>
 	{
 		internal NMHPVPMotionsBase.Env motionEnv;
-		public bkn(NMHPVPMotionsBase.Env env)
+		public BoneBreakSound(NMHPVPMotionsBase.Env env)
 		{
 			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
-			return new NMHPVPMotions.bkn.Enumerator(motionEnv);
+			return new NMHPVPMotions.BoneBreakSound.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
