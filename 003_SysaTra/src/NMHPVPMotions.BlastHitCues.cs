@@ -8,20 +8,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
 	internal sealed partial class FinisherSound : GenericGenerator<float>
 	{
-		internal NMHPVPMotionsBase.Env nxt;
+		internal NMHPVPMotionsBase.Env env;
 
 		public FinisherSound(NMHPVPMotionsBase.Env env)
 		{
-			nxt = env;
+			this.env = env;
 		}
 
 		/// <summary>
-		/// The enumerator is built from nxt; each call returns a fresh enumerator, so the cue can be
+		/// The enumerator is built from env; each call returns a fresh enumerator, so the cue can be
 		/// run more than once.
 		/// </summary>
 		public override IEnumerator<float> GetEnumerator()
 		{
-			return new Enumerator(nxt);
+			return new Enumerator(env);
 		}
 
 		[Serializable]

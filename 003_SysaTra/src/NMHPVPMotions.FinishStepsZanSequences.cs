@@ -647,8 +647,8 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
 
 
     /// <summary>
-    /// Shared holder whose nld field receives the step list. Every builder below writes into the
-    /// same nld field of the holder it was given. If several builders share one holder, the list
+    /// Shared holder whose steps field receives the step list. Every builder below writes into the
+    /// same steps field of the holder it was given. If several builders share one holder, the list
     /// built last replaces the earlier ones.
     /// </summary>
     [Serializable]
@@ -656,7 +656,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// <summary>
         /// Null until some builder's Invoke runs. After that it holds the most recent list.
         /// </summary>
-        internal List<NMHPVPMotionsBase.MotionEvent> nld;
+        internal List<NMHPVPMotionsBase.MotionEvent> steps;
 
         public SequenceClosure() {
         }
@@ -668,12 +668,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
     /// </summary>
     [Serializable]
     internal class DefaultSequence {
-        internal NMHPVPMotions.SequenceClosure nle;
-        internal NMHPVPMotions nlf;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public DefaultSequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nle = a;
-            nlf = b;
+            locals = a;
+            owner = b;
         }
 
         /// <summary>
@@ -682,108 +682,108 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// separate four-item lists, and the holder keeps the second.
         /// </summary>
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nle.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nle.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlf.mse));
-            nle.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlf.msf));
-            nle.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlf.msh));
-            nle.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlf.msi));
-            return nle.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mse));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msf));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msh));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msi));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class IdlingNonStyleSequence {
-        internal NMHPVPMotions.SequenceClosure nlg;
-        internal NMHPVPMotions nlh;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public IdlingNonStyleSequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nlg = a;
-            nlh = b;
+            locals = a;
+            owner = b;
         }
 
         /// <summary>
-        /// Three-step list. Like the others, it overwrites the holder's nld on every call.
+        /// Three-step list. Like the others, it overwrites the holder's steps on every call.
         /// </summary>
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nlg.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nlg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlh.msj));
-            nlg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlh.msk));
-            nlg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlh.msl));
-            return nlg.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msj));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msk));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msl));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class IdlingAssassinSequence {
-        internal NMHPVPMotions.SequenceClosure nli;
-        internal NMHPVPMotions nlj;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public IdlingAssassinSequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nli = a;
-            nlj = b;
+            locals = a;
+            owner = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nli.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nli.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlj.msm));
-            nli.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlj.msn));
-            nli.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlj.mso));
-            return nli.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msm));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msn));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mso));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class IdlingHitmanSequence {
-        internal NMHPVPMotions.SequenceClosure nlk;
-        internal NMHPVPMotions nll;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public IdlingHitmanSequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nlk = a;
-            nll = b;
+            locals = a;
+            owner = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nlk.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nlk.nld.Add(new NMHPVPMotionsBase.MotionEvent(nll.msp));
-            nlk.nld.Add(new NMHPVPMotionsBase.MotionEvent(nll.msq));
-            nlk.nld.Add(new NMHPVPMotionsBase.MotionEvent(nll.msr));
-            nlk.nld.Add(new NMHPVPMotionsBase.MotionEvent(nll.mss));
-            return nlk.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msp));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msq));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msr));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mss));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class IdlingGrapplerSequence {
-        internal NMHPVPMotions nlm;
-        internal NMHPVPMotions.SequenceClosure nln;
+        internal NMHPVPMotions owner;
+        internal NMHPVPMotions.SequenceClosure locals;
 
         /// <summary>
         /// The constructor arguments come in the opposite order here (motions first, holder
         /// second), unlike most of the other builders. Callers must pass them in that order.
         /// </summary>
         public IdlingGrapplerSequence(NMHPVPMotions a, NMHPVPMotions.SequenceClosure b) {
-            nlm = a;
-            nln = b;
+            owner = a;
+            locals = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nln.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nln.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlm.mst));
-            nln.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlm.msu));
-            nln.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlm.msv));
-            nln.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlm.msw));
-            return nln.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mst));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msu));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msv));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msw));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ZanCombo1Sequence {
-        internal NMHPVPMotions.SequenceClosure nlo;
-        internal NMHPVPMotions nlp;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ZanCombo1Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nlo = a;
-            nlp = b;
+            locals = a;
+            owner = b;
         }
 
         /// <summary>
@@ -791,216 +791,216 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// against any other list.
         /// </summary>
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nlo.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.msx));
-            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.msy));
-            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.msz));
-            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mta));
-            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mtb));
-            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mtc));
-            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mtd));
-            nlo.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlp.mte));
-            return nlo.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msx));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msy));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.msz));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mta));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtb));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtc));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtd));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mte));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ZanCombo2Sequence {
-        internal NMHPVPMotions.SequenceClosure nlq;
-        internal NMHPVPMotions nlr;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ZanCombo2Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nlq = a;
-            nlr = b;
+            locals = a;
+            owner = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nlq.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtg));
-            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mth));
-            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mti));
-            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtj));
-            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtk));
-            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtl));
-            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtm));
-            nlq.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlr.mtn));
-            return nlq.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtg));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mth));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mti));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtj));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtk));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtl));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtm));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtn));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ZanCombo3Sequence {
-        internal NMHPVPMotions nls;
-        internal NMHPVPMotions.SequenceClosure nlt;
+        internal NMHPVPMotions owner;
+        internal NMHPVPMotions.SequenceClosure locals;
 
         /// <summary>
         /// Again takes the motions object first and the holder second.
         /// </summary>
         public ZanCombo3Sequence(NMHPVPMotions a, NMHPVPMotions.SequenceClosure b) {
-            nls = a;
-            nlt = b;
+            owner = a;
+            locals = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nlt.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtp));
-            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtq));
-            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtr));
-            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mts));
-            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtt));
-            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtu));
-            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtv));
-            nlt.nld.Add(new NMHPVPMotionsBase.MotionEvent(nls.mtw));
-            return nlt.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtp));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtq));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtr));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mts));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtt));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtu));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtv));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtw));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ZanCombo4Sequence {
-        internal NMHPVPMotions.SequenceClosure nlu;
-        internal NMHPVPMotions nlv;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ZanCombo4Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nlu = a;
-            nlv = b;
+            locals = a;
+            owner = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nlu.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mty));
-            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mtz));
-            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mua));
-            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mub));
-            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.muc));
-            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mud));
-            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.mue));
-            nlu.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlv.muf));
-            return nlu.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mty));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mtz));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mua));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mub));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muc));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mud));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mue));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muf));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ZanCombo5Sequence {
-        internal NMHPVPMotions.SequenceClosure nlw;
-        internal NMHPVPMotions nlx;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ZanCombo5Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nlw = a;
-            nlx = b;
+            locals = a;
+            owner = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nlw.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.muh));
-            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.mui));
-            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.muj));
-            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.muk));
-            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.mul));
-            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.mum));
-            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.mun));
-            nlw.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlx.muo));
-            return nlw.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muh));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mui));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muj));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muk));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mul));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mum));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mun));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muo));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ZanCombo6Sequence {
-        internal NMHPVPMotions.SequenceClosure nly;
-        internal NMHPVPMotions nlz;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ZanCombo6Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nly = a;
-            nlz = b;
+            locals = a;
+            owner = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nly.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.muq));
-            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.mur));
-            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.mus));
-            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.mut));
-            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.muu));
-            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.muv));
-            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.muw));
-            nly.nld.Add(new NMHPVPMotionsBase.MotionEvent(nlz.mux));
-            return nly.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muq));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mur));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mus));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mut));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muu));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muv));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muw));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mux));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ZanCombo7Sequence {
-        internal NMHPVPMotions.SequenceClosure nma;
-        internal NMHPVPMotions nmb;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ZanCombo7Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nma = a;
-            nmb = b;
+            locals = a;
+            owner = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nma.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.muz));
-            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mva));
-            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvb));
-            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvc));
-            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvd));
-            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mve));
-            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvf));
-            nma.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmb.mvg));
-            return nma.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.muz));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mva));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvb));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvc));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvd));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mve));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvf));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvg));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ShaCombo1Sequence {
-        internal NMHPVPMotions.SequenceClosure nmc;
-        internal NMHPVPMotions nmd;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ShaCombo1Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nmc = a;
-            nmd = b;
+            locals = a;
+            owner = b;
         }
 
         /// <summary>
         /// Nine steps, one more than the eight-step builders above it.
         /// </summary>
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nmc.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvi));
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvj));
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvk));
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvl));
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvm));
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvn));
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvo));
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvp));
-            nmc.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmd.mvq));
-            return nmc.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvi));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvj));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvk));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvl));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvm));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvn));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvo));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvp));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvq));
+            return locals.steps;
         }
     }
 
     [Serializable]
     internal class ShaCombo2Sequence {
-        internal NMHPVPMotions.SequenceClosure nme;
-        internal NMHPVPMotions nmf;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ShaCombo2Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nme = a;
-            nmf = b;
+            locals = a;
+            owner = b;
         }
 
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            nme.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvs));
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvt));
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvu));
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvv));
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvw));
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvx));
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvy));
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mvz));
-            nme.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmf.mwa));
-            return nme.nld;
+            locals.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvs));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvt));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvu));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvv));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvw));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvx));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvy));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mvz));
+            locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwa));
+            return locals.steps;
         }
     }
 
@@ -1010,12 +1010,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// Holds the same pair of fields as the other builders. Its list-building code is part of
         /// this class but not in this file.
         /// </summary>
-        internal NMHPVPMotions.SequenceClosure nmg;
-        internal NMHPVPMotions nmh;
+        internal NMHPVPMotions.SequenceClosure locals;
+        internal NMHPVPMotions owner;
 
         public ShaCombo3Sequence(NMHPVPMotions.SequenceClosure a, NMHPVPMotions b) {
-            nmg = a;
-            nmh = b;
+            locals = a;
+            owner = b;
         }
     }
 }

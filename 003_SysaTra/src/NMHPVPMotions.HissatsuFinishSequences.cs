@@ -16,16 +16,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
                     case 1:
                         return false;
                     case 2:
-                        nos.startSound("Sounds/PvP/sfx_rejetcs");
+                        env.startSound("Sounds/PvP/sfx_rejetcs");
                         // This sets state 1 so that any further MoveNext returns false without
                         // playing the sound again.
                         YieldDefault(1);
                         return false;
                     default:
-                        // The wait is the entry of nou.noo at index nou.nop, cast to float. The
+                        // The wait is the entry of owner.times at index owner.index, cast to float. The
                         // index is read when this first call runs, not when the generator is
                         // built.
-                        return Yield(2, (float)nou.noo[nou.nop]);
+                        return Yield(2, (float)owner.times[owner.index]);
                     }
                 }
             }
@@ -46,12 +46,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
             // This replaces the list held in the shared closure. Every sequence class writes the
-            // same closure.nld field, so the most recent Invoke on that closure decides what it
+            // same closure.steps field, so the most recent Invoke on that closure decides what it
             // holds. The returned list is that same object.
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndx));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndy));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndz));
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndx));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndy));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ndz));
             // count rises in step with i, so the branch below depends only on whether the index is
             // even or odd.
             int count = 0;
@@ -63,25 +63,25 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
                 // 1.3) get a LeftShoulderBlastStep. The same array and index are handed over, so each
                 // step reads its own delay from delays[i].
                 if (count % 2 == 0) {
-                    closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.RightShoulderBlastStep(delays, i).Invoke));
+                    closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.RightShoulderBlastStep(delays, i).Invoke));
                 } else {
-                    closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.LeftShoulderBlastStep(delays, i).Invoke));
+                    closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.LeftShoulderBlastStep(delays, i).Invoke));
                 }
                 // Each blast step is followed at once by a RejectSoundStep for the same index, so the
                 // order alternates blast, sound, blast, sound across the whole run.
-                closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.RejectSoundStep(delays, i).Invoke));
+                closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(new NMHPVPMotions.RejectSoundStep(delays, i).Invoke));
                 count++;
             }
             // These closing steps come after all twelve delayed steps.
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nea));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neb));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nec));
-            return closure.nld;
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nea));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.neb));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nec));
+            return closure.steps;
         }
     }
 
     /// <summary>
-    /// Sequence classes 1 to 23 each rebuild closure.nld from a fixed, ordered set of motion
+    /// Sequence classes 1 to 23 each rebuild closure.steps from a fixed, ordered set of motion
     /// members and return it. Changing the order of the Add calls changes the order in which the
     /// steps play.
     /// </summary>
@@ -94,19 +94,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ned));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nee));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nef));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neg));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neh));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nei));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nej));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nek));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nel));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nem));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nen));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ned));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nee));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nef));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.neg));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.neh));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nei));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nej));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nek));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nel));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nem));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nen));
+            return closure.steps;
         }
     }
 
@@ -119,20 +119,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neo));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nep));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neq));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ner));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nes));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.net));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.neu));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nev));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nex));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ney));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nez));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfa));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.neo));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nep));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.neq));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ner));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nes));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.net));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.neu));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nev));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nex));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ney));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nez));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfa));
+            return closure.steps;
         }
     }
 
@@ -145,20 +145,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfb));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfc));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfd));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfe));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nff));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfg));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfh));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfi));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfj));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfk));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfl));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfm));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfb));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfc));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfd));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfe));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nff));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfg));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfh));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfi));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfj));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfk));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfl));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfm));
+            return closure.steps;
         }
     }
 
@@ -171,22 +171,22 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfn));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfo));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfp));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfq));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfr));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfs));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nft));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfu));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfv));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfw));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfx));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfy));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfz));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nga));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfn));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfo));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfp));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfq));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfr));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfs));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nft));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfu));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfv));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfw));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfx));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfy));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nfz));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nga));
+            return closure.steps;
         }
     }
 
@@ -199,20 +199,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngb));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngc));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngd));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nge));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngf));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngg));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngh));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngi));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngj));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngk));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngl));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngm));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngb));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngc));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngd));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nge));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngf));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngg));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngh));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngi));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngj));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngk));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngl));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngm));
+            return closure.steps;
         }
     }
 
@@ -225,18 +225,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngn));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngo));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngp));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngq));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngr));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngs));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngt));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngu));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngv));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngw));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngn));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngo));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngp));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngq));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngr));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngs));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngt));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngu));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngv));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngw));
+            return closure.steps;
         }
     }
 
@@ -249,19 +249,19 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngx));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngy));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngz));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nha));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhb));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhc));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhd));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhe));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhf));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhg));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhh));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngx));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngy));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.ngz));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nha));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhb));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhc));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhd));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhe));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhf));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhg));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhh));
+            return closure.steps;
         }
     }
 
@@ -274,17 +274,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhi));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhj));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhk));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhl));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhm));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhn));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nho));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhp));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhq));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhi));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhj));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhk));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhl));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhm));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhn));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nho));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhp));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhq));
+            return closure.steps;
         }
     }
 
@@ -301,18 +301,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhr));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhs));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nht));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhu));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhv));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhw));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhx));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhy));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhz));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nia));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhr));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhs));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nht));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhu));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhv));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhw));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhx));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhy));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nhz));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nia));
+            return closure.steps;
         }
     }
 
@@ -325,17 +325,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nib));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nic));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nid));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nie));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nif));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nig));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nih));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nii));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nij));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nib));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nic));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nid));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nie));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nif));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nig));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nih));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nii));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nij));
+            return closure.steps;
         }
     }
 
@@ -348,17 +348,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nik));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nil));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nim));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nin));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nio));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nip));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niq));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nir));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nis));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nik));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nil));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nim));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nin));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nio));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nip));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.niq));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nir));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nis));
+            return closure.steps;
         }
     }
 
@@ -371,11 +371,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nit));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niu));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niv));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nit));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.niu));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.niv));
+            return closure.steps;
         }
     }
 
@@ -388,11 +388,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niw));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nix));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niy));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.niw));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nix));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.niy));
+            return closure.steps;
         }
     }
 
@@ -408,12 +408,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.niz));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nja));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njb));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njc));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.niz));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nja));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njb));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njc));
+            return closure.steps;
         }
     }
 
@@ -426,12 +426,12 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njd));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nje));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njf));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njg));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njd));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nje));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njf));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njg));
+            return closure.steps;
         }
     }
 
@@ -444,11 +444,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njh));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nji));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njj));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njh));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nji));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njj));
+            return closure.steps;
         }
     }
 
@@ -461,11 +461,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njk));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njl));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njm));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njk));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njl));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njm));
+            return closure.steps;
         }
     }
 
@@ -478,11 +478,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njn));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njo));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njp));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njn));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njo));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njp));
+            return closure.steps;
         }
     }
 
@@ -495,11 +495,11 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njq));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njr));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njs));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njq));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njr));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njs));
+            return closure.steps;
         }
     }
 
@@ -516,23 +516,23 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
         /// The list always holds seven steps. Only the third one varies.
         /// </summary>
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njt));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nju));
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njt));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nju));
             // Range with int arguments excludes the upper bound, so the result is 0 or 1 and each
             // branch is taken about half the time. A new choice is made on every Invoke, so the
             // same sequence can differ between plays.
             if (UnityEngine.Random.Range(0, 2) == 0) {
-                closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njv));
+                closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njv));
             } else {
-                closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njw));
+                closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njw));
             }
             // The steps after the branch are the same whichever branch was taken.
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njx));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njy));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.njz));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nka));
-            return closure.nld;
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njx));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njy));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.njz));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nka));
+            return closure.steps;
         }
     }
 
@@ -545,15 +545,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkb));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkc));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkd));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nke));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkf));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkg));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkh));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkb));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkc));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkd));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nke));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkf));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkg));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkh));
+            return closure.steps;
         }
     }
 
@@ -566,15 +566,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nki));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkj));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkk));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkl));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkm));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkn));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nko));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nki));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkj));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkk));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkl));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkm));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkn));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nko));
+            return closure.steps;
         }
     }
 
@@ -587,15 +587,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.motions = motions;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkp));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkq));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkr));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nks));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkt));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nku));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkv));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkp));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkq));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkr));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nks));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkt));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nku));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkv));
+            return closure.steps;
         }
     }
 
@@ -612,15 +612,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase {
             this.closure = closure;
         }
         public List<NMHPVPMotionsBase.MotionEvent> Invoke() {
-            closure.nld = new List<NMHPVPMotionsBase.MotionEvent>();
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkw));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkx));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nky));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkz));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nla));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nlb));
-            closure.nld.Add(new NMHPVPMotionsBase.MotionEvent(motions.nlc));
-            return closure.nld;
+            closure.steps = new List<NMHPVPMotionsBase.MotionEvent>();
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkw));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkx));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nky));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nkz));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nla));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nlb));
+            closure.steps.Add(new NMHPVPMotionsBase.MotionEvent(motions.nlc));
+            return closure.steps;
         }
     }
 

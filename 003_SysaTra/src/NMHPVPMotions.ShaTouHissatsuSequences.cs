@@ -3,22 +3,22 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	internal partial class ShaCombo3Sequence
 	{
 		/// <summary>
-		/// This writes a brand-new list into nmg.nld and returns that same list. Anything still
+		/// This writes a brand-new list into locals.steps and returns that same list. Anything still
 		/// holding the old list keeps the old contents. Entries are added in a fixed order of nine.
 		/// </summary>
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			nmg.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwc));
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwd));
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwe));
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwf));
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwg));
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwh));
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwi));
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwj));
-			nmg.nld.Add(new NMHPVPMotionsBase.MotionEvent(nmh.mwk));
-			return nmg.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwc));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwd));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwe));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwf));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwg));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwh));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwi));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwj));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwk));
+			return locals.steps;
 		}
 	}
 
@@ -35,7 +35,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		/// <summary>
 		/// Both references are kept, not copied. locals is shared with whoever passed it, and
-		/// Invoke overwrites its nld.
+		/// Invoke overwrites its steps.
 		/// </summary>
 		public ShaCombo4Sequence(NMHPVPMotions.SequenceClosure locals, NMHPVPMotions owner)
 		{
@@ -49,20 +49,20 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			// This replaces locals.nld on the shared SequenceClosure instead of adding to it. When several
+			// This replaces locals.steps on the shared SequenceClosure instead of adding to it. When several
 			// builders share one SequenceClosure, the list from the last Invoke called is the one left in
-			// locals.nld.
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwm));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwn));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwo));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwp));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwq));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwr));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mws));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwt));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwu));
-			return locals.nld;
+			// locals.steps.
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwm));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwn));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwo));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwp));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwq));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwr));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mws));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwt));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwu));
+			return locals.steps;
 		}
 	}
 
@@ -81,17 +81,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mww));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwx));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwy));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwz));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxa));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxb));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxc));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxd));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxe));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mww));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwx));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwy));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mwz));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxa));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxb));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxc));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxd));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxe));
+			return locals.steps;
 		}
 	}
 
@@ -110,17 +110,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxg));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxh));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxi));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxj));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxk));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxl));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxm));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxn));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxo));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxg));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxh));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxi));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxj));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxk));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxl));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxm));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxn));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxo));
+			return locals.steps;
 		}
 	}
 
@@ -139,17 +139,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxq));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxr));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxs));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxt));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxu));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxv));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxw));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxx));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxy));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxq));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxr));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxs));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxt));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxu));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxv));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxw));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxx));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mxy));
+			return locals.steps;
 		}
 	}
 
@@ -172,16 +172,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mya));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myb));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myc));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myd));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mye));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myf));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myg));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myh));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mya));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myb));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myc));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myd));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mye));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myf));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myg));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myh));
+			return locals.steps;
 		}
 	}
 
@@ -200,16 +200,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myj));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myk));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myl));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mym));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myn));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myo));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myp));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myq));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myj));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myk));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myl));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mym));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myn));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myo));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myp));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myq));
+			return locals.steps;
 		}
 	}
 
@@ -228,16 +228,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mys));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myt));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myu));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myv));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myw));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myx));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myy));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.myz));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mys));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myt));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myu));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myv));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myw));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myx));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myy));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.myz));
+			return locals.steps;
 		}
 	}
 
@@ -256,16 +256,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzb));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzc));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzd));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mze));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzf));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzg));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzh));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzi));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzb));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzc));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzd));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mze));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzf));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzg));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzh));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzi));
+			return locals.steps;
 		}
 	}
 
@@ -284,16 +284,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzk));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzl));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzm));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzn));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzo));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzp));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzq));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzr));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzk));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzl));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzm));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzn));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzo));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzp));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzq));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzr));
+			return locals.steps;
 		}
 	}
 
@@ -312,16 +312,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzt));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzu));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzv));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzw));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzx));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzy));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzz));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naa));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzt));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzu));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzv));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzw));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzx));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzy));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.mzz));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.naa));
+			return locals.steps;
 		}
 	}
 
@@ -340,16 +340,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nac));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nad));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nae));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naf));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nag));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nah));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nai));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naj));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nac));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nad));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nae));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.naf));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nag));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nah));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nai));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.naj));
+			return locals.steps;
 		}
 	}
 
@@ -371,14 +371,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nal));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nam));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nan));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nao));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nap));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naq));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nal));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nam));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nan));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nao));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nap));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.naq));
+			return locals.steps;
 		}
 	}
 
@@ -397,14 +397,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nar));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nas));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nat));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nau));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nav));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naw));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nar));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nas));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nat));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nau));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nav));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.naw));
+			return locals.steps;
 		}
 	}
 
@@ -423,15 +423,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nax));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nay));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.naz));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nba));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbb));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbc));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbd));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nax));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nay));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.naz));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nba));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbb));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbc));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbd));
+			return locals.steps;
 		}
 	}
 
@@ -450,15 +450,15 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbe));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbf));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbg));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbh));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbi));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbj));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbk));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbe));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbf));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbg));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbh));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbi));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbj));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbk));
+			return locals.steps;
 		}
 	}
 
@@ -477,14 +477,14 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbl));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbm));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbn));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbo));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbp));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbq));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbl));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbm));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbn));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbo));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbp));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbq));
+			return locals.steps;
 		}
 	}
 
@@ -503,17 +503,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbr));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbs));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbt));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbu));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbv));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbw));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbx));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nby));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbz));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbr));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbs));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbt));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbu));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbv));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbw));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbx));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nby));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nbz));
+			return locals.steps;
 		}
 	}
 
@@ -536,18 +536,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nca));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncb));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncc));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncd));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nce));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncf));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncg));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nch));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nci));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncj));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nca));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncb));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncc));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncd));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nce));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncf));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncg));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nch));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nci));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncj));
+			return locals.steps;
 		}
 	}
 
@@ -566,16 +566,16 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nck));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncl));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncm));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncn));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nco));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncp));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncq));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncr));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nck));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncl));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncm));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncn));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nco));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncp));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncq));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncr));
+			return locals.steps;
 		}
 	}
 
@@ -598,21 +598,21 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncs));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nct));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncu));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncv));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncw));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncx));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncy));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncz));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nda));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndb));
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncs));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nct));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncu));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncv));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncw));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncx));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncy));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ncz));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nda));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndb));
 			// This builds twelve entries, the longest list in this file.
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndc));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndd));
-			return locals.nld;
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndc));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndd));
+			return locals.steps;
 		}
 	}
 
@@ -631,17 +631,17 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nde));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndf));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndg));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndh));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndi));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndj));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndk));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndl));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndm));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nde));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndf));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndg));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndh));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndi));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndj));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndk));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndl));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndm));
+			return locals.steps;
 		}
 	}
 
@@ -660,18 +660,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 
 		public System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent> Invoke()
 		{
-			locals.nld = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndn));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndo));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndp));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndq));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndr));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.nds));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndt));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndu));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndv));
-			locals.nld.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndw));
-			return locals.nld;
+			locals.steps = new System.Collections.Generic.List<NMHPVPMotionsBase.MotionEvent>();
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndn));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndo));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndp));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndq));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndr));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.nds));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndt));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndu));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndv));
+			locals.steps.Add(new NMHPVPMotionsBase.MotionEvent(owner.ndw));
+			return locals.steps;
 		}
 	}
 
@@ -887,18 +887,18 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 	[System.Serializable]
 	internal partial class RejectSoundStep
 	{
-		internal double[] noo;
+		internal double[] times;
 
-		internal int nop;
+		internal int index;
 
 		/// <summary>
 		/// The array is stored by reference, so later writes to it by the caller are visible
-		/// through noo.
+		/// through times.
 		/// </summary>
 		public RejectSoundStep(double[] a, int b)
 		{
-			noo = a;
-			nop = b;
+			times = a;
+			index = b;
 		}
 
 		/// <summary>
@@ -913,33 +913,33 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		[System.Serializable]
 		internal sealed partial class Generator : Boo.Lang.GenericGenerator<float>
 		{
-			internal NMHPVPMotionsBase.Env noq;
+			internal NMHPVPMotionsBase.Env env;
 
-			internal NMHPVPMotions.RejectSoundStep nor;
+			internal NMHPVPMotions.RejectSoundStep owner;
 
 			public Generator(NMHPVPMotionsBase.Env env, NMHPVPMotions.RejectSoundStep self_)
 			{
-				noq = env;
-				nor = self_;
+				this.env = env;
+				owner = self_;
 			}
 
 			public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 			{
 				// Each enumeration gets a new enumerator holding the same env and RejectSoundStep instance.
-				return new NMHPVPMotions.RejectSoundStep.Generator.Enumerator(noq, nor);
+				return new NMHPVPMotions.RejectSoundStep.Generator.Enumerator(env, owner);
 			}
 
 			[System.Serializable]
 			internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
 			{
-				internal NMHPVPMotionsBase.Env nos;
+				internal NMHPVPMotionsBase.Env env;
 
-				internal NMHPVPMotions.RejectSoundStep nou;
+				internal NMHPVPMotions.RejectSoundStep owner;
 
 				public Enumerator(NMHPVPMotionsBase.Env env, NMHPVPMotions.RejectSoundStep self_)
 				{
-					nos = env;
-					nou = self_;
+					this.env = env;
+					owner = self_;
 				}
 			}
 		}

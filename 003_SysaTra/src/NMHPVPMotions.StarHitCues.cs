@@ -6,7 +6,7 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 {
 	internal sealed partial class GuardOkSound : Boo.Lang.GenericGenerator<float>
 	{
-		internal NMHPVPMotionsBase.Env nth;
+		internal NMHPVPMotionsBase.Env motionEnv;
 
 		/// <summary>
 		/// Keeps the environment so each call to GetEnumerator can start a fresh run over the same
@@ -14,13 +14,13 @@ public partial class NMHPVPMotions : NMHPVPMotionsBase
 		/// </summary>
 		public GuardOkSound(NMHPVPMotionsBase.Env env)
 		{
-			nth = env;
+			motionEnv = env;
 		}
 		public override System.Collections.Generic.IEnumerator<float> GetEnumerator()
 		{
 			// Each enumeration gets its own Enumerator with its own _state, so this generator can
 			// be replayed without sharing progress.
-			return new NMHPVPMotions.GuardOkSound.Enumerator(nth);
+			return new NMHPVPMotions.GuardOkSound.Enumerator(motionEnv);
 		}
 		[System.Serializable()]
 		internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<float>, System.Collections.IEnumerator
