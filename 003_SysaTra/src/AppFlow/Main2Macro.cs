@@ -1,138 +1,487 @@
-using System.Collections.Generic;
-using System.Collections;
 using System;
-using Boo.Lang.Compiler.Ast;
-using Boo.Lang.Compiler.Steps;
+using System.Collections.Generic;
+using Boo.Lang;
 using Boo.Lang.Compiler;
+using Boo.Lang.Compiler.Ast;
 
 namespace AppFlow
 {
-    public sealed partial class Main2Macro : LexicalInfoPreservingGeneratorMacro
-    {
-        public sealed partial class ScrnMacro : LexicalInfoPreservingGeneratorMacro {
-            public sealed partial class WinMacro : LexicalInfoPreservingGeneratorMacro {
-                public sealed partial class ItemMacro : LexicalInfoPreservingGeneratorMacro {
-                    protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement item)
-                    {
-                        if (item == null) throw new ArgumentNullException("item");
-                        ReferenceExpression item_ref = null;
-                        __macro = item;
-                        // A fresh temporary name per expansion keeps two items in the same block
-                        // from sharing one variable.
-                        item_ref = tempRef(Context, "item", "win");
-                        // The window reference must be assigned before the item code runs, because
-                        // the generated item code reads through item_ref to attach itself to the
-                        // window opened last.
-                        yield return
-                            new BinaryExpression(LexicalInfo.Empty)
-                            {
-                                Operator = BinaryOperatorType.Assign,
-                                Left = Expression.Lift(item_ref),
-                                Right = new MethodInvocationExpression(LexicalInfo.Empty)
-                                {
-                                    Target = new ReferenceExpression(LexicalInfo.Empty)
-                                    {
-                                        Name = "lastOpenedWindow"
-                                    }
-                                }
-                            };
-                        foreach (Node item_ in (itemCode(item_ref, false, Context, item.Arguments))) {
-                            yield return item_;
-                        }
-                    }
-                }
-                [System.Serializable]
-                public sealed class TitemMacro : LexicalInfoPreservingGeneratorMacro {
-                    MacroStatement __macro;
-                    public TitemMacro() { }
-                    public TitemMacro(CompilerContext context)
-                        : base(context) {
-                        if (context == null) throw new ArgumentNullException("context");
-                    }
-                    protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement titem)
-                    {
-                        if (titem == null) throw new ArgumentNullException("titem");
-                        ReferenceExpression item_ref = null;
-                        __macro = titem;
-                        item_ref = tempRef(Context, "item", "win");
-                        yield return
-                            new BinaryExpression(LexicalInfo.Empty)
-                            {
-                                Operator = BinaryOperatorType.Assign,
-                                Left = Expression.Lift(item_ref),
-                                Right = new MethodInvocationExpression(LexicalInfo.Empty)
-                                {
-                                    Target = new ReferenceExpression(LexicalInfo.Empty)
-                                    {
-                                        Name = "lastOpenedWindow"
-                                    }
-                                }
-                            };
-                        // Passing true marks this as a titled item; otherwise the expansion is the
-                        // same as for item, which passes false.
-                        foreach (Node item_ in (itemCode(
-                            item_ref, true, Context, titem.Arguments)))
-                        {
-                            
-                            yield return item_;
-                        }
-                    }
-                    /// <summary>
-                    /// Only the generator path produces output here; this override throws so that a
-                    /// Boo compiler calling the older single-statement entry point fails loudly.
-                    /// </summary>
-                    protected override Statement ExpandImpl(MacroStatement titem) {
-                        throw new NotImplementedException("Boo installed version is older than the new macro syntax 'titem' is using. Read BOO-1077 for more info.");
-                    }
-                    MacroStatement main2_ = null;
-                    MacroStatement scrn_ = null;
-                    MacroStatement win_ = null;
-                    /// <summary>
-                    /// The parent lookups are cached on first access and start from the macro
-                    /// stored in ExpandGeneratorImpl, so they are only valid once that method has
-                    /// run.
-                    /// </summary>
-                    MacroStatement main2
-                    {
-                        get
-                        {
-                            // A null result is not cached, so when there is no enclosing main2 the
-                            // search repeats on every access.
-                            if (main2_ == null) main2_ = __macro.GetParentMacroByName("main2");
-                            return main2_;
-                        }
-                    }
-                    MacroStatement scrn
-                    {
-                        get
-                        {
-                            if (scrn_ == null) scrn_ = __macro.GetParentMacroByName("scrn");
-                            return scrn_;
-                        }
-                    }
-                    MacroStatement win
-                    {
-                        get
-                        {
-                            if (win_ == null) win_ = __macro.GetParentMacroByName("win");
-                            return win_;
-                        }
-                    }
-                }
-                /// <summary>
-                /// Expands a win block into its setup code followed by its body, so the body runs
-                /// after the window exists and lastOpenedWindow can return it for nested items.
-                /// </summary>
-                protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement win)
-                {
-                    if (win == null) throw new ArgumentNullException("win");
-                    __macro = win;
-                    foreach (Expression item_ in (CreateWinCode(win.Arguments, Context))) yield return item_;
-                    // The body is yielded as it stands, after all setup expressions, so any item
-                    // macros inside it expand against the window this setup just created.
-                    yield return win.Body;
-                }
-            }
-        }
-    }
+	// The parts of the main2 macro family that no file held: the macro entry points, the helpers
+	// the generators call, and the field halves of generators whose bodies stand elsewhere.
+	public sealed partial class Main2Macro : LexicalInfoPreservingGeneratorMacro
+	{
+		MacroStatement __macro;
+
+		public Main2Macro()
+		{
+		}
+
+		public Main2Macro(CompilerContext context) : base(context)
+		{
+			if (context == null)
+				throw new ArgumentNullException("context");
+		}
+
+		// main2 "initial screen": body  ->  a FlowBase2 subclass named after the source file.
+		protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement main2)
+		{
+			return new kc(main2, this);
+		}
+
+		protected override Statement ExpandImpl(MacroStatement main2)
+		{
+			throw new NotImplementedException("Boo installed version is older than the new macro syntax 'main2' is using. Read BOO-1077 for more info.");
+		}
+
+		// The text of a name or string argument: "x" and x both give x; null gives null.
+		public static string toString(object node)
+		{
+			if (node == null)
+				return null;
+			if (node is StringLiteralExpression)
+				return ((StringLiteralExpression)node).Value;
+			if (node is ReferenceExpression && !(node is MemberReferenceExpression))
+				return ((ReferenceExpression)node).Name;
+			if (node is Node)
+				return ((Node)node).ToCodeString();
+			return node.ToString();
+		}
+
+		// A fresh variable for generated code: the same parts give a new name on each call.
+		public static ReferenceExpression tempRef(CompilerContext context, string macroName, string purpose)
+		{
+			return new ReferenceExpression(LexicalInfo.Empty, context.GetUniqueName(macroName, purpose));
+		}
+
+		// An option argument split into { key, value }: key = value, key(value) or a bare key
+		// (value null).
+		public static object[] analyseOption(Expression option)
+		{
+			BinaryExpression assign = option as BinaryExpression;
+			if (assign != null && assign.Operator == BinaryOperatorType.Assign)
+				return new object[] { assign.Left, assign.Right };
+			MethodInvocationExpression call = option as MethodInvocationExpression;
+			if (call != null && call.Arguments.Count == 1)
+				return new object[] { call.Target, call.Arguments[0] };
+			return new object[] { option, null };
+		}
+
+		// The name of the source file a node came from, without folder or extension; the
+		// generated flow class takes it as its name.
+		public static string FileName(Node node)
+		{
+			string path = node.LexicalInfo.FileName;
+			if (string.IsNullOrEmpty(path))
+				return string.Empty;
+			return System.IO.Path.GetFileNameWithoutExtension(path);
+		}
+
+		// The code of one window item (or text item) bound to the window reference w.
+		public static IEnumerable<Node> itemCode(ReferenceExpression w, bool is_text_item, CompilerContext ctx, ExpressionCollection args)
+		{
+			return new ke(w, is_text_item, ctx, args);
+		}
+
+		public sealed partial class ScrnMacro : LexicalInfoPreservingGeneratorMacro
+		{
+			MacroStatement __macro;
+
+			public ScrnMacro()
+			{
+			}
+
+			public ScrnMacro(CompilerContext context) : base(context)
+			{
+				if (context == null)
+					throw new ArgumentNullException("context");
+			}
+
+			protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement scrn)
+			{
+				return new ScrnGenerator(scrn, this);
+			}
+
+			protected override Statement ExpandImpl(MacroStatement scrn)
+			{
+				throw new NotImplementedException("Boo installed version is older than the new macro syntax 'scrn' is using. Read BOO-1077 for more info.");
+			}
+
+			// One assignment a screen option: screen.Options["key"] = "value".
+			public static IEnumerable<BinaryExpression> scrnOptionCode(ReferenceExpression screen, Dictionary<string, string> options)
+			{
+				foreach (KeyValuePair<string, string> option in options)
+				{
+					SlicingExpression slot = new SlicingExpression(LexicalInfo.Empty);
+					slot.Target = new MemberReferenceExpression(LexicalInfo.Empty, Expression.Lift(screen), "Options");
+					slot.Indices = SliceCollection.FromArray(new Slice(Expression.Lift(option.Key)));
+					yield return new BinaryExpression(LexicalInfo.Empty, BinaryOperatorType.Assign, slot, Expression.Lift(option.Value));
+				}
+			}
+
+			// One addScreenBinder(name, type) call a script type.
+			public static IEnumerable<MethodInvocationExpression> scrnBinderCode(string sname, System.Collections.Generic.List<ReferenceExpression> binderTypes)
+			{
+				return new ji(sname, binderTypes);
+			}
+
+			public sealed partial class WinMacro : LexicalInfoPreservingGeneratorMacro
+			{
+				MacroStatement __macro;
+
+				public WinMacro()
+				{
+				}
+
+				public WinMacro(CompilerContext context) : base(context)
+				{
+					if (context == null)
+						throw new ArgumentNullException("context");
+				}
+
+				protected override Statement ExpandImpl(MacroStatement win)
+				{
+					throw new NotImplementedException("Boo installed version is older than the new macro syntax 'win' is using. Read BOO-1077 for more info.");
+				}
+
+				// The window's setup: cwin = createWindow(), then one statement a known option.
+				public static IEnumerable<Expression> CreateWinCode(ExpressionCollection args, CompilerContext ctx)
+				{
+					return new gx(args, ctx);
+				}
+
+				// Fields half of the generator whose MoveNext is in Main2Macro.WinCodeAndItemsel.
+				internal sealed partial class gx : GenericGenerator<Expression>
+				{
+					internal ExpressionCollection dhb;
+					internal CompilerContext dhc;
+
+					public gx(ExpressionCollection args, CompilerContext ctx)
+					{
+						dhb = args;
+						dhc = ctx;
+					}
+
+					public override IEnumerator<Expression> GetEnumerator()
+					{
+						return new gy(dhb, dhc);
+					}
+
+					internal sealed partial class gy : GenericGeneratorEnumerator<Expression>, System.Collections.IEnumerator
+					{
+						internal ReferenceExpression dgg;
+						internal ReferenceExpression dgh;
+						internal MethodInvocationExpression dgi;
+						internal BinaryExpression dgj;
+						internal Expression dgk;
+						internal object[] dgl;
+						internal string dgm;
+						internal object dgn;
+						internal MemberReferenceExpression dgo;
+						internal IntegerLiteralExpression dgp;
+						internal BinaryExpression dgq;
+						internal BinaryExpression dgr;
+						internal MemberReferenceExpression dgs;
+						internal BinaryExpression dgt;
+						internal string dgu;
+						internal MemberReferenceExpression dgv;
+						internal BinaryExpression dgw;
+						internal MemberReferenceExpression dgx;
+						internal BoolLiteralExpression dgy;
+						internal MethodInvocationExpression dgz;
+						internal IEnumerator<Expression> dha;
+						internal ExpressionCollection dhb;
+						internal CompilerContext dhc;
+
+						public gy(ExpressionCollection args, CompilerContext ctx)
+						{
+							dhb = args;
+							dhc = ctx;
+						}
+					}
+				}
+
+				public sealed partial class ItemMacro : LexicalInfoPreservingGeneratorMacro
+				{
+					MacroStatement __macro;
+
+					public ItemMacro()
+					{
+					}
+
+					public ItemMacro(CompilerContext context) : base(context)
+					{
+						if (context == null)
+							throw new ArgumentNullException("context");
+					}
+
+					protected override Statement ExpandImpl(MacroStatement item)
+					{
+						throw new NotImplementedException("Boo installed version is older than the new macro syntax 'item' is using. Read BOO-1077 for more info.");
+					}
+				}
+			}
+
+			// itemsel: body  ->  the item selection (tab) window, then the body (its tabs).
+			public sealed partial class ItemselMacro : LexicalInfoPreservingGeneratorMacro
+			{
+				internal sealed class hj : GenericGenerator<Node>
+				{
+					readonly MacroStatement itemsel;
+					readonly ItemselMacro owner;
+
+					public hj(MacroStatement itemsel, ItemselMacro self_)
+					{
+						this.itemsel = itemsel;
+						owner = self_;
+					}
+
+					public override IEnumerator<Node> GetEnumerator()
+					{
+						if (itemsel == null)
+							throw new ArgumentNullException("itemsel");
+						owner.__macro = itemsel;
+						foreach (Node node in CreateItemSelCode(itemsel.Arguments, itemsel.Body, owner.Context))
+							yield return node;
+					}
+				}
+
+				internal sealed class hm : GenericGenerator<Node>
+				{
+					readonly ExpressionCollection args;
+					readonly Block body;
+					readonly CompilerContext ctx;
+
+					public hm(ExpressionCollection args, Block body, CompilerContext ctx)
+					{
+						this.args = args;
+						this.body = body;
+						this.ctx = ctx;
+					}
+
+					public override IEnumerator<Node> GetEnumerator()
+					{
+						yield return new MethodInvocationExpression(LexicalInfo.Empty) { Target = new ReferenceExpression(LexicalInfo.Empty, "createTabWindow") };
+						yield return body;
+					}
+				}
+
+				// tab "label": body  ->  tabWindow().addTab("label", def (param): body)
+				public sealed partial class TabMacro : LexicalInfoPreservingGeneratorMacro
+				{
+					internal sealed class hd : GenericGenerator<Node>
+					{
+						readonly MacroStatement tab;
+						readonly TabMacro owner;
+
+						public hd(MacroStatement tab, TabMacro self_)
+						{
+							this.tab = tab;
+							owner = self_;
+						}
+
+						public override IEnumerator<Node> GetEnumerator()
+						{
+							if (tab == null)
+								throw new ArgumentNullException("tab");
+							owner.__macro = tab;
+							if (tab.Arguments.Count < 1)
+								throw new Exception("too few arguments for 'tab'");
+							BlockExpression handler = new BlockExpression(LexicalInfo.Empty);
+							handler.Parameters = ParameterDeclarationCollection.FromArray(new ParameterDeclaration("param", new SimpleTypeReference("object")));
+							handler.Body = tab.Body;
+							MethodInvocationExpression tabWindow = new MethodInvocationExpression(LexicalInfo.Empty) { Target = new ReferenceExpression(LexicalInfo.Empty, "tabWindow") };
+							yield return new MethodInvocationExpression(LexicalInfo.Empty)
+							{
+								Target = new MemberReferenceExpression(LexicalInfo.Empty, tabWindow, "addTab"),
+								Arguments = ExpressionCollection.FromArray(Expression.Lift(toString(tab.Arguments[0])), handler)
+							};
+						}
+					}
+
+					// titem: a titled item in the tab's window (as item, with is_text_item true).
+					public sealed partial class TitemMacro : LexicalInfoPreservingGeneratorMacro
+					{
+						internal sealed class hb : GenericGenerator<Node>
+						{
+							readonly MacroStatement titem;
+							readonly TitemMacro owner;
+
+							public hb(MacroStatement titem, TitemMacro self_)
+							{
+								this.titem = titem;
+								owner = self_;
+							}
+
+							public override IEnumerator<Node> GetEnumerator()
+							{
+								if (titem == null)
+									throw new ArgumentNullException("titem");
+								owner.__macro = titem;
+								ReferenceExpression itemRef = tempRef(owner.Context, "titem", "itemsel");
+								MethodInvocationExpression tabWindow = new MethodInvocationExpression(LexicalInfo.Empty) { Target = new ReferenceExpression(LexicalInfo.Empty, "tabWindow") };
+								yield return new BinaryExpression(LexicalInfo.Empty, BinaryOperatorType.Assign, Expression.Lift(itemRef), new MemberReferenceExpression(LexicalInfo.Empty, tabWindow, "Window"));
+								foreach (Node node in itemCode(itemRef, true, owner.Context, titem.Arguments))
+									yield return node;
+							}
+						}
+					}
+				}
+			}
+
+			public sealed partial class NgbonusMacro : LexicalInfoPreservingGeneratorMacro
+			{
+				MacroStatement __macro;
+
+				public NgbonusMacro()
+				{
+				}
+
+				public NgbonusMacro(CompilerContext context) : base(context)
+				{
+					if (context == null)
+						throw new ArgumentNullException("context");
+				}
+
+				protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement ngbonus)
+				{
+					return new ih(ngbonus, this);
+				}
+
+				protected override Statement ExpandImpl(MacroStatement ngbonus)
+				{
+					throw new NotImplementedException("Boo installed version is older than the new macro syntax 'ngbonus' is using. Read BOO-1077 for more info.");
+				}
+
+				// Fields half of the generator whose MoveNext is in Main2Macro.NgbonusAndBackground.
+				internal sealed partial class ih : GenericGenerator<Node>
+				{
+					internal MacroStatement dqm;
+					internal NgbonusMacro dqn;
+
+					public ih(MacroStatement ngbonus, NgbonusMacro self_)
+					{
+						dqm = ngbonus;
+						dqn = self_;
+					}
+
+					public override IEnumerator<Node> GetEnumerator()
+					{
+						return new ii(dqm, dqn);
+					}
+
+					internal sealed partial class ii : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+					{
+						internal ReferenceExpression dqa;
+						internal ReferenceExpression dqb;
+						internal MemberReferenceExpression dqc;
+						internal MethodInvocationExpression dqd;
+						internal BinaryExpression dqe;
+						internal ReferenceExpression dqf;
+						internal MemberReferenceExpression dqg;
+						internal IntegerLiteralExpression dqh;
+						internal BinaryExpression dqi;
+						internal Block dqj;
+						internal IfStatement dqk;
+						internal Block dql;
+						internal MacroStatement dqm;
+						internal NgbonusMacro dqn;
+
+						public ii(MacroStatement ngbonus, NgbonusMacro self_)
+						{
+							dqm = ngbonus;
+							dqn = self_;
+						}
+					}
+				}
+			}
+		}
+
+		// pop [prefab]: with one `text "label", option` line a button, numbered from 0 in order.
+		public sealed partial class PopMacro : LexicalInfoPreservingGeneratorMacro
+		{
+			MacroStatement __macro;
+
+			public PopMacro()
+			{
+			}
+
+			public PopMacro(CompilerContext context) : base(context)
+			{
+				if (context == null)
+					throw new ArgumentNullException("context");
+			}
+
+			// openPopupBoard(), then each button's code (ka), then the rest of the body.
+			protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement pop)
+			{
+				if (pop == null)
+					throw new ArgumentNullException("pop");
+				__macro = pop;
+				MethodInvocationExpression open = new MethodInvocationExpression(LexicalInfo.Empty) { Target = new ReferenceExpression(LexicalInfo.Empty, "openPopupBoard") };
+				if (pop.Arguments.Count > 0)
+					open.Arguments.Add(Expression.Lift(toString(pop.Arguments[0])));
+				yield return open;
+				Block rest = new Block(LexicalInfo.Empty);
+				int buttonId = 0;
+				foreach (Statement statement in pop.Body.Statements)
+				{
+					MacroStatement text = statement as MacroStatement;
+					if (text != null && text.Name == "text")
+					{
+						foreach (Node node in new ka(text.Arguments, buttonId))
+							yield return node;
+						buttonId++;
+					}
+					else
+						rest.Add(statement);
+				}
+				if (rest.Statements.Count > 0)
+					yield return rest;
+			}
+
+			protected override Statement ExpandImpl(MacroStatement pop)
+			{
+				throw new NotImplementedException("Boo installed version is older than the new macro syntax 'pop' is using. Read BOO-1077 for more info.");
+			}
+
+			// Fields half of the generator whose MoveNext is in Main2Macro.PopButtonAndFlowClass: one button's code.
+			internal sealed partial class ka : GenericGenerator<Node>
+			{
+				internal ExpressionCollection ecs;
+				internal int ect;
+
+				public ka(ExpressionCollection args, int buttonId)
+				{
+					ecs = args;
+					ect = buttonId;
+				}
+
+				public override IEnumerator<Node> GetEnumerator()
+				{
+					return new kb(ecs, ect);
+				}
+
+				internal sealed partial class kb : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+				{
+					internal int ebd;
+					internal string ebe;
+					internal int ebj;
+					internal object[] ebk;
+					internal string ebl;
+					internal string ebm;
+					internal int ecp;
+					internal int ecq;
+					internal int ecr;
+					internal ExpressionCollection ecs;
+					internal int ect;
+
+					public kb(ExpressionCollection args, int buttonId)
+					{
+						ecs = args;
+						ect = buttonId;
+					}
+				}
+			}
+		}
+	}
 }
