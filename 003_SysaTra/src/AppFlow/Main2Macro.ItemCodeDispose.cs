@@ -8,9 +8,9 @@ namespace AppFlow
 {
     public sealed partial class Main2Macro : LexicalInfoPreservingGeneratorMacro
     {
-        internal sealed partial class ke : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+        internal sealed partial class ItemCodeGenerator : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
         {
-            internal sealed partial class kf : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
+            internal sealed partial class ItemCodeEnumerator : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
             {
                 /// <summary>
                 /// Releases the paired-sequence iterator held in textPairs; called only from Dispose

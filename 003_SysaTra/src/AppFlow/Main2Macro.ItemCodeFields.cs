@@ -9,7 +9,7 @@ namespace AppFlow
 	public sealed partial class Main2Macro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
 	{
 		[System.Serializable]
-		internal sealed partial class ke : GenericGenerator<Node>
+		internal sealed partial class ItemCodeGenerator : GenericGenerator<Node>
 		{
 			internal ReferenceExpression edj;
 			
@@ -26,7 +26,7 @@ namespace AppFlow
 			/// Keeps the macro arguments so each call to GetEnumerator can start a fresh enumerator
 			/// from the same input.
 			/// </summary>
-			public ke(ReferenceExpression w, bool is_text_item, Boo.Lang.Compiler.CompilerContext ctx, ExpressionCollection args)
+			public ItemCodeGenerator(ReferenceExpression w, bool is_text_item, Boo.Lang.Compiler.CompilerContext ctx, ExpressionCollection args)
 			{
 				this.edj = w;
 				this.edk = is_text_item;
@@ -39,13 +39,13 @@ namespace AppFlow
 			/// </summary>
 			public override System.Collections.Generic.IEnumerator<Node> GetEnumerator()
 			{
-				// Each enumeration gets its own kf with its own copies of the four references, so
+				// Each enumeration gets its own ItemCodeEnumerator with its own copies of the four references, so
 				// two passes over this generator never share cursor state or partly built nodes.
-				return new kf(edj, edk, edl, edm);
+				return new ItemCodeEnumerator(edj, edk, edl, edm);
 			}
 			
 			[System.Serializable]
-			internal sealed partial class kf : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+			internal sealed partial class ItemCodeEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 			{
 				/// <summary>
 				/// The fields below hold every local value the enumerator needs across yields,
@@ -249,10 +249,10 @@ namespace AppFlow
 				internal ExpressionCollection arguments;
 				
 				/// <summary>
-				/// Takes the same four values as ke and keeps them in fields separate from the
+				/// Takes the same four values as ItemCodeGenerator and keeps them in fields separate from the
 				/// parent's, so the enumerator never reads back through the generator that made it.
 				/// </summary>
-				public kf(ReferenceExpression w, bool is_text_item, Boo.Lang.Compiler.CompilerContext ctx, ExpressionCollection args)
+				public ItemCodeEnumerator(ReferenceExpression w, bool is_text_item, Boo.Lang.Compiler.CompilerContext ctx, ExpressionCollection args)
 				{
 					this.window = w;
 					// Kept so the node generation can tell text item statements from other

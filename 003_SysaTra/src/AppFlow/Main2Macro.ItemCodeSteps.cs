@@ -6,10 +6,10 @@ namespace AppFlow {
 	public sealed partial class Main2Macro :
 		global::Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro {
 		
-		internal sealed partial class ke :
+		internal sealed partial class ItemCodeGenerator :
 			global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node> {
 			
-			internal sealed partial class kf :
+			internal sealed partial class ItemCodeEnumerator :
 				global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator {
 				
 				/// <summary>

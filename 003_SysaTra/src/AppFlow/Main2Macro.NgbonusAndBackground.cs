@@ -7,8 +7,8 @@ namespace AppFlow {
         public sealed partial class ScrnMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro {
             
             public sealed partial class NgbonusMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro {
-                internal sealed partial class ih : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
-                    internal sealed partial class ii : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator {
+                internal sealed partial class NgbonusGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
+                    internal sealed partial class NgbonusEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator {
                         /// <summary>
                         /// Three states: 0 builds and yields the one block, 2 means it was already
                         /// yielded and now finishes with the default value, and 1 means it is done,
@@ -411,11 +411,11 @@ namespace AppFlow {
                 }
                 
                 /// <summary>
-                /// Expansion is handled by the io generator, which is given both the macro node and
+                /// Expansion is handled by BuyrankercoinGenerator, which is given both the macro node and
                 /// this owner.
                 /// </summary>
                 protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement buyrankercoin) {
-                    return new io(buyrankercoin, this);
+                    return new BuyrankercoinGenerator(buyrankercoin, this);
                 }
                 
                 /// <summary>
@@ -451,7 +451,7 @@ namespace AppFlow {
                 }
                 
                 [System.Serializable()]
-                internal sealed partial class io : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
+                internal sealed partial class BuyrankercoinGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
                     internal Boo.Lang.Compiler.Ast.MacroStatement dru;
                     internal Main2Macro.ScrnMacro.BuyrankercoinMacro drv;
                 }

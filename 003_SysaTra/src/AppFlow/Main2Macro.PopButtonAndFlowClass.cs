@@ -12,9 +12,9 @@ namespace AppFlow
 	{
 		public sealed partial class PopMacro : LexicalInfoPreservingGeneratorMacro
 		{
-			internal sealed partial class ka : GenericGenerator<Node>
+			internal sealed partial class ButtonGenerator : GenericGenerator<Node>
 			{
-				internal sealed partial class kb : GenericGeneratorEnumerator<Node>, IEnumerator
+				internal sealed partial class ButtonEnumerator : GenericGeneratorEnumerator<Node>, IEnumerator
 				{
 					public override bool MoveNext()
 					{
@@ -103,12 +103,12 @@ namespace AppFlow
 		}
 
 		[Serializable]
-		internal sealed class kc : GenericGenerator<Node>
+		internal sealed class Main2Generator : GenericGenerator<Node>
 		{
 			internal MacroStatement main2;
 			internal Main2Macro owner;
 
-			public kc(MacroStatement main2, Main2Macro self_)
+			public Main2Generator(MacroStatement main2, Main2Macro self_)
 			{
 				this.main2 = main2;
 				this.owner = self_;
@@ -116,7 +116,7 @@ namespace AppFlow
 
 			public override IEnumerator<Node> GetEnumerator()
 			{
-				return new Main2Macro.kc.Main2Enumerator(this.main2, this.owner);
+				return new Main2Macro.Main2Generator.Main2Enumerator(this.main2, this.owner);
 			}
 
 			[Serializable]

@@ -188,10 +188,10 @@ namespace AppFlow
                         {
                             return Yield(4, binaryEnumerator1.Current);
                         }
-                        // State 1 is set before disposing. If dww throws, Dispose then sees state
+                        // State 1 is set before disposing. If DisposePrimaryOptions throws, Dispose then sees state
                         // 1 and does not dispose the enumerator a second time.
                         _state = 1;
-                        dww();
+                        DisposePrimaryOptions();
                         // An alias exists only when the title differs from the name and is not
                         // empty. It is registered as a second screen that shares mvar and uses the
                         // title as both its name and its title.
@@ -211,7 +211,7 @@ namespace AppFlow
                             return Yield(7, binaryEnumerator2.Current);
                         }
                         _state = 1;
-                        dwx();
+                        DisposeAliasOptions();
                         return YieldInitialState();
                     }
 
@@ -248,7 +248,7 @@ namespace AppFlow
                             return Yield(10, invocationEnumerator1.Current);
                         }
                         _state = 1;
-                        dwy();
+                        DisposePrimaryBinders();
                         // Same alias test as for options, so the alias receives binders exactly
                         // when it was registered.
                         if (screenName != valueText && !string.IsNullOrEmpty(valueText))
@@ -269,7 +269,7 @@ namespace AppFlow
                             return Yield(12, invocationEnumerator2.Current);
                         }
                         _state = 1;
-                        dwz();
+                        DisposeAliasBinders();
                         YieldDefault(1);
                         return false;
                     }
@@ -314,22 +314,22 @@ namespace AppFlow
                         return concatenation;
                     }
 
-                    private void dww()
+                    private void DisposePrimaryOptions()
                     {
                         binaryEnumerator1.Dispose();
                     }
 
-                    private void dwx()
+                    private void DisposeAliasOptions()
                     {
                         binaryEnumerator2.Dispose();
                     }
 
-                    private void dwy()
+                    private void DisposePrimaryBinders()
                     {
                         invocationEnumerator1.Dispose();
                     }
 
-                    private void dwz()
+                    private void DisposeAliasBinders()
                     {
                         invocationEnumerator2.Dispose();
                     }
@@ -346,22 +346,22 @@ namespace AppFlow
                             case 3:
                             case 4:
                                 _state = 1;
-                                dww();
+                                DisposePrimaryOptions();
                                 return;
                             case 6:
                             case 7:
                                 _state = 1;
-                                dwx();
+                                DisposeAliasOptions();
                                 return;
                             case 9:
                             case 10:
                                 _state = 1;
-                                dwy();
+                                DisposePrimaryBinders();
                                 return;
                             case 11:
                             case 12:
                                 _state = 1;
-                                dwz();
+                                DisposeAliasBinders();
                                 return;
                         }
                         _state = 1;
@@ -370,7 +370,7 @@ namespace AppFlow
             }
 
             [System.Serializable]
-            internal sealed partial class ji : Boo.Lang.GenericGenerator<MethodInvocationExpression>
+            internal sealed partial class BinderCodeGenerator : Boo.Lang.GenericGenerator<MethodInvocationExpression>
             {
                 internal string dxa;
                 internal List<ReferenceExpression> dxb;
@@ -379,7 +379,7 @@ namespace AppFlow
                 /// Yields one addScreenBinder(sname, type) call per binder type, in list order. An
                 /// empty list yields nothing.
                 /// </summary>
-                public ji(string sname, List<ReferenceExpression> binderTypes)
+                public BinderCodeGenerator(string sname, List<ReferenceExpression> binderTypes)
                 {
                     this.dxa = sname;
                     this.dxb = binderTypes;
@@ -387,11 +387,11 @@ namespace AppFlow
 
                 public override IEnumerator<MethodInvocationExpression> GetEnumerator()
                 {
-                    return new Main2Macro.ScrnMacro.ji.jj(this.dxa, this.dxb);
+                    return new Main2Macro.ScrnMacro.BinderCodeGenerator.BinderCodeEnumerator(this.dxa, this.dxb);
                 }
 
                 [System.Serializable]
-                internal sealed partial class jj : Boo.Lang.GenericGeneratorEnumerator<MethodInvocationExpression>, System.Collections.IEnumerator
+                internal sealed partial class BinderCodeEnumerator : Boo.Lang.GenericGeneratorEnumerator<MethodInvocationExpression>, System.Collections.IEnumerator
                 {
                     internal ReferenceExpression dxc;
                     internal ReferenceExpression dxd;
@@ -400,7 +400,7 @@ namespace AppFlow
                     internal string dxg;
                     internal List<ReferenceExpression> dxh;
 
-                    public jj(string sname, List<ReferenceExpression> binderTypes)
+                    public BinderCodeEnumerator(string sname, List<ReferenceExpression> binderTypes)
                     {
                         this.dxg = sname;
                         this.dxh = binderTypes;
@@ -462,12 +462,12 @@ namespace AppFlow
                         // State 1 is set before disposing, so a later Dispose or MoveNext does
                         // nothing.
                         _state = 1;
-                        dxi();
+                        DisposeBinderEnumerator();
                         YieldDefault(1);
                         return false;
                     }
 
-                    private void dxi()
+                    private void DisposeBinderEnumerator()
                     {
                         dxf.Dispose();
                     }

@@ -19,10 +19,10 @@ namespace AppFlow
             public sealed partial class BuyrankercoinMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
             {
 
-                internal sealed partial class io : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+                internal sealed partial class BuyrankercoinGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
                 {
 
-                    public io(Boo.Lang.Compiler.Ast.MacroStatement buyrankercoin, Main2Macro.ScrnMacro.BuyrankercoinMacro self_)
+                    public BuyrankercoinGenerator(Boo.Lang.Compiler.Ast.MacroStatement buyrankercoin, Main2Macro.ScrnMacro.BuyrankercoinMacro self_)
                     {
                         dru = buyrankercoin;
                         drv = self_;
@@ -32,7 +32,7 @@ namespace AppFlow
                     {
                         // Each enumeration gets its own enumerator, so the sequence can be walked
                         // again and builds new nodes each time.
-                        return new Main2Macro.ScrnMacro.BuyrankercoinMacro.io.Enumerator(dru, drv);
+                        return new Main2Macro.ScrnMacro.BuyrankercoinMacro.BuyrankercoinGenerator.Enumerator(dru, drv);
                     }
 
                     [Serializable]

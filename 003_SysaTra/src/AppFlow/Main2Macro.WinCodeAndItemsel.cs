@@ -7,9 +7,9 @@ namespace AppFlow{
         {
             public sealed partial class WinMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
             {
-                internal sealed partial class gx : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Expression>
+                internal sealed partial class WinCodeGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Expression>
                 {
-                    internal sealed partial class gy : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Expression>, System.Collections.IEnumerator
+                    internal sealed partial class WinCodeEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Expression>, System.Collections.IEnumerator
                     {
                         /// <summary>
                         /// Emits the window statements in order: first the createWindow assignment
@@ -225,7 +225,7 @@ namespace AppFlow{
                 {
                     // Expansion is lazy: no nodes are built until the returned sequence is
                     // enumerated.
-                    return new Main2Macro.ScrnMacro.ItemselMacro.hj(itemsel, this);
+                    return new Main2Macro.ScrnMacro.ItemselMacro.ItemselGenerator(itemsel, this);
                 }
                 /// <summary>
                 /// Only the generator path is supported; the plain expansion entry point always
@@ -261,7 +261,7 @@ namespace AppFlow{
                 /// </summary>
                 public static System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> CreateItemSelCode(Boo.Lang.Compiler.Ast.ExpressionCollection args, Boo.Lang.Compiler.Ast.Block body, Boo.Lang.Compiler.CompilerContext ctx)
                 {
-                    return new Main2Macro.ScrnMacro.ItemselMacro.hm(args, body, ctx);
+                    return new Main2Macro.ScrnMacro.ItemselMacro.ItemselCodeGenerator(args, body, ctx);
                 }
                 [System.Serializable]
                 public sealed partial class TabMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
@@ -283,7 +283,7 @@ namespace AppFlow{
                     }
                     protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement tab)
                     {
-                        return new Main2Macro.ScrnMacro.ItemselMacro.TabMacro.hd(tab, this);
+                        return new Main2Macro.ScrnMacro.ItemselMacro.TabMacro.TabGenerator(tab, this);
                     }
                     protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(Boo.Lang.Compiler.Ast.MacroStatement tab)
                     {
@@ -522,7 +522,7 @@ namespace AppFlow{
                         }
                         protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement titem)
                         {
-                            return new Main2Macro.ScrnMacro.ItemselMacro.TabMacro.TitemMacro.hb(titem, this);
+                            return new Main2Macro.ScrnMacro.ItemselMacro.TabMacro.TitemMacro.TitemGenerator(titem, this);
                         }
                         protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(Boo.Lang.Compiler.Ast.MacroStatement titem)
                         {

@@ -25,7 +25,7 @@ namespace AppFlow
 		// main2 "initial screen": body  ->  a FlowBase2 subclass named after the source file.
 		protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement main2)
 		{
-			return new kc(main2, this);
+			return new Main2Generator(main2, this);
 		}
 
 		protected override Statement ExpandImpl(MacroStatement main2)
@@ -79,7 +79,7 @@ namespace AppFlow
 		// The code of one window item (or text item) bound to the window reference w.
 		public static IEnumerable<Node> itemCode(ReferenceExpression w, bool is_text_item, CompilerContext ctx, ExpressionCollection args)
 		{
-			return new ke(w, is_text_item, ctx, args);
+			return new ItemCodeGenerator(w, is_text_item, ctx, args);
 		}
 
 		public sealed partial class ScrnMacro : LexicalInfoPreservingGeneratorMacro
@@ -121,7 +121,7 @@ namespace AppFlow
 			// One addScreenBinder(name, type) call a script type.
 			public static IEnumerable<MethodInvocationExpression> scrnBinderCode(string sname, System.Collections.Generic.List<ReferenceExpression> binderTypes)
 			{
-				return new ji(sname, binderTypes);
+				return new BinderCodeGenerator(sname, binderTypes);
 			}
 
 			public sealed partial class WinMacro : LexicalInfoPreservingGeneratorMacro
@@ -146,16 +146,16 @@ namespace AppFlow
 				// The window's setup: cwin = createWindow(), then one statement a known option.
 				public static IEnumerable<Expression> CreateWinCode(ExpressionCollection args, CompilerContext ctx)
 				{
-					return new gx(args, ctx);
+					return new WinCodeGenerator(args, ctx);
 				}
 
 				// Fields half of the generator whose MoveNext is in Main2Macro.WinCodeAndItemsel.
-				internal sealed partial class gx : GenericGenerator<Expression>
+				internal sealed partial class WinCodeGenerator : GenericGenerator<Expression>
 				{
 					internal ExpressionCollection dhb;
 					internal CompilerContext dhc;
 
-					public gx(ExpressionCollection args, CompilerContext ctx)
+					public WinCodeGenerator(ExpressionCollection args, CompilerContext ctx)
 					{
 						dhb = args;
 						dhc = ctx;
@@ -163,10 +163,10 @@ namespace AppFlow
 
 					public override IEnumerator<Expression> GetEnumerator()
 					{
-						return new gy(dhb, dhc);
+						return new WinCodeEnumerator(dhb, dhc);
 					}
 
-					internal sealed partial class gy : GenericGeneratorEnumerator<Expression>, System.Collections.IEnumerator
+					internal sealed partial class WinCodeEnumerator : GenericGeneratorEnumerator<Expression>, System.Collections.IEnumerator
 					{
 						internal ReferenceExpression dgg;
 						internal ReferenceExpression dgh;
@@ -192,7 +192,7 @@ namespace AppFlow
 						internal ExpressionCollection dhb;
 						internal CompilerContext dhc;
 
-						public gy(ExpressionCollection args, CompilerContext ctx)
+						public WinCodeEnumerator(ExpressionCollection args, CompilerContext ctx)
 						{
 							dhb = args;
 							dhc = ctx;
@@ -224,12 +224,12 @@ namespace AppFlow
 			// itemsel: body  ->  the item selection (tab) window, then the body (its tabs).
 			public sealed partial class ItemselMacro : LexicalInfoPreservingGeneratorMacro
 			{
-				internal sealed class hj : GenericGenerator<Node>
+				internal sealed class ItemselGenerator : GenericGenerator<Node>
 				{
 					readonly MacroStatement itemsel;
 					readonly ItemselMacro owner;
 
-					public hj(MacroStatement itemsel, ItemselMacro self_)
+					public ItemselGenerator(MacroStatement itemsel, ItemselMacro self_)
 					{
 						this.itemsel = itemsel;
 						owner = self_;
@@ -245,13 +245,13 @@ namespace AppFlow
 					}
 				}
 
-				internal sealed class hm : GenericGenerator<Node>
+				internal sealed class ItemselCodeGenerator : GenericGenerator<Node>
 				{
 					readonly ExpressionCollection args;
 					readonly Block body;
 					readonly CompilerContext ctx;
 
-					public hm(ExpressionCollection args, Block body, CompilerContext ctx)
+					public ItemselCodeGenerator(ExpressionCollection args, Block body, CompilerContext ctx)
 					{
 						this.args = args;
 						this.body = body;
@@ -268,12 +268,12 @@ namespace AppFlow
 				// tab "label": body  ->  tabWindow().addTab("label", def (param): body)
 				public sealed partial class TabMacro : LexicalInfoPreservingGeneratorMacro
 				{
-					internal sealed class hd : GenericGenerator<Node>
+					internal sealed class TabGenerator : GenericGenerator<Node>
 					{
 						readonly MacroStatement tab;
 						readonly TabMacro owner;
 
-						public hd(MacroStatement tab, TabMacro self_)
+						public TabGenerator(MacroStatement tab, TabMacro self_)
 						{
 							this.tab = tab;
 							owner = self_;
@@ -301,12 +301,12 @@ namespace AppFlow
 					// titem: a titled item in the tab's window (as item, with is_text_item true).
 					public sealed partial class TitemMacro : LexicalInfoPreservingGeneratorMacro
 					{
-						internal sealed class hb : GenericGenerator<Node>
+						internal sealed class TitemGenerator : GenericGenerator<Node>
 						{
 							readonly MacroStatement titem;
 							readonly TitemMacro owner;
 
-							public hb(MacroStatement titem, TitemMacro self_)
+							public TitemGenerator(MacroStatement titem, TitemMacro self_)
 							{
 								this.titem = titem;
 								owner = self_;
@@ -344,7 +344,7 @@ namespace AppFlow
 
 				protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement ngbonus)
 				{
-					return new ih(ngbonus, this);
+					return new NgbonusGenerator(ngbonus, this);
 				}
 
 				protected override Statement ExpandImpl(MacroStatement ngbonus)
@@ -353,12 +353,12 @@ namespace AppFlow
 				}
 
 				// Fields half of the generator whose MoveNext is in Main2Macro.NgbonusAndBackground.
-				internal sealed partial class ih : GenericGenerator<Node>
+				internal sealed partial class NgbonusGenerator : GenericGenerator<Node>
 				{
 					internal MacroStatement dqm;
 					internal NgbonusMacro dqn;
 
-					public ih(MacroStatement ngbonus, NgbonusMacro self_)
+					public NgbonusGenerator(MacroStatement ngbonus, NgbonusMacro self_)
 					{
 						dqm = ngbonus;
 						dqn = self_;
@@ -366,10 +366,10 @@ namespace AppFlow
 
 					public override IEnumerator<Node> GetEnumerator()
 					{
-						return new ii(dqm, dqn);
+						return new NgbonusEnumerator(dqm, dqn);
 					}
 
-					internal sealed partial class ii : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+					internal sealed partial class NgbonusEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 					{
 						internal ReferenceExpression dqa;
 						internal ReferenceExpression dqb;
@@ -386,7 +386,7 @@ namespace AppFlow
 						internal MacroStatement dqm;
 						internal NgbonusMacro dqn;
 
-						public ii(MacroStatement ngbonus, NgbonusMacro self_)
+						public NgbonusEnumerator(MacroStatement ngbonus, NgbonusMacro self_)
 						{
 							dqm = ngbonus;
 							dqn = self_;
@@ -411,7 +411,7 @@ namespace AppFlow
 					throw new ArgumentNullException("context");
 			}
 
-			// openPopupBoard(), then each button's code (ka), then the rest of the body.
+			// openPopupBoard(), then each button's code (ButtonGenerator), then the rest of the body.
 			protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement pop)
 			{
 				if (pop == null)
@@ -428,7 +428,7 @@ namespace AppFlow
 					MacroStatement text = statement as MacroStatement;
 					if (text != null && text.Name == "text")
 					{
-						foreach (Node node in new ka(text.Arguments, buttonId))
+						foreach (Node node in new ButtonGenerator(text.Arguments, buttonId))
 							yield return node;
 						buttonId++;
 					}
@@ -445,12 +445,12 @@ namespace AppFlow
 			}
 
 			// Fields half of the generator whose MoveNext is in Main2Macro.PopButtonAndFlowClass: one button's code.
-			internal sealed partial class ka : GenericGenerator<Node>
+			internal sealed partial class ButtonGenerator : GenericGenerator<Node>
 			{
 				internal ExpressionCollection ecs;
 				internal int ect;
 
-				public ka(ExpressionCollection args, int buttonId)
+				public ButtonGenerator(ExpressionCollection args, int buttonId)
 				{
 					ecs = args;
 					ect = buttonId;
@@ -458,10 +458,10 @@ namespace AppFlow
 
 				public override IEnumerator<Node> GetEnumerator()
 				{
-					return new kb(ecs, ect);
+					return new ButtonEnumerator(ecs, ect);
 				}
 
-				internal sealed partial class kb : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+				internal sealed partial class ButtonEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 				{
 					internal int ebd;
 					internal string ebe;
@@ -475,7 +475,7 @@ namespace AppFlow
 					internal ExpressionCollection ecs;
 					internal int ect;
 
-					public kb(ExpressionCollection args, int buttonId)
+					public ButtonEnumerator(ExpressionCollection args, int buttonId)
 					{
 						ecs = args;
 						ect = buttonId;
