@@ -11,16 +11,16 @@ namespace AppFlow
 		[System.Serializable]
 		internal sealed partial class ItemCodeGenerator : GenericGenerator<Node>
 		{
-			internal ReferenceExpression edj;
+			internal ReferenceExpression window;
 			
 			/// <summary>
 			/// True when the statement is a text item; passed on unchanged to each enumerator.
 			/// </summary>
-			internal bool edk;
+			internal bool isTextMacro;
 			
-			internal Boo.Lang.Compiler.CompilerContext edl;
+			internal Boo.Lang.Compiler.CompilerContext context;
 			
-			internal ExpressionCollection edm;
+			internal ExpressionCollection arguments;
 			
 			/// <summary>
 			/// Keeps the macro arguments so each call to GetEnumerator can start a fresh enumerator
@@ -28,10 +28,10 @@ namespace AppFlow
 			/// </summary>
 			public ItemCodeGenerator(ReferenceExpression w, bool is_text_item, Boo.Lang.Compiler.CompilerContext ctx, ExpressionCollection args)
 			{
-				this.edj = w;
-				this.edk = is_text_item;
-				this.edl = ctx;
-				this.edm = args;
+				this.window = w;
+				this.isTextMacro = is_text_item;
+				this.context = ctx;
+				this.arguments = args;
 			}
 			/// <summary>
 			/// Nothing is produced here; node building happens only as the returned enumerator is
@@ -41,7 +41,7 @@ namespace AppFlow
 			{
 				// Each enumeration gets its own ItemCodeEnumerator with its own copies of the four references, so
 				// two passes over this generator never share cursor state or partly built nodes.
-				return new ItemCodeEnumerator(edj, edk, edl, edm);
+				return new ItemCodeEnumerator(window, isTextMacro, context, arguments);
 			}
 			
 			[System.Serializable]
@@ -244,7 +244,7 @@ namespace AppFlow
 				
 				internal bool isTextMacro;
 				
-				internal Boo.Lang.Compiler.CompilerContext macro;
+				internal Boo.Lang.Compiler.CompilerContext context;
 				
 				internal ExpressionCollection arguments;
 				
@@ -258,7 +258,7 @@ namespace AppFlow
 					// Kept so the node generation can tell text item statements from other
 					// statements.
 					this.isTextMacro = is_text_item;
-					this.macro = ctx;
+					this.context = ctx;
 					this.arguments = args;
 				}
 			}

@@ -108,7 +108,7 @@ namespace AppFlow {
 							}
 							// parent must be set before any generated node refers to it through
 							// Expression.Lift(parent).
-							parent = Main2Macro.tempRef(macro, "item", "item");
+							parent = Main2Macro.tempRef(context, "item", "item");
 							if( type == "text" ) {
 								Block textBlock = new Block(LexicalInfo.Empty);
 								textBlock.Statements = StatementCollection.FromArray(new Statement[] {

@@ -24,69 +24,69 @@ namespace AppFlow {
                             }
                             // The macro node is checked before anything is built, so a null input
                             // fails here rather than leaving a half-built block.
-                            if ((this.dqm == null)) {
+                            if ((this.macro == null)) {
                                 throw new System.ArgumentNullException("ngbonus");
                             }
                             // The owner records the macro being expanded before any work, because
                             // its main2 and scrn lookups walk up from that node and would
                             // dereference null otherwise.
-                            this.dqn.__macro = this.dqm;
+                            this.owner.__macro = this.macro;
                             // The output is a two-statement block, "ud = UserData.Instance()" then
                             // "if ud.sp_point <= 0: <body>", so both statements land in the
                             // caller's scope together.
-                            this.dql = new Boo.Lang.Compiler.Ast.Block(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.block = new Boo.Lang.Compiler.Ast.Block(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
                             Boo.Lang.Compiler.Ast.Statement[] statements = new Boo.Lang.Compiler.Ast.Statement[2];
-                            this.dqe = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                            this.dqe.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
-                            this.dqa = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.udAssignment = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.udAssignment.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
+                            this.udTarget = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
                             // "ud" is emitted as a bare name, so it binds in the scope where the
                             // macro is expanded and can clash with a variable of the same name
                             // there.
-                            this.dqa.Name = "ud";
-                            this.dqe.Left = this.dqa;
+                            this.udTarget.Name = "ud";
+                            this.udAssignment.Left = this.udTarget;
                             // Instance is emitted as a method call with no arguments, so UserData
                             // must expose it as something callable, not a property.
-                            this.dqd = new Boo.Lang.Compiler.Ast.MethodInvocationExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                            this.dqc = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                            ((Boo.Lang.Compiler.Ast.ReferenceExpression)(this.dqc)).Name = "Instance";
-                            this.dqb = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                            this.dqb.Name = "UserData";
-                            this.dqc.Target = this.dqb;
-                            this.dqd.Target = this.dqc;
-                            this.dqe.Right = this.dqd;
-                            statements[0] = Boo.Lang.Compiler.Ast.Statement.Lift(this.dqe);
-                            this.dqk = new Boo.Lang.Compiler.Ast.IfStatement(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                            this.dqi = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.instanceCall = new Boo.Lang.Compiler.Ast.MethodInvocationExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.instanceReference = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            ((Boo.Lang.Compiler.Ast.ReferenceExpression)(this.instanceReference)).Name = "Instance";
+                            this.userDataReference = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.userDataReference.Name = "UserData";
+                            this.instanceReference.Target = this.userDataReference;
+                            this.instanceCall.Target = this.instanceReference;
+                            this.udAssignment.Right = this.instanceCall;
+                            statements[0] = Boo.Lang.Compiler.Ast.Statement.Lift(this.udAssignment);
+                            this.ifStatement = new Boo.Lang.Compiler.Ast.IfStatement(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.condition = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
                             // The test is less-than-or-equal, so the body also runs when sp_point
                             // has gone negative, not only when it is exactly zero.
-                            this.dqi.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.LessThanOrEqual;
-                            this.dqg = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                            ((Boo.Lang.Compiler.Ast.ReferenceExpression)(this.dqg)).Name = "sp_point";
-                            this.dqf = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                            this.dqf.Name = "ud";
-                            this.dqg.Target = this.dqf;
-                            this.dqi.Left = this.dqg;
-                            this.dqh = new Boo.Lang.Compiler.Ast.IntegerLiteralExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.condition.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.LessThanOrEqual;
+                            this.spPointReference = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            ((Boo.Lang.Compiler.Ast.ReferenceExpression)(this.spPointReference)).Name = "sp_point";
+                            this.udReference = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.udReference.Name = "ud";
+                            this.spPointReference.Target = this.udReference;
+                            this.condition.Left = this.spPointReference;
+                            this.zeroLiteral = new Boo.Lang.Compiler.Ast.IntegerLiteralExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
                             // The literal is 0 and is marked as non-long, so the comparison is
                             // against an int; for example, an sp_point of 0 or -3 runs the body
                             // and 1 skips it.
-                            this.dqh.Value = 0L;
-                            this.dqh.IsLong = false;
-                            this.dqi.Right = this.dqh;
-                            ((Boo.Lang.Compiler.Ast.ConditionalStatement)(this.dqk)).Condition = this.dqi;
-                            this.dqj = new Boo.Lang.Compiler.Ast.Block(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                            this.zeroLiteral.Value = 0L;
+                            this.zeroLiteral.IsLong = false;
+                            this.condition.Right = this.zeroLiteral;
+                            ((Boo.Lang.Compiler.Ast.ConditionalStatement)(this.ifStatement)).Condition = this.condition;
+                            this.trueBlock = new Boo.Lang.Compiler.Ast.Block(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
                             // The user's body is moved as-is into the true branch; when the
                             // condition is false nothing else runs, because there is no else
                             // block.
-                            Boo.Lang.Compiler.Ast.Statement body = this.dqm.Body;
-                            this.dqj.Statements = Boo.Lang.Compiler.Ast.StatementCollection.FromArray(new Boo.Lang.Compiler.Ast.Statement[] {
+                            Boo.Lang.Compiler.Ast.Statement body = this.macro.Body;
+                            this.trueBlock.Statements = Boo.Lang.Compiler.Ast.StatementCollection.FromArray(new Boo.Lang.Compiler.Ast.Statement[] {
                                         Boo.Lang.Compiler.Ast.Statement.Lift(Boo.Lang.Compiler.Ast.Statement.Lift(body))});
-                            this.dqk.TrueBlock = this.dqj;
-                            statements[1] = Boo.Lang.Compiler.Ast.Statement.Lift(this.dqk);
-                            this.dql.Statements = Boo.Lang.Compiler.Ast.StatementCollection.FromArray(statements);
+                            this.ifStatement.TrueBlock = this.trueBlock;
+                            statements[1] = Boo.Lang.Compiler.Ast.Statement.Lift(this.ifStatement);
+                            this.block.Statements = Boo.Lang.Compiler.Ast.StatementCollection.FromArray(statements);
                             // The block is yielded with state 2, so the next MoveNext takes the
                             // finishing path above.
-                            return this.Yield(2, this.dql);
+                            return this.Yield(2, this.block);
                         }
                     }
                 }
@@ -452,8 +452,8 @@ namespace AppFlow {
                 
                 [System.Serializable()]
                 internal sealed partial class BuyrankercoinGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
-                    internal Boo.Lang.Compiler.Ast.MacroStatement dru;
-                    internal Main2Macro.ScrnMacro.BuyrankercoinMacro drv;
+                    internal Boo.Lang.Compiler.Ast.MacroStatement macroStatement;
+                    internal Main2Macro.ScrnMacro.BuyrankercoinMacro owner;
                 }
             }
         }

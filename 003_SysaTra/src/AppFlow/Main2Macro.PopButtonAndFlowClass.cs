@@ -25,15 +25,15 @@ namespace AppFlow
 
 							// Sets up a loop over argument indices 1 to the argument count,
 							// inclusive start, exclusive end. With one argument the start equals
-							// the end, so no options are read; ecr would only step downward if the
+							// the end, so no options are read; step would only go downward if the
 							// count were below 1, which the earlier check rules out.
 							case 2:
-								this.ecp = 1;
-								this.ecq = this.ebd;
-								this.ecr = 1;
-								if (this.ecq < this.ecp)
+								this.nextIndex = 1;
+								this.endIndex = this.argumentCount;
+								this.step = 1;
+								if (this.endIndex < this.nextIndex)
 								{
-									this.ecr = -1;
+									this.step = -1;
 								}
 								break;
 
@@ -47,56 +47,56 @@ namespace AppFlow
 							default:
 								// First pass: the first argument is the button label, so a macro
 								// with no arguments fails here at compile time.
-								this.ebd = ((ICollection) this.ecs).Count;
-								if (this.ebd < 1)
+								this.argumentCount = ((ICollection) this.arguments).Count;
+								if (this.argumentCount < 1)
 								{
 									throw new Exception("no arguments for 'text'");
 								}
-								this.ebe = Main2Macro.toString(this.ecs[0]);
+								this.label = Main2Macro.toString(this.arguments[0]);
 								// Yields the SetButtonText call first, so the label is always set
 								// before any handler is wired for the same button.
-								return this.Yield(2, new MethodInvocationExpression(LexicalInfo.Empty) { Target=new MemberReferenceExpression(LexicalInfo.Empty) { Name="SetButtonText", Target=new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="lastOpenedPopup" } } }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.ect), Expression.Lift(this.ebe)) });
+								return this.Yield(2, new MethodInvocationExpression(LexicalInfo.Empty) { Target=new MemberReferenceExpression(LexicalInfo.Empty) { Name="SetButtonText", Target=new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="lastOpenedPopup" } } }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.buttonId), Expression.Lift(this.label)) });
 						}
 
 						// Stops once the index reaches the argument count. With three arguments,
 						// indices 1 and 2 are read and the loop ends at 3.
-						if (this.ecp == this.ecq)
+						if (this.nextIndex == this.endIndex)
 						{
 							this.YieldDefault(1);
 							return false;
 						}
 
-						this.ebj = this.ecp;
-						this.ecp += this.ecr;
+						this.argumentIndex = this.nextIndex;
+						this.nextIndex += this.step;
 						// Arguments after the first are options parsed into a node list; element 0
 						// is the option keyword, compared below by its code string.
-						this.ebk = Main2Macro.analyseOption(this.ecs[this.ebj]);
-						this.ebl = ((Node) this.ebk[0]).ToCodeString();
+						this.optionParts = Main2Macro.analyseOption(this.arguments[this.argumentIndex]);
+						this.optionName = ((Node) this.optionParts[0]).ToCodeString();
 						// "scrn" needs a second element naming the target screen; a missing name
 						// is rejected rather than producing a ChangeScreen call with no argument.
-						if (this.ebl == "scrn")
+						if (this.optionName == "scrn")
 						{
-							this.ebm = Main2Macro.toString(this.ebk[1]);
-							if (this.ebm == null)
+							this.screenName = Main2Macro.toString(this.optionParts[1]);
+							if (this.screenName == null)
 							{
 								throw new Exception("no screen name for 'scrn'");
 							}
 							// Emits an assignment to a local "method" holding a closure, then
 							// registers that closure on the last opened popup under this button's
 							// key.
-							return this.Yield(3, new Block(LexicalInfo.Empty) { Statements=StatementCollection.FromArray(new Statement[] { Statement.Lift(new BinaryExpression(LexicalInfo.Empty) { Operator=BinaryOperatorType.Assign, Left=new ReferenceExpression(LexicalInfo.Empty) { Name="method" }, Right=new BlockExpression(LexicalInfo.Empty) { Body=new Block(LexicalInfo.Empty) { Statements=StatementCollection.FromArray(new Statement[] { Statement.Lift(new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="ChangeScreen" }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.ebm)) }) }) } } }), Statement.Lift(new MethodInvocationExpression(LexicalInfo.Empty) { Target=new MemberReferenceExpression(LexicalInfo.Empty) { Name="AddEventHandler", Target=new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="lastOpenedPopup" } } }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.ect), new ReferenceExpression(LexicalInfo.Empty) { Name="method" }) }) }) });
+							return this.Yield(3, new Block(LexicalInfo.Empty) { Statements=StatementCollection.FromArray(new Statement[] { Statement.Lift(new BinaryExpression(LexicalInfo.Empty) { Operator=BinaryOperatorType.Assign, Left=new ReferenceExpression(LexicalInfo.Empty) { Name="method" }, Right=new BlockExpression(LexicalInfo.Empty) { Body=new Block(LexicalInfo.Empty) { Statements=StatementCollection.FromArray(new Statement[] { Statement.Lift(new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="ChangeScreen" }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.screenName)) }) }) } } }), Statement.Lift(new MethodInvocationExpression(LexicalInfo.Empty) { Target=new MemberReferenceExpression(LexicalInfo.Empty) { Name="AddEventHandler", Target=new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="lastOpenedPopup" } } }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.buttonId), new ReferenceExpression(LexicalInfo.Empty) { Name="method" }) }) }) });
 						}
-						if (this.ebl == "close")
+						if (this.optionName == "close")
 						{
-							return this.Yield(4, new MethodInvocationExpression(LexicalInfo.Empty) { Target=new MemberReferenceExpression(LexicalInfo.Empty) { Name="AddCloseHandler", Target=new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="lastOpenedPopup" } } }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.ect)) });
+							return this.Yield(4, new MethodInvocationExpression(LexicalInfo.Empty) { Target=new MemberReferenceExpression(LexicalInfo.Empty) { Name="AddCloseHandler", Target=new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="lastOpenedPopup" } } }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.buttonId)) });
 						}
 						// Any keyword other than scrn, close or logout aborts expansion with the
 						// keyword in the message.
-						if (!(this.ebl == "logout"))
+						if (!(this.optionName == "logout"))
 						{
-							throw new Exception(RuntimeServices.op_Addition("unknown property: ", this.ebl));
+							throw new Exception(RuntimeServices.op_Addition("unknown property: ", this.optionName));
 						}
-						return this.Yield(5, new Block(LexicalInfo.Empty) { Statements=StatementCollection.FromArray(new Statement[] { Statement.Lift(new BinaryExpression(LexicalInfo.Empty) { Operator=BinaryOperatorType.Assign, Left=new ReferenceExpression(LexicalInfo.Empty) { Name="method" }, Right=new BlockExpression(LexicalInfo.Empty) { Body=new Block(LexicalInfo.Empty) { Statements=StatementCollection.FromArray(new Statement[] { Statement.Lift(new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="logout" } }) }) } } }), Statement.Lift(new MethodInvocationExpression(LexicalInfo.Empty) { Target=new MemberReferenceExpression(LexicalInfo.Empty) { Name="AddEventHandler", Target=new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="lastOpenedPopup" } } }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.ect), new ReferenceExpression(LexicalInfo.Empty) { Name="method" }) }) }) });
+						return this.Yield(5, new Block(LexicalInfo.Empty) { Statements=StatementCollection.FromArray(new Statement[] { Statement.Lift(new BinaryExpression(LexicalInfo.Empty) { Operator=BinaryOperatorType.Assign, Left=new ReferenceExpression(LexicalInfo.Empty) { Name="method" }, Right=new BlockExpression(LexicalInfo.Empty) { Body=new Block(LexicalInfo.Empty) { Statements=StatementCollection.FromArray(new Statement[] { Statement.Lift(new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="logout" } }) }) } } }), Statement.Lift(new MethodInvocationExpression(LexicalInfo.Empty) { Target=new MemberReferenceExpression(LexicalInfo.Empty) { Name="AddEventHandler", Target=new MethodInvocationExpression(LexicalInfo.Empty) { Target=new ReferenceExpression(LexicalInfo.Empty) { Name="lastOpenedPopup" } } }, Arguments=ExpressionCollection.FromArray(Expression.Lift(this.buttonId), new ReferenceExpression(LexicalInfo.Empty) { Name="method" }) }) }) });
 					}
 				}
 			}

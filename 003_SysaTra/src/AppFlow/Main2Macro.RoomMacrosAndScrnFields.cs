@@ -21,11 +21,11 @@ namespace AppFlow
 						// Cached after the first lookup, so a later expansion on the same macro
 						// instance keeps the parent found the first time even though __macro is
 						// replaced per expansion.
-						if ((null == this.dtv))
+						if ((null == this.scrnStatement))
 						{
-							this.dtv = this.__macro.GetParentMacroByName("scrn");
+							this.scrnStatement = this.__macro.GetParentMacroByName("scrn");
 						}
-						return this.dtv;
+						return this.scrnStatement;
 					}
 				}
 				

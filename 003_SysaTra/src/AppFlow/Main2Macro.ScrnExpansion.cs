@@ -372,8 +372,8 @@ namespace AppFlow
             [System.Serializable]
             internal sealed partial class BinderCodeGenerator : Boo.Lang.GenericGenerator<MethodInvocationExpression>
             {
-                internal string dxa;
-                internal List<ReferenceExpression> dxb;
+                internal string screenName;
+                internal List<ReferenceExpression> binderTypes;
 
                 /// <summary>
                 /// Yields one addScreenBinder(sname, type) call per binder type, in list order. An
@@ -381,29 +381,29 @@ namespace AppFlow
                 /// </summary>
                 public BinderCodeGenerator(string sname, List<ReferenceExpression> binderTypes)
                 {
-                    this.dxa = sname;
-                    this.dxb = binderTypes;
+                    this.screenName = sname;
+                    this.binderTypes = binderTypes;
                 }
 
                 public override IEnumerator<MethodInvocationExpression> GetEnumerator()
                 {
-                    return new Main2Macro.ScrnMacro.BinderCodeGenerator.BinderCodeEnumerator(this.dxa, this.dxb);
+                    return new Main2Macro.ScrnMacro.BinderCodeGenerator.BinderCodeEnumerator(this.screenName, this.binderTypes);
                 }
 
                 [System.Serializable]
                 internal sealed partial class BinderCodeEnumerator : Boo.Lang.GenericGeneratorEnumerator<MethodInvocationExpression>, System.Collections.IEnumerator
                 {
-                    internal ReferenceExpression dxc;
-                    internal ReferenceExpression dxd;
-                    internal MethodInvocationExpression dxe;
-                    internal List<ReferenceExpression>.Enumerator dxf;
-                    internal string dxg;
-                    internal List<ReferenceExpression> dxh;
+                    internal ReferenceExpression binderType;
+                    internal ReferenceExpression addScreenBinderReference;
+                    internal MethodInvocationExpression addScreenBinderCall;
+                    internal List<ReferenceExpression>.Enumerator binderEnumerator;
+                    internal string screenName;
+                    internal List<ReferenceExpression> binderTypes;
 
                     public BinderCodeEnumerator(string sname, List<ReferenceExpression> binderTypes)
                     {
-                        this.dxg = sname;
-                        this.dxh = binderTypes;
+                        this.screenName = sname;
+                        this.binderTypes = binderTypes;
                     }
 
                     public override bool MoveNext()
@@ -424,7 +424,7 @@ namespace AppFlow
                                     // The list is enumerated lazily. Types added after
                                     // GetEnumerator but before the first MoveNext are still
                                     // included.
-                                    dxf = dxh.GetEnumerator();
+                                    binderEnumerator = binderTypes.GetEnumerator();
                                     _state = 2;
                                     result = NextBinder();
                                     break;
@@ -443,21 +443,21 @@ namespace AppFlow
 
                     private bool NextBinder()
                     {
-                        if (dxf.MoveNext())
+                        if (binderEnumerator.MoveNext())
                         {
-                            dxc = dxf.Current;
+                            binderType = binderEnumerator.Current;
                             // A new call node is made for every binder, so no AST node is shared
                             // between the emitted statements.
-                            dxd = new ReferenceExpression(LexicalInfo.Empty);
-                            dxd.Name = "addScreenBinder";
-                            dxe = new MethodInvocationExpression(LexicalInfo.Empty);
-                            dxe.Target = dxd;
-                            dxe.Arguments = ExpressionCollection.FromArray(new Expression[]
+                            addScreenBinderReference = new ReferenceExpression(LexicalInfo.Empty);
+                            addScreenBinderReference.Name = "addScreenBinder";
+                            addScreenBinderCall = new MethodInvocationExpression(LexicalInfo.Empty);
+                            addScreenBinderCall.Target = addScreenBinderReference;
+                            addScreenBinderCall.Arguments = ExpressionCollection.FromArray(new Expression[]
                             {
-                                Expression.Lift(dxg),
-                                Expression.Lift(dxc)
+                                Expression.Lift(screenName),
+                                Expression.Lift(binderType)
                             });
-                            return Yield(3, dxe);
+                            return Yield(3, addScreenBinderCall);
                         }
                         // State 1 is set before disposing, so a later Dispose or MoveNext does
                         // nothing.
@@ -469,7 +469,7 @@ namespace AppFlow
 
                     private void DisposeBinderEnumerator()
                     {
-                        dxf.Dispose();
+                        binderEnumerator.Dispose();
                     }
                 }
             }

@@ -24,15 +24,15 @@ namespace AppFlow
 
                     public BuyrankercoinGenerator(Boo.Lang.Compiler.Ast.MacroStatement buyrankercoin, Main2Macro.ScrnMacro.BuyrankercoinMacro self_)
                     {
-                        dru = buyrankercoin;
-                        drv = self_;
+                        macroStatement = buyrankercoin;
+                        owner = self_;
                     }
 
                     public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
                     {
                         // Each enumeration gets its own enumerator, so the sequence can be walked
                         // again and builds new nodes each time.
-                        return new Main2Macro.ScrnMacro.BuyrankercoinMacro.BuyrankercoinGenerator.Enumerator(dru, drv);
+                        return new Main2Macro.ScrnMacro.BuyrankercoinMacro.BuyrankercoinGenerator.Enumerator(macroStatement, owner);
                     }
 
                     [Serializable]
@@ -723,9 +723,9 @@ namespace AppFlow
 
                 private Boo.Lang.Compiler.Ast.MacroStatement __macro;
 
-                private Boo.Lang.Compiler.Ast.MacroStatement dtu;
+                private Boo.Lang.Compiler.Ast.MacroStatement main2Statement;
 
-                private Boo.Lang.Compiler.Ast.MacroStatement dtv;
+                private Boo.Lang.Compiler.Ast.MacroStatement scrnStatement;
 
                 public Put_friend_charMacro()
                 {
@@ -758,11 +758,11 @@ namespace AppFlow
                     {
                         // Lazily cached parent lookup. A null result is looked up again on each
                         // read.
-                        if (null == dtu)
+                        if (null == main2Statement)
                         {
-                            dtu = __macro.GetParentMacroByName("main2");
+                            main2Statement = __macro.GetParentMacroByName("main2");
                         }
-                        return dtu;
+                        return main2Statement;
                     }
                 }
             }

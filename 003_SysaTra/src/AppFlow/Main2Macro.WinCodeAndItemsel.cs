@@ -38,7 +38,7 @@ namespace AppFlow{
                                 // is opened only now, so a declaration with no options still
                                 // yields exactly that one statement.
                                 case 2:
-                                    dha = dhb.GetEnumerator();
+                                    optionEnumerator = winArguments.GetEnumerator();
                                     _state = 3;
                                     break;
                                 // States 4 to 7 are resume points after an option statement was
@@ -53,117 +53,117 @@ namespace AppFlow{
                                 // statement, because every option statement assigns to a member of
                                 // it.
                                 default:
-                                    dgg = Main2Macro.tempRef(dhc, "cwin", "tmp");
-                                    dgj = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                    dgj.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
-                                    dgj.Left = Boo.Lang.Compiler.Ast.Expression.Lift(dgg);
-                                    dgi = new Boo.Lang.Compiler.Ast.MethodInvocationExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                    dgh = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                    dgh.Name = "createWindow";
-                                    dgi.Target = dgh;
-                                    dgj.Right = dgi;
+                                    windowRef = Main2Macro.tempRef(context, "cwin", "tmp");
+                                    windowAssignment = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                    windowAssignment.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
+                                    windowAssignment.Left = Boo.Lang.Compiler.Ast.Expression.Lift(windowRef);
+                                    createWindowCall = new Boo.Lang.Compiler.Ast.MethodInvocationExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                    createWindowRef = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                    createWindowRef.Name = "createWindow";
+                                    createWindowCall.Target = createWindowRef;
+                                    windowAssignment.Right = createWindowCall;
                                     keepAlive = true;
                                     // The state passed to Yield picks the case this method resumes
                                     // at on the next call.
-                                    return Yield(2, dgj);
+                                    return Yield(2, windowAssignment);
                                 }
-                                while (dha.MoveNext())
+                                while (optionEnumerator.MoveNext())
                                 {
-                                    dgk = dha.Current;
+                                    option = optionEnumerator.Current;
                                     // The shown code only ever uses element 0 as the option name
                                     // node and element 1 as its value.
-                                    dgl = Main2Macro.analyseOption(dgk);
-                                    dgm = ((Boo.Lang.Compiler.Ast.Node)(dgl[0])).ToCodeString();
-                                    dgn = dgl[1];
+                                    optionParts = Main2Macro.analyseOption(option);
+                                    optionName = ((Boo.Lang.Compiler.Ast.Node)(optionParts[0])).ToCodeString();
+                                    optionValue = optionParts[1];
                                     // These options produce no statement here. They still have to
                                     // be listed, because any name that reaches the end of the
                                     // chain throws.
-                                    if (dgm.StartsWith("logo_")) continue;
-                                    if (dgm == "prefab") continue;
-                                    if (dgm == "simple") continue;
-                                    if (dgm == "vscroll") continue;
-                                    if (dgm == "x") continue;
+                                    if (optionName.StartsWith("logo_")) continue;
+                                    if (optionName == "prefab") continue;
+                                    if (optionName == "simple") continue;
+                                    if (optionName == "vscroll") continue;
+                                    if (optionName == "x") continue;
                                     // Vertical position is flipped: the window's Y becomes 480
                                     // minus the given value. For example, y = 100 gives Y = 380
                                     // and y = 0 gives 480. The value is spliced in as an
                                     // expression, so it is subtracted when the generated code
                                     // runs, not folded now.
-                                    if (dgm == "y")
+                                    if (optionName == "y")
                                     {
-                                        dgr = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgr.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
-                                        dgo = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgo.Name = "Y";
-                                        dgo.Target = Boo.Lang.Compiler.Ast.Expression.Lift(dgg);
-                                        dgr.Left = dgo;
-                                        dgq = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgq.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Subtraction;
-                                        dgp = new Boo.Lang.Compiler.Ast.IntegerLiteralExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgp.Value = 480L;
+                                        yAssignment = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        yAssignment.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
+                                        yMember = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        yMember.Name = "Y";
+                                        yMember.Target = Boo.Lang.Compiler.Ast.Expression.Lift(windowRef);
+                                        yAssignment.Left = yMember;
+                                        ySubtraction = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        ySubtraction.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Subtraction;
+                                        yBaseLiteral = new Boo.Lang.Compiler.Ast.IntegerLiteralExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        yBaseLiteral.Value = 480L;
                                         // Marked as a plain int literal so the subtraction is
                                         // typed as int rather than long.
-                                        dgp.IsLong = false;
-                                        dgq.Left = dgp;
-                                        dgq.Right = Boo.Lang.Compiler.Ast.Expression.Lift(dgn);
-                                        dgr.Right = dgq;
+                                        yBaseLiteral.IsLong = false;
+                                        ySubtraction.Left = yBaseLiteral;
+                                        ySubtraction.Right = Boo.Lang.Compiler.Ast.Expression.Lift(optionValue);
+                                        yAssignment.Right = ySubtraction;
                                         keepAlive = true;
-                                        return Yield(4, dgr);
+                                        return Yield(4, yAssignment);
                                     }
                                     // Width is accepted in both spellings but emits nothing;
                                     // height below gets an assignment.
-                                    if (dgm == "w" || dgm == "width") continue;
-                                    if (dgm == "h" || dgm == "height")
+                                    if (optionName == "w" || optionName == "width") continue;
+                                    if (optionName == "h" || optionName == "height")
                                     {
-                                        dgt = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgt.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
-                                        dgs = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgs.Name = "Height";
-                                        dgs.Target = Boo.Lang.Compiler.Ast.Expression.Lift(dgg);
-                                        dgt.Left = dgs;
-                                        dgt.Right = Boo.Lang.Compiler.Ast.Expression.Lift(dgn);
+                                        heightAssignment = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        heightAssignment.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
+                                        heightMember = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        heightMember.Name = "Height";
+                                        heightMember.Target = Boo.Lang.Compiler.Ast.Expression.Lift(windowRef);
+                                        heightAssignment.Left = heightMember;
+                                        heightAssignment.Right = Boo.Lang.Compiler.Ast.Expression.Lift(optionValue);
                                         keepAlive = true;
-                                        return Yield(5, dgt);
+                                        return Yield(5, heightAssignment);
                                     }
                                     // The title is turned into a string at expansion time. A null
                                     // or empty result emits no statement, so the window keeps
                                     // whatever title createWindow gave it.
-                                    if (dgm == "title")
+                                    if (optionName == "title")
                                     {
-                                        dgu = Main2Macro.toString(dgn);
-                                        if (!string.IsNullOrEmpty(dgu))
+                                        titleText = Main2Macro.toString(optionValue);
+                                        if (!string.IsNullOrEmpty(titleText))
                                         {
-                                            dgw = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                            dgw.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
-                                            dgv = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                            dgv.Name = "Title";
-                                            dgv.Target = Boo.Lang.Compiler.Ast.Expression.Lift(dgg);
-                                            dgw.Left = dgv;
-                                            dgw.Right = Boo.Lang.Compiler.Ast.Expression.Lift(dgu);
+                                            titleAssignment = new Boo.Lang.Compiler.Ast.BinaryExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                            titleAssignment.Operator = Boo.Lang.Compiler.Ast.BinaryOperatorType.Assign;
+                                            titleMember = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                            titleMember.Name = "Title";
+                                            titleMember.Target = Boo.Lang.Compiler.Ast.Expression.Lift(windowRef);
+                                            titleAssignment.Left = titleMember;
+                                            titleAssignment.Right = Boo.Lang.Compiler.Ast.Expression.Lift(titleText);
                                             keepAlive = true;
-                                            return Yield(6, dgw);
+                                            return Yield(6, titleAssignment);
                                         }
                                         continue;
                                     }
                                     // Hides the title by calling activateTitle(false) on the
                                     // window instead of setting Title to empty.
-                                    if (dgm == "notitle")
+                                    if (optionName == "notitle")
                                     {
-                                        dgz = new Boo.Lang.Compiler.Ast.MethodInvocationExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgx = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgx.Name = "activateTitle";
-                                        dgx.Target = Boo.Lang.Compiler.Ast.Expression.Lift(dgg);
-                                        dgz.Target = dgx;
+                                        activateTitleCall = new Boo.Lang.Compiler.Ast.MethodInvocationExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        activateTitleMember = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        activateTitleMember.Name = "activateTitle";
+                                        activateTitleMember.Target = Boo.Lang.Compiler.Ast.Expression.Lift(windowRef);
+                                        activateTitleCall.Target = activateTitleMember;
                                         Boo.Lang.Compiler.Ast.Expression[] arguments = new Boo.Lang.Compiler.Ast.Expression[1];
-                                        dgy = new Boo.Lang.Compiler.Ast.BoolLiteralExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-                                        dgy.Value = false;
-                                        arguments[0] = dgy;
-                                        dgz.Arguments = Boo.Lang.Compiler.Ast.ExpressionCollection.FromArray(arguments);
+                                        falseLiteral = new Boo.Lang.Compiler.Ast.BoolLiteralExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+                                        falseLiteral.Value = false;
+                                        arguments[0] = falseLiteral;
+                                        activateTitleCall.Arguments = Boo.Lang.Compiler.Ast.ExpressionCollection.FromArray(arguments);
                                         keepAlive = true;
-                                        return Yield(7, dgz);
+                                        return Yield(7, activateTitleCall);
                                     }
                                     // Any option not matched above stops expansion. The message
                                     // shows the whole option as written, not only its name.
-                                    throw new System.Exception(Boo.Lang.Runtime.RuntimeServices.op_Addition("unknown win property: ", ((Boo.Lang.Compiler.Ast.Node)dgk).ToCodeString()));
+                                    throw new System.Exception(Boo.Lang.Runtime.RuntimeServices.op_Addition("unknown win property: ", ((Boo.Lang.Compiler.Ast.Node)option).ToCodeString()));
                                 }
                                 // Set to finished before disposing, so the finally block's
                                 // Dispose, which is skipped here because keepAlive is true, cannot
@@ -181,7 +181,7 @@ namespace AppFlow{
                         }
                         private void DisposeOptionEnumerator()
                         {
-                            dha.Dispose();
+                            optionEnumerator.Dispose();
                         }
                         /// <summary>
                         /// Disposes the option enumerator only in states 3 to 7, the only states

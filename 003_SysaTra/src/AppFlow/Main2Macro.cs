@@ -152,50 +152,50 @@ namespace AppFlow
 				// Fields half of the generator whose MoveNext is in Main2Macro.WinCodeAndItemsel.
 				internal sealed partial class WinCodeGenerator : GenericGenerator<Expression>
 				{
-					internal ExpressionCollection dhb;
-					internal CompilerContext dhc;
+					internal ExpressionCollection winArguments;
+					internal CompilerContext context;
 
 					public WinCodeGenerator(ExpressionCollection args, CompilerContext ctx)
 					{
-						dhb = args;
-						dhc = ctx;
+						winArguments = args;
+						context = ctx;
 					}
 
 					public override IEnumerator<Expression> GetEnumerator()
 					{
-						return new WinCodeEnumerator(dhb, dhc);
+						return new WinCodeEnumerator(winArguments, context);
 					}
 
 					internal sealed partial class WinCodeEnumerator : GenericGeneratorEnumerator<Expression>, System.Collections.IEnumerator
 					{
-						internal ReferenceExpression dgg;
-						internal ReferenceExpression dgh;
-						internal MethodInvocationExpression dgi;
-						internal BinaryExpression dgj;
-						internal Expression dgk;
-						internal object[] dgl;
-						internal string dgm;
-						internal object dgn;
-						internal MemberReferenceExpression dgo;
-						internal IntegerLiteralExpression dgp;
-						internal BinaryExpression dgq;
-						internal BinaryExpression dgr;
-						internal MemberReferenceExpression dgs;
-						internal BinaryExpression dgt;
-						internal string dgu;
-						internal MemberReferenceExpression dgv;
-						internal BinaryExpression dgw;
-						internal MemberReferenceExpression dgx;
-						internal BoolLiteralExpression dgy;
-						internal MethodInvocationExpression dgz;
-						internal IEnumerator<Expression> dha;
-						internal ExpressionCollection dhb;
-						internal CompilerContext dhc;
+						internal ReferenceExpression windowRef;
+						internal ReferenceExpression createWindowRef;
+						internal MethodInvocationExpression createWindowCall;
+						internal BinaryExpression windowAssignment;
+						internal Expression option;
+						internal object[] optionParts;
+						internal string optionName;
+						internal object optionValue;
+						internal MemberReferenceExpression yMember;
+						internal IntegerLiteralExpression yBaseLiteral;
+						internal BinaryExpression ySubtraction;
+						internal BinaryExpression yAssignment;
+						internal MemberReferenceExpression heightMember;
+						internal BinaryExpression heightAssignment;
+						internal string titleText;
+						internal MemberReferenceExpression titleMember;
+						internal BinaryExpression titleAssignment;
+						internal MemberReferenceExpression activateTitleMember;
+						internal BoolLiteralExpression falseLiteral;
+						internal MethodInvocationExpression activateTitleCall;
+						internal IEnumerator<Expression> optionEnumerator;
+						internal ExpressionCollection winArguments;
+						internal CompilerContext context;
 
 						public WinCodeEnumerator(ExpressionCollection args, CompilerContext ctx)
 						{
-							dhb = args;
-							dhc = ctx;
+							winArguments = args;
+							context = ctx;
 						}
 					}
 				}
@@ -355,41 +355,41 @@ namespace AppFlow
 				// Fields half of the generator whose MoveNext is in Main2Macro.NgbonusAndBackground.
 				internal sealed partial class NgbonusGenerator : GenericGenerator<Node>
 				{
-					internal MacroStatement dqm;
-					internal NgbonusMacro dqn;
+					internal MacroStatement macro;
+					internal NgbonusMacro owner;
 
 					public NgbonusGenerator(MacroStatement ngbonus, NgbonusMacro self_)
 					{
-						dqm = ngbonus;
-						dqn = self_;
+						macro = ngbonus;
+						owner = self_;
 					}
 
 					public override IEnumerator<Node> GetEnumerator()
 					{
-						return new NgbonusEnumerator(dqm, dqn);
+						return new NgbonusEnumerator(macro, owner);
 					}
 
 					internal sealed partial class NgbonusEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 					{
-						internal ReferenceExpression dqa;
-						internal ReferenceExpression dqb;
-						internal MemberReferenceExpression dqc;
-						internal MethodInvocationExpression dqd;
-						internal BinaryExpression dqe;
-						internal ReferenceExpression dqf;
-						internal MemberReferenceExpression dqg;
-						internal IntegerLiteralExpression dqh;
-						internal BinaryExpression dqi;
-						internal Block dqj;
-						internal IfStatement dqk;
-						internal Block dql;
-						internal MacroStatement dqm;
-						internal NgbonusMacro dqn;
+						internal ReferenceExpression udTarget;
+						internal ReferenceExpression userDataReference;
+						internal MemberReferenceExpression instanceReference;
+						internal MethodInvocationExpression instanceCall;
+						internal BinaryExpression udAssignment;
+						internal ReferenceExpression udReference;
+						internal MemberReferenceExpression spPointReference;
+						internal IntegerLiteralExpression zeroLiteral;
+						internal BinaryExpression condition;
+						internal Block trueBlock;
+						internal IfStatement ifStatement;
+						internal Block block;
+						internal MacroStatement macro;
+						internal NgbonusMacro owner;
 
 						public NgbonusEnumerator(MacroStatement ngbonus, NgbonusMacro self_)
 						{
-							dqm = ngbonus;
-							dqn = self_;
+							macro = ngbonus;
+							owner = self_;
 						}
 					}
 				}
@@ -447,38 +447,38 @@ namespace AppFlow
 			// Fields half of the generator whose MoveNext is in Main2Macro.PopButtonAndFlowClass: one button's code.
 			internal sealed partial class ButtonGenerator : GenericGenerator<Node>
 			{
-				internal ExpressionCollection ecs;
-				internal int ect;
+				internal ExpressionCollection arguments;
+				internal int buttonId;
 
 				public ButtonGenerator(ExpressionCollection args, int buttonId)
 				{
-					ecs = args;
-					ect = buttonId;
+					arguments = args;
+					this.buttonId = buttonId;
 				}
 
 				public override IEnumerator<Node> GetEnumerator()
 				{
-					return new ButtonEnumerator(ecs, ect);
+					return new ButtonEnumerator(arguments, buttonId);
 				}
 
 				internal sealed partial class ButtonEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 				{
-					internal int ebd;
-					internal string ebe;
-					internal int ebj;
-					internal object[] ebk;
-					internal string ebl;
-					internal string ebm;
-					internal int ecp;
-					internal int ecq;
-					internal int ecr;
-					internal ExpressionCollection ecs;
-					internal int ect;
+					internal int argumentCount;
+					internal string label;
+					internal int argumentIndex;
+					internal object[] optionParts;
+					internal string optionName;
+					internal string screenName;
+					internal int nextIndex;
+					internal int endIndex;
+					internal int step;
+					internal ExpressionCollection arguments;
+					internal int buttonId;
 
 					public ButtonEnumerator(ExpressionCollection args, int buttonId)
 					{
-						ecs = args;
-						ect = buttonId;
+						arguments = args;
+						this.buttonId = buttonId;
 					}
 				}
 			}
