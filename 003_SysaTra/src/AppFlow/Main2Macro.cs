@@ -6,8 +6,8 @@ using Boo.Lang.Compiler.Ast;
 
 namespace AppFlow
 {
-	// The parts of the main2 macro family that no file held: the macro entry points, the helpers
-	// the generators call, and the field halves of generators whose bodies stand elsewhere.
+	// The main2 macro family's entry points, the helpers the generators call, and the field
+	// halves of generators whose bodies stand in the other Main2Macro pieces.
 	public sealed partial class Main2Macro : LexicalInfoPreservingGeneratorMacro
 	{
 		MacroStatement __macro;
@@ -106,7 +106,7 @@ namespace AppFlow
 				throw new NotImplementedException("Boo installed version is older than the new macro syntax 'scrn' is using. Read BOO-1077 for more info.");
 			}
 
-			// One assignment a screen option: screen.Options["key"] = "value".
+			// One assignment per screen option: screen.Options["key"] = "value".
 			public static IEnumerable<BinaryExpression> scrnOptionCode(ReferenceExpression screen, Dictionary<string, string> options)
 			{
 				foreach (KeyValuePair<string, string> option in options)
@@ -118,7 +118,7 @@ namespace AppFlow
 				}
 			}
 
-			// One addScreenBinder(name, type) call a script type.
+			// One addScreenBinder(name, type) call per script type.
 			public static IEnumerable<MethodInvocationExpression> scrnBinderCode(string sname, System.Collections.Generic.List<ReferenceExpression> binderTypes)
 			{
 				return new BinderCodeGenerator(sname, binderTypes);
@@ -143,7 +143,7 @@ namespace AppFlow
 					throw new NotImplementedException("Boo installed version is older than the new macro syntax 'win' is using. Read BOO-1077 for more info.");
 				}
 
-				// The window's setup: cwin = createWindow(), then one statement a known option.
+				// The window's setup: cwin = createWindow(), then one statement per known option.
 				public static IEnumerable<Expression> CreateWinCode(ExpressionCollection args, CompilerContext ctx)
 				{
 					return new WinCodeGenerator(args, ctx);
@@ -396,7 +396,7 @@ namespace AppFlow
 			}
 		}
 
-		// pop [prefab]: with one `text "label", option` line a button, numbered from 0 in order.
+		// pop [prefab]: with one `text "label", option` line per button, numbered from 0 in order.
 		public sealed partial class PopMacro : LexicalInfoPreservingGeneratorMacro
 		{
 			MacroStatement __macro;
