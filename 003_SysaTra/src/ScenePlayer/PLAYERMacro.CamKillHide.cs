@@ -563,7 +563,7 @@ namespace ScenePlayer{
 					this.owner = self_;
 				}
 				public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator() {
-					// The enumerator for show is ShowEnumerator, in PLAYERMacro.11.
+					// The enumerator for show is ShowEnumerator, in PLAYERMacro.Life.cs.
 					return new PLAYERMacro.ShowMacro.ShowGenerator.ShowEnumerator(this.macro, this.owner);
 				}
 			}

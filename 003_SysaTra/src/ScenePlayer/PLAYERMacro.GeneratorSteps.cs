@@ -18,7 +18,7 @@ namespace ScenePlayer
 				{
 					IEnumerator<Node> nodes;
 
-					// Steps through the roty expansion in PLAYERMacro.9.
+					// Steps through the roty expansion in PLAYERMacro.EquipAndMot.cs.
 					public override bool MoveNext()
 					{
 						if (_state == 1)
@@ -45,7 +45,7 @@ namespace ScenePlayer
 					irs = self_;
 				}
 
-				// The logo_lose expansion in PLAYERMacro.15.
+				// The logo_lose expansion in PLAYERMacro.Effects.cs.
 				public override IEnumerator<Node> GetEnumerator()
 				{
 					return irs.LogoLoseNodes(irr).GetEnumerator();
