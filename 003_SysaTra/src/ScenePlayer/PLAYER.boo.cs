@@ -12,9 +12,9 @@ namespace ScenePlayer
     {
         public sealed partial class BossbgsceneMacro : LexicalInfoPreservingGeneratorMacro
         {
-            internal sealed partial class aki : GenericGenerator<Node>
+            internal sealed partial class BossbgsceneGenerator : GenericGenerator<Node>
             {
-                internal sealed partial class akj : GenericGeneratorEnumerator<Node>
+                internal sealed partial class BossbgsceneEnumerator : GenericGeneratorEnumerator<Node>
                 {
                     public override bool MoveNext()
                     {
@@ -176,7 +176,7 @@ namespace ScenePlayer
             /// <summary>
             /// The expansion is lazy; nothing is built until the returned generator is enumerated.
             /// </summary>
-            protected override IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement model) => new akk(model, this);
+            protected override IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement model) => new ModelGenerator(model, this);
 
             /// <summary>
             /// Only the generator form of expansion is supported; the non-generator entry point
@@ -200,7 +200,7 @@ namespace ScenePlayer
             }
 
             [System.Serializable]
-            internal sealed partial class akk : GenericGenerator<Node>
+            internal sealed partial class ModelGenerator : GenericGenerator<Node>
             {
                 internal Boo.Lang.Compiler.Ast.MacroStatement _model;
                 internal ModelMacro _self;
@@ -209,7 +209,7 @@ namespace ScenePlayer
                 /// Keeps the macro statement and the owning macro so that every call to
                 /// GetEnumerator starts a new, independent expansion from the same input.
                 /// </summary>
-                public akk(Boo.Lang.Compiler.Ast.MacroStatement model, ModelMacro self_)
+                public ModelGenerator(Boo.Lang.Compiler.Ast.MacroStatement model, ModelMacro self_)
                 {
                     _model = model;
                     _self = self_;
@@ -219,10 +219,10 @@ namespace ScenePlayer
                 /// Each enumeration gets a fresh enumerator, so enumerating twice builds the nodes
                 /// twice instead of sharing them.
                 /// </summary>
-                public override IEnumerator<Node> GetEnumerator() => new akl(_model, _self);
+                public override IEnumerator<Node> GetEnumerator() => new ModelEnumerator(_model, _self);
 
                 [System.Serializable]
-                internal sealed partial class akl : GenericGeneratorEnumerator<Node>
+                internal sealed partial class ModelEnumerator : GenericGeneratorEnumerator<Node>
                 {
                     internal Boo.Lang.Compiler.Ast.ExpressionCollection icb;
                     internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression icc;
@@ -290,7 +290,7 @@ namespace ScenePlayer
                     /// Only the input statement and the owning macro are stored here; all the other
                     /// fields hold intermediate nodes and are filled while the expansion runs.
                     /// </summary>
-                    public akl(Boo.Lang.Compiler.Ast.MacroStatement model, ModelMacro self_)
+                    public ModelEnumerator(Boo.Lang.Compiler.Ast.MacroStatement model, ModelMacro self_)
                     {
                         iek = model;
                         iel = self_;

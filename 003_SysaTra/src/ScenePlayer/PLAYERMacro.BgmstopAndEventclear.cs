@@ -5,8 +5,8 @@ using ScenePlayer;
 namespace ScenePlayer{
 public sealed partial class PLAYERMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro{
 public sealed partial class BossbgmMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro{
-internal sealed partial class amx : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
-internal sealed partial class amy : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator {
+internal sealed partial class BossbgmGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
+internal sealed partial class BossbgmEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator {
 /// <summary>
 /// Runs once per expansion: state 2 means the block was already yielded, so the next call ends the
 /// sequence; state 1 means it has ended.

@@ -168,11 +168,11 @@ namespace ScenePlayer
         public sealed partial class BossbgmMacro : global::Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
         {
             [Serializable]
-            internal sealed partial class amx : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node>
+            internal sealed partial class BossbgmGenerator : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node>
             {
 
                 [Serializable]
-                internal sealed partial class amy : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
+                internal sealed partial class BossbgmEnumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
                 {
                     internal global::Boo.Lang.Compiler.Ast.ExpressionCollection iws;
 
@@ -230,7 +230,7 @@ namespace ScenePlayer
                     /// Holds the macro node and the owning macro for one enumeration. Nothing is
                     /// expanded until MoveNext runs.
                     /// </summary>
-                    public amy(global::Boo.Lang.Compiler.Ast.MacroStatement bossbgm, PLAYERMacro.BossbgmMacro self_)
+                    public BossbgmEnumerator(global::Boo.Lang.Compiler.Ast.MacroStatement bossbgm, PLAYERMacro.BossbgmMacro self_)
                     {
                         ixq = bossbgm;
                         ixr = self_;
@@ -241,7 +241,7 @@ namespace ScenePlayer
 
                 internal PLAYERMacro.BossbgmMacro iwr;
 
-                public amx(global::Boo.Lang.Compiler.Ast.MacroStatement bossbgm, PLAYERMacro.BossbgmMacro self_)
+                public BossbgmGenerator(global::Boo.Lang.Compiler.Ast.MacroStatement bossbgm, PLAYERMacro.BossbgmMacro self_)
                 {
                     iwq = bossbgm;
                     iwr = self_;
@@ -254,7 +254,7 @@ namespace ScenePlayer
                 /// </summary>
                 public override global::System.Collections.Generic.IEnumerator<global::Boo.Lang.Compiler.Ast.Node> GetEnumerator()
                 {
-                    return new PLAYERMacro.BossbgmMacro.amx.amy(iwq, iwr);
+                    return new PLAYERMacro.BossbgmMacro.BossbgmGenerator.BossbgmEnumerator(iwq, iwr);
                 }
             }
 
@@ -278,7 +278,7 @@ namespace ScenePlayer
             /// </summary>
             protected override global::System.Collections.Generic.IEnumerable<global::Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(global::Boo.Lang.Compiler.Ast.MacroStatement bossbgm)
             {
-                return new PLAYERMacro.BossbgmMacro.amx(bossbgm, this);
+                return new PLAYERMacro.BossbgmMacro.BossbgmGenerator(bossbgm, this);
             }
 
             /// <summary>

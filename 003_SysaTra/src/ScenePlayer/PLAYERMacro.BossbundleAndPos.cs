@@ -320,7 +320,7 @@ namespace ScenePlayer{
 				// expansion.
 				if (null == context) { throw new System.ArgumentNullException("context"); }
 			}
-			protected override System.Collections.Generic.IEnumerable<Node> ExpandGeneratorImpl(MacroStatement posxz) => new akq(posxz, this);
+			protected override System.Collections.Generic.IEnumerable<Node> ExpandGeneratorImpl(MacroStatement posxz) => new PosxzGenerator(posxz, this);
 			/// <summary>
 			/// Only the generator expansion is supported; the single-statement path always throws.
 			/// </summary>
@@ -335,16 +335,16 @@ namespace ScenePlayer{
 			private MacroStatement _PLAYER;
 
 			[System.Serializable]
-			internal sealed partial class akq : GenericGenerator<Node> {
+			internal sealed partial class PosxzGenerator : GenericGenerator<Node> {
 				internal MacroStatement posxz;
 				internal PosxzMacro self;
 
-				public akq(MacroStatement posxz, PosxzMacro self_) {
+				public PosxzGenerator(MacroStatement posxz, PosxzMacro self_) {
 					this.posxz = posxz;
 					self = self_;
 				}
 
-				public override IEnumerator<Node> GetEnumerator() => new akr(posxz, self);
+				public override IEnumerator<Node> GetEnumerator() => new PosxzEnumerator(posxz, self);
 			}
 		}
 	}

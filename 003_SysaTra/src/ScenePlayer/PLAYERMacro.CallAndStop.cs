@@ -8,9 +8,9 @@ namespace ScenePlayer
 	{
 		public sealed partial class GoMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
 		{
-			internal sealed partial class ajw : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+			internal sealed partial class GoGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
 			{
-				internal sealed partial class ajx : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
+				internal sealed partial class GoEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
 					/// <summary>
 					/// Runs once per expansion: the first call builds and yields one block and
@@ -445,7 +445,7 @@ namespace ScenePlayer
 			protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node>
 				ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement scene)
 			{
-				return new PLAYERMacro.SceneMacro.akc(scene, this);
+				return new PLAYERMacro.SceneMacro.SceneGenerator(scene, this);
 			}
 
 			/// <summary>
@@ -475,13 +475,13 @@ namespace ScenePlayer
 			}
 
 			[System.Serializable]
-			internal sealed partial class akc : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+			internal sealed partial class SceneGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
 			{
 				internal Boo.Lang.Compiler.Ast.MacroStatement hzo;
 
 				internal PLAYERMacro.SceneMacro hzp;
 
-				public akc(Boo.Lang.Compiler.Ast.MacroStatement scene, PLAYERMacro.SceneMacro self_)
+				public SceneGenerator(Boo.Lang.Compiler.Ast.MacroStatement scene, PLAYERMacro.SceneMacro self_)
 				{
 					hzo = scene;
 					hzp = self_;
@@ -489,11 +489,11 @@ namespace ScenePlayer
 
 				public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
 				{
-					return new PLAYERMacro.SceneMacro.akc.akd(hzo, hzp);
+					return new PLAYERMacro.SceneMacro.SceneGenerator.SceneEnumerator(hzo, hzp);
 				}
 
 				[System.Serializable]
-				internal sealed partial class akd : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
+				internal sealed partial class SceneEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
 					internal Boo.Lang.Compiler.Ast.ExpressionCollection hzq;
 
@@ -510,7 +510,7 @@ namespace ScenePlayer
 					internal PLAYERMacro.SceneMacro hzw;
 
 
-					public akd(Boo.Lang.Compiler.Ast.MacroStatement scene, PLAYERMacro.SceneMacro self_)
+					public SceneEnumerator(Boo.Lang.Compiler.Ast.MacroStatement scene, PLAYERMacro.SceneMacro self_)
 					{
 						hzv = scene;
 						hzw = self_;

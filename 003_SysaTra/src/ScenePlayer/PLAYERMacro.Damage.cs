@@ -161,11 +161,11 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
     public sealed partial class EdmgMacro : LexicalInfoPreservingGeneratorMacro
     {
         [Serializable]
-        internal sealed partial class __Enumerator3 : GenericGenerator<Node>
+        internal sealed partial class EdmgGenerator : GenericGenerator<Node>
         {
 			
             [Serializable]
-            internal sealed partial class __Enumerator4 : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+            internal sealed partial class EdmgEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
             {
                 internal MacroStatement edmgs;
                 internal MacroStatement edmg;
@@ -197,7 +197,7 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
                 /// Keeps the macro statement and the owning macro so that each enumeration starts
                 /// from the same input.
                 /// </summary>
-                public __Enumerator4 (MacroStatement edmg, PLAYERMacro.EdmgMacro self_)
+                public EdmgEnumerator (MacroStatement edmg, PLAYERMacro.EdmgMacro self_)
                 {
                     ____macroStatement_966 = edmg;
                     ___self = self_;
@@ -210,13 +210,13 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
             /// </summary>
             public override IEnumerator<Node> GetEnumerator()
             {
-                return new PLAYERMacro.EdmgMacro.__Enumerator3.__Enumerator4(____macroStatement3, ___self);
+                return new PLAYERMacro.EdmgMacro.EdmgGenerator.EdmgEnumerator(____macroStatement3, ___self);
             }
             
             internal MacroStatement ____macroStatement3;
             internal PLAYERMacro.EdmgMacro ___self;
 
-            public __Enumerator3 (MacroStatement edmg, PLAYERMacro.EdmgMacro self_)
+            public EdmgGenerator (MacroStatement edmg, PLAYERMacro.EdmgMacro self_)
             {
                 ____macroStatement3 = edmg;
                 ___self = self_;
@@ -236,7 +236,7 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
                 throw new ArgumentNullException("context");
         }
 		
-        protected override IEnumerable<Node> ExpandGeneratorImpl (MacroStatement edmg) => new __Enumerator3(edmg, this);
+        protected override IEnumerable<Node> ExpandGeneratorImpl (MacroStatement edmg) => new EdmgGenerator(edmg, this);
         /// <summary>
         /// Only the generator path is supported; the older single-statement expansion always
         /// throws.

@@ -8,7 +8,7 @@ namespace ScenePlayer
 {	
 	public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
 	{
-		internal sealed partial class anu : Boo.Lang.GenericGenerator<Node>
+		internal sealed partial class EffectCodeGenerator : Boo.Lang.GenericGenerator<Node>
 		{
 			/// <summary>
 			/// Expands one effect statement into exactly two nodes: first the handler assignment,
@@ -16,7 +16,7 @@ namespace ScenePlayer
 			/// 1 means finished. States 2, 3 and 4 resume after each yield.
 			/// </summary>
 			[System.SerializableAttribute]
-			internal sealed class anv : Boo.Lang.GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
+			internal sealed class EffectCodeEnumerator : Boo.Lang.GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 			{
 				internal Expression argument0;
 				
@@ -78,7 +78,7 @@ namespace ScenePlayer
 				/// The arguments must hold at least six entries, since the first step reads indexes
 				/// 0 to 5 without checking. The body becomes the handler closure.
 				/// </summary>
-				public anv(Expression[] ep, Block hbody)
+				public EffectCodeEnumerator(Expression[] ep, Block hbody)
 				{
 					arguments = ep;
 					body = hbody;

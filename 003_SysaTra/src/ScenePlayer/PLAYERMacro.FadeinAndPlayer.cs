@@ -11,9 +11,9 @@ namespace ScenePlayer
     {
         public sealed partial class FadewaitMacro : LexicalInfoPreservingGeneratorMacro
         {
-        	internal sealed partial class ___FadewaitMacro_ExpandGeneratorImpl_closure_0 : GenericGenerator<Node>
+        	internal sealed partial class FadewaitGenerator : GenericGenerator<Node>
         	{
-        		internal sealed partial class ____FadewaitMacro_ExpandGeneratorImpl_closure_0___FadewaitMacro_ExpandGeneratorImpl_closure_0_enumerator_0 : GenericGeneratorEnumerator<Node>
+        		internal sealed partial class FadewaitEnumerator : GenericGeneratorEnumerator<Node>
         		{
         			/// <summary>
         			/// Each expansion yields exactly one node: the first call builds and yields the
@@ -296,13 +296,13 @@ namespace ScenePlayer
         /// ScenePlayer.Player.
         /// </summary>
         [Serializable]
-        internal sealed class ans : GenericGenerator<Node>
+        internal sealed class PlayerGenerator : GenericGenerator<Node>
         {
         	internal MacroStatement macro;
 
         	internal PLAYERMacro self;
 
-        	public ans(MacroStatement PLAYER, PLAYERMacro self_)
+        	public PlayerGenerator(MacroStatement PLAYER, PLAYERMacro self_)
         	{
         		macro = PLAYER;
         		self = self_;
@@ -384,13 +384,13 @@ namespace ScenePlayer
         }
 
         [Serializable]
-        internal sealed partial class anu : GenericGenerator<Node>
+        internal sealed partial class EffectCodeGenerator : GenericGenerator<Node>
         {
         	internal Expression[] jdt;
 
         	internal Block jdu;
 
-        	public anu(Expression[] ep, Block hbody)
+        	public EffectCodeGenerator(Expression[] ep, Block hbody)
         	{
         		jdt = ep;
         		jdu = hbody;
@@ -398,7 +398,7 @@ namespace ScenePlayer
 
         	public override IEnumerator<Node> GetEnumerator()
         	{
-        		return new anv(jdt, jdu);
+        		return new EffectCodeEnumerator(jdt, jdu);
         	}
         }
     }

@@ -37,7 +37,7 @@ namespace ScenePlayer
 			/// </summary>
 			protected override global::System.Collections.Generic.IEnumerable<global::Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(global::Boo.Lang.Compiler.Ast.MacroStatement fadeout)
 			{
-				return new ___FadeoutMacro_ExpandGeneratorImpl_closure_0(fadeout, this);
+				return new FadeoutGenerator(fadeout, this);
 			}
 
 			/// <summary>
@@ -65,13 +65,13 @@ namespace ScenePlayer
 			}
 
 			[global::System.Serializable]
-			internal sealed class ___FadeoutMacro_ExpandGeneratorImpl_closure_0 : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node>
+			internal sealed class FadeoutGenerator : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node>
 			{
 				internal global::Boo.Lang.Compiler.Ast.MacroStatement fadeout;
 
 				internal global::ScenePlayer.PLAYERMacro.FadeoutMacro owner;
 
-				public ___FadeoutMacro_ExpandGeneratorImpl_closure_0(global::Boo.Lang.Compiler.Ast.MacroStatement fadeout, global::ScenePlayer.PLAYERMacro.FadeoutMacro self_)
+				public FadeoutGenerator(global::Boo.Lang.Compiler.Ast.MacroStatement fadeout, global::ScenePlayer.PLAYERMacro.FadeoutMacro self_)
 				{
 					this.fadeout = fadeout;
 					this.owner = self_;
@@ -79,11 +79,11 @@ namespace ScenePlayer
 
 				public override global::System.Collections.Generic.IEnumerator<global::Boo.Lang.Compiler.Ast.Node> GetEnumerator()
 				{
-					return new ____FadeoutMacro_ExpandGeneratorImpl_closure_0___FadeoutMacro_ExpandGeneratorImpl_closure_0_enumerator_0(fadeout, owner);
+					return new FadeoutEnumerator(fadeout, owner);
 				}
 
 				[global::System.Serializable]
-				internal sealed class ____FadeoutMacro_ExpandGeneratorImpl_closure_0___FadeoutMacro_ExpandGeneratorImpl_closure_0_enumerator_0 : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
+				internal sealed class FadeoutEnumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
 				{
 					internal global::Boo.Lang.Compiler.Ast.MacroStatement macroNode;
 
@@ -153,7 +153,7 @@ namespace ScenePlayer
 					/// The enumerator keeps its own copies of the macro statement and the owning
 					/// macro, so each enumeration starts from state zero with the same input.
 					/// </summary>
-					public ____FadeoutMacro_ExpandGeneratorImpl_closure_0___FadeoutMacro_ExpandGeneratorImpl_closure_0_enumerator_0(global::Boo.Lang.Compiler.Ast.MacroStatement fadeout, global::ScenePlayer.PLAYERMacro.FadeoutMacro self_)
+					public FadeoutEnumerator(global::Boo.Lang.Compiler.Ast.MacroStatement fadeout, global::ScenePlayer.PLAYERMacro.FadeoutMacro self_)
 					{
 						this.fadeout = fadeout;
 						this.owner = self_;
@@ -339,7 +339,7 @@ namespace ScenePlayer
 			/// </summary>
 			protected override global::System.Collections.Generic.IEnumerable<global::Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(global::Boo.Lang.Compiler.Ast.MacroStatement fadewait)
 			{
-				return new ___FadewaitMacro_ExpandGeneratorImpl_closure_0(fadewait, this);
+				return new FadewaitGenerator(fadewait, this);
 			}
 
 			/// <summary>
@@ -367,13 +367,13 @@ namespace ScenePlayer
 			}
 
 			[global::System.Serializable]
-			internal sealed partial class ___FadewaitMacro_ExpandGeneratorImpl_closure_0 : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node>
+			internal sealed partial class FadewaitGenerator : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node>
 			{
 				internal global::Boo.Lang.Compiler.Ast.MacroStatement fadewait;
 
 				internal global::ScenePlayer.PLAYERMacro.FadewaitMacro owner;
 
-				public ___FadewaitMacro_ExpandGeneratorImpl_closure_0(global::Boo.Lang.Compiler.Ast.MacroStatement fadewait, global::ScenePlayer.PLAYERMacro.FadewaitMacro self_)
+				public FadewaitGenerator(global::Boo.Lang.Compiler.Ast.MacroStatement fadewait, global::ScenePlayer.PLAYERMacro.FadewaitMacro self_)
 				{
 					this.fadewait = fadewait;
 					this.owner = self_;
@@ -381,11 +381,11 @@ namespace ScenePlayer
 
 				public override global::System.Collections.Generic.IEnumerator<global::Boo.Lang.Compiler.Ast.Node> GetEnumerator()
 				{
-					return new ____FadewaitMacro_ExpandGeneratorImpl_closure_0___FadewaitMacro_ExpandGeneratorImpl_closure_0_enumerator_0(fadewait, owner);
+					return new FadewaitEnumerator(fadewait, owner);
 				}
 
 				[global::System.Serializable]
-				internal sealed partial class ____FadewaitMacro_ExpandGeneratorImpl_closure_0___FadewaitMacro_ExpandGeneratorImpl_closure_0_enumerator_0 : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
+				internal sealed partial class FadewaitEnumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
 				{
 					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression jbz;
 
@@ -431,7 +431,7 @@ namespace ScenePlayer
 					/// The constructor stores the macro statement in jcr and the owning macro in
 					/// jcs.
 					/// </summary>
-					public ____FadewaitMacro_ExpandGeneratorImpl_closure_0___FadewaitMacro_ExpandGeneratorImpl_closure_0_enumerator_0(global::Boo.Lang.Compiler.Ast.MacroStatement fadewait, global::ScenePlayer.PLAYERMacro.FadewaitMacro self_)
+					public FadewaitEnumerator(global::Boo.Lang.Compiler.Ast.MacroStatement fadewait, global::ScenePlayer.PLAYERMacro.FadewaitMacro self_)
 					{
 						this.jcr = fadewait;
 						this.jcs = self_;

@@ -12,9 +12,9 @@ namespace ScenePlayer
 	{
 		public sealed partial class RotyMacro
 		{
-			internal sealed partial class aku
+			internal sealed partial class RotyGenerator
 			{
-				internal sealed partial class akv
+				internal sealed partial class RotyEnumerator
 				{
 					IEnumerator<Node> nodes;
 
@@ -37,9 +37,9 @@ namespace ScenePlayer
 
 		public sealed partial class Logo_loseMacro
 		{
-			internal sealed partial class amh
+			internal sealed partial class LogoLoseGenerator
 			{
-				public amh(MacroStatement logo_lose, Logo_loseMacro self_)
+				public LogoLoseGenerator(MacroStatement logo_lose, Logo_loseMacro self_)
 				{
 					irr = logo_lose;
 					irs = self_;

@@ -5,9 +5,9 @@ namespace ScenePlayer {
         
         public sealed partial class ModelMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro {
             
-            internal sealed partial class akk : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
+            internal sealed partial class ModelGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node> {
                 
-                internal sealed partial class akl : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator {
+                internal sealed partial class ModelEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator {
                     
                     /// <summary>
                     /// Runs at most once per expansion and yields a single block of statements, or

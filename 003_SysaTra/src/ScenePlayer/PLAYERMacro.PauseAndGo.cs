@@ -339,7 +339,7 @@ namespace ScenePlayer
 			
 			protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement go)
 			{
-				return new ScenePlayer.PLAYERMacro.GoMacro.ajw(go, this);
+				return new ScenePlayer.PLAYERMacro.GoMacro.GoGenerator(go, this);
 			}
 			
 			/// <summary>
@@ -351,11 +351,11 @@ namespace ScenePlayer
 			}
 			
 			[Serializable]
-			internal sealed partial class  ajw : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+			internal sealed partial class  GoGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
 			{
 				internal Boo.Lang.Compiler.Ast.MacroStatement hxv;
 				internal ScenePlayer.PLAYERMacro.GoMacro hxw;
-				public ajw(Boo.Lang.Compiler.Ast.MacroStatement go, ScenePlayer.PLAYERMacro.GoMacro self_)
+				public GoGenerator(Boo.Lang.Compiler.Ast.MacroStatement go, ScenePlayer.PLAYERMacro.GoMacro self_)
 				{
 					this.hxv = go;
 					this.hxw = self_;
@@ -363,11 +363,11 @@ namespace ScenePlayer
 				
 				public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
 				{
-					return new ScenePlayer.PLAYERMacro.GoMacro.ajw.ajx(this.hxv, this.hxw);
+					return new ScenePlayer.PLAYERMacro.GoMacro.GoGenerator.GoEnumerator(this.hxv, this.hxw);
 				}
 				
 				[Serializable]
-				internal sealed partial class  ajx : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
+				internal sealed partial class  GoEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
 					internal Boo.Lang.Compiler.Ast.ExpressionCollection hxx;
 					internal string hxy;
@@ -386,7 +386,7 @@ namespace ScenePlayer
 					/// It only stores the macro and its owner. No expansion work happens until
 					/// enumeration.
 					/// </summary>
-					public ajx(Boo.Lang.Compiler.Ast.MacroStatement go, ScenePlayer.PLAYERMacro.GoMacro self_)
+					public GoEnumerator(Boo.Lang.Compiler.Ast.MacroStatement go, ScenePlayer.PLAYERMacro.GoMacro self_)
 					{
 						this.hyi = go;
 						this.hyj = self_;

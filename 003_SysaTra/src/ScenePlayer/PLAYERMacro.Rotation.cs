@@ -6,10 +6,10 @@ namespace ScenePlayer {
 		
 		public sealed partial class PosxzMacro : global::Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro {
 			
-			internal sealed partial class akq : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node> {
+			internal sealed partial class PosxzGenerator : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node> {
 				
 				[global::System.Serializable]
-				internal sealed class akr : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator {
+				internal sealed class PosxzEnumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator {
 					
 					internal global::Boo.Lang.Compiler.Ast.ExpressionCollection arguments;
 					
@@ -53,7 +53,7 @@ namespace ScenePlayer {
 					
 					internal PLAYERMacro.PosxzMacro owner;
 					
-					public akr(global::Boo.Lang.Compiler.Ast.MacroStatement posxz, PLAYERMacro.PosxzMacro self_) {
+					public PosxzEnumerator(global::Boo.Lang.Compiler.Ast.MacroStatement posxz, PLAYERMacro.PosxzMacro self_) {
 						this.macro = posxz;
 						this.owner = self_;
 					}
@@ -389,11 +389,11 @@ namespace ScenePlayer {
 			}
 			
 			/// <summary>
-			/// The roty expansion is delegated to aku. Its enumerator akv only sets its fields when
-			/// constructed.
+			/// The roty expansion is delegated to RotyGenerator. Its enumerator RotyEnumerator steps
+			/// through RotyNodes.
 			/// </summary>
 			protected override global::System.Collections.Generic.IEnumerable<global::Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(global::Boo.Lang.Compiler.Ast.MacroStatement roty) {
-				return new global::ScenePlayer.PLAYERMacro.RotyMacro.aku(roty, this);
+				return new global::ScenePlayer.PLAYERMacro.RotyMacro.RotyGenerator(roty, this);
 			}
 			
 			protected override global::Boo.Lang.Compiler.Ast.Statement ExpandImpl(global::Boo.Lang.Compiler.Ast.MacroStatement roty) {
@@ -415,23 +415,23 @@ namespace ScenePlayer {
 			}
 			
 			[global::System.Serializable]
-			internal sealed partial class aku : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node> {
+			internal sealed partial class RotyGenerator : global::Boo.Lang.GenericGenerator<global::Boo.Lang.Compiler.Ast.Node> {
 				
 				internal global::Boo.Lang.Compiler.Ast.MacroStatement macro;
 				
 				internal PLAYERMacro.RotyMacro owner;
 				
-				public aku(global::Boo.Lang.Compiler.Ast.MacroStatement roty, PLAYERMacro.RotyMacro self_) {
+				public RotyGenerator(global::Boo.Lang.Compiler.Ast.MacroStatement roty, PLAYERMacro.RotyMacro self_) {
 					this.macro = roty;
 					this.owner = self_;
 				}
 				
 				public override global::System.Collections.Generic.IEnumerator<global::Boo.Lang.Compiler.Ast.Node> GetEnumerator() {
-					return new global::ScenePlayer.PLAYERMacro.RotyMacro.aku.akv(macro, owner);
+					return new global::ScenePlayer.PLAYERMacro.RotyMacro.RotyGenerator.RotyEnumerator(macro, owner);
 				}
 				
 				[global::System.Serializable]
-				internal sealed partial class akv : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator {
+				internal sealed partial class RotyEnumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator {
 					
 					internal global::Boo.Lang.Compiler.Ast.ExpressionCollection iid;
 					
@@ -479,7 +479,7 @@ namespace ScenePlayer {
 					/// The macro statement is stored in iiw and its owner in iix, in the same way
 					/// rot's enumerator stores macro and owner.
 					/// </summary>
-					public akv(global::Boo.Lang.Compiler.Ast.MacroStatement roty, PLAYERMacro.RotyMacro self_) {
+					public RotyEnumerator(global::Boo.Lang.Compiler.Ast.MacroStatement roty, PLAYERMacro.RotyMacro self_) {
 						this.iiw = roty;
 						this.iix = self_;
 					}

@@ -15,9 +15,9 @@ namespace ScenePlayer
 	{
 		public sealed partial class SceneMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
 		{
-			internal sealed partial class akc : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+			internal sealed partial class SceneGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
 			{
-				internal sealed partial class akd : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
+				internal sealed partial class SceneEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
 					public override bool MoveNext()
 					{
@@ -384,7 +384,7 @@ namespace ScenePlayer
 
 			protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement bossbgscene)
 			{
-				return new PLAYERMacro.BossbgsceneMacro.aki(bossbgscene, this);
+				return new PLAYERMacro.BossbgsceneMacro.BossbgsceneGenerator(bossbgscene, this);
 			}
 
 			protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(Boo.Lang.Compiler.Ast.MacroStatement bossbgscene)
@@ -405,13 +405,13 @@ namespace ScenePlayer
 			}
 
 			[System.Serializable]
-			internal sealed partial class aki : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+			internal sealed partial class BossbgsceneGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
 			{
 				internal Boo.Lang.Compiler.Ast.MacroStatement macro;
 
 				internal PLAYERMacro.BossbgsceneMacro self;
 
-				public aki(Boo.Lang.Compiler.Ast.MacroStatement bossbgscene, PLAYERMacro.BossbgsceneMacro self_)
+				public BossbgsceneGenerator(Boo.Lang.Compiler.Ast.MacroStatement bossbgscene, PLAYERMacro.BossbgsceneMacro self_)
 				{
 					macro = bossbgscene;
 					self = self_;
@@ -419,11 +419,11 @@ namespace ScenePlayer
 
 				public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
 				{
-					return new PLAYERMacro.BossbgsceneMacro.aki.akj(macro, self);
+					return new PLAYERMacro.BossbgsceneMacro.BossbgsceneGenerator.BossbgsceneEnumerator(macro, self);
 				}
 
 				[System.Serializable]
-				internal sealed partial class akj : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
+				internal sealed partial class BossbgsceneEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
 					internal Boo.Lang.Compiler.Ast.ReferenceExpression iat;
 
@@ -491,7 +491,7 @@ namespace ScenePlayer
 					/// Stores the macro statement in ibw and the owning macro in ibx for the
 					/// expansion.
 					/// </summary>
-					public akj(Boo.Lang.Compiler.Ast.MacroStatement bossbgscene, PLAYERMacro.BossbgsceneMacro self_)
+					public BossbgsceneEnumerator(Boo.Lang.Compiler.Ast.MacroStatement bossbgscene, PLAYERMacro.BossbgsceneMacro self_)
 					{
 						ibw = bossbgscene;
 						ibx = self_;

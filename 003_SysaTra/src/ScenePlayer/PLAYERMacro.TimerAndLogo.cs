@@ -10,9 +10,9 @@ namespace ScenePlayer
     {
         public sealed partial class UiMacro : LexicalInfoPreservingGeneratorMacro
         {
-            internal sealed partial class alz : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+            internal sealed partial class UiGenerator : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
             {
-                internal sealed partial class ama : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, IEnumerator
+                internal sealed partial class UiEnumerator : GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, IEnumerator
                 {
                     public override bool MoveNext()
                     {
@@ -570,7 +570,7 @@ namespace ScenePlayer
             /// </summary>
             protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(MacroStatement logo_lose)
             {
-                return new amh(logo_lose, this);
+                return new LogoLoseGenerator(logo_lose, this);
             }
             
             protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(MacroStatement logo_lose)
@@ -591,7 +591,7 @@ namespace ScenePlayer
             }
             
             [Serializable]
-            internal sealed partial class amh : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
+            internal sealed partial class LogoLoseGenerator : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
             {
                 internal MacroStatement irr;
                 

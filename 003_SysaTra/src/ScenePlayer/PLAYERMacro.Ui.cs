@@ -9,8 +9,8 @@ namespace ScenePlayer {
 
 		public sealed partial class EdmgMacro : LexicalInfoPreservingGeneratorMacro {
 
-			internal sealed partial class __Enumerator3 : Boo.Lang.GenericGenerator<Node> {
-				internal sealed partial class __Enumerator4 : Boo.Lang.GenericGeneratorEnumerator<Node>, IEnumerator {
+			internal sealed partial class EdmgGenerator : Boo.Lang.GenericGenerator<Node> {
+				internal sealed partial class EdmgEnumerator : Boo.Lang.GenericGeneratorEnumerator<Node>, IEnumerator {
 
 					/// <summary>
 					/// Generator state: 1 means finished; 2 and 3 mean the single statement was
@@ -134,7 +134,7 @@ namespace ScenePlayer {
 			}
 
 			protected override IEnumerable<Node> ExpandGeneratorImpl(MacroStatement ui) {
-				return new PLAYERMacro.UiMacro.alz(ui, this);
+				return new PLAYERMacro.UiMacro.UiGenerator(ui, this);
 			}
 
 			protected override Statement ExpandImpl(MacroStatement ui) {
@@ -159,13 +159,13 @@ namespace ScenePlayer {
 			}
 
 			[Serializable]
-			internal sealed partial class alz : Boo.Lang.GenericGenerator<Node> {
+			internal sealed partial class UiGenerator : Boo.Lang.GenericGenerator<Node> {
 
 				internal MacroStatement macroStatement;
 
 				internal PLAYERMacro.UiMacro owner;
 
-				public alz(MacroStatement ui, PLAYERMacro.UiMacro self_) {
+				public UiGenerator(MacroStatement ui, PLAYERMacro.UiMacro self_) {
 					macroStatement = ui;
 					owner = self_;
 				}
@@ -175,11 +175,11 @@ namespace ScenePlayer {
 				/// be iterated more than once.
 				/// </summary>
 				public override IEnumerator<Node> GetEnumerator() {
-					return new PLAYERMacro.UiMacro.alz.ama(macroStatement, owner);
+					return new PLAYERMacro.UiMacro.UiGenerator.UiEnumerator(macroStatement, owner);
 				}
 
 				[Serializable]
-				internal sealed partial class ama : Boo.Lang.GenericGeneratorEnumerator<Node>, IEnumerator {
+				internal sealed partial class UiEnumerator : Boo.Lang.GenericGeneratorEnumerator<Node>, IEnumerator {
 
 					internal ExpressionCollection arguments;
 
@@ -221,7 +221,7 @@ namespace ScenePlayer {
 
 					internal PLAYERMacro.UiMacro owner;
 
-					public ama(MacroStatement ui, PLAYERMacro.UiMacro self_) {
+					public UiEnumerator(MacroStatement ui, PLAYERMacro.UiMacro self_) {
 						macroStatement = ui;
 						owner = self_;
 					}

@@ -22,7 +22,7 @@ namespace ScenePlayer {
 				throw new System.ArgumentNullException("context");
 		}
 		protected override System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> ExpandGeneratorImpl(Boo.Lang.Compiler.Ast.MacroStatement PLAYER) {
-			return new ScenePlayer.PLAYERMacro.ans(PLAYER, this);
+			return new ScenePlayer.PLAYERMacro.PlayerGenerator(PLAYER, this);
 		}
 		protected override Boo.Lang.Compiler.Ast.Statement ExpandImpl(Boo.Lang.Compiler.Ast.MacroStatement PLAYER)
 		{
@@ -210,7 +210,7 @@ namespace ScenePlayer {
 		}
 		public static System.Collections.Generic.IEnumerable<Boo.Lang.Compiler.Ast.Node> emitEffectCode(Boo.Lang.Compiler.Ast.Expression[] ep, Boo.Lang.Compiler.Ast.Block hbody)
 		{
-			return new ScenePlayer.PLAYERMacro.anu(ep, hbody);
+			return new ScenePlayer.PLAYERMacro.EffectCodeGenerator(ep, hbody);
 		}
 		[System.Serializable]
 		public sealed class InitMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro
