@@ -33,14 +33,14 @@ namespace ScenePlayer
                         }
                         // The expansion needs the macro statement being expanded; without it the
                         // generator stops here before any AST node is built.
-                        if (ibw == null) throw new System.ArgumentNullException("bossbgscene");
+                        if (macro == null) throw new System.ArgumentNullException("bossbgscene");
                         // Stores the macro on the owning macro object so that lookups made from
                         // it, such as a parent macro by name, start from this statement.
-                        ibx.__macro = ibw;
+                        self.__macro = macro;
 
                         // All five generated statements go into one block, so the step expands as
                         // a single node in the place of the macro.
-                        ibv = new Block(LexicalInfo.Empty);
+                        block = new Block(LexicalInfo.Empty);
                         // The order of the five slots is the runtime order: pick the stage, load
                         // its bundles, wait for them, create the main asset, then unload. Moving
                         // the unload ahead of the creation would create the asset from bundles
@@ -48,105 +48,105 @@ namespace ScenePlayer
                         Statement[] statements = new Statement[5];
 
                         // sid = PVPStageTable.Instance().setStageIndex(currentBossMaster.bg)
-                        ibb = new BinaryExpression(LexicalInfo.Empty);
+                        sidAssignment = new BinaryExpression(LexicalInfo.Empty);
                         // Built as a plain assignment to the name sid, so sid is resolved in the
                         // scope where the macro expands; each later statement refers to it by that
                         // name.
-                        ibb.Operator = BinaryOperatorType.Assign;
-                        iat = new ReferenceExpression(LexicalInfo.Empty);
-                        iat.Name = "sid";
-                        ibb.Left = iat;
-                        iba = new MethodInvocationExpression(LexicalInfo.Empty);
-                        iax = new MemberReferenceExpression(LexicalInfo.Empty);
-                        iax.Name = "setStageIndex";
-                        iaw = new MethodInvocationExpression(LexicalInfo.Empty);
-                        iav = new MemberReferenceExpression(LexicalInfo.Empty);
-                        iav.Name = "Instance";
-                        iau = new ReferenceExpression(LexicalInfo.Empty);
-                        iau.Name = "PVPStageTable";
-                        iav.Target = iau;
-                        iaw.Target = iav;
-                        iax.Target = iaw;
-                        iba.Target = iax;
-                        iaz = new MemberReferenceExpression(LexicalInfo.Empty);
-                        iaz.Name = "bg";
-                        iay = new ReferenceExpression(LexicalInfo.Empty);
-                        iay.Name = "currentBossMaster";
-                        iaz.Target = iay;
+                        sidAssignment.Operator = BinaryOperatorType.Assign;
+                        sidTarget = new ReferenceExpression(LexicalInfo.Empty);
+                        sidTarget.Name = "sid";
+                        sidAssignment.Left = sidTarget;
+                        setStageIndexCall = new MethodInvocationExpression(LexicalInfo.Empty);
+                        setStageIndexReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        setStageIndexReference.Name = "setStageIndex";
+                        instanceCall = new MethodInvocationExpression(LexicalInfo.Empty);
+                        instanceReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        instanceReference.Name = "Instance";
+                        stageTableReference = new ReferenceExpression(LexicalInfo.Empty);
+                        stageTableReference.Name = "PVPStageTable";
+                        instanceReference.Target = stageTableReference;
+                        instanceCall.Target = instanceReference;
+                        setStageIndexReference.Target = instanceCall;
+                        setStageIndexCall.Target = setStageIndexReference;
+                        bgReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        bgReference.Name = "bg";
+                        bossMasterReference = new ReferenceExpression(LexicalInfo.Empty);
+                        bossMasterReference.Name = "currentBossMaster";
+                        bgReference.Target = bossMasterReference;
                         // The argument is the bg member of currentBossMaster, so the stage follows
                         // the background of the boss current at run time, not at compile time.
-                        iba.Arguments = ExpressionCollection.FromArray(new Expression[] { iaz });
-                        ibb.Right = iba;
-                        statements[0] = Statement.Lift(ibb);
+                        setStageIndexCall.Arguments = ExpressionCollection.FromArray(new Expression[] { bgReference });
+                        sidAssignment.Right = setStageIndexCall;
+                        statements[0] = Statement.Lift(sidAssignment);
 
                         // ResourceLoader.LoadStageBundles(sid)
-                        ibf = new MethodInvocationExpression(LexicalInfo.Empty);
-                        ibd = new MemberReferenceExpression(LexicalInfo.Empty);
-                        ibd.Name = "LoadStageBundles";
-                        ibc = new ReferenceExpression(LexicalInfo.Empty);
-                        ibc.Name = "ResourceLoader";
-                        ibd.Target = ibc;
-                        ibf.Target = ibd;
-                        ibe = new ReferenceExpression(LexicalInfo.Empty);
-                        ibe.Name = "sid";
-                        ibf.Arguments = ExpressionCollection.FromArray(new Expression[] { ibe });
-                        statements[1] = Statement.Lift(ibf);
+                        loadBundlesCall = new MethodInvocationExpression(LexicalInfo.Empty);
+                        loadBundlesReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        loadBundlesReference.Name = "LoadStageBundles";
+                        loadLoaderReference = new ReferenceExpression(LexicalInfo.Empty);
+                        loadLoaderReference.Name = "ResourceLoader";
+                        loadBundlesReference.Target = loadLoaderReference;
+                        loadBundlesCall.Target = loadBundlesReference;
+                        loadSidReference = new ReferenceExpression(LexicalInfo.Empty);
+                        loadSidReference.Name = "sid";
+                        loadBundlesCall.Arguments = ExpressionCollection.FromArray(new Expression[] { loadSidReference });
+                        statements[1] = Statement.Lift(loadBundlesCall);
 
                         // yield while not ResourceLoader.IsStageBundlesReady(sid)
-                        ibm = new YieldStatement(LexicalInfo.Empty);
-                        ibl = new StatementModifier(LexicalInfo.Empty);
-                        ibl.Type = StatementModifierType.While;
-                        ibk = new UnaryExpression(LexicalInfo.Empty);
+                        waitStatement = new YieldStatement(LexicalInfo.Empty);
+                        whileModifier = new StatementModifier(LexicalInfo.Empty);
+                        whileModifier.Type = StatementModifierType.While;
+                        notReady = new UnaryExpression(LexicalInfo.Empty);
                         // Negating the readiness check makes the loop stop on the first resumption
                         // where IsStageBundlesReady returns true.
-                        ibk.Operator = UnaryOperatorType.LogicalNot;
-                        ibj = new MethodInvocationExpression(LexicalInfo.Empty);
-                        ibh = new MemberReferenceExpression(LexicalInfo.Empty);
-                        ibh.Name = "IsStageBundlesReady";
-                        ibg = new ReferenceExpression(LexicalInfo.Empty);
-                        ibg.Name = "ResourceLoader";
-                        ibh.Target = ibg;
-                        ibj.Target = ibh;
-                        ibi = new ReferenceExpression(LexicalInfo.Empty);
-                        ibi.Name = "sid";
-                        ibj.Arguments = ExpressionCollection.FromArray(new Expression[] { ibi });
-                        ibk.Operand = ibj;
-                        ibl.Condition = ibk;
-                        ibm.Modifier = ibl;
-                        statements[2] = Statement.Lift(ibm);
+                        notReady.Operator = UnaryOperatorType.LogicalNot;
+                        isReadyCall = new MethodInvocationExpression(LexicalInfo.Empty);
+                        isReadyReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        isReadyReference.Name = "IsStageBundlesReady";
+                        readyLoaderReference = new ReferenceExpression(LexicalInfo.Empty);
+                        readyLoaderReference.Name = "ResourceLoader";
+                        isReadyReference.Target = readyLoaderReference;
+                        isReadyCall.Target = isReadyReference;
+                        readySidReference = new ReferenceExpression(LexicalInfo.Empty);
+                        readySidReference.Name = "sid";
+                        isReadyCall.Arguments = ExpressionCollection.FromArray(new Expression[] { readySidReference });
+                        notReady.Operand = isReadyCall;
+                        whileModifier.Condition = notReady;
+                        waitStatement.Modifier = whileModifier;
+                        statements[2] = Statement.Lift(waitStatement);
 
                         // ResourceLoader.InstantiateStageMainAsset(sid)
-                        ibq = new MethodInvocationExpression(LexicalInfo.Empty);
-                        ibo = new MemberReferenceExpression(LexicalInfo.Empty);
-                        ibo.Name = "InstantiateStageMainAsset";
-                        ibn = new ReferenceExpression(LexicalInfo.Empty);
-                        ibn.Name = "ResourceLoader";
-                        ibo.Target = ibn;
-                        ibq.Target = ibo;
-                        ibp = new ReferenceExpression(LexicalInfo.Empty);
-                        ibp.Name = "sid";
-                        ibq.Arguments = ExpressionCollection.FromArray(new Expression[] { ibp });
-                        statements[3] = Statement.Lift(ibq);
+                        instantiateCall = new MethodInvocationExpression(LexicalInfo.Empty);
+                        instantiateReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        instantiateReference.Name = "InstantiateStageMainAsset";
+                        instantiateLoaderReference = new ReferenceExpression(LexicalInfo.Empty);
+                        instantiateLoaderReference.Name = "ResourceLoader";
+                        instantiateReference.Target = instantiateLoaderReference;
+                        instantiateCall.Target = instantiateReference;
+                        instantiateSidReference = new ReferenceExpression(LexicalInfo.Empty);
+                        instantiateSidReference.Name = "sid";
+                        instantiateCall.Arguments = ExpressionCollection.FromArray(new Expression[] { instantiateSidReference });
+                        statements[3] = Statement.Lift(instantiateCall);
 
                         // ResourceLoader.UnloadStageBundles(sid)
-                        ibu = new MethodInvocationExpression(LexicalInfo.Empty);
-                        ibs = new MemberReferenceExpression(LexicalInfo.Empty);
-                        ibs.Name = "UnloadStageBundles";
-                        ibr = new ReferenceExpression(LexicalInfo.Empty);
-                        ibr.Name = "ResourceLoader";
-                        ibs.Target = ibr;
-                        ibu.Target = ibs;
-                        ibt = new ReferenceExpression(LexicalInfo.Empty);
-                        ibt.Name = "sid";
-                        ibu.Arguments = ExpressionCollection.FromArray(new Expression[] { ibt });
-                        statements[4] = Statement.Lift(ibu);
+                        unloadBundlesCall = new MethodInvocationExpression(LexicalInfo.Empty);
+                        unloadBundlesReference = new MemberReferenceExpression(LexicalInfo.Empty);
+                        unloadBundlesReference.Name = "UnloadStageBundles";
+                        unloadLoaderReference = new ReferenceExpression(LexicalInfo.Empty);
+                        unloadLoaderReference.Name = "ResourceLoader";
+                        unloadBundlesReference.Target = unloadLoaderReference;
+                        unloadBundlesCall.Target = unloadBundlesReference;
+                        unloadSidReference = new ReferenceExpression(LexicalInfo.Empty);
+                        unloadSidReference.Name = "sid";
+                        unloadBundlesCall.Arguments = ExpressionCollection.FromArray(new Expression[] { unloadSidReference });
+                        statements[4] = Statement.Lift(unloadBundlesCall);
 
                         // The array is filled in full before this point; all five slots must be
                         // set, since a null entry would be carried into the block.
-                        ibv.Statements = StatementCollection.FromArray(statements);
+                        block.Statements = StatementCollection.FromArray(statements);
                         // Yields the block as the only node of the expansion and moves to state 2,
                         // which ends the sequence on the next call.
-                        return Yield(2, ibv);
+                        return Yield(2, block);
                     }
                 }
             }
@@ -224,67 +224,67 @@ namespace ScenePlayer
                 [System.Serializable]
                 internal sealed partial class ModelEnumerator : GenericGeneratorEnumerator<Node>
                 {
-                    internal Boo.Lang.Compiler.Ast.ExpressionCollection icb;
-                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression icc;
-                    internal string icd;
-                    internal Boo.Lang.Compiler.Ast.MacroStatement ice;
-                    internal Boo.Lang.Compiler.Ast.ReferenceExpression icf;
-                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression icg;
-                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression ich;
-                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression ici;
-                    internal Boo.Lang.Compiler.Ast.MacroStatement icj;
-                    internal Boo.Lang.Compiler.Ast.Block ick;
-                    internal Boo.Lang.Compiler.Ast.MacroStatement icl;
-                    internal Boo.Lang.Compiler.Ast.ReferenceExpression icm;
-                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression icn;
-                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression ico;
-                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression icp;
-                    internal Boo.Lang.Compiler.Ast.MacroStatement icq;
-                    internal Boo.Lang.Compiler.Ast.Block icr;
-                    internal Boo.Lang.Compiler.Ast.Expression ics;
-                    internal Boo.Lang.Compiler.Ast.ReferenceExpression ict;
-                    internal Boo.Lang.Compiler.Ast.ReferenceExpression icu;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression icv;
-                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression icw;
-                    internal Boo.Lang.Compiler.Ast.StringLiteralExpression icx;
-                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression icy;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression icz;
-                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression ida;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression idb;
-                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression idc;
-                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression idd;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression ide;
-                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression idf;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression idg;
-                    internal Boo.Lang.Compiler.Ast.Block idh;
-                    internal Boo.Lang.Compiler.Ast.IfStatement idi;
-                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression idj;
-                    internal Boo.Lang.Compiler.Ast.StringLiteralExpression idk;
-                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression idl;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression idm;
-                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression idn;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression ido;
-                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression idp;
-                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression idq;
-                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression idr;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression idt;
-                    internal Boo.Lang.Compiler.Ast.Block idu;
-                    internal Boo.Lang.Compiler.Ast.IfStatement idv;
-                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression idw;
-                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression idy;
-                    internal Boo.Lang.Compiler.Ast.Slice idz;
-                    internal Boo.Lang.Compiler.Ast.SlicingExpression iea;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression ieb;
-                    internal Boo.Lang.Compiler.Ast.StringLiteralExpression iec;
-                    internal Boo.Lang.Compiler.Ast.BinaryExpression ied;
-                    internal Boo.Lang.Compiler.Ast.MacroStatement iee;
-                    internal Boo.Lang.Compiler.Ast.Block ief;
-                    internal Boo.Lang.Compiler.Ast.MacroStatement ieg;
-                    internal Boo.Lang.Compiler.Ast.Block ieh;
-                    internal Boo.Lang.Compiler.Ast.IfStatement iei;
-                    internal Boo.Lang.Compiler.Ast.Block iej;
-                    internal Boo.Lang.Compiler.Ast.MacroStatement iek;
-                    internal ScenePlayer.PLAYERMacro.ModelMacro iel;
+                    internal Boo.Lang.Compiler.Ast.ExpressionCollection arguments;
+                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression slot;
+                    internal string keyword;
+                    internal Boo.Lang.Compiler.Ast.MacroStatement loadPlayerMacro;
+                    internal Boo.Lang.Compiler.Ast.ReferenceExpression playerGetCharReference;
+                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression playerGetCharCall;
+                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression playerIsReadyReference;
+                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression playerIsReadyCall;
+                    internal Boo.Lang.Compiler.Ast.MacroStatement playerWaitMacro;
+                    internal Boo.Lang.Compiler.Ast.Block playerBlock;
+                    internal Boo.Lang.Compiler.Ast.MacroStatement loadFriendMacro;
+                    internal Boo.Lang.Compiler.Ast.ReferenceExpression friendGetCharReference;
+                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression friendGetCharCall;
+                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression friendIsReadyReference;
+                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression friendIsReadyCall;
+                    internal Boo.Lang.Compiler.Ast.MacroStatement friendWaitMacro;
+                    internal Boo.Lang.Compiler.Ast.Block friendBlock;
+                    internal Boo.Lang.Compiler.Ast.Expression resourcePath;
+                    internal Boo.Lang.Compiler.Ast.ReferenceExpression nameTemp;
+                    internal Boo.Lang.Compiler.Ast.ReferenceExpression indexTemp;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression pathAssignment;
+                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression lastSlashReference;
+                    internal Boo.Lang.Compiler.Ast.StringLiteralExpression slashLiteral;
+                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression lastSlashCall;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression slashIndexAssignment;
+                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression slashZero;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression slashFound;
+                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression afterSlashReference;
+                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression oneLiteral;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression afterSlashStart;
+                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression afterSlashCall;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression afterSlashAssignment;
+                    internal Boo.Lang.Compiler.Ast.Block afterSlashBlock;
+                    internal Boo.Lang.Compiler.Ast.IfStatement slashIf;
+                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression lastDotReference;
+                    internal Boo.Lang.Compiler.Ast.StringLiteralExpression dotLiteral;
+                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression lastDotCall;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression dotIndexAssignment;
+                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression dotZero;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression dotFound;
+                    internal Boo.Lang.Compiler.Ast.MemberReferenceExpression beforeDotReference;
+                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression beforeDotStart;
+                    internal Boo.Lang.Compiler.Ast.MethodInvocationExpression beforeDotCall;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression beforeDotAssignment;
+                    internal Boo.Lang.Compiler.Ast.Block beforeDotBlock;
+                    internal Boo.Lang.Compiler.Ast.IfStatement dotIf;
+                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression prefixBegin;
+                    internal Boo.Lang.Compiler.Ast.IntegerLiteralExpression prefixEnd;
+                    internal Boo.Lang.Compiler.Ast.Slice prefixSlice;
+                    internal Boo.Lang.Compiler.Ast.SlicingExpression prefixSlicing;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression prefixAssignment;
+                    internal Boo.Lang.Compiler.Ast.StringLiteralExpression prefixLiteral;
+                    internal Boo.Lang.Compiler.Ast.BinaryExpression prefixTest;
+                    internal Boo.Lang.Compiler.Ast.MacroStatement loadComponentMacro;
+                    internal Boo.Lang.Compiler.Ast.Block componentBlock;
+                    internal Boo.Lang.Compiler.Ast.MacroStatement loadStandaloneMacro;
+                    internal Boo.Lang.Compiler.Ast.Block standaloneBlock;
+                    internal Boo.Lang.Compiler.Ast.IfStatement prefixIf;
+                    internal Boo.Lang.Compiler.Ast.Block block;
+                    internal Boo.Lang.Compiler.Ast.MacroStatement _model;
+                    internal ScenePlayer.PLAYERMacro.ModelMacro _self;
 
                     /// <summary>
                     /// Only the input statement and the owning macro are stored here; all the other
@@ -292,8 +292,8 @@ namespace ScenePlayer
                     /// </summary>
                     public ModelEnumerator(Boo.Lang.Compiler.Ast.MacroStatement model, ModelMacro self_)
                     {
-                        iek = model;
-                        iel = self_;
+                        _model = model;
+                        _self = self_;
                     }
                 }
             }

@@ -21,83 +21,83 @@ public override  bool MoveNext(){
 	}
 	// A null macro statement is rejected before anything is read from it, naming the script
 	// command rather than the field.
-	if (ixq == null) throw new System.ArgumentNullException("bossbgm");
+	if (macro == null) throw new System.ArgumentNullException("bossbgm");
 	// Recording the macro lets the parent PLAYER lookup work later in this expansion.
-	ixr.__macro = ixq;
-	iws = ixq.Arguments;
-	iwt = iws.Count;
+	owner.__macro = macro;
+	arguments = macro.Arguments;
+	argumentCount = arguments.Count;
 	// The first argument is the sound and is required; with zero arguments expansion stops with an
 	// exception.
-	if (iwt < 1) throw new System.Exception("too few arguments for sound");
+	if (argumentCount < 1) throw new System.Exception("too few arguments for sound");
 	// Looping is the default; any later argument whose string value is "noloop" turns it off, and
 	// other extra arguments are ignored. For example, bossbgm x, "noloop" gives BgmStart(x,
 	// false).
-	iwu = true;
-	for (iwv = 1; iwv < iwt; iwv++)
+	looping = true;
+	for (index = 1; index < argumentCount; index++)
 	{
 		// Arguments start at index 1 because index 0 is the sound itself.
-		iww = PLAYERMacro.StringValue(iws[iwv]);
-		if (iww == "noloop") iwu = false;
+		itemValue = PLAYERMacro.StringValue(arguments[index]);
+		if (itemValue == "noloop") looping = false;
 	}
 	// The sound expression is passed through unchanged to BgmStart.
-	iwx = iws[0];
-	ixm = new Block(LexicalInfo.Empty);
+	sound = arguments[0];
+	block = new Block(LexicalInfo.Empty);
 	// The four statements must stay in order: load, wait, play, unload. Playing before the wait
 	// could start from bundles that are not ready.
 	Statement[] statements = new Statement[4];
 
-	ixa = new MethodInvocationExpression(LexicalInfo.Empty);
-	iwz = new MemberReferenceExpression(LexicalInfo.Empty);
-	iwz.Name = "LoadBossBGMBundles";
-	iwy = new ReferenceExpression(LexicalInfo.Empty);
-	iwy.Name = "ResourceLoader";
-	iwz.Target = iwy;
-	ixa.Target = iwz;
-	statements[0] = Statement.Lift(ixa);
+	loadBundlesCall = new MethodInvocationExpression(LexicalInfo.Empty);
+	loadBundlesReference = new MemberReferenceExpression(LexicalInfo.Empty);
+	loadBundlesReference.Name = "LoadBossBGMBundles";
+	loadLoaderReference = new ReferenceExpression(LexicalInfo.Empty);
+	loadLoaderReference.Name = "ResourceLoader";
+	loadBundlesReference.Target = loadLoaderReference;
+	loadBundlesCall.Target = loadBundlesReference;
+	statements[0] = Statement.Lift(loadBundlesCall);
 
 	// Emits "yield while not ResourceLoader.IsBossBGMBundlesReady()", so the script pauses a frame
 	// at a time until the bundles report ready. This only works where the expanded code runs as a
 	// generator.
-	ixg = new YieldStatement(LexicalInfo.Empty);
-	ixf = new StatementModifier(LexicalInfo.Empty);
-	ixf.Type = StatementModifierType.While;
-	ixe = new UnaryExpression(LexicalInfo.Empty);
-	ixe.Operator = UnaryOperatorType.LogicalNot;
-	ixd = new MethodInvocationExpression(LexicalInfo.Empty);
-	ixc = new MemberReferenceExpression(LexicalInfo.Empty);
-	ixc.Name = "IsBossBGMBundlesReady";
-	ixb = new ReferenceExpression(LexicalInfo.Empty);
-	ixb.Name = "ResourceLoader";
-	ixc.Target = ixb;
-	ixd.Target = ixc;
-	ixe.Operand = ixd;
-	ixf.Condition = ixe;
-	ixg.Modifier = ixf;
-	statements[1] = Statement.Lift(ixg);
+	waitStatement = new YieldStatement(LexicalInfo.Empty);
+	whileModifier = new StatementModifier(LexicalInfo.Empty);
+	whileModifier.Type = StatementModifierType.While;
+	notReady = new UnaryExpression(LexicalInfo.Empty);
+	notReady.Operator = UnaryOperatorType.LogicalNot;
+	isReadyCall = new MethodInvocationExpression(LexicalInfo.Empty);
+	isReadyReference = new MemberReferenceExpression(LexicalInfo.Empty);
+	isReadyReference.Name = "IsBossBGMBundlesReady";
+	readyLoaderReference = new ReferenceExpression(LexicalInfo.Empty);
+	readyLoaderReference.Name = "ResourceLoader";
+	isReadyReference.Target = readyLoaderReference;
+	isReadyCall.Target = isReadyReference;
+	notReady.Operand = isReadyCall;
+	whileModifier.Condition = notReady;
+	waitStatement.Modifier = whileModifier;
+	statements[1] = Statement.Lift(waitStatement);
 
-	ixi = new MethodInvocationExpression(LexicalInfo.Empty);
-	ixh = new ReferenceExpression(LexicalInfo.Empty);
-	ixh.Name = "BgmStart";
-	ixi.Target = ixh;
+	bgmStartCall = new MethodInvocationExpression(LexicalInfo.Empty);
+	bgmStartReference = new ReferenceExpression(LexicalInfo.Empty);
+	bgmStartReference.Name = "BgmStart";
+	bgmStartCall.Target = bgmStartReference;
 	// Both values are lifted into literal or expression nodes; the loop flag becomes a boolean
 	// literal fixed at compile time.
-	ixi.Arguments = ExpressionCollection.FromArray(new Expression[] { Expression.Lift(iwx), Expression.Lift(iwu) });
-	statements[2] = Statement.Lift(ixi);
+	bgmStartCall.Arguments = ExpressionCollection.FromArray(new Expression[] { Expression.Lift(sound), Expression.Lift(looping) });
+	statements[2] = Statement.Lift(bgmStartCall);
 
 	// Unloading comes right after BgmStart returns, so the expansion assumes playback no longer
 	// needs the bundles loaded at that point.
-	ixl = new MethodInvocationExpression(LexicalInfo.Empty);
-	ixk = new MemberReferenceExpression(LexicalInfo.Empty);
-	ixk.Name = "UnloadBossBGMBundles";
-	ixj = new ReferenceExpression(LexicalInfo.Empty);
-	ixj.Name = "ResourceLoader";
-	ixk.Target = ixj;
-	ixl.Target = ixk;
-	statements[3] = Statement.Lift(ixl);
+	unloadBundlesCall = new MethodInvocationExpression(LexicalInfo.Empty);
+	unloadBundlesReference = new MemberReferenceExpression(LexicalInfo.Empty);
+	unloadBundlesReference.Name = "UnloadBossBGMBundles";
+	unloadLoaderReference = new ReferenceExpression(LexicalInfo.Empty);
+	unloadLoaderReference.Name = "ResourceLoader";
+	unloadBundlesReference.Target = unloadLoaderReference;
+	unloadBundlesCall.Target = unloadBundlesReference;
+	statements[3] = Statement.Lift(unloadBundlesCall);
 
-	ixm.Statements = StatementCollection.FromArray(statements);
+	block.Statements = StatementCollection.FromArray(statements);
 	// The whole expansion is yielded as a single block node.
-	return Yield(2, ixm);
+	return Yield(2, block);
 }
 }
 }
@@ -307,7 +307,7 @@ public sealed class EventclearMacro : Boo.Lang.Compiler.LexicalInfoPreservingGen
 [System.Serializable]
 public sealed partial class Hide_common_panelMacro : Boo.Lang.Compiler.LexicalInfoPreservingGeneratorMacro{
 	private Boo.Lang.Compiler.Ast.MacroStatement __macro;
-	private Boo.Lang.Compiler.Ast.MacroStatement iyt;
+	private Boo.Lang.Compiler.Ast.MacroStatement playerMacro;
 	public Hide_common_panelMacro() {
 	}
 	public Hide_common_panelMacro(Boo.Lang.Compiler.CompilerContext context) : base(context)

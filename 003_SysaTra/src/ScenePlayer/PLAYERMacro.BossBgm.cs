@@ -174,57 +174,57 @@ namespace ScenePlayer
                 [Serializable]
                 internal sealed partial class BossbgmEnumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
                 {
-                    internal global::Boo.Lang.Compiler.Ast.ExpressionCollection iws;
+                    internal global::Boo.Lang.Compiler.Ast.ExpressionCollection arguments;
 
-                    internal int iwt;
+                    internal int argumentCount;
 
-                    internal bool iwu;
+                    internal bool looping;
 
-                    internal int iwv;
+                    internal int index;
 
-                    internal string iww;
+                    internal string itemValue;
 
-                    internal global::Boo.Lang.Compiler.Ast.Expression iwx;
+                    internal global::Boo.Lang.Compiler.Ast.Expression sound;
 
-                    internal global::Boo.Lang.Compiler.Ast.ReferenceExpression iwy;
+                    internal global::Boo.Lang.Compiler.Ast.ReferenceExpression loadLoaderReference;
 
-                    internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression iwz;
+                    internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression loadBundlesReference;
 
-                    internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression ixa;
+                    internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression loadBundlesCall;
 
-                    internal global::Boo.Lang.Compiler.Ast.ReferenceExpression ixb;
+                    internal global::Boo.Lang.Compiler.Ast.ReferenceExpression readyLoaderReference;
 
-                    internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression ixc;
+                    internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression isReadyReference;
 
-                    internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression ixd;
+                    internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression isReadyCall;
 
-                    internal global::Boo.Lang.Compiler.Ast.UnaryExpression ixe;
+                    internal global::Boo.Lang.Compiler.Ast.UnaryExpression notReady;
 
-                    internal global::Boo.Lang.Compiler.Ast.StatementModifier ixf;
+                    internal global::Boo.Lang.Compiler.Ast.StatementModifier whileModifier;
 
-                    internal global::Boo.Lang.Compiler.Ast.YieldStatement ixg;
+                    internal global::Boo.Lang.Compiler.Ast.YieldStatement waitStatement;
 
-                    internal global::Boo.Lang.Compiler.Ast.ReferenceExpression ixh;
+                    internal global::Boo.Lang.Compiler.Ast.ReferenceExpression bgmStartReference;
 
-                    internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression ixi;
+                    internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression bgmStartCall;
 
-                    internal global::Boo.Lang.Compiler.Ast.ReferenceExpression ixj;
+                    internal global::Boo.Lang.Compiler.Ast.ReferenceExpression unloadLoaderReference;
 
-                    internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression ixk;
+                    internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression unloadBundlesReference;
 
-                    internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression ixl;
+                    internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression unloadBundlesCall;
 
-                    internal global::Boo.Lang.Compiler.Ast.Block ixm;
+                    internal global::Boo.Lang.Compiler.Ast.Block block;
 
-                    internal int ixn;
+                    internal int loopIndex;
 
-                    internal int ixo;
+                    internal int loopEnd;
 
-                    internal int ixp;
+                    internal int loopStep;
 
-                    internal global::Boo.Lang.Compiler.Ast.MacroStatement ixq;
+                    internal global::Boo.Lang.Compiler.Ast.MacroStatement macro;
 
-                    internal PLAYERMacro.BossbgmMacro ixr;
+                    internal PLAYERMacro.BossbgmMacro owner;
 
                     /// <summary>
                     /// Holds the macro node and the owning macro for one enumeration. Nothing is
@@ -232,19 +232,19 @@ namespace ScenePlayer
                     /// </summary>
                     public BossbgmEnumerator(global::Boo.Lang.Compiler.Ast.MacroStatement bossbgm, PLAYERMacro.BossbgmMacro self_)
                     {
-                        ixq = bossbgm;
-                        ixr = self_;
+                        macro = bossbgm;
+                        owner = self_;
                     }
                 }
 
-                internal global::Boo.Lang.Compiler.Ast.MacroStatement iwq;
+                internal global::Boo.Lang.Compiler.Ast.MacroStatement macro;
 
-                internal PLAYERMacro.BossbgmMacro iwr;
+                internal PLAYERMacro.BossbgmMacro owner;
 
                 public BossbgmGenerator(global::Boo.Lang.Compiler.Ast.MacroStatement bossbgm, PLAYERMacro.BossbgmMacro self_)
                 {
-                    iwq = bossbgm;
-                    iwr = self_;
+                    macro = bossbgm;
+                    owner = self_;
                 }
 
 
@@ -254,7 +254,7 @@ namespace ScenePlayer
                 /// </summary>
                 public override global::System.Collections.Generic.IEnumerator<global::Boo.Lang.Compiler.Ast.Node> GetEnumerator()
                 {
-                    return new PLAYERMacro.BossbgmMacro.BossbgmGenerator.BossbgmEnumerator(iwq, iwr);
+                    return new PLAYERMacro.BossbgmMacro.BossbgmGenerator.BossbgmEnumerator(macro, owner);
                 }
             }
 

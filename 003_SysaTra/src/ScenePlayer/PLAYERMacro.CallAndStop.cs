@@ -27,60 +27,60 @@ namespace ScenePlayer
 							YieldDefault(1);
 							return false;
 						}
-						if (hyi == null)
+						if (macro == null)
 						{
 							throw new System.ArgumentNullException("go");
 						}
 						// The macro statement is stored on the outer macro before any node is
 						// built, so anything on that instance that reads it during this expansion
 						// sees the current statement.
-						hyj.__macro = hyi;
-						hxx = hyi.Arguments;
+						owner.__macro = macro;
+						arguments = macro.Arguments;
 						// A go with no arguments is a compile error; arguments past the first are
 						// ignored.
-						if (hxx.Count < 1)
+						if (arguments.Count < 1)
 						{
 							throw new System.Exception("no name for state");
 						}
 						// The first argument is read twice: once as a plain string and once as a
 						// state name, and both are passed to changeCurrent.
-						hxy = PLAYERMacro.StringValue(hxx[0]);
-						hxz = PLAYERMacro.StateName(hxx[0]);
+						stateLabel = PLAYERMacro.StringValue(arguments[0]);
+						stateName = PLAYERMacro.StateName(arguments[0]);
 
-						hyh = new Block(LexicalInfo.Empty);
+						block = new Block(LexicalInfo.Empty);
 						Statement[] statements = new Statement[3];
 
 						// Emits "EraseAllEffects() if eraseAllEffectAtGo", so whether effects are
 						// cleared is decided when the scene runs, from a name resolved in the code
 						// that uses the macro.
-						hye = new ExpressionStatement();
-						hyb = new StatementModifier(LexicalInfo.Empty);
-						hyb.Type = StatementModifierType.If;
-						hya = new ReferenceExpression(LexicalInfo.Empty);
-						hya.Name = "eraseAllEffectAtGo";
-						hyb.Condition = hya;
-						hye.Modifier = hyb;
-						hyd = new MethodInvocationExpression(LexicalInfo.Empty);
-						hyc = new ReferenceExpression(LexicalInfo.Empty);
-						hyc.Name = "EraseAllEffects";
-						hyd.Target = hyc;
-						hye.Expression = hyd;
-						statements[0] = Statement.Lift(hye);
+						eraseStatement = new ExpressionStatement();
+						ifModifier = new StatementModifier(LexicalInfo.Empty);
+						ifModifier.Type = StatementModifierType.If;
+						conditionReference = new ReferenceExpression(LexicalInfo.Empty);
+						conditionReference.Name = "eraseAllEffectAtGo";
+						ifModifier.Condition = conditionReference;
+						eraseStatement.Modifier = ifModifier;
+						eraseAllEffectsCall = new MethodInvocationExpression(LexicalInfo.Empty);
+						eraseAllEffectsReference = new ReferenceExpression(LexicalInfo.Empty);
+						eraseAllEffectsReference.Name = "EraseAllEffects";
+						eraseAllEffectsCall.Target = eraseAllEffectsReference;
+						eraseStatement.Expression = eraseAllEffectsCall;
+						statements[0] = Statement.Lift(eraseStatement);
 
-						hyg = new MethodInvocationExpression(LexicalInfo.Empty);
-						hyf = new ReferenceExpression(LexicalInfo.Empty);
-						hyf.Name = "changeCurrent";
-						hyg.Target = hyf;
+						changeCurrentCall = new MethodInvocationExpression(LexicalInfo.Empty);
+						changeCurrentReference = new ReferenceExpression(LexicalInfo.Empty);
+						changeCurrentReference.Name = "changeCurrent";
+						changeCurrentCall.Target = changeCurrentReference;
 						// The argument order is fixed: state name first, then string value, so
 						// changeCurrent must take them in that order.
-						hyg.Arguments = ExpressionCollection.FromArray(new Expression[] { Expression.Lift(hxz), Expression.Lift(hxy) });
-						statements[1] = Statement.Lift(hyg);
+						changeCurrentCall.Arguments = ExpressionCollection.FromArray(new Expression[] { Expression.Lift(stateName), Expression.Lift(stateLabel) });
+						statements[1] = Statement.Lift(changeCurrentCall);
 
 						// The bare return ends the enclosing state right after the switch, so
 						// statements written after a go never run.
 						statements[2] = Statement.Lift(new ReturnStatement(LexicalInfo.Empty));
-						hyh.Statements = StatementCollection.FromArray(statements);
-						return Yield(2, hyh);
+						block.Statements = StatementCollection.FromArray(statements);
+						return Yield(2, block);
 					}
 				}
 			}
@@ -477,43 +477,43 @@ namespace ScenePlayer
 			[System.Serializable]
 			internal sealed partial class SceneGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
 			{
-				internal Boo.Lang.Compiler.Ast.MacroStatement hzo;
+				internal Boo.Lang.Compiler.Ast.MacroStatement macro;
 
-				internal PLAYERMacro.SceneMacro hzp;
+				internal PLAYERMacro.SceneMacro self;
 
 				public SceneGenerator(Boo.Lang.Compiler.Ast.MacroStatement scene, PLAYERMacro.SceneMacro self_)
 				{
-					hzo = scene;
-					hzp = self_;
+					macro = scene;
+					self = self_;
 				}
 
 				public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
 				{
-					return new PLAYERMacro.SceneMacro.SceneGenerator.SceneEnumerator(hzo, hzp);
+					return new PLAYERMacro.SceneMacro.SceneGenerator.SceneEnumerator(macro, self);
 				}
 
 				[System.Serializable]
 				internal sealed partial class SceneEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
-					internal Boo.Lang.Compiler.Ast.ExpressionCollection hzq;
+					internal Boo.Lang.Compiler.Ast.ExpressionCollection arguments;
 
-					internal string hzr;
+					internal string sceneName;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression hzs;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression systemProgramReference;
 
-					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression hzt;
+					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression changeAlmightyReference;
 
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression hzu;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression invocation;
 
-					internal Boo.Lang.Compiler.Ast.MacroStatement hzv;
+					internal Boo.Lang.Compiler.Ast.MacroStatement macro;
 
-					internal PLAYERMacro.SceneMacro hzw;
+					internal PLAYERMacro.SceneMacro self;
 
 
 					public SceneEnumerator(Boo.Lang.Compiler.Ast.MacroStatement scene, PLAYERMacro.SceneMacro self_)
 					{
-						hzv = scene;
-						hzw = self_;
+						macro = scene;
+						self = self_;
 					}
 				}
 			}

@@ -170,28 +170,28 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
                 internal MacroStatement edmgs;
                 internal MacroStatement edmg;
                 internal Expression e;
-                internal ReferenceExpression r2id_64;
-                internal UnaryExpression pp_100;
-                internal ReferenceExpression r2id_67;
-                internal MemberReferenceExpression mre_26;
-                internal IntegerLiteralExpression ile_40;
-                internal MethodInvocationExpression mie_2;
-                internal IntegerLiteralExpression ile_41;
-                internal BinaryExpression be_7;
-                internal Block b_7;
-                internal IfStatement is_24;
-                internal Block b_6;
-                internal IfStatement is_23;
-                internal ReferenceExpression r2id_65;
-                internal UnaryExpression pp_101;
-                internal ReferenceExpression r2id_66;
-                internal MemberReferenceExpression mre_25;
-                internal IntegerLiteralExpression ile_39;
-                internal MethodInvocationExpression mie_1;
-                internal Block b_8;
-                internal IfStatement is_25;
-                internal MacroStatement ____macroStatement_966;
-                internal PLAYERMacro.EdmgMacro ___self;
+                internal ReferenceExpression flagReference;
+                internal UnaryExpression negation;
+                internal ReferenceExpression uiReference;
+                internal MemberReferenceExpression memberReference;
+                internal IntegerLiteralExpression indexLiteral;
+                internal MethodInvocationExpression invocation;
+                internal IntegerLiteralExpression limitLiteral;
+                internal BinaryExpression comparison;
+                internal Block block;
+                internal IfStatement ifStatement;
+                internal Block outerBlock;
+                internal IfStatement outerIf;
+                internal ReferenceExpression secondFlagReference;
+                internal UnaryExpression secondNegation;
+                internal ReferenceExpression secondUiReference;
+                internal MemberReferenceExpression secondMemberReference;
+                internal IntegerLiteralExpression secondIndexLiteral;
+                internal MethodInvocationExpression secondInvocation;
+                internal Block secondBlock;
+                internal IfStatement secondIf;
+                internal MacroStatement macro;
+                internal PLAYERMacro.EdmgMacro owner;
 
                 /// <summary>
                 /// Keeps the macro statement and the owning macro so that each enumeration starts
@@ -199,8 +199,8 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
                 /// </summary>
                 public EdmgEnumerator (MacroStatement edmg, PLAYERMacro.EdmgMacro self_)
                 {
-                    ____macroStatement_966 = edmg;
-                    ___self = self_;
+                    macro = edmg;
+                    owner = self_;
                 }
             }
 			
@@ -210,16 +210,16 @@ public sealed partial class PLAYERMacro : LexicalInfoPreservingGeneratorMacro
             /// </summary>
             public override IEnumerator<Node> GetEnumerator()
             {
-                return new PLAYERMacro.EdmgMacro.EdmgGenerator.EdmgEnumerator(____macroStatement3, ___self);
+                return new PLAYERMacro.EdmgMacro.EdmgGenerator.EdmgEnumerator(macro, owner);
             }
             
-            internal MacroStatement ____macroStatement3;
-            internal PLAYERMacro.EdmgMacro ___self;
+            internal MacroStatement macro;
+            internal PLAYERMacro.EdmgMacro owner;
 
             public EdmgGenerator (MacroStatement edmg, PLAYERMacro.EdmgMacro self_)
             {
-                ____macroStatement3 = edmg;
-                ___self = self_;
+                macro = edmg;
+                owner = self_;
             }
         }
 		

@@ -30,80 +30,80 @@ namespace ScenePlayer
         					YieldDefault(1);
         					return false;
         				}
-        				if (jcr == null)
+        				if (macro == null)
         				{
         					throw new ArgumentNullException("fadewait");
         				}
         				// Records the invoking macro statement on the outer macro instance before
         				// anything is built, so lookups from the enclosing macro can walk up from
         				// this statement.
-        				jcs.__macro = jcr;
-        				jcq = new Block(LexicalInfo.Empty);
+        				owner.__macro = macro;
+        				block = new Block(LexicalInfo.Empty);
         				// Three statements in a fixed order: cui is assigned first because fader
         				// reads cui.Fader, and the wait condition reads fader.
         				Statement[] statements = new Statement[3];
 
-        				jcd = new BinaryExpression(LexicalInfo.Empty);
-        				jcd.Operator = BinaryOperatorType.Assign;
-        				jbz = new ReferenceExpression(LexicalInfo.Empty);
-        				jbz.Name = "cui";
-        				jcd.Left = jbz;
-        				jcc = new MethodInvocationExpression(LexicalInfo.Empty);
-        				jcb = new MemberReferenceExpression(LexicalInfo.Empty);
-        				jcb.Name = "GetCommonPanelUI";
-        				jca = new ReferenceExpression(LexicalInfo.Empty);
-        				jca.Name = "SystemProgram";
-        				jcb.Target = jca;
-        				jcc.Target = jcb;
-        				jcd.Right = jcc;
-        				statements[0] = Statement.Lift(jcd);
+        				cuiAssignment = new BinaryExpression(LexicalInfo.Empty);
+        				cuiAssignment.Operator = BinaryOperatorType.Assign;
+        				cuiTarget = new ReferenceExpression(LexicalInfo.Empty);
+        				cuiTarget.Name = "cui";
+        				cuiAssignment.Left = cuiTarget;
+        				getCommonPanelUICall = new MethodInvocationExpression(LexicalInfo.Empty);
+        				getCommonPanelUIMember = new MemberReferenceExpression(LexicalInfo.Empty);
+        				getCommonPanelUIMember.Name = "GetCommonPanelUI";
+        				systemProgramReference = new ReferenceExpression(LexicalInfo.Empty);
+        				systemProgramReference.Name = "SystemProgram";
+        				getCommonPanelUIMember.Target = systemProgramReference;
+        				getCommonPanelUICall.Target = getCommonPanelUIMember;
+        				cuiAssignment.Right = getCommonPanelUICall;
+        				statements[0] = Statement.Lift(cuiAssignment);
 
-        				jch = new BinaryExpression(LexicalInfo.Empty);
-        				jch.Operator = BinaryOperatorType.Assign;
-        				jce = new ReferenceExpression(LexicalInfo.Empty);
-        				jce.Name = "fader";
-        				jch.Left = jce;
-        				jcg = new MemberReferenceExpression(LexicalInfo.Empty);
-        				jcg.Name = "Fader";
-        				jcf = new ReferenceExpression(LexicalInfo.Empty);
-        				jcf.Name = "cui";
-        				jcg.Target = jcf;
-        				jch.Right = jcg;
-        				statements[1] = Statement.Lift(jch);
+        				faderAssignment = new BinaryExpression(LexicalInfo.Empty);
+        				faderAssignment.Operator = BinaryOperatorType.Assign;
+        				faderTarget = new ReferenceExpression(LexicalInfo.Empty);
+        				faderTarget.Name = "fader";
+        				faderAssignment.Left = faderTarget;
+        				faderMember = new MemberReferenceExpression(LexicalInfo.Empty);
+        				faderMember.Name = "Fader";
+        				cuiReference = new ReferenceExpression(LexicalInfo.Empty);
+        				cuiReference.Name = "cui";
+        				faderMember.Target = cuiReference;
+        				faderAssignment.Right = faderMember;
+        				statements[1] = Statement.Lift(faderAssignment);
 
         				// The wait is emitted as a nested WAIT_UNTIL macro with an empty body, so
         				// it is expanded later by whichever macro handles that name rather than
         				// here.
-        				jcp = new MacroStatement(LexicalInfo.Empty);
-        				jcp.Name = "WAIT_UNTIL";
+        				waitMacro = new MacroStatement(LexicalInfo.Empty);
+        				waitMacro.Name = "WAIT_UNTIL";
         				Expression[] arguments = new Expression[1];
-        				jco = new BinaryExpression(LexicalInfo.Empty);
+        				waitCondition = new BinaryExpression(LexicalInfo.Empty);
         				// The wait ends as soon as either check is true, so a fader that is hidden
         				// without reporting completion still releases the wait.
-        				jco.Operator = BinaryOperatorType.Or;
-        				jck = new MethodInvocationExpression(LexicalInfo.Empty);
-        				jcj = new MemberReferenceExpression(LexicalInfo.Empty);
-        				jcj.Name = "isCompleted";
-        				jci = new ReferenceExpression(LexicalInfo.Empty);
-        				jci.Name = "fader";
-        				jcj.Target = jci;
-        				jck.Target = jcj;
-        				jco.Left = jck;
-        				jcn = new MethodInvocationExpression(LexicalInfo.Empty);
-        				jcm = new MemberReferenceExpression(LexicalInfo.Empty);
-        				jcm.Name = "isHidden";
-        				jcl = new ReferenceExpression(LexicalInfo.Empty);
-        				jcl.Name = "fader";
-        				jcm.Target = jcl;
-        				jcn.Target = jcm;
-        				jco.Right = jcn;
-        				arguments[0] = jco;
-        				jcp.Arguments = ExpressionCollection.FromArray(arguments);
-        				jcp.Body = new Block(LexicalInfo.Empty);
-        				statements[2] = Statement.Lift(jcp);
+        				waitCondition.Operator = BinaryOperatorType.Or;
+        				isCompletedCall = new MethodInvocationExpression(LexicalInfo.Empty);
+        				isCompletedMember = new MemberReferenceExpression(LexicalInfo.Empty);
+        				isCompletedMember.Name = "isCompleted";
+        				completedFaderReference = new ReferenceExpression(LexicalInfo.Empty);
+        				completedFaderReference.Name = "fader";
+        				isCompletedMember.Target = completedFaderReference;
+        				isCompletedCall.Target = isCompletedMember;
+        				waitCondition.Left = isCompletedCall;
+        				isHiddenCall = new MethodInvocationExpression(LexicalInfo.Empty);
+        				isHiddenMember = new MemberReferenceExpression(LexicalInfo.Empty);
+        				isHiddenMember.Name = "isHidden";
+        				hiddenFaderReference = new ReferenceExpression(LexicalInfo.Empty);
+        				hiddenFaderReference.Name = "fader";
+        				isHiddenMember.Target = hiddenFaderReference;
+        				isHiddenCall.Target = isHiddenMember;
+        				waitCondition.Right = isHiddenCall;
+        				arguments[0] = waitCondition;
+        				waitMacro.Arguments = ExpressionCollection.FromArray(arguments);
+        				waitMacro.Body = new Block(LexicalInfo.Empty);
+        				statements[2] = Statement.Lift(waitMacro);
 
-        				jcq.Statements = StatementCollection.FromArray(statements);
-        				return Yield(2, jcq);
+        				block.Statements = StatementCollection.FromArray(statements);
+        				return Yield(2, block);
         			}
         		}
         	}
@@ -386,19 +386,19 @@ namespace ScenePlayer
         [Serializable]
         internal sealed partial class EffectCodeGenerator : GenericGenerator<Node>
         {
-        	internal Expression[] jdt;
+        	internal Expression[] arguments;
 
-        	internal Block jdu;
+        	internal Block body;
 
         	public EffectCodeGenerator(Expression[] ep, Block hbody)
         	{
-        		jdt = ep;
-        		jdu = hbody;
+        		arguments = ep;
+        		body = hbody;
         	}
 
         	public override IEnumerator<Node> GetEnumerator()
         	{
-        		return new EffectCodeEnumerator(jdt, jdu);
+        		return new EffectCodeEnumerator(arguments, body);
         	}
         }
     }

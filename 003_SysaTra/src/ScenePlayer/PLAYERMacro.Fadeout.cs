@@ -387,54 +387,53 @@ namespace ScenePlayer
 				[global::System.Serializable]
 				internal sealed partial class FadewaitEnumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator
 				{
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression jbz;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression cuiTarget;
 
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression jca;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression systemProgramReference;
 
-					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression jcb;
+					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression getCommonPanelUIMember;
 
-					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression jcc;
+					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression getCommonPanelUICall;
 
-					internal global::Boo.Lang.Compiler.Ast.BinaryExpression jcd;
+					internal global::Boo.Lang.Compiler.Ast.BinaryExpression cuiAssignment;
 
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression jce;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression faderTarget;
 
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression jcf;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression cuiReference;
 
-					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression jcg;
+					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression faderMember;
 
-					internal global::Boo.Lang.Compiler.Ast.BinaryExpression jch;
+					internal global::Boo.Lang.Compiler.Ast.BinaryExpression faderAssignment;
 
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression jci;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression completedFaderReference;
 
-					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression jcj;
+					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression isCompletedMember;
 
-					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression jck;
+					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression isCompletedCall;
 
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression jcl;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression hiddenFaderReference;
 
-					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression jcm;
+					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression isHiddenMember;
 
-					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression jcn;
+					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression isHiddenCall;
 
-					internal global::Boo.Lang.Compiler.Ast.BinaryExpression jco;
+					internal global::Boo.Lang.Compiler.Ast.BinaryExpression waitCondition;
 
-					internal global::Boo.Lang.Compiler.Ast.MacroStatement jcp;
+					internal global::Boo.Lang.Compiler.Ast.MacroStatement waitMacro;
 
-					internal global::Boo.Lang.Compiler.Ast.Block jcq;
+					internal global::Boo.Lang.Compiler.Ast.Block block;
 
-					internal global::Boo.Lang.Compiler.Ast.MacroStatement jcr;
+					internal global::Boo.Lang.Compiler.Ast.MacroStatement macro;
 
-					internal global::ScenePlayer.PLAYERMacro.FadewaitMacro jcs;
+					internal global::ScenePlayer.PLAYERMacro.FadewaitMacro owner;
 
 					/// <summary>
-					/// The constructor stores the macro statement in jcr and the owning macro in
-					/// jcs.
+					/// The constructor only stores the macro statement and the owning macro.
 					/// </summary>
 					public FadewaitEnumerator(global::Boo.Lang.Compiler.Ast.MacroStatement fadewait, global::ScenePlayer.PLAYERMacro.FadewaitMacro self_)
 					{
-						this.jcr = fadewait;
-						this.jcs = self_;
+						this.macro = fadewait;
+						this.owner = self_;
 					}
 				}
 			}

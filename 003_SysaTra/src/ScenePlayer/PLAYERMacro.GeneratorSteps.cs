@@ -24,7 +24,7 @@ namespace ScenePlayer
 						if (_state == 1)
 							return false;
 						if (_state == 0)
-							nodes = iix.RotyNodes(iiw).GetEnumerator();
+							nodes = owner.RotyNodes(macro).GetEnumerator();
 						if (nodes.MoveNext())
 							return Yield(2, nodes.Current);
 						nodes.Dispose();
@@ -41,14 +41,14 @@ namespace ScenePlayer
 			{
 				public LogoLoseGenerator(MacroStatement logo_lose, Logo_loseMacro self_)
 				{
-					irr = logo_lose;
-					irs = self_;
+					macro = logo_lose;
+					owner = self_;
 				}
 
 				// The logo_lose expansion in PLAYERMacro.Effects.cs.
 				public override IEnumerator<Node> GetEnumerator()
 				{
-					return irs.LogoLoseNodes(irr).GetEnumerator();
+					return owner.LogoLoseNodes(macro).GetEnumerator();
 				}
 			}
 		}

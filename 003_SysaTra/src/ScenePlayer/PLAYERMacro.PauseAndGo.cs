@@ -310,16 +310,16 @@ namespace ScenePlayer
 		{
 			Boo.Lang.Compiler.Ast.MacroStatement __macro;
 			
-			Boo.Lang.Compiler.Ast.MacroStatement hxu;
+			Boo.Lang.Compiler.Ast.MacroStatement playerMacro;
 			private Boo.Lang.Compiler.Ast.MacroStatement PLAYER
 			{
 				get
 				{
 					// This is the same lazy lookup as in PauseMacro. It needs __macro to be set by
 					// expansion first.
-					if (null == this.hxu)
-						this.hxu = this.__macro.GetParentMacroByName("PLAYER"); 
-					return this.hxu;
+					if (null == this.playerMacro)
+						this.playerMacro = this.__macro.GetParentMacroByName("PLAYER"); 
+					return this.playerMacro;
 				}
 				
 			}
@@ -353,43 +353,43 @@ namespace ScenePlayer
 			[Serializable]
 			internal sealed partial class  GoGenerator : Boo.Lang.GenericGenerator<Boo.Lang.Compiler.Ast.Node>
 			{
-				internal Boo.Lang.Compiler.Ast.MacroStatement hxv;
-				internal ScenePlayer.PLAYERMacro.GoMacro hxw;
+				internal Boo.Lang.Compiler.Ast.MacroStatement macro;
+				internal ScenePlayer.PLAYERMacro.GoMacro owner;
 				public GoGenerator(Boo.Lang.Compiler.Ast.MacroStatement go, ScenePlayer.PLAYERMacro.GoMacro self_)
 				{
-					this.hxv = go;
-					this.hxw = self_;
+					this.macro = go;
+					this.owner = self_;
 				}
 				
 				public override System.Collections.Generic.IEnumerator<Boo.Lang.Compiler.Ast.Node> GetEnumerator()
 				{
-					return new ScenePlayer.PLAYERMacro.GoMacro.GoGenerator.GoEnumerator(this.hxv, this.hxw);
+					return new ScenePlayer.PLAYERMacro.GoMacro.GoGenerator.GoEnumerator(this.macro, this.owner);
 				}
 				
 				[Serializable]
 				internal sealed partial class  GoEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
-					internal Boo.Lang.Compiler.Ast.ExpressionCollection hxx;
-					internal string hxy;
-					internal string hxz;
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression hya;
-					internal Boo.Lang.Compiler.Ast.StatementModifier hyb;
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression hyc;
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression hyd;
-					internal Boo.Lang.Compiler.Ast.ExpressionStatement hye;
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression hyf;
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression hyg;
-					internal Boo.Lang.Compiler.Ast.Block hyh;
-					internal Boo.Lang.Compiler.Ast.MacroStatement hyi;
-					internal ScenePlayer.PLAYERMacro.GoMacro hyj;
+					internal Boo.Lang.Compiler.Ast.ExpressionCollection arguments;
+					internal string stateLabel;
+					internal string stateName;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression conditionReference;
+					internal Boo.Lang.Compiler.Ast.StatementModifier ifModifier;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression eraseAllEffectsReference;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression eraseAllEffectsCall;
+					internal Boo.Lang.Compiler.Ast.ExpressionStatement eraseStatement;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression changeCurrentReference;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression changeCurrentCall;
+					internal Boo.Lang.Compiler.Ast.Block block;
+					internal Boo.Lang.Compiler.Ast.MacroStatement macro;
+					internal ScenePlayer.PLAYERMacro.GoMacro owner;
 					/// <summary>
 					/// It only stores the macro and its owner. No expansion work happens until
 					/// enumeration.
 					/// </summary>
 					public GoEnumerator(Boo.Lang.Compiler.Ast.MacroStatement go, ScenePlayer.PLAYERMacro.GoMacro self_)
 					{
-						this.hyi = go;
-						this.hyj = self_;
+						this.macro = go;
+						this.owner = self_;
 					}
 					
 				}

@@ -433,55 +433,55 @@ namespace ScenePlayer {
 				[global::System.Serializable]
 				internal sealed partial class RotyEnumerator : global::Boo.Lang.GenericGeneratorEnumerator<global::Boo.Lang.Compiler.Ast.Node>, global::System.Collections.IEnumerator {
 					
-					internal global::Boo.Lang.Compiler.Ast.ExpressionCollection iid;
+					internal global::Boo.Lang.Compiler.Ast.ExpressionCollection arguments;
 					
-					internal int iie;
+					internal int argumentCount;
 					
-					internal global::Boo.Lang.Compiler.Ast.Expression iif;
+					internal global::Boo.Lang.Compiler.Ast.Expression characterArgument;
 					
-					internal global::Boo.Lang.Compiler.Ast.Expression iig;
+					internal global::Boo.Lang.Compiler.Ast.Expression angleArgument;
 					
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression iih;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression characterTarget;
 					
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression iii;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression getCharReference;
 					
-					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression iij;
+					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression getCharCall;
 					
-					internal global::Boo.Lang.Compiler.Ast.BinaryExpression iik;
+					internal global::Boo.Lang.Compiler.Ast.BinaryExpression characterAssignment;
 					
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression iil;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression characterReference;
 					
-					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression iim;
+					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression rootObjectReference;
 					
-					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression iin;
+					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression rootObjectCall;
 					
-					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression iio;
+					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression transformReference;
 					
-					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression iip;
+					internal global::Boo.Lang.Compiler.Ast.MemberReferenceExpression localEulerAnglesReference;
 					
-					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression iiq;
+					internal global::Boo.Lang.Compiler.Ast.ReferenceExpression vector3Reference;
 					
-					internal global::Boo.Lang.Compiler.Ast.IntegerLiteralExpression iir;
+					internal global::Boo.Lang.Compiler.Ast.IntegerLiteralExpression xZeroLiteral;
 					
-					internal global::Boo.Lang.Compiler.Ast.IntegerLiteralExpression iis;
+					internal global::Boo.Lang.Compiler.Ast.IntegerLiteralExpression zZeroLiteral;
 					
-					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression iit;
+					internal global::Boo.Lang.Compiler.Ast.MethodInvocationExpression vector3Call;
 					
-					internal global::Boo.Lang.Compiler.Ast.BinaryExpression iiu;
+					internal global::Boo.Lang.Compiler.Ast.BinaryExpression rotationAssignment;
 					
-					internal global::Boo.Lang.Compiler.Ast.Block iiv;
+					internal global::Boo.Lang.Compiler.Ast.Block body;
 					
-					internal global::Boo.Lang.Compiler.Ast.MacroStatement iiw;
+					internal global::Boo.Lang.Compiler.Ast.MacroStatement macro;
 					
-					internal PLAYERMacro.RotyMacro iix;
+					internal PLAYERMacro.RotyMacro owner;
 					
 					/// <summary>
-					/// The macro statement is stored in iiw and its owner in iix, in the same way
-					/// rot's enumerator stores macro and owner.
+					/// The macro statement and its owner are stored in the same way rot's enumerator
+					/// stores them.
 					/// </summary>
 					public RotyEnumerator(global::Boo.Lang.Compiler.Ast.MacroStatement roty, PLAYERMacro.RotyMacro self_) {
-						this.iiw = roty;
-						this.iix = self_;
+						this.macro = roty;
+						this.owner = self_;
 					}
 				}
 			}

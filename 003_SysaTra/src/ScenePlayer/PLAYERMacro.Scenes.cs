@@ -26,20 +26,20 @@ namespace ScenePlayer
 							case 1:
 								return false;
 							case 2:
-								hzu = new Boo.Lang.Compiler.Ast.MethodInvocationExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-								hzt = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-								hzt.Name = "ChangeAlmighty";
-								hzs = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
-								hzs.Name = "SystemProgram";
-								hzt.Target = hzs;
-								hzu.Target = hzt;
-								hzu.Arguments = Boo.Lang.Compiler.Ast.ExpressionCollection.FromArray(new Boo.Lang.Compiler.Ast.Expression[]
+								invocation = new Boo.Lang.Compiler.Ast.MethodInvocationExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+								changeAlmightyReference = new Boo.Lang.Compiler.Ast.MemberReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+								changeAlmightyReference.Name = "ChangeAlmighty";
+								systemProgramReference = new Boo.Lang.Compiler.Ast.ReferenceExpression(Boo.Lang.Compiler.Ast.LexicalInfo.Empty);
+								systemProgramReference.Name = "SystemProgram";
+								changeAlmightyReference.Target = systemProgramReference;
+								invocation.Target = changeAlmightyReference;
+								invocation.Arguments = Boo.Lang.Compiler.Ast.ExpressionCollection.FromArray(new Boo.Lang.Compiler.Ast.Expression[]
 									{
-										Boo.Lang.Compiler.Ast.Expression.Lift(hzr)
+										Boo.Lang.Compiler.Ast.Expression.Lift(sceneName)
 									});
 								// State 3 marks the call as yielded; the next MoveNext ends the
 								// sequence, so each scene command expands to exactly two nodes.
-								return Yield(3, (Boo.Lang.Compiler.Ast.Node)hzu);
+								return Yield(3, (Boo.Lang.Compiler.Ast.Node)invocation);
 							case 3:
 								YieldDefault(1);
 								return false;
@@ -47,17 +47,17 @@ namespace ScenePlayer
 								// Runs on the first MoveNext; the null check and argument check
 								// happen lazily, when the expansion is enumerated, not when the
 								// generator is created.
-								if ((object)hzv == null)
+								if ((object)macro == null)
 								{
 									throw new System.ArgumentNullException("scene");
 								}
 								// Storing the macro lets the PLAYER property find the enclosing
 								// PLAYER macro later.
-								hzw.__macro = hzv;
-								hzq = hzv.Arguments;
+								self.__macro = macro;
+								arguments = macro.Arguments;
 								// Exactly one argument is accepted; zero or several both raise the
 								// same error at compile time.
-								if (((System.Collections.ICollection)hzq).Count != 1)
+								if (((System.Collections.ICollection)arguments).Count != 1)
 								{
 									throw new System.Exception("invalid argument for scene");
 								}
@@ -65,11 +65,11 @@ namespace ScenePlayer
 								// and that string is both logged and passed to ChangeAlmighty;
 								// unlike scenev, this command expects an argument that can be read
 								// as a string while compiling.
-								hzr = PLAYERMacro.StringValue(hzq[0]);
+								sceneName = PLAYERMacro.StringValue(arguments[0]);
 								// The log text is "scene->" plus the scene name, e.g.
 								// "scene->Title" for argument Title, tied to the argument's source
 								// position.
-								return Yield(2, (Boo.Lang.Compiler.Ast.Node)PLAYERMacro.SrcPosLogCode(new System.Text.StringBuilder("scene->").Append(hzr).ToString(), hzq[0]));
+								return Yield(2, (Boo.Lang.Compiler.Ast.Node)PLAYERMacro.SrcPosLogCode(new System.Text.StringBuilder("scene->").Append(sceneName).ToString(), arguments[0]));
 						}
 					}
 				}
@@ -425,76 +425,75 @@ namespace ScenePlayer
 				[System.Serializable]
 				internal sealed partial class BossbgsceneEnumerator : Boo.Lang.GenericGeneratorEnumerator<Boo.Lang.Compiler.Ast.Node>, System.Collections.IEnumerator
 				{
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression iat;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression sidTarget;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression iau;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression stageTableReference;
 
-					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression iav;
+					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression instanceReference;
 
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression iaw;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression instanceCall;
 
-					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression iax;
+					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression setStageIndexReference;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression iay;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression bossMasterReference;
 
-					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression iaz;
+					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression bgReference;
 
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression iba;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression setStageIndexCall;
 
-					internal Boo.Lang.Compiler.Ast.BinaryExpression ibb;
+					internal Boo.Lang.Compiler.Ast.BinaryExpression sidAssignment;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression ibc;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression loadLoaderReference;
 
-					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression ibd;
+					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression loadBundlesReference;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression ibe;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression loadSidReference;
 
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression ibf;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression loadBundlesCall;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression ibg;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression readyLoaderReference;
 
-					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression ibh;
+					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression isReadyReference;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression ibi;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression readySidReference;
 
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression ibj;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression isReadyCall;
 
-					internal Boo.Lang.Compiler.Ast.UnaryExpression ibk;
+					internal Boo.Lang.Compiler.Ast.UnaryExpression notReady;
 
-					internal Boo.Lang.Compiler.Ast.StatementModifier ibl;
+					internal Boo.Lang.Compiler.Ast.StatementModifier whileModifier;
 
-					internal Boo.Lang.Compiler.Ast.YieldStatement ibm;
+					internal Boo.Lang.Compiler.Ast.YieldStatement waitStatement;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression ibn;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression instantiateLoaderReference;
 
-					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression ibo;
+					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression instantiateReference;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression ibp;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression instantiateSidReference;
 
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression ibq;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression instantiateCall;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression ibr;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression unloadLoaderReference;
 
-					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression ibs;
+					internal Boo.Lang.Compiler.Ast.MemberReferenceExpression unloadBundlesReference;
 
-					internal Boo.Lang.Compiler.Ast.ReferenceExpression ibt;
+					internal Boo.Lang.Compiler.Ast.ReferenceExpression unloadSidReference;
 
-					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression ibu;
+					internal Boo.Lang.Compiler.Ast.MethodInvocationExpression unloadBundlesCall;
 
-					internal Boo.Lang.Compiler.Ast.Block ibv;
+					internal Boo.Lang.Compiler.Ast.Block block;
 
-					internal Boo.Lang.Compiler.Ast.MacroStatement ibw;
+					internal Boo.Lang.Compiler.Ast.MacroStatement macro;
 
-					internal PLAYERMacro.BossbgsceneMacro ibx;
+					internal PLAYERMacro.BossbgsceneMacro self;
 
 					/// <summary>
-					/// Stores the macro statement in ibw and the owning macro in ibx for the
-					/// expansion.
+					/// Stores the macro statement and the owning macro for the expansion.
 					/// </summary>
 					public BossbgsceneEnumerator(Boo.Lang.Compiler.Ast.MacroStatement bossbgscene, PLAYERMacro.BossbgsceneMacro self_)
 					{
-						ibw = bossbgscene;
-						ibx = self_;
+						macro = bossbgscene;
+						self = self_;
 					}
 				}
 			}

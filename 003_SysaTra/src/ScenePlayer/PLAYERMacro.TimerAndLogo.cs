@@ -593,9 +593,9 @@ namespace ScenePlayer
             [Serializable]
             internal sealed partial class LogoLoseGenerator : GenericGenerator<Boo.Lang.Compiler.Ast.Node>
             {
-                internal MacroStatement irr;
+                internal MacroStatement macro;
                 
-                internal Logo_loseMacro irs;
+                internal Logo_loseMacro owner;
             }
         }
     }

@@ -27,11 +27,11 @@ namespace ScenePlayer {
 						}
 						// The macro statement is required; a null invocation fails before anything
 						// is built.
-						if (____macroStatement_966 == null) {
+						if (macro == null) {
 							throw new ArgumentNullException("edmg");
 						}
-						___self.__macro = ____macroStatement_966;
-						edmgs = ____macroStatement_966;
+						owner.__macro = macro;
+						edmgs = macro;
 						edmg = edmgs as MacroStatement;
 						// Only the form edmg(expr) is accepted: the name must be "edmg" and there
 						// must be exactly one argument, and it must be an expression.
@@ -42,77 +42,77 @@ namespace ScenePlayer {
 						// With an attached block the expansion is: unless noDamageMode, if
 						// BossUI.decLife(1, amount) <= 0, run the block. The block therefore runs
 						// only when the returned life has reached zero or below.
-						if (____macroStatement_966.Body != null) {
-							is_23 = new IfStatement(LexicalInfo.Empty);
-							pp_100 = new UnaryExpression(LexicalInfo.Empty);
-							pp_100.Operator = UnaryOperatorType.LogicalNot;
-							r2id_64 = new ReferenceExpression(LexicalInfo.Empty);
-							r2id_64.Name = "noDamageMode";
-							pp_100.Operand = r2id_64;
-							is_23.Condition = pp_100;
-							b_6 = new Block(LexicalInfo.Empty);
-							is_24 = new IfStatement(LexicalInfo.Empty);
-							be_7 = new BinaryExpression(LexicalInfo.Empty);
+						if (macro.Body != null) {
+							outerIf = new IfStatement(LexicalInfo.Empty);
+							negation = new UnaryExpression(LexicalInfo.Empty);
+							negation.Operator = UnaryOperatorType.LogicalNot;
+							flagReference = new ReferenceExpression(LexicalInfo.Empty);
+							flagReference.Name = "noDamageMode";
+							negation.Operand = flagReference;
+							outerIf.Condition = negation;
+							outerBlock = new Block(LexicalInfo.Empty);
+							ifStatement = new IfStatement(LexicalInfo.Empty);
+							comparison = new BinaryExpression(LexicalInfo.Empty);
 							// LessThanOrEqual rather than equality, so a hit that drives life
 							// below zero still triggers the block.
-							be_7.Operator = BinaryOperatorType.LessThanOrEqual;
-							mie_2 = new MethodInvocationExpression(LexicalInfo.Empty);
-							mre_26 = new MemberReferenceExpression(LexicalInfo.Empty);
-							mre_26.Name = "decLife";
-							r2id_67 = new ReferenceExpression(LexicalInfo.Empty);
-							r2id_67.Name = "BossUI";
-							mre_26.Target = r2id_67;
-							mie_2.Target = mre_26;
-							ile_40 = new IntegerLiteralExpression(LexicalInfo.Empty);
+							comparison.Operator = BinaryOperatorType.LessThanOrEqual;
+							invocation = new MethodInvocationExpression(LexicalInfo.Empty);
+							memberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+							memberReference.Name = "decLife";
+							uiReference = new ReferenceExpression(LexicalInfo.Empty);
+							uiReference.Name = "BossUI";
+							memberReference.Target = uiReference;
+							invocation.Target = memberReference;
+							indexLiteral = new IntegerLiteralExpression(LexicalInfo.Empty);
 							// The first decLife argument is always the literal 1; the macro
 							// argument is passed second.
-							ile_40.Value = 1L;
-							ile_40.IsLong = false;
+							indexLiteral.Value = 1L;
+							indexLiteral.IsLong = false;
 							// Expression.Lift inserts the macro argument itself into the call, so
 							// edmg 30 produces BossUI.decLife(1, 30).
-							mie_2.Arguments = ExpressionCollection.FromArray(new Expression[] { ile_40, Expression.Lift(e) });
-							be_7.Left = mie_2;
-							ile_41 = new IntegerLiteralExpression(LexicalInfo.Empty);
-							ile_41.Value = 0L;
-							ile_41.IsLong = false;
-							be_7.Right = ile_41;
-							is_24.Condition = be_7;
-							b_7 = new Block(LexicalInfo.Empty);
+							invocation.Arguments = ExpressionCollection.FromArray(new Expression[] { indexLiteral, Expression.Lift(e) });
+							comparison.Left = invocation;
+							limitLiteral = new IntegerLiteralExpression(LexicalInfo.Empty);
+							limitLiteral.Value = 0L;
+							limitLiteral.IsLong = false;
+							comparison.Right = limitLiteral;
+							ifStatement.Condition = comparison;
+							block = new Block(LexicalInfo.Empty);
 							// The attached block is inserted unchanged as the only statement of
 							// the inner if.
-							b_7.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)____macroStatement_966.Body)) });
-							is_24.TrueBlock = b_7;
-							b_6.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Statement)is_24) });
-							is_23.TrueBlock = b_6;
+							block.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift(Statement.Lift((Statement)macro.Body)) });
+							ifStatement.TrueBlock = block;
+							outerBlock.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Statement)ifStatement) });
+							outerIf.TrueBlock = outerBlock;
 							// State 2 marks that the guarded form was emitted; the block form and
 							// the plain form are never both yielded.
-							return Yield(2, is_23);
+							return Yield(2, outerIf);
 						}
 						// Without a block, the expansion is just: unless noDamageMode, call
 						// BossUI.decLife(1, amount), and its result is ignored.
-						is_25 = new IfStatement(LexicalInfo.Empty);
-						pp_101 = new UnaryExpression(LexicalInfo.Empty);
-						pp_101.Operator = UnaryOperatorType.LogicalNot;
-						r2id_65 = new ReferenceExpression(LexicalInfo.Empty);
-						r2id_65.Name = "noDamageMode";
-						pp_101.Operand = r2id_65;
-						is_25.Condition = pp_101;
-						b_8 = new Block(LexicalInfo.Empty);
-						mie_1 = new MethodInvocationExpression(LexicalInfo.Empty);
-						mre_25 = new MemberReferenceExpression(LexicalInfo.Empty);
-						mre_25.Name = "decLife";
-						r2id_66 = new ReferenceExpression(LexicalInfo.Empty);
-						r2id_66.Name = "BossUI";
-						mre_25.Target = r2id_66;
-						mie_1.Target = mre_25;
-						ile_39 = new IntegerLiteralExpression(LexicalInfo.Empty);
-						ile_39.Value = 1L;
-						ile_39.IsLong = false;
-						mie_1.Arguments = ExpressionCollection.FromArray(new Expression[] { ile_39, Expression.Lift(e) });
+						secondIf = new IfStatement(LexicalInfo.Empty);
+						secondNegation = new UnaryExpression(LexicalInfo.Empty);
+						secondNegation.Operator = UnaryOperatorType.LogicalNot;
+						secondFlagReference = new ReferenceExpression(LexicalInfo.Empty);
+						secondFlagReference.Name = "noDamageMode";
+						secondNegation.Operand = secondFlagReference;
+						secondIf.Condition = secondNegation;
+						secondBlock = new Block(LexicalInfo.Empty);
+						secondInvocation = new MethodInvocationExpression(LexicalInfo.Empty);
+						secondMemberReference = new MemberReferenceExpression(LexicalInfo.Empty);
+						secondMemberReference.Name = "decLife";
+						secondUiReference = new ReferenceExpression(LexicalInfo.Empty);
+						secondUiReference.Name = "BossUI";
+						secondMemberReference.Target = secondUiReference;
+						secondInvocation.Target = secondMemberReference;
+						secondIndexLiteral = new IntegerLiteralExpression(LexicalInfo.Empty);
+						secondIndexLiteral.Value = 1L;
+						secondIndexLiteral.IsLong = false;
+						secondInvocation.Arguments = ExpressionCollection.FromArray(new Expression[] { secondIndexLiteral, Expression.Lift(e) });
 						// The call is lifted as an expression statement, so no comparison is made.
-						b_8.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Expression)mie_1) });
-						is_25.TrueBlock = b_8;
-						return Yield(3, is_25);
+						secondBlock.Statements = StatementCollection.FromArray(new Statement[] { Statement.Lift((Expression)secondInvocation) });
+						secondIf.TrueBlock = secondBlock;
+						return Yield(3, secondIf);
 					}
 				}
 			}

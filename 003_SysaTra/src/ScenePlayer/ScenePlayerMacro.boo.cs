@@ -23,11 +23,11 @@ namespace ScenePlayer
 				{
 					// The lookup result is cached only when it is non-null. When no parent is
 					// found, the lookup is repeated on every read.
-					if( (((object) iyt)  ==  null))
+					if( (((object) playerMacro)  ==  null))
 					{
-						iyt = __macro.GetParentMacroByName("PLAYER");
+						playerMacro = __macro.GetParentMacroByName("PLAYER");
 					}
-					return iyt;
+					return playerMacro;
 				}
 			}
 			[System.Serializable()]
@@ -51,17 +51,17 @@ namespace ScenePlayer
 				[System.Serializable()]
 				internal sealed class ExpansionEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 				{
-					internal ReferenceExpression _anonymousReference;
-					internal MemberReferenceExpression _anonymousReference1;
-					internal MethodInvocationExpression _anonymousReference2;
-					internal BinaryExpression _anonymousReference3;
-					internal MacroStatement _anonymousReference4;
-					internal ReferenceExpression _anonymousReference5;
-					internal MemberReferenceExpression _anonymousReference6;
-					internal MethodInvocationExpression _anonymousReference7;
-					internal MemberReferenceExpression _anonymousReference8;
-					internal MethodInvocationExpression _anonymousReference9;
-					internal Block _anonymousReference10;
+					internal ReferenceExpression waitSystemProgramReference;
+					internal MemberReferenceExpression waitGetCommonPanelUIReference;
+					internal MethodInvocationExpression waitGetCommonPanelUICall;
+					internal BinaryExpression panelNotNull;
+					internal MacroStatement waitMacro;
+					internal ReferenceExpression disableSystemProgramReference;
+					internal MemberReferenceExpression disableGetCommonPanelUIReference;
+					internal MethodInvocationExpression disableGetCommonPanelUICall;
+					internal MemberReferenceExpression disableReference;
+					internal MethodInvocationExpression disableCall;
+					internal Block block;
 					internal MacroStatement _hide_common_panel;
 					internal Hide_common_panelMacro _self_;
 					public ExpansionEnumerator( MacroStatement hide_common_panel, Hide_common_panelMacro self_ )
@@ -93,48 +93,48 @@ namespace ScenePlayer
 						// This must be set before PLAYER is read, because that getter looks up the
 						// enclosing PLAYER macro through this field.
 						_self_.__macro = _hide_common_panel;
-						_anonymousReference10 = new Block(LexicalInfo.Empty);
+						block = new Block(LexicalInfo.Empty);
 						// Emits a nested WAIT_UNTIL macro with the condition
 						// SystemProgram.GetCommonPanelUI() != null. That macro is expanded later
 						// by whatever defines WAIT_UNTIL.
-						_anonymousReference4 = new MacroStatement(LexicalInfo.Empty);
-						_anonymousReference4.Name = "WAIT_UNTIL";
-						_anonymousReference3 = new BinaryExpression(LexicalInfo.Empty);
-						_anonymousReference3.Operator = BinaryOperatorType.Inequality;
-						_anonymousReference2 = new MethodInvocationExpression(LexicalInfo.Empty);
-						_anonymousReference1 = new MemberReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference1.Name = "GetCommonPanelUI";
-						_anonymousReference = new ReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference.Name = "SystemProgram";
-						_anonymousReference1.Target = _anonymousReference;
-						_anonymousReference2.Target = _anonymousReference1;
-						_anonymousReference3.Left = _anonymousReference2;
-						_anonymousReference3.Right = new NullLiteralExpression(LexicalInfo.Empty);
-						_anonymousReference4.Arguments = ExpressionCollection.FromArray(new Expression[] { _anonymousReference3 });
+						waitMacro = new MacroStatement(LexicalInfo.Empty);
+						waitMacro.Name = "WAIT_UNTIL";
+						panelNotNull = new BinaryExpression(LexicalInfo.Empty);
+						panelNotNull.Operator = BinaryOperatorType.Inequality;
+						waitGetCommonPanelUICall = new MethodInvocationExpression(LexicalInfo.Empty);
+						waitGetCommonPanelUIReference = new MemberReferenceExpression(LexicalInfo.Empty);
+						waitGetCommonPanelUIReference.Name = "GetCommonPanelUI";
+						waitSystemProgramReference = new ReferenceExpression(LexicalInfo.Empty);
+						waitSystemProgramReference.Name = "SystemProgram";
+						waitGetCommonPanelUIReference.Target = waitSystemProgramReference;
+						waitGetCommonPanelUICall.Target = waitGetCommonPanelUIReference;
+						panelNotNull.Left = waitGetCommonPanelUICall;
+						panelNotNull.Right = new NullLiteralExpression(LexicalInfo.Empty);
+						waitMacro.Arguments = ExpressionCollection.FromArray(new Expression[] { panelNotNull });
 						// The body is an empty Block rather than null, so the nested macro always
 						// receives a statement block.
-						_anonymousReference4.Body = new Block(LexicalInfo.Empty);
-						Statement waitStatement = Statement.Lift(_anonymousReference4);
+						waitMacro.Body = new Block(LexicalInfo.Empty);
+						Statement waitStatement = Statement.Lift(waitMacro);
 						// This builds a second, separate SystemProgram.GetCommonPanelUI() chain
 						// instead of reusing the one inside the wait condition. That way each
 						// expression node sits in only one place in the tree.
-						_anonymousReference9 = new MethodInvocationExpression(LexicalInfo.Empty);
-						_anonymousReference8 = new MemberReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference8.Name = "disable";
-						_anonymousReference7 = new MethodInvocationExpression(LexicalInfo.Empty);
-						_anonymousReference6 = new MemberReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference6.Name = "GetCommonPanelUI";
-						_anonymousReference5 = new ReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference5.Name = "SystemProgram";
-						_anonymousReference6.Target = _anonymousReference5;
-						_anonymousReference7.Target = _anonymousReference6;
-						_anonymousReference8.Target = _anonymousReference7;
-						_anonymousReference9.Target = _anonymousReference8;
-						Statement disableStatement = Statement.Lift(_anonymousReference9);
+						disableCall = new MethodInvocationExpression(LexicalInfo.Empty);
+						disableReference = new MemberReferenceExpression(LexicalInfo.Empty);
+						disableReference.Name = "disable";
+						disableGetCommonPanelUICall = new MethodInvocationExpression(LexicalInfo.Empty);
+						disableGetCommonPanelUIReference = new MemberReferenceExpression(LexicalInfo.Empty);
+						disableGetCommonPanelUIReference.Name = "GetCommonPanelUI";
+						disableSystemProgramReference = new ReferenceExpression(LexicalInfo.Empty);
+						disableSystemProgramReference.Name = "SystemProgram";
+						disableGetCommonPanelUIReference.Target = disableSystemProgramReference;
+						disableGetCommonPanelUICall.Target = disableGetCommonPanelUIReference;
+						disableReference.Target = disableGetCommonPanelUICall;
+						disableCall.Target = disableReference;
+						Statement disableStatement = Statement.Lift(disableCall);
 						// The wait comes before the disable call, so the panel is only disabled
 						// once GetCommonPanelUI() has returned a non-null panel.
-						_anonymousReference10.Statements = StatementCollection.FromArray(new Statement[] { waitStatement, disableStatement });
-						return Yield(2, _anonymousReference10);
+						block.Statements = StatementCollection.FromArray(new Statement[] { waitStatement, disableStatement });
+						return Yield(2, block);
 					}
 				}
 			}
@@ -198,9 +198,9 @@ namespace ScenePlayer
 				[System.Serializable()]
 				internal sealed class ExpansionEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 				{
-					internal BoolLiteralExpression _anonymousReference;
-					internal Block _anonymousReference1;
-					internal WhileStatement _anonymousReference2;
+					internal BoolLiteralExpression trueLiteral;
+					internal Block loopBlock;
+					internal WhileStatement loop;
 					internal MacroStatement _infloop;
 					internal InfloopMacro _self_;
 					public ExpansionEnumerator( MacroStatement infloop, InfloopMacro self_ )
@@ -231,16 +231,16 @@ namespace ScenePlayer
 						// followed by a bare yield. The first pass runs the body before the first
 						// yield, and each later pass yields once. The loop ends only through a
 						// break, return or exception inside the body.
-						_anonymousReference2 = new WhileStatement(LexicalInfo.Empty);
-						_anonymousReference = new BoolLiteralExpression(LexicalInfo.Empty);
-						_anonymousReference.Value = true;
-						_anonymousReference2.Condition = _anonymousReference;
-						_anonymousReference1 = new Block(LexicalInfo.Empty);
+						loop = new WhileStatement(LexicalInfo.Empty);
+						trueLiteral = new BoolLiteralExpression(LexicalInfo.Empty);
+						trueLiteral.Value = true;
+						loop.Condition = trueLiteral;
+						loopBlock = new Block(LexicalInfo.Empty);
 						// The body goes before the yield. Swapping them would delay the body's
 						// first run by one resume of the enclosing generator.
-						_anonymousReference1.Statements = StatementCollection.FromArray(new Statement[] {Statement.Lift(Statement.Lift((Statement) _infloop.Body)), Statement.Lift(new YieldStatement(LexicalInfo.Empty))});
-						_anonymousReference2.Block = _anonymousReference1;
-						return Yield(2, _anonymousReference2);
+						loopBlock.Statements = StatementCollection.FromArray(new Statement[] {Statement.Lift(Statement.Lift((Statement) _infloop.Body)), Statement.Lift(new YieldStatement(LexicalInfo.Empty))});
+						loop.Block = loopBlock;
+						return Yield(2, loop);
 					}
 				}
 			}
@@ -299,12 +299,12 @@ namespace ScenePlayer
 				[System.Serializable()]
 				internal sealed class ExpansionEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 				{
-					internal ReferenceExpression _anonymousReference;
-					internal MethodInvocationExpression _anonymousReference1;
-					internal ReferenceExpression _anonymousReference2;
-					internal BoolLiteralExpression _anonymousReference3;
-					internal BinaryExpression _anonymousReference4;
-					internal Block _anonymousReference5;
+					internal ReferenceExpression clearReference;
+					internal MethodInvocationExpression clearCall;
+					internal ReferenceExpression flagReference;
+					internal BoolLiteralExpression flagValue;
+					internal BinaryExpression flagAssignment;
+					internal Block block;
 					internal MacroStatement _on_gesture;
 					internal On_gestureMacro _self_;
 					public ExpansionEnumerator( MacroStatement on_gesture, On_gestureMacro self_ )
@@ -334,25 +334,25 @@ namespace ScenePlayer
 						// Expands to clearAllInputFlags() followed by fingerGestureOk = true.
 						// Flags are cleared first so that input recorded before the switch is not
 						// acted on once gestures are enabled.
-						_anonymousReference5 = new Block(LexicalInfo.Empty);
-						_anonymousReference1 = new MethodInvocationExpression(LexicalInfo.Empty);
-						_anonymousReference = new ReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference.Name = "clearAllInputFlags";
-						_anonymousReference1.Target = _anonymousReference;
-						Statement clearStatement = Statement.Lift(_anonymousReference1);
-						_anonymousReference4 = new BinaryExpression(LexicalInfo.Empty);
-						_anonymousReference4.Operator = BinaryOperatorType.Assign;
-						_anonymousReference2 = new ReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference2.Name = "fingerGestureOk";
-						_anonymousReference4.Left = _anonymousReference2;
-						_anonymousReference3 = new BoolLiteralExpression(LexicalInfo.Empty);
+						block = new Block(LexicalInfo.Empty);
+						clearCall = new MethodInvocationExpression(LexicalInfo.Empty);
+						clearReference = new ReferenceExpression(LexicalInfo.Empty);
+						clearReference.Name = "clearAllInputFlags";
+						clearCall.Target = clearReference;
+						Statement clearStatement = Statement.Lift(clearCall);
+						flagAssignment = new BinaryExpression(LexicalInfo.Empty);
+						flagAssignment.Operator = BinaryOperatorType.Assign;
+						flagReference = new ReferenceExpression(LexicalInfo.Empty);
+						flagReference.Name = "fingerGestureOk";
+						flagAssignment.Left = flagReference;
+						flagValue = new BoolLiteralExpression(LexicalInfo.Empty);
 						// This literal is the only difference from Off_gestureMacro. Both
 						// expansions must keep the same clear-then-assign order.
-						_anonymousReference3.Value = true;
-						_anonymousReference4.Right = _anonymousReference3;
-						Statement assignStatement = Statement.Lift(_anonymousReference4);
-						_anonymousReference5.Statements = StatementCollection.FromArray(new Statement[] { clearStatement, assignStatement });
-						return Yield(2, _anonymousReference5);
+						flagValue.Value = true;
+						flagAssignment.Right = flagValue;
+						Statement assignStatement = Statement.Lift(flagAssignment);
+						block.Statements = StatementCollection.FromArray(new Statement[] { clearStatement, assignStatement });
+						return Yield(2, block);
 					}
 				}
 			}
@@ -411,12 +411,12 @@ namespace ScenePlayer
 				[System.Serializable()]
 				internal sealed class ExpansionEnumerator : GenericGeneratorEnumerator<Node>, System.Collections.IEnumerator
 				{
-					internal ReferenceExpression _anonymousReference;
-					internal MethodInvocationExpression _anonymousReference1;
-					internal ReferenceExpression _anonymousReference2;
-					internal BoolLiteralExpression _anonymousReference3;
-					internal BinaryExpression _anonymousReference4;
-					internal Block _anonymousReference5;
+					internal ReferenceExpression clearReference;
+					internal MethodInvocationExpression clearCall;
+					internal ReferenceExpression flagReference;
+					internal BoolLiteralExpression flagValue;
+					internal BinaryExpression flagAssignment;
+					internal Block block;
 					internal MacroStatement _off_gesture;
 					internal Off_gestureMacro _self_;
 					public ExpansionEnumerator( MacroStatement off_gesture, Off_gestureMacro self_ )
@@ -446,25 +446,25 @@ namespace ScenePlayer
 						// Expands to clearAllInputFlags() followed by fingerGestureOk = false.
 						// Flags are cleared first so pending input left over from the enabled
 						// period is dropped along with gesture input.
-						_anonymousReference5 = new Block(LexicalInfo.Empty);
-						_anonymousReference1 = new MethodInvocationExpression(LexicalInfo.Empty);
-						_anonymousReference = new ReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference.Name = "clearAllInputFlags";
-						_anonymousReference1.Target = _anonymousReference;
-						Statement clearStatement = Statement.Lift(_anonymousReference1);
-						_anonymousReference4 = new BinaryExpression(LexicalInfo.Empty);
-						_anonymousReference4.Operator = BinaryOperatorType.Assign;
-						_anonymousReference2 = new ReferenceExpression(LexicalInfo.Empty);
-						_anonymousReference2.Name = "fingerGestureOk";
-						_anonymousReference4.Left = _anonymousReference2;
-						_anonymousReference3 = new BoolLiteralExpression(LexicalInfo.Empty);
+						block = new Block(LexicalInfo.Empty);
+						clearCall = new MethodInvocationExpression(LexicalInfo.Empty);
+						clearReference = new ReferenceExpression(LexicalInfo.Empty);
+						clearReference.Name = "clearAllInputFlags";
+						clearCall.Target = clearReference;
+						Statement clearStatement = Statement.Lift(clearCall);
+						flagAssignment = new BinaryExpression(LexicalInfo.Empty);
+						flagAssignment.Operator = BinaryOperatorType.Assign;
+						flagReference = new ReferenceExpression(LexicalInfo.Empty);
+						flagReference.Name = "fingerGestureOk";
+						flagAssignment.Left = flagReference;
+						flagValue = new BoolLiteralExpression(LexicalInfo.Empty);
 						// This literal is the only difference from On_gestureMacro. Keep the two
 						// expansions in step.
-						_anonymousReference3.Value = false;
-						_anonymousReference4.Right = _anonymousReference3;
-						Statement assignStatement = Statement.Lift(_anonymousReference4);
-						_anonymousReference5.Statements = StatementCollection.FromArray(new Statement[] { clearStatement, assignStatement });
-						return Yield(2, _anonymousReference5);
+						flagValue.Value = false;
+						flagAssignment.Right = flagValue;
+						Statement assignStatement = Statement.Lift(flagAssignment);
+						block.Statements = StatementCollection.FromArray(new Statement[] { clearStatement, assignStatement });
+						return Yield(2, block);
 					}
 				}
 			}
