@@ -9,15 +9,15 @@ using LitJson;
 public partial class AssetBundleMaster : MasterDataWithID {
     
     /// <summary>
-    /// The closure the generator reads: kay is the JSON array whose elements become the names.
+    /// The closure the generator reads: names is the JSON array whose elements become the names.
     /// </summary>
     [System.Serializable()]
-    internal class aqs {
-        internal JsonData kay;
+    internal class NameQuery {
+        internal JsonData names;
     }
     
     /// <summary>
-    /// Lazily yields owner.kay[i].ToString() for each index of owner.kay, so each name is built
+    /// Lazily yields owner.names[i].ToString() for each index of owner.names, so each name is built
     /// only when the caller asks for it.
     /// </summary>
     [System.Serializable()]
@@ -26,19 +26,19 @@ public partial class AssetBundleMaster : MasterDataWithID {
         [System.Serializable()]
         internal class Enumerator : System.Collections.Generic.IEnumerator<string>, System.IDisposable, System.ICloneable {
             
-            private AssetBundleMaster.aqs owner;
+            private AssetBundleMaster.NameQuery owner;
             private IEnumerator<int> indexEnumerator;
             private string current;
             
-            public Enumerator(AssetBundleMaster.aqs owner) {
+            public Enumerator(AssetBundleMaster.NameQuery owner) {
                 this.owner = owner;
                 this.Reset();
             }
             
             public virtual void Reset() {
-                // The index range is fixed to owner.kay.Count at Reset; adding or removing items
-                // of kay during iteration can skip items or index past the end.
-                indexEnumerator = Boo.Lang.Builtins.range(owner.kay.Count).GetEnumerator();
+                // The index range is fixed to owner.names.Count at Reset; adding or removing items
+                // of names during iteration can skip items or index past the end.
+                indexEnumerator = Boo.Lang.Builtins.range(owner.names.Count).GetEnumerator();
             }
             
             object System.Collections.IEnumerator.Current {
@@ -57,9 +57,9 @@ public partial class AssetBundleMaster : MasterDataWithID {
                 int index;
                 if (indexEnumerator.MoveNext()) {
                     index = indexEnumerator.Current;
-                    // If an element of kay is null, ToString throws here; Current keeps its
+                    // If an element of names is null, ToString throws here; Current keeps its
                     // earlier value until a later MoveNext succeeds.
-                    current = owner.kay[index].ToString();
+                    current = owner.names[index].ToString();
                     return true;
                 }
                 return false;
@@ -76,7 +76,7 @@ public partial class AssetBundleMaster : MasterDataWithID {
             }
         }
         
-        internal AssetBundleMaster.aqs owner;
+        internal AssetBundleMaster.NameQuery owner;
         
         public override IEnumerator<string> GetEnumerator() {
             return new Enumerator(owner);

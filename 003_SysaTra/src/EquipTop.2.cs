@@ -9,19 +9,19 @@ using Boo.Lang;
 public partial class EquipTop : NMHBehaviour {
     
     /// <summary>
-    /// The closure the generators read: kbe holds the weapon slot types, kbf the armour slot types,
-    /// and kbg the equipment the totals are taken from.
+    /// The closure the generators read: weaponTypes holds the weapon slot types, armorTypes the armour slot types,
+    /// and equipments the equipment the totals are taken from.
     /// </summary>
     [System.Serializable()]
-    internal class aqu {
-        internal IEnumerable<int> kbe;
-        internal IEnumerable<int> kbf;
-        internal APIRespEquipment[] kbg;
+    internal class TotalsQuery {
+        internal IEnumerable<int> weaponTypes;
+        internal IEnumerable<int> armorTypes;
+        internal APIRespEquipment[] equipments;
     }
     
     /// <summary>
-    /// Yields totalAttack for each slot type in owner.kbe, one value per entry, in kbe order; a
-    /// duplicate type yields its total twice and an empty kbe yields nothing.
+    /// Yields totalAttack for each slot type in owner.weaponTypes, one value per entry, in weaponTypes order; a
+    /// duplicate type yields its total twice and an empty weaponTypes yields nothing.
     /// </summary>
     [System.Serializable()]
     internal sealed class WorldPowerGenerator : Boo.Lang.GenericGenerator<int> {
@@ -29,19 +29,19 @@ public partial class EquipTop : NMHBehaviour {
         [System.Serializable()]
         internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
             
-            private EquipTop.aqu owner;
+            private EquipTop.TotalsQuery owner;
             private IEnumerator<int> typeEnumerator;
             private int current;
             
-            public Enumerator(EquipTop.aqu owner) {
+            public Enumerator(EquipTop.TotalsQuery owner) {
                 this.owner = owner;
                 this.Reset();
             }
             
             public virtual void Reset() {
-                // kbe is read at Reset, not when the generator is built, so a later change to kbe
+                // weaponTypes is read at Reset, not when the generator is built, so a later change to weaponTypes
                 // shows up on the next enumeration.
-                typeEnumerator = ((IEnumerable<int>)(owner.kbe)).GetEnumerator();
+                typeEnumerator = ((IEnumerable<int>)(owner.weaponTypes)).GetEnumerator();
             }
             
             object System.Collections.IEnumerator.Current {
@@ -60,9 +60,9 @@ public partial class EquipTop : NMHBehaviour {
                 int type;
                 if (typeEnumerator.MoveNext()) {
                     type = typeEnumerator.Current;
-                    // Each int from kbe is cast to EquipmentType without a range check, so a value
+                    // Each int from weaponTypes is cast to EquipmentType without a range check, so a value
                     // outside the enum still reaches totalAttack.
-                    current = SysaTraModule.totalAttack(owner.kbg, ((EquipmentType)(type)));
+                    current = SysaTraModule.totalAttack(owner.equipments, ((EquipmentType)(type)));
                     return true;
                 }
                 return false;
@@ -79,14 +79,14 @@ public partial class EquipTop : NMHBehaviour {
             }
         }
         
-        internal EquipTop.aqu owner;
+        internal EquipTop.TotalsQuery owner;
         
         public override IEnumerator<int> GetEnumerator() {
             return new Enumerator(owner);
         }
     }
     /// <summary>
-    /// Same walk over kbe as WorldPowerGenerator, but yields totalDefence for each slot type.
+    /// Same walk over weaponTypes as WorldPowerGenerator, but yields totalDefence for each slot type.
     /// </summary>
     [System.Serializable()]
     internal sealed class WorldDefenceGenerator : Boo.Lang.GenericGenerator<int> {
@@ -94,17 +94,17 @@ public partial class EquipTop : NMHBehaviour {
         [System.Serializable()]
         internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
             
-            private EquipTop.aqu owner;
+            private EquipTop.TotalsQuery owner;
             private IEnumerator<int> typeEnumerator;
             private int current;
             
-            public Enumerator(EquipTop.aqu owner) {
+            public Enumerator(EquipTop.TotalsQuery owner) {
                 this.owner = owner;
                 this.Reset();
             }
             
             public virtual void Reset() {
-                typeEnumerator = ((IEnumerable<int>)(owner.kbe)).GetEnumerator();
+                typeEnumerator = ((IEnumerable<int>)(owner.weaponTypes)).GetEnumerator();
             }
             
             object System.Collections.IEnumerator.Current {
@@ -123,9 +123,9 @@ public partial class EquipTop : NMHBehaviour {
                 int type;
                 if (typeEnumerator.MoveNext()) {
                     type = typeEnumerator.Current;
-                    // owner.kbg is read on every step, so a change to kbg during iteration affects
+                    // owner.equipments is read on every step, so a change to equipments during iteration affects
                     // only the values after it.
-                    current = SysaTraModule.totalDefence(owner.kbg, ((EquipmentType)(type)));
+                    current = SysaTraModule.totalDefence(owner.equipments, ((EquipmentType)(type)));
                     return true;
                 }
                 return false;
@@ -140,14 +140,14 @@ public partial class EquipTop : NMHBehaviour {
             }
         }
         
-        internal EquipTop.aqu owner;
+        internal EquipTop.TotalsQuery owner;
         
         public override IEnumerator<int> GetEnumerator() {
             return new Enumerator(owner);
         }
     }
     /// <summary>
-    /// Same walk over kbe as WorldPowerGenerator, but yields totalCost for each slot type.
+    /// Same walk over weaponTypes as WorldPowerGenerator, but yields totalCost for each slot type.
     /// </summary>
     [System.Serializable()]
     internal sealed class WorldCostGenerator : Boo.Lang.GenericGenerator<int> {
@@ -155,17 +155,17 @@ public partial class EquipTop : NMHBehaviour {
         [System.Serializable()]
         internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
             
-            private EquipTop.aqu owner;
+            private EquipTop.TotalsQuery owner;
             private IEnumerator<int> typeEnumerator;
             private int current;
             
-            public Enumerator(EquipTop.aqu owner) {
+            public Enumerator(EquipTop.TotalsQuery owner) {
                 this.owner = owner;
                 this.Reset();
             }
             
             public virtual void Reset() {
-                typeEnumerator = ((IEnumerable<int>)(owner.kbe)).GetEnumerator();
+                typeEnumerator = ((IEnumerable<int>)(owner.weaponTypes)).GetEnumerator();
             }
             
             object System.Collections.IEnumerator.Current {
@@ -186,7 +186,7 @@ public partial class EquipTop : NMHBehaviour {
                     type = typeEnumerator.Current;
                     // Current keeps the last cost after MoveNext returns false; its value before
                     // the first successful MoveNext is 0.
-                    current = SysaTraModule.totalCost(owner.kbg, ((EquipmentType)(type)));
+                    current = SysaTraModule.totalCost(owner.equipments, ((EquipmentType)(type)));
                     return true;
                 }
                 return false;
@@ -201,14 +201,14 @@ public partial class EquipTop : NMHBehaviour {
             }
         }
         
-        internal EquipTop.aqu owner;
+        internal EquipTop.TotalsQuery owner;
         
         public override IEnumerator<int> GetEnumerator() {
             return new Enumerator(owner);
         }
     }
     /// <summary>
-    /// Although named for power, this walks owner.kbe, not kbf, and yields totalPower for each slot
+    /// Although named for power, this walks owner.weaponTypes, not armorTypes, and yields totalPower for each slot
     /// type in it.
     /// </summary>
     [System.Serializable()]
@@ -217,19 +217,19 @@ public partial class EquipTop : NMHBehaviour {
         [System.Serializable()]
         internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
             
-            private EquipTop.aqu owner;
+            private EquipTop.TotalsQuery owner;
             private IEnumerator<int> typeEnumerator;
             private int current;
             
-            public Enumerator(EquipTop.aqu owner) {
+            public Enumerator(EquipTop.TotalsQuery owner) {
                 this.owner = owner;
                 this.Reset();
             }
             
             public virtual void Reset() {
-                // kbe here, unlike the two Party generators that follow, which read kbf; sums come
-                // from the same kbg in every generator.
-                typeEnumerator = ((IEnumerable<int>)(owner.kbe)).GetEnumerator();
+                // weaponTypes here, unlike the two Party generators that follow, which read armorTypes; sums come
+                // from the same equipments in every generator.
+                typeEnumerator = ((IEnumerable<int>)(owner.weaponTypes)).GetEnumerator();
             }
             
             object System.Collections.IEnumerator.Current {
@@ -248,7 +248,7 @@ public partial class EquipTop : NMHBehaviour {
                 int type;
                 if (typeEnumerator.MoveNext()) {
                     type = typeEnumerator.Current;
-                    current = SysaTraModule.totalPower(owner.kbg, ((EquipmentType)(type)));
+                    current = SysaTraModule.totalPower(owner.equipments, ((EquipmentType)(type)));
                     return true;
                 }
                 return false;
@@ -263,14 +263,14 @@ public partial class EquipTop : NMHBehaviour {
             }
         }
         
-        internal EquipTop.aqu owner;
+        internal EquipTop.TotalsQuery owner;
         
         public override IEnumerator<int> GetEnumerator() {
             return new Enumerator(owner);
         }
     }
     /// <summary>
-    /// Walks owner.kbf and yields totalDefence against kbg for each slot type; only the type list
+    /// Walks owner.armorTypes and yields totalDefence against equipments for each slot type; only the type list
     /// differs from WorldDefenceGenerator.
     /// </summary>
     [System.Serializable()]
@@ -279,19 +279,19 @@ public partial class EquipTop : NMHBehaviour {
         [System.Serializable()]
         internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
             
-            private EquipTop.aqu owner;
+            private EquipTop.TotalsQuery owner;
             private IEnumerator<int> typeEnumerator;
             private int current;
             
-            public Enumerator(EquipTop.aqu owner) {
+            public Enumerator(EquipTop.TotalsQuery owner) {
                 this.owner = owner;
                 this.Reset();
             }
             
             public virtual void Reset() {
-                // kbf must hold ints that cast to EquipmentType; the cast to IEnumerable<int>
+                // armorTypes must hold ints that cast to EquipmentType; the cast to IEnumerable<int>
                 // throws if the field is some other type.
-                typeEnumerator = ((IEnumerable<int>)(owner.kbf)).GetEnumerator();
+                typeEnumerator = ((IEnumerable<int>)(owner.armorTypes)).GetEnumerator();
             }
             
             object System.Collections.IEnumerator.Current {
@@ -310,7 +310,7 @@ public partial class EquipTop : NMHBehaviour {
                 int type;
                 if (typeEnumerator.MoveNext()) {
                     type = typeEnumerator.Current;
-                    current = SysaTraModule.totalDefence(owner.kbg, ((EquipmentType)(type)));
+                    current = SysaTraModule.totalDefence(owner.equipments, ((EquipmentType)(type)));
                     return true;
                 }
                 return false;
@@ -325,14 +325,14 @@ public partial class EquipTop : NMHBehaviour {
             }
         }
         
-        internal EquipTop.aqu owner;
+        internal EquipTop.TotalsQuery owner;
         
         public override IEnumerator<int> GetEnumerator() {
             return new Enumerator(owner);
         }
     }
     /// <summary>
-    /// Walks owner.kbf and yields totalCost against kbg for each slot type, so an empty kbf yields
+    /// Walks owner.armorTypes and yields totalCost against equipments for each slot type, so an empty armorTypes yields
     /// no totals.
     /// </summary>
     [System.Serializable()]
@@ -341,17 +341,17 @@ public partial class EquipTop : NMHBehaviour {
         [System.Serializable()]
         internal class Enumerator : System.Collections.Generic.IEnumerator<int>, System.IDisposable, System.ICloneable {
             
-            private EquipTop.aqu owner;
+            private EquipTop.TotalsQuery owner;
             private IEnumerator<int> typeEnumerator;
             private int current;
             
-            public Enumerator(EquipTop.aqu owner) {
+            public Enumerator(EquipTop.TotalsQuery owner) {
                 this.owner = owner;
                 this.Reset();
             }
             
             public virtual void Reset() {
-                typeEnumerator = ((IEnumerable<int>)(owner.kbf)).GetEnumerator();
+                typeEnumerator = ((IEnumerable<int>)(owner.armorTypes)).GetEnumerator();
             }
             
             object System.Collections.IEnumerator.Current {
@@ -370,9 +370,9 @@ public partial class EquipTop : NMHBehaviour {
                 int type;
                 if (typeEnumerator.MoveNext()) {
                     type = typeEnumerator.Current;
-                    // Each yielded value is a total from kbg for one type, with no state carried
+                    // Each yielded value is a total from equipments for one type, with no state carried
                     // between steps.
-                    current = SysaTraModule.totalCost(owner.kbg, ((EquipmentType)(type)));
+                    current = SysaTraModule.totalCost(owner.equipments, ((EquipmentType)(type)));
                     return true;
                 }
                 return false;
@@ -387,7 +387,7 @@ public partial class EquipTop : NMHBehaviour {
             }
         }
         
-        internal EquipTop.aqu owner;
+        internal EquipTop.TotalsQuery owner;
         
         public override IEnumerator<int> GetEnumerator() {
             return new Enumerator(owner);

@@ -16,14 +16,14 @@ public partial class MissionMain : MonoBehaviour {
     internal class HealItemQuery {
         
         // The item list whose heal items are walked.
-        internal SysaTra.APIRespItemListGet kep;
+        internal SysaTra.APIRespItemListGet itemList;
         
         /// <summary>
         /// The heal items of the given item list, in list order.
         /// </summary>
         internal static SysaTra.APIRespItemListGetElement[] Of(SysaTra.APIRespItemListGet list) {
             HealItemQuery query = new HealItemQuery();
-            query.kep = list;
+            query.itemList = list;
             HealItemGenerator generator = new HealItemGenerator();
             generator.owner = query;
             return (SysaTra.APIRespItemListGetElement[])Builtins.array(typeof(SysaTra.APIRespItemListGetElement), generator);
@@ -44,9 +44,9 @@ public partial class MissionMain : MonoBehaviour {
                 }
             
                 public virtual void Reset() {
-                    // The list is read from owner.kep at Reset; a null kep or itemList throws
+                    // The list is read from owner.itemList at Reset; a null itemList or itemList.itemList throws
                     // here, in the constructor, not on the first MoveNext.
-                    itemEnumerator = ((IEnumerable<SysaTra.APIRespItemListGetElement>)(owner.kep.itemList)).GetEnumerator();
+                    itemEnumerator = ((IEnumerable<SysaTra.APIRespItemListGetElement>)(owner.itemList.itemList)).GetEnumerator();
                 }
             
                 object System.Collections.IEnumerator.Current {
