@@ -141,7 +141,7 @@ public class BonusPoint : NMHBehaviour
 		}
 		// Reset hands every allocated point back to the pool, e.g. total 5 with bonus {2,0,3}
 		// becomes total 10 with bonus {0,0,0}.
-		this._reset.set(null, CompilerGenerated.bzu.Adapt(new System.Action(() =>
+		this._reset.set(null, CompilerGenerated.ObjectActionFromAction.Adapt(new System.Action(() =>
 		{
 			for (int k = 0; k < this._bonus.Length; k++)
 			{
@@ -152,7 +152,7 @@ public class BonusPoint : NMHBehaviour
 			SoundTable.play_statusReset();
 		})));
 		bool applied = false;
-		this._apply.set(null, CompilerGenerated.bzu.Adapt(new System.Action(() =>
+		this._apply.set(null, CompilerGenerated.ObjectActionFromAction.Adapt(new System.Action(() =>
 		{
 			SoundTable.play_statusComplete();
 			applied = true;

@@ -67,7 +67,7 @@ public class BossResultWin : NMHBehaviour {
 			if( expAdd  > 0 ) popup.AddText( "EXP:+" + expAdd + "(" + prevExp + "→" + exp + ")" );
 			if( goldAdd > 0 ) popup.AddText( "LB$:+" + goldAdd + "(" + prevGold + "→" + gold + ")" );
 
-			popup.SetButton( 0, "OK", CompilerGenerated.bzu.Adapt(OnPressed) );
+			popup.SetButton( 0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(OnPressed) );
         }
 
 		yield return null;

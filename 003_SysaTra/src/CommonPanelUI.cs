@@ -423,7 +423,7 @@ public class CommonPanelUI : NMHBehaviour
                 CommonPanelUI self__ = (CommonPanelUI)this;
                 self__.closeWebView();
             }))));
-            tmp3_.GetComponent<UIMessageSender>().SetHandler(CompilerGenerated.bzt.Adapt(new System.Action(tmp4_)));
+            tmp3_.GetComponent<UIMessageSender>().SetHandler(CompilerGenerated.MessageHandlerFromAction.Adapt(new System.Action(tmp4_)));
         }
         // The close button and panel stay hidden until enable() or openWebView.
         self_.closeButton.SetActiveRecursively((bool)(false));
@@ -437,7 +437,7 @@ public class CommonPanelUI : NMHBehaviour
     public void Start()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_._helpButton.SetHandler(CompilerGenerated.bzt.Adapt(new System.Action(()=>
+        self_._helpButton.SetHandler(CompilerGenerated.MessageHandlerFromAction.Adapt(new System.Action(()=>
         {
             CommonPanelUI self__ = (CommonPanelUI)this;
             // Opens help only if no web view exists and no tutorial is running; closing destroys
@@ -532,7 +532,7 @@ public class CommonPanelUI : NMHBehaviour
         i.enable();
         i.sprite.spriteName = (string)(spritename);
         i.sound = SoundTable.clip_bottomIcon(); // the bottom icon sound (obfuscated getter qgj)
-        i.addHandler(CompilerGenerated.bzu.Adapt(e));
+        i.addHandler(CompilerGenerated.ObjectActionFromAction.Adapt(e));
         i.text.text = (string)(desciption);
         // The new mark is shown only on the icon whose sprite is "icon_smaho", following
         // setSumahoMenuNewMark.

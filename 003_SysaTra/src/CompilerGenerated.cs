@@ -5,7 +5,7 @@ using System;
 namespace CompilerGenerated
 {
 	// void() -> void(object): the argument is dropped.
-	public static class bzu
+	public static class ObjectActionFromAction
 	{
 		public static Action<object> Adapt(Action f) {
 			return delegate(object param) { f(); };
@@ -13,7 +13,7 @@ namespace CompilerGenerated
 	}
 
 	// void() -> UIMessageSender.MessageHandler: the argument is dropped.
-	public static class bzt
+	public static class MessageHandlerFromAction
 	{
 		public static UIMessageSender.MessageHandler Adapt(Action f) {
 			return delegate(object param) { f(); };
@@ -21,7 +21,7 @@ namespace CompilerGenerated
 	}
 
 	// void(object) -> UIMessageSender.MessageHandler.
-	public static class cas
+	public static class MessageHandlerFromObjectAction
 	{
 		public static UIMessageSender.MessageHandler Adapt(Action<object> f) {
 			return delegate(object param) { f(param); };
@@ -29,7 +29,7 @@ namespace CompilerGenerated
 	}
 
 	// void(NMHLabel) -> the handler type of NMHLabel.mOnModified.
-	public static class can
+	public static class LabelModifiedHandler
 	{
 		public static Action<NMHLabel> Adapt(Action<NMHLabel> f) {
 			return delegate(NMHLabel label) { f(label); };

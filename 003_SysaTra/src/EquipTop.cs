@@ -87,12 +87,12 @@ public partial class EquipTop : NMHBehaviour
 	
 	public void setWeaponAutoButton(Action handler)
 	{
-		_weaponAutoButton.set(CompilerGenerated.bzu.Adapt(handler));
+		_weaponAutoButton.set(CompilerGenerated.ObjectActionFromAction.Adapt(handler));
 	}
 	
 	public void setArmorAutoButton(Action handler)
 	{
-		_armorAutoButton.set(CompilerGenerated.bzu.Adapt(handler));
+		_armorAutoButton.set(CompilerGenerated.ObjectActionFromAction.Adapt(handler));
 	}
 	
 	/// <summary>

@@ -22,7 +22,7 @@ public class FontLabelCollider : NMHBehaviour
 			this.boxCollider = base.gameObject.AddComponent<BoxCollider>();
 		}
 		NMHLabel component = base.gameObject.GetComponent<NMHLabel>();
-		component.mOnModified.AddHandler(component, CompilerGenerated.can.Adapt(new System.Action<NMHLabel>(this.OnModified)));
+		component.mOnModified.AddHandler(component, CompilerGenerated.LabelModifiedHandler.Adapt(new System.Action<NMHLabel>(this.OnModified)));
 	}
 	/// <summary>
 	/// Offsets the unit box centre by half a unit away from the pivot side, e.g. TopLeft gives

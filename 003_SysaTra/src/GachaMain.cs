@@ -547,7 +547,7 @@ public class GachaMain : NMHBehaviour
 			// With two or more buttons, button 0 goes back and button 1 starts; with one button it
 			// only starts.
 			if(_1stPopup.ButtonNum >= 2){
-				_1stPopup.SetButton(0, BackButtonText1stPop, CompilerGenerated.bzu.Adapt(goBack));
+				_1stPopup.SetButton(0, BackButtonText1stPop, CompilerGenerated.ObjectActionFromAction.Adapt(goBack));
 				_1stPopup.SetButton(1, OkButtonText1stPop, _ => {
 					if(_playHandler != null) _playHandler();
 					started = true;
@@ -642,7 +642,7 @@ public class GachaMain : NMHBehaviour
 			item.initPop(curPop);
 			
 			if(i == pop2ndMax - 1){
-				curPop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(goNext));
+				curPop.SetButton(0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(goNext));
 				// The loop ends here without waiting, so UI2ndPopInit runs right after the last
 				// popup is set up, not after it is closed.
 				continue;

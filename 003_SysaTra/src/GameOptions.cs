@@ -108,11 +108,11 @@ public class GameOptions : NMHBehaviour
 			NMHBehaviour.resetNGUIComponents(((Component)confirm).gameObject);
 			confirm.Subtitle = string.Empty;
 			int answer = 0;
-			confirm.setButton(0, "OK", CompilerGenerated.bzu.Adapt(new System.Action(() =>
+			confirm.setButton(0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(new System.Action(() =>
 			{
 				answer = 1;
 			})));
-			confirm.setButton(1, "戻る", CompilerGenerated.bzu.Adapt(new System.Action(() =>
+			confirm.setButton(1, "戻る", CompilerGenerated.ObjectActionFromAction.Adapt(new System.Action(() =>
 			{
 				answer = 2;
 			})));

@@ -360,18 +360,18 @@ public class GotzWindow : NMHBehaviour {
     private void okButton(string okLabel, System.Action okHandler) {
         //OKボタンは非表示にする
         if (String.IsNullOrEmpty(okLabel) || okHandler == null) this.Buttons[0].activate(false);
-        else this.Buttons[0].set(okLabel, null, CompilerGenerated.bzu.Adapt(okHandler));
+        else this.Buttons[0].set(okLabel, null, CompilerGenerated.ObjectActionFromAction.Adapt(okHandler));
     }
 
     private void cancelButton(string label, System.Action handler) {
-        this.Buttons[1].set(label, null, CompilerGenerated.bzu.Adapt(handler));
+        this.Buttons[1].set(label, null, CompilerGenerated.ObjectActionFromAction.Adapt(handler));
     }
 
     private void activateClosebutton(string label, System.Action handler) {
         // Only the third button stays visible as the close button; the OK and cancel buttons are
         // hidden.
         for (int i = 0; i < 3; ++i) {
-            if (i == 2) this.Buttons[i].set(label, null, CompilerGenerated.bzu.Adapt(handler));
+            if (i == 2) this.Buttons[i].set(label, null, CompilerGenerated.ObjectActionFromAction.Adapt(handler));
             else this.Buttons[i].activate(false);
         }
     }

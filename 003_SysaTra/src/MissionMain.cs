@@ -1146,7 +1146,7 @@ public partial class MissionMain : MonoBehaviour
         // ポップアップの要素セットアップ
         var popup = popupBoard.GetComponent<PopupBoard>();
         // コンプのボタンをセットする / 共通ボタン
-        popup.SetButton( 0, CompilerGenerated.bzu.Adapt(new System.Action(onCompleteDialogPressed)) );
+        popup.SetButton( 0, CompilerGenerated.ObjectActionFromAction.Adapt(new System.Action(onCompleteDialogPressed)) );
 
         if (0 < recoverItemNum) // AP回復のボタンをセットする / 行動回復
         {

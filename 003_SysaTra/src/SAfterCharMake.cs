@@ -302,7 +302,7 @@ public class EditButton
       UIMessageSender o = obj.GetComponent<UIMessageSender>();
       if (o != null)
       {
-        o.SetHandler(param, CompilerGenerated.cas.Adapt(handler));
+        o.SetHandler(param, CompilerGenerated.MessageHandlerFromObjectAction.Adapt(handler));
       }
     }
     if (text != null)

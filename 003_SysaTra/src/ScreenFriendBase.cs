@@ -102,7 +102,7 @@ public class ScreenFriendBase : ScreenItemSelectBase
                 PopupBoard pop = base.Flow.openPopupBoard();
                 pop.Title = "リクエスト送信";
                 pop.Text = RuntimeServices.op_Addition(state.person.name, "へ\n仲間リクエストを送りました");
-                pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new ScreenFriendBase.RequestSentButtonHandler(this, state).Invoke));
+                pop.SetButton(0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(new ScreenFriendBase.RequestSentButtonHandler(this, state).Invoke));
             }
         }
         else {
@@ -242,7 +242,7 @@ public class ScreenFriendBase : ScreenItemSelectBase
                     // Wraps the refusal message at 17 characters per line to fit the popup.
                     pop.Text = ExtensionModule.WrapText(text, 17);
                 }
-                pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new ScreenFriendBase.RequestResultButtonHandler(this.state, this.screen).Invoke));
+                pop.SetButton(0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(new ScreenFriendBase.RequestResultButtonHandler(this.state, this.screen).Invoke));
             }
             // Set last so the coroutine only resumes after the popup and state flags are ready.
             this.state.finished = true;

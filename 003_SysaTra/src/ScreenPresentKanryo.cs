@@ -254,7 +254,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 			PopupBoard pop = Flow.openPopupBoard();
 			pop.Title = "プレゼントを受け取りました";
 			pop.Text = gtext;
-			pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new System.Action(() =>reload())));
+			pop.SetButton(0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(new System.Action(() =>reload())));
 		}
 		else
 		{
@@ -272,7 +272,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 		PopupBoard pop = self.Flow.openPopupBoard();
 		pop.Title = "所持数オーバー";
 		pop.Text = "装備品の所持数が限界を超えています";
-		pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(handler));
+		pop.SetButton(0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(handler));
 		return pop;
 	}
 
@@ -486,7 +486,7 @@ public class ScreenPresentKanryo : ScreenItemSelectBase
 				pop.Title = "プレゼントを受け取りました";
 				pop.Text = present.player.name + "さんからの\n";
 				pop.Text += "プレゼントを受け取りました";
-				pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new System.Action(() =>reload())));
+				pop.SetButton(0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(new System.Action(() =>reload())));
 			}
 			else
 			{

@@ -189,7 +189,7 @@ public class ScreenSelectPresent : ScreenItemSelectBase
 			pop.Text = (msgh+msgt);
 			// Appending "@" to the current screen name sends OK to the screen that gotoScreen
 			// resolves from that name.
-			pop.SetButton(0, "OK", CompilerGenerated.bzu.Adapt(new System.Action(delegate () { gotoScreen(Flow.CurrentScreenName+"@"); })));
+			pop.SetButton(0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(new System.Action(delegate () { gotoScreen(Flow.CurrentScreenName+"@"); })));
 		} else {
 			reload();
 		}

@@ -342,7 +342,7 @@ public class WindowRoot : NMHBehaviour
 	public void addTextButton( string text,System.Action handler )
 	{
 		WindowChild c = newChild(WindowChild.CType.TEXT);
-		c.setButton( 0/*ボタン番号*/,text,null,CompilerGenerated.bzu.Adapt(handler));
+		c.setButton( 0/*ボタン番号*/,text,null,CompilerGenerated.ObjectActionFromAction.Adapt(handler));
 	}
 	
 	

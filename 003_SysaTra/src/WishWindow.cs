@@ -61,7 +61,7 @@ public partial class WishWindow : NMHBehaviour
 			}
 			if (button != null && handler != null)
 			{
-				button.SetHandler(param, cas.Adapt(handler));
+				button.SetHandler(param, MessageHandlerFromObjectAction.Adapt(handler));
 			}
 		}
 
@@ -443,7 +443,7 @@ public partial class WishWindow : NMHBehaviour
 	public void setupWishWindow(SysaTra.APIRespWantItem[] wants, System.Action<SysaTra.APIRespWantItem[], int> add, System.Action<SysaTra.APIRespWantItem[], int> delete, System.Action dismiss)
 	{
 		Title = "ウィッシュリスト";
-		setCloseButton(bzu.Adapt(new System.Action(delegate
+		setCloseButton(ObjectActionFromAction.Adapt(new System.Action(delegate
 		{
 			if (dismiss != null)
 			{
