@@ -194,7 +194,7 @@ public class CharModelTable : NMHBehaviour
             System.Array tmp1_ = (System.Array)(tmp0_);
             int tmp2_ = RuntimeServices.NormalizeArrayIndex(tmp1_, (int)(slot));
             string[] names = (string[])(tmp0_[tmp2_]);
-            int _ = (int)(0);
+            int _ = 0;
             string name = (string)(null);
             Builtins.ZipEnumerator enumerator0 = Builtins.zip(new object[] {
                             Builtins.range(((System.Array)(names)).Length),
@@ -240,7 +240,7 @@ public class CharModelTable : NMHBehaviour
             System.Array tmp5_ = (System.Array)(tmp4_);
             int tmp6_ = RuntimeServices.NormalizeArrayIndex(tmp5_, i);
             string[] names = (string[])(tmp4_[tmp6_]);
-            int _ = (int)(0);
+            int _ = 0;
             string name = (string)(null);
             Builtins.ZipEnumerator enumerator1 = Builtins.zip(new object[] {
                             Builtins.range(((System.Array)(names)).Length),
@@ -310,7 +310,7 @@ public class CharModelTable : NMHBehaviour
     public string ResourcePath(CharacterSlot slot, int idx)
     {
         CharModelTable self_ = (CharModelTable)this;
-        if (((int)(slot)) >= (int)(0) && ((int)(slot)) < (int)(CharacterSlot.NUM))
+        if (((int)(slot)) >= 0 && ((int)(slot)) < (int)(CharacterSlot.NUM))
         {
             {
                 string[] tmp8_ = self_.BasePaths;
@@ -329,7 +329,7 @@ public class CharModelTable : NMHBehaviour
                         string errstr = new StringBuilder("CharModelTable: invalid index:").Append(idx).Append(" for slot ").Append(slot).ToString().ToString();
                         NetLogger.AppLog(errstr, "CharModelTable", 157);
                         UnityEngine.Debug.LogError((string.Empty + errstr));
-                        idx = (int)(0);
+                        idx = 0;
                     }
                     {
                         string[] tmp14_ = datanames;

@@ -59,7 +59,7 @@ public class CommonPanelUI : NMHBehaviour
                 self_.delNewMark();
             }
             NMHBehaviour.disableGameObject((GameObject)(highlight));
-            ((UIWidget)(self_.sprite)).color = (UnityEngine.Color)(new UnityEngine.Color(((float)(200)) / 255f, ((float)(30)) / 255f, ((float)(31)) / 255f));
+            ((UIWidget)(self_.sprite)).color = (UnityEngine.Color)(new UnityEngine.Color(200 / 255f, 30 / 255f, 31 / 255f));
             // Handlers are cleared here, so callers must add theirs after enable(), as
             // EnableBottomIcon does.
             self_.clearHandler();
@@ -83,18 +83,18 @@ public class CommonPanelUI : NMHBehaviour
         public void addNewMark()
         {
             CommonPanelUI.Icon self_ = (CommonPanelUI.Icon)this;
-            self_.isNew = (bool)(true);
+            self_.isNew = true;
             // Expects a child named "new" under root; a null result here would throw.
             GameObject newMark_ = (GameObject)(ExtensionModule.FindByName(self_.root, "new"));
-            newMark_.SetActiveRecursively((bool)(true));
+            newMark_.SetActiveRecursively(true);
         }
         
         public void delNewMark()
         {
             CommonPanelUI.Icon self_ = (CommonPanelUI.Icon)this;
-            self_.isNew = (bool)(false);
+            self_.isNew = false;
             GameObject newMark_ = (GameObject)(ExtensionModule.FindByName(self_.root, "new"));
-            newMark_.SetActiveRecursively((bool)(false));
+            newMark_.SetActiveRecursively(false);
         }
     }
     
@@ -111,7 +111,7 @@ public class CommonPanelUI : NMHBehaviour
         private string text;
         private float length;
         private float orgx;
-        private int mode = (int)(0);
+        private int mode = 0;
         private float timer = 0f;
         
         /// <summary>
@@ -124,22 +124,22 @@ public class CommonPanelUI : NMHBehaviour
             self_.label.text = (string)(string.Empty);
             self_.bg = (UnityEngine.GameObject)(_bg);
             self_.orgx = (float)(((Component)self_.label).gameObject.transform.localPosition.x);
-            self_.timer = (float)(0f);
+            self_.timer = 0f;
         }
         
         public void start(string s)
         {
             CommonPanelUI.NotificationController self_ = (CommonPanelUI.NotificationController)this;
-            self_.active = (bool)(true);
+            self_.active = true;
             self_.label.text = (string)(s);
-            ((Component)self_.label).active = (bool)(false);
-            self_.mode = (int)(0);
+            ((Component)self_.label).active = false;
+            self_.mode = 0;
         }
         
         public void stop()
         {
             CommonPanelUI.NotificationController self_ = (CommonPanelUI.NotificationController)this;
-            self_.active = (bool)(false);
+            self_.active = false;
         }
     
         public void update(float dt)
@@ -154,7 +154,7 @@ public class CommonPanelUI : NMHBehaviour
                 return;
             }
             // Layout width in UI units; speeds are in these units per second.
-            int scrwidth_ = (int)(640);
+            int scrwidth_ = 640;
             float labelwidth_ = (float)(((Component)self_.label).gameObject.transform.localScale.x);
             // Half the label's scale x; with 640 and a label width of 200, pad is 100, so the text
             // starts at x = 740.
@@ -165,8 +165,8 @@ public class CommonPanelUI : NMHBehaviour
             case 0:
             {
                 px_ = (float)(((float)(scrwidth_ + pad_)));
-                ((Component)self_.label).active = (bool)(true);
-                self_.mode = (int)(1);
+                ((Component)self_.label).active = true;
+                self_.mode = 1;
             }
             break;
             case 1:
@@ -175,8 +175,8 @@ public class CommonPanelUI : NMHBehaviour
                 px_ -= ((float)(scrwidth_)) * dt;
                 if (px_ < (float)((((float)(((-(scrwidth_)))) * 0.45f + pad_))))
                 {
-                    self_.mode = (int)(2);
-                    self_.timer = (float)(0f);
+                    self_.mode = 2;
+                    self_.timer = 0f;
                 }
             }
             break;
@@ -185,7 +185,7 @@ public class CommonPanelUI : NMHBehaviour
                 self_.timer += dt;
                 if (self_.timer > 3f)
                 {
-                    self_.mode = (int)(3);
+                    self_.mode = 3;
                 }
             }
             break;
@@ -195,7 +195,7 @@ public class CommonPanelUI : NMHBehaviour
                 px_ = (float)(px_ - ((float)(scrwidth_)) * 0.5f * dt);
                 if (px_ < (float)((((float)(((-(scrwidth_)))) - pad_))))
                 {
-                    self_.mode = (int)(0);
+                    self_.mode = 0;
                     // The restart position is overwritten by mode 0 on the next frame, which puts
                     // it at 640+pad.
                     px_ = (float)(((float)(scrwidth_)) * 0.5f + pad_);
@@ -231,8 +231,8 @@ public class CommonPanelUI : NMHBehaviour
     public bool debug;
     public string debugYellowTapeText = string.Empty;
     
-    private bool sumahoNewMark = (bool)(false);
-    protected int BOTTOM_ICON_NUM = (int)(5);
+    private bool sumahoNewMark = false;
+    protected int BOTTOM_ICON_NUM = 5;
     private bool activated = false;
     
     private UnityEngine.GameObject root;
@@ -244,14 +244,14 @@ public class CommonPanelUI : NMHBehaviour
     private UnityEngine.GameObject yellowBackground;
     private NMHLabel yellowTapeText;
     private UnityEngine.GameObject background;
-    private bool backgroundActive = (bool)(true);
+    private bool backgroundActive = true;
     private UILabel labelActNum;
     private UILabel labelActTime;
     private UILabel labelAtkNum;
     private UILabel labelAtkTime;
     private UILabel labelDefNum;
     private UILabel labelDefTime;
-    private int nowLoadingCounter = (int)(0);
+    private int nowLoadingCounter = 0;
     private CommonPanelUI.NotificationController notificationController = new CommonPanelUI.NotificationController();
     
     private UnityEngine.GameObject closeButton;
@@ -400,7 +400,7 @@ public class CommonPanelUI : NMHBehaviour
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
         self_.root = (UnityEngine.GameObject)(((Component)self_).gameObject);
-        self_.root.SetActiveRecursively((bool)(true));
+        self_.root.SetActiveRecursively(true);
         self_.topRoot = (UnityEngine.GameObject)(getObject("ConpaneTop"));
         self_.yellowTape = (UnityEngine.GameObject)(getObject("YellowTape"));
         self_.yellowBackground = (UnityEngine.GameObject)(getObject("YellowTape/Background"));
@@ -426,10 +426,10 @@ public class CommonPanelUI : NMHBehaviour
             tmp3_.GetComponent<UIMessageSender>().SetHandler(CompilerGenerated.MessageHandlerFromAction.Adapt(new System.Action(tmp4_)));
         }
         // The close button and panel stay hidden until enable() or openWebView.
-        self_.closeButton.SetActiveRecursively((bool)(false));
-        self_.activated = (bool)(false);
-        self_.root.SetActiveRecursively((bool)(false));
-        self_._loadingMask.SetActiveRecursively((bool)(false));
+        self_.closeButton.SetActiveRecursively(false);
+        self_.activated = false;
+        self_.root.SetActiveRecursively(false);
+        self_._loadingMask.SetActiveRecursively(false);
         self_.FullNowLoading.hide();
         self_.Fader.hide();
     }
@@ -462,30 +462,30 @@ public class CommonPanelUI : NMHBehaviour
     public void defaultEnable()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.root.SetActiveRecursively((bool)(true));
+        self_.root.SetActiveRecursively(true);
         self_._loadingMask.SetActiveRecursively((bool)((self_.nowLoadingCounter > 0)));
-        self_.bottomRoot.SetActiveRecursively((bool)(true));
-        self_._mailRoot.SetActiveRecursively((bool)(false));
+        self_.bottomRoot.SetActiveRecursively(true);
+        self_._mailRoot.SetActiveRecursively(false);
         {
-            int i_ = (int)(0);
+            int i_ = 0;
             int len_ = (int)(self_.bottomIcons.Length);
             for ( ; i_ < len_; ++i_)
             {
                 self_.bottomIcons[i_].disable();
             }
         }
-        self_.infoBoard.SetActiveRecursively((bool)(false));
-        self_.topRoot.SetActiveRecursively((bool)(true));
-        self_.yellowTape.SetActiveRecursively((bool)(false));
-        self_.closeButton.SetActiveRecursively((bool)(false));
+        self_.infoBoard.SetActiveRecursively(false);
+        self_.topRoot.SetActiveRecursively(true);
+        self_.yellowTape.SetActiveRecursively(false);
+        self_.closeButton.SetActiveRecursively(false);
         self_.DisableBackground();
-        self_.activated = (bool)(true);
+        self_.activated = true;
     }
     
     public void enable()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.activated = (bool)(true);
+        self_.activated = true;
         self_.defaultEnable();
         self_.FullNowLoading.reflesh();
         self_.Fader.reflesh();
@@ -494,7 +494,7 @@ public class CommonPanelUI : NMHBehaviour
     public void disable()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.activated = (bool)(false);
+        self_.activated = false;
         NMHBehaviour.disableGameObject((UnityEngine.GameObject)(self_.root));
         self_.FullNowLoading.reflesh();
         self_.Fader.reflesh();
@@ -504,7 +504,7 @@ public class CommonPanelUI : NMHBehaviour
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
         {
-            int i_ = (int)(0);
+            int i_ = 0;
             int len_ = (int)(self_.bottomIcons.Length);
             for ( ; i_ < len_; ++i_)
             {
@@ -524,7 +524,7 @@ public class CommonPanelUI : NMHBehaviour
         {
             return;
         }
-        if (idx < (int)(0) || idx >= self_.BOTTOM_ICON_NUM)
+        if (idx < 0 || idx >= self_.BOTTOM_ICON_NUM)
         {
             return;
         }
@@ -560,7 +560,7 @@ public class CommonPanelUI : NMHBehaviour
         {
             return;
         }
-        if (idx < (int)(0) || idx >= self_.BOTTOM_ICON_NUM)
+        if (idx < 0 || idx >= self_.BOTTOM_ICON_NUM)
         {
             return;
         }
@@ -571,14 +571,14 @@ public class CommonPanelUI : NMHBehaviour
     public void EnableNotification(string s)
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.yellowTape.SetActiveRecursively((bool)(true));
+        self_.yellowTape.SetActiveRecursively(true);
         self_.notificationController.start((string)(s));
     }
     
     public void DisableNotification()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.yellowTape.SetActiveRecursively((bool)(false));
+        self_.yellowTape.SetActiveRecursively(false);
         self_.notificationController.stop();
     }
     
@@ -594,9 +594,9 @@ public class CommonPanelUI : NMHBehaviour
     public void EnableBackground()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.background.SetActiveRecursively((bool)(true));
-        self_.background.SetActiveRecursively((bool)(false));
-        self_.background.SetActiveRecursively((bool)(true));
+        self_.background.SetActiveRecursively(true);
+        self_.background.SetActiveRecursively(false);
+        self_.background.SetActiveRecursively(true);
     }
     
     /// <summary>
@@ -605,10 +605,10 @@ public class CommonPanelUI : NMHBehaviour
     public void DisableBackground()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.background.SetActiveRecursively((bool)(false));
-        self_.background.SetActiveRecursively((bool)(true));
-        self_.background.SetActiveRecursively((bool)(false));
-        self_.background.SetActiveRecursively((bool)(false));
+        self_.background.SetActiveRecursively(false);
+        self_.background.SetActiveRecursively(true);
+        self_.background.SetActiveRecursively(false);
+        self_.background.SetActiveRecursively(false);
     }
     
     public void setLabelActNum(string str)
@@ -701,9 +701,9 @@ public class CommonPanelUI : NMHBehaviour
     public void startNowLoading()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        if (self_.nowLoadingCounter <= (int)(0))
+        if (self_.nowLoadingCounter <= 0)
         {
-            self_._loadingMask.SetActiveRecursively((bool)(true));
+            self_._loadingMask.SetActiveRecursively(true);
             UICamera.disableAll();
         }
         self_.nowLoadingCounter = (int)(self_.nowLoadingCounter + 1);
@@ -716,12 +716,12 @@ public class CommonPanelUI : NMHBehaviour
     public void endNowLoading()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        if (self_.nowLoadingCounter > (int)(0))
+        if (self_.nowLoadingCounter > 0)
         {
             self_.nowLoadingCounter = (int)(self_.nowLoadingCounter - 1);
-            if (self_.nowLoadingCounter <= (int)(0))
+            if (self_.nowLoadingCounter <= 0)
             {
-                self_._loadingMask.SetActiveRecursively((bool)(false));
+                self_._loadingMask.SetActiveRecursively(false);
                 if (!(TutorialBase.IsInTutorial()))
                 {
                     UICamera.enableAll();
@@ -733,13 +733,13 @@ public class CommonPanelUI : NMHBehaviour
     public bool isNowLoading()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        return (bool)((self_.nowLoadingCounter > (int)(0)));
+        return (bool)((self_.nowLoadingCounter > 0));
     }
     
     public void killNowLoading()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.killNowLoading((bool)(true));
+        self_.killNowLoading(true);
     }
     
     /// <summary>
@@ -748,8 +748,8 @@ public class CommonPanelUI : NMHBehaviour
     public void killNowLoading(bool unlockUI)
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        self_.nowLoadingCounter = (int)(0);
-        self_._loadingMask.SetActiveRecursively((bool)(false));
+        self_.nowLoadingCounter = 0;
+        self_._loadingMask.SetActiveRecursively(false);
         if (unlockUI && !(TutorialBase.IsInTutorial()))
         {
             UICamera.enableAll();
@@ -820,9 +820,9 @@ public class CommonPanelUI : NMHBehaviour
                 pad_height_ = (int)((long)height_ * padMin_ * 199 / (960L * padMax_) + upper_);
             }
         }
-        webView_.SetMargins((int)(0), (int)(pad_height_), (int)(0), (int)(0));
+        webView_.SetMargins(0, (int)(pad_height_), 0, 0);
 
-        webView_.SetVisibility((bool)(true));
+        webView_.SetVisibility(true);
         if ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXEditor
             || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer
             || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer))
@@ -851,7 +851,7 @@ public class CommonPanelUI : NMHBehaviour
             + "\t}, false);"
             + "}, false);";
         webView_.EvaluateJS((string)(js2_));
-        self_.closeButton.SetActiveRecursively((bool)(true));
+        self_.closeButton.SetActiveRecursively(true);
     }
     
     /// <summary>
@@ -861,8 +861,8 @@ public class CommonPanelUI : NMHBehaviour
     public void closeWebView()
     {
         CommonPanelUI self_ = (CommonPanelUI)this;
-        UnityEngine.Debug.Log((string)("closeWebView()"));
-        self_.closeButton.SetActiveRecursively((bool)(false));
+        UnityEngine.Debug.Log("closeWebView()");
+        self_.closeButton.SetActiveRecursively(false);
         if (((UnityEngine.Object)(self_.webView)) != null)
         {
             UnityEngine.Object.Destroy((UnityEngine.Object)(((UnityEngine.Component)(self_.webView)).gameObject));

@@ -411,7 +411,7 @@ public class MapArea : NMHBehaviour {
         // waitTime is always 1, giving a one-second pause before the script starts.
         int waitTime = 1;
         if (waitTime > 0) {
-            yield return new WaitForSeconds(((float)(1)));
+            yield return new WaitForSeconds(1);
         }
         TutorialBase.Start("mis3");
         while (TutorialBase.IsBusy()) {
@@ -425,7 +425,7 @@ public class MapArea : NMHBehaviour {
         TutorialBase.DisableUI();
         int waitTime = 1;
         if (waitTime > 0) {
-            yield return new WaitForSeconds(((float)(1)));
+            yield return new WaitForSeconds(1);
         }
         TutorialBase.Start("eq8");
         while (TutorialBase.IsBusy()) {
@@ -441,7 +441,7 @@ public class MapArea : NMHBehaviour {
         TutorialBase.DisableUI();
         int waitTime = 1;
         if (waitTime > 0) {
-            yield return new WaitForSeconds(((float)(1)));
+            yield return new WaitForSeconds(1);
         }
         TutorialBase.Start("boss3");
         while (TutorialBase.IsBusy()) {

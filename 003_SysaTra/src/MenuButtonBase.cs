@@ -402,7 +402,7 @@ public class MissionSelect : NMHBehaviour {
                         if (collectionMaster != null && data.treasure_get) {
                             tous.SetSpriteImage(collectionMaster.thumb);
                             tous.ShiftZ(-10);
-                            tous.gameObject.SetLocalScale(((float)(1)), ((float)(1)), ((float)(0)));
+                            tous.gameObject.SetLocalScale(1, 1, 0);
                         }
                     }
                     view.setMarkerInfo(i, id, percentage);
@@ -457,7 +457,7 @@ public class MissionSelect : NMHBehaviour {
         TutorialBase.DisableUI();
         int waitTime = 1;
         if (waitTime > 0) {
-            yield return new WaitForSeconds(((float)(1)));
+            yield return new WaitForSeconds(1);
         }
         TutorialBase.Start("mis3-1");
         while (TutorialBase.IsBusy()) {
@@ -469,7 +469,7 @@ public class MissionSelect : NMHBehaviour {
         TutorialBase.DisableUI();
         int waitTime = 1;
         if (waitTime > 0) {
-            yield return new WaitForSeconds(((float)(1)));
+            yield return new WaitForSeconds(1);
         }
         TutorialBase.Start("boss3-1");
         while (TutorialBase.IsBusy()) {

@@ -177,7 +177,7 @@ public class PopupBoard : NMHBehaviour
         {
             this.Title = "testタイトル";
             this.Text = "test説明";
-            int a = ((int)(0));
+            int a = 0;
             foreach (WindowChild.Button ub in this._buttonInfo as WindowChild.Button[])
             {
                 ub.set(new StringBuilder("ぼ").Append(((int)(a))).ToString(), (object)a, new System.Action<object>(delegate(object p)
@@ -195,7 +195,7 @@ public class PopupBoard : NMHBehaviour
     /// </summary>
     public void errorCheck()
     {
-        int a = ((int)(0));
+        int a = 0;
         foreach (WindowChild.Button n in this._buttonInfo as WindowChild.Button[])
         {
             if (n == null)
@@ -502,7 +502,7 @@ public class PopupBoard : NMHBehaviour
             return;
         }
         ExtensionModule.SetSpriteImage(this._icon, thumb);
-        ExtensionModule.ShiftZ(this._icon, ((int)(-10)));
+        ExtensionModule.ShiftZ(this._icon, -10);
     }
 
     public void setSubIconAsThumbnail(string thumb)
@@ -512,7 +512,7 @@ public class PopupBoard : NMHBehaviour
             return;
         }
         ExtensionModule.SetSpriteImage(this._subicon, thumb);
-        ExtensionModule.ShiftZ(this._subicon, ((int)(-10)));
+        ExtensionModule.ShiftZ(this._subicon, -10);
     }
 
     public void activateSubIcon(bool b)
@@ -576,7 +576,7 @@ public class PopupBoard : NMHBehaviour
     private static String SplitMessage(String msg, int lenPerLine)
     {
         String str = "";
-        int num = ((int)(0));
+        int num = 0;
         int num1 = ((int)msg.Length);
         while (num < num1)
         {
@@ -598,7 +598,7 @@ public class PopupBoard : NMHBehaviour
         PopupBoard component = (PopupBoard)gameObject.GetComponent<PopupBoard>();
         component.Title = title;
         // Wraps the message at 18 per line to fit the error board.
-        component.Text = ExtensionModule.WrapText(msg, ((int)(18)));
+        component.Text = ExtensionModule.WrapText(msg, 18);
         UICamera.disableAll();
         return component;
     }
@@ -614,7 +614,7 @@ public class PopupBoard : NMHBehaviour
         GameObject gameObject = (GameObject)NMHBehaviour.instantiateResource("UI/ErrorBoardMain");
         PopupBoard component = (PopupBoard)gameObject.GetComponent<PopupBoard>();
         component.Title = title;
-        component.Text = ExtensionModule.WrapText(msg, ((int)(18)));
+        component.Text = ExtensionModule.WrapText(msg, 18);
         String str = "";
         System.Action<object> void0 = null;
         // With no okmethod the scene name rides along as the handler parameter and
@@ -625,8 +625,8 @@ public class PopupBoard : NMHBehaviour
             System.Action<object> proc1 = new System.Action<object>(PopupBoard.OnErrorConfirmed);
             void0 = proc1;
             str = (String)scene;
-            component.SetButton(((int)(0)), "OK", (object)scene, proc1);
-            component.AddCloseHandler(((int)(0)));
+            component.SetButton(0, "OK", (object)scene, proc1);
+            component.AddCloseHandler(0);
         }
         else
         {
@@ -639,13 +639,13 @@ public class PopupBoard : NMHBehaviour
                 okmethod();
                 UnityEngine.Object.Destroy(gameObject);
             });
-            component.SetButton(((int)(0)), "OK", void0);
+            component.SetButton(0, "OK", void0);
         }
         // enableAll then enableOnly locks input to the OK button; Update repeats enableOnly every
         // frame while fatalErrorPop is set, so other code re-enabling the camera cannot unlock the
         // screen.
         UICamera.enableAll();
-        UICamera.enableOnly(component.GetButtonInfo(((int)(0))).obj);
+        UICamera.enableOnly(component.GetButtonInfo(0).obj);
         // fatalErrorHandler and fatalErrorHandlerParam are stored but not read anywhere in this
         // class.
         component.fatalErrorPop = true;

@@ -166,31 +166,31 @@ public class SCharMakingMain : ScenePlayer.Player
 	/// </summary>
 	public void activateRoot(UnityEngine.GameObject o)
 	{
-		String a1 = (new StringBuilder("step ")).Append(((int)(1))).ToString();
+		String a1 = (new StringBuilder("step ")).Append(1).ToString();
 		NetLogger.AppLog(a1, "SCharMakingMain", 201);
 		UnityEngine.Debug.LogError(a1);
 		genderChoiseRoot.SetActiveRecursively(false);
-		String a2 = (new StringBuilder("step ")).Append(((int)(2))).ToString();
+		String a2 = (new StringBuilder("step ")).Append(2).ToString();
 		NetLogger.AppLog(a2, "SCharMakingMain", 203);
 		UnityEngine.Debug.LogError(a2);
 		modelEditRoot.SetActiveRecursively(false);
-		String a3 = (new StringBuilder("step ")).Append(((int)(3))).ToString();
+		String a3 = (new StringBuilder("step ")).Append(3).ToString();
 		NetLogger.AppLog(a3, "SCharMakingMain", 205);
 		UnityEngine.Debug.LogError(a3);
 		nameEntryRoot.SetActiveRecursively(false);
-		String a4 = (new StringBuilder("step ")).Append(((int)(4))).ToString();
+		String a4 = (new StringBuilder("step ")).Append(4).ToString();
 		NetLogger.AppLog(a4, "SCharMakingMain", 207);
 		UnityEngine.Debug.LogError(a4);
 		styleChoiseRoot.SetActiveRecursively(false);
-		String a5 = (new StringBuilder("step ")).Append(((int)(5))).ToString();
+		String a5 = (new StringBuilder("step ")).Append(5).ToString();
 		NetLogger.AppLog(a5, "SCharMakingMain", 209);
 		UnityEngine.Debug.LogError(a5);
 		resultBoardRoot.SetActiveRecursively(false);
-		String a6 = (new StringBuilder("step ")).Append(((int)(6))).ToString();
+		String a6 = (new StringBuilder("step ")).Append(6).ToString();
 		NetLogger.AppLog(a6, "SCharMakingMain", 211);
 		UnityEngine.Debug.LogError(a6);
 		if (o!=null) o.SetActiveRecursively(true);
-		String b6 = (new StringBuilder("step ")).Append(((int)(7))).ToString();
+		String b6 = (new StringBuilder("step ")).Append(7).ToString();
 		NetLogger.AppLog(b6, "SCharMakingMain", 213);
 		UnityEngine.Debug.LogError(b6);
 	}

@@ -560,7 +560,7 @@ public class SelectItem : NMHBehaviour
         window = WindowRoot.Create();
         window.setLayer("WINDOWROOT", "WINDOWROOTC");
         window.activateTitle(false); // とりあえず縦一列なので、タイトルバーは出さないようにしておく
-        window.Y = (int)(0);
+        window.Y = 0;
         window.Height = defaultWindowHeight;
         
         window.gameObject.SetParent(gameObject);
