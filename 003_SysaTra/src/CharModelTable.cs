@@ -375,7 +375,7 @@ public class CharModelTable : NMHBehaviour
         }
         // An empty parent object; every loaded part is parented under it, so destroying it removes
         // the whole character.
-        GameObject obj = (GameObject)(new GameObject());
+        GameObject obj = new GameObject();
         // zip runs over the three sequences together, so a shorter ids array leaves the later
         // slots unprocessed.
         foreach (object iter in Builtins.zip(new object[] {

@@ -59,7 +59,7 @@ public class CommonPanelUI : NMHBehaviour
                 self_.delNewMark();
             }
             NMHBehaviour.disableGameObject((GameObject)(highlight));
-            ((UIWidget)(self_.sprite)).color = (UnityEngine.Color)(new UnityEngine.Color(200 / 255f, 30 / 255f, 31 / 255f));
+            ((UIWidget)(self_.sprite)).color = new UnityEngine.Color(200 / 255f, 30 / 255f, 31 / 255f);
             // Handlers are cleared here, so callers must add theirs after enable(), as
             // EnableBottomIcon does.
             self_.clearHandler();
@@ -77,7 +77,7 @@ public class CommonPanelUI : NMHBehaviour
             CommonPanelUI.Icon self_ = (CommonPanelUI.Icon)this;
             // Highlight uses full white in place of the red tint set by enable().
             NMHBehaviour.enableGameObject((GameObject)(highlight));
-            ((UIWidget)(self_.sprite)).color = (UnityEngine.Color)(new UnityEngine.Color(1f, 1f, 1f));
+            ((UIWidget)(self_.sprite)).color = new UnityEngine.Color(1f, 1f, 1f);
         }
         
         public void addNewMark()
@@ -409,20 +409,20 @@ public class CommonPanelUI : NMHBehaviour
         self_.bottomRoot = (UnityEngine.GameObject)(getObject("ConpaneBottom"));
         self_.infoBoard = (UnityEngine.GameObject)(getObject("InfoBord"));
         self_.background = (UnityEngine.GameObject)(getObject("UIBackgroundCamera"));
-        self_.labelActNum = (UILabel)(getObject("LabelActNum").GetComponent<UILabel>());
-        self_.labelActTime = (UILabel)(getObject("LabelActTime").GetComponent<UILabel>());
-        self_.labelAtkNum = (UILabel)(getObject("LabelAtkNum").GetComponent<UILabel>());
-        self_.labelAtkTime = (UILabel)(getObject("LabelAtkTime").GetComponent<UILabel>());
-        self_.labelDefNum = (UILabel)(getObject("LabelDefNum").GetComponent<UILabel>());
-        self_.labelDefTime = (UILabel)(getObject("LabelDefTime").GetComponent<UILabel>());
+        self_.labelActNum = getObject("LabelActNum").GetComponent<UILabel>();
+        self_.labelActTime = getObject("LabelActTime").GetComponent<UILabel>();
+        self_.labelAtkNum = getObject("LabelAtkNum").GetComponent<UILabel>();
+        self_.labelAtkTime = getObject("LabelAtkTime").GetComponent<UILabel>();
+        self_.labelDefNum = getObject("LabelDefNum").GetComponent<UILabel>();
+        self_.labelDefTime = getObject("LabelDefTime").GetComponent<UILabel>();
         self_.closeButton = (UnityEngine.GameObject)(getObject("CloseButton"));
         {
             GameObject tmp3_ = (GameObject)(ExtensionModule.FindByName(self_.closeButton, "Button"));
-            System.Action tmp4_ = (System.Action)(((System.Action)(new System.Action(()=>
+            System.Action tmp4_ = new System.Action(()=>
             {
                 CommonPanelUI self__ = (CommonPanelUI)this;
                 self__.closeWebView();
-            }))));
+            });
             tmp3_.GetComponent<UIMessageSender>().SetHandler(CompilerGenerated.MessageHandlerFromAction.Adapt(new System.Action(tmp4_)));
         }
         // The close button and panel stay hidden until enable() or openWebView.

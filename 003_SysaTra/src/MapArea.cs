@@ -110,7 +110,7 @@ public class MapArea : NMHBehaviour {
         pvp.SetActiveRecursively(false);
         tutorialArea = findGameObject("map_area/area0");
         tutorialAttention = findGameObject("map_area/area0/current_area");
-        tutorialAreaLabel = ((NMHLabel)(findGameObject("map_area/area0/AreaNumber").GetComponent<NMHLabel>()));
+        tutorialAreaLabel = findGameObject("map_area/area0/AreaNumber").GetComponent<NMHLabel>();
         tutorialArea.SetActiveRecursively(false);
         // Every tutorial mode reads bundled JSON instead of calling the server. The pvp node is
         // shown only in PVP_2ND and in normal play.

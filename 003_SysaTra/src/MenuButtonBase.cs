@@ -95,7 +95,7 @@ public class MissionSelect : NMHBehaviour {
     }
     
     public override void Awake() {
-        view = ((MissionSelectView)(gameObject.GetComponent<MissionSelectView>()));
+        view = gameObject.GetComponent<MissionSelectView>();
         tutorialMode = TutoMode.NONE;
         if (TutorialBase.IsInTutorial()) {
             // Both non-boss branches give MISSION.
