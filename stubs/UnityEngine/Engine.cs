@@ -375,8 +375,8 @@ namespace UnityEngine
 			if (resourcesFolder != null) return resourcesFolder;
 			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
-					if (Directory.Exists(Path.Combine(d.FullName, "003_SysaTra", "Resources")))
-						return resourcesFolder = Path.Combine(d.FullName, "003_SysaTra", "Resources");
+					if (Directory.Exists(Path.Combine(d.FullName, "Resources")))
+						return resourcesFolder = Path.Combine(d.FullName, "Resources");
 			return null;
 		}
 

@@ -116,7 +116,7 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		// A TextAsset from 003_SysaTra/Resources when it is there; anything else is missing art, a blank
+		// A TextAsset from Resources/ when it is there; anything else is missing art, a blank
 		// placeholder prefab.
 		public static Object Load(string path)
 		{

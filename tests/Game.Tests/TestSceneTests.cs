@@ -138,7 +138,7 @@ public class TestSceneTests
 		Assert.Equal(1f, label.transform.localPosition.y);
 	}
 
-	// 002_part EventDispatcher and 004_part SoftKeyboard, as SoftkeyboardMain joins them: the label's press
+	// EventDispatcher and SoftKeyboard, as SoftkeyboardMain joins them: the label's press
 	// dispatches the queued handler, which opens the keyboard; the typed text lands on the label.
 	[Fact]
 	public void LabelPressOpensTheKeyboardForItsText()
@@ -150,7 +150,7 @@ public class TestSceneTests
 		Assert.Equal("hello", Device.Find<SoftKeyboard>("SoftKeyboard").text);
 	}
 
-	// 002_part UIViewport: its camera covers the screen area between its two markers, sized to the height.
+	// UIViewport: its camera covers the screen area between its two markers, sized to the height.
 	[Fact]
 	public void ViewportFollowsItsMarkers()
 	{

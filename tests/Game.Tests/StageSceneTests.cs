@@ -4,10 +4,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The scripts of 001_part, each placed in a scene by the engine host as the start program places it.
-public class Part1Tests
+// The scrolling stage's, the player's and the cameras' scripts, each placed in a scene by the engine host as the start program places it.
+public class StageSceneTests
 {
-	public Part1Tests() { EngineHost.Reset(); }
+	public StageSceneTests() { EngineHost.Reset(); }
 
 	static T Place<T>() where T : MonoBehaviour
 	{
