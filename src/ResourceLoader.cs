@@ -1281,7 +1281,7 @@ public class ResourceLoader : NMHBehaviour
 	/// <summary>
 	/// Loads or caches one bundle with up to 5 attempts. Already-loaded bundles only get a
 	/// reference added. A bundle already in loadingNames is waited for and then requested again,
-	/// unless a normal load finds it loaded. When BGM is off, BGM bundles are marked OK
+	/// so a normal load that finds it loaded then adds its reference. When BGM is off, BGM bundles are marked OK
 	/// without downloading unless req.ignoreBgmMode is set.
 	/// </summary>
 	private IEnumerator loadOneAssetBundle(Req req)
@@ -1334,7 +1334,7 @@ public class ResourceLoader : NMHBehaviour
 					{
 						yield return null;
 					}
-					if (cacheOnly || !isLoaded(bname)) yield return StartCoroutine(loadOneAssetBundle(req));
+					yield return StartCoroutine(loadOneAssetBundle(req));
 				}
 				else
 				{
