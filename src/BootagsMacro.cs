@@ -30,8 +30,8 @@ public class BootagsMacro : Boo.Lang.Compiler.AbstractAstMacro
 	public static void Emit(string filename)
 	{
 		System.IO.StreamWriter writer = new System.IO.StreamWriter(filename);
-		// Sorted before writing, as ctags readers expect lines ordered by tag name.
-		lines.Sort();
+		// Sorted by byte order before writing, as ctags readers binary-search lines by tag name.
+		lines.Sort(string.CompareOrdinal);
 		IEnumerator<string> iterator = lines.GetEnumerator();
 
 		try
@@ -76,9 +76,9 @@ public class BootagsMacro : Boo.Lang.Compiler.AbstractAstMacro
 	{
 		string tagfile = GetCurrentTagFile();
 
-		// A bare "tags" gives an empty directory, so basedir becomes "/" and only that character
-		// is stripped from source paths.
-		string directory = Path.GetDirectoryName(tagfile);
+		// The tag file's full directory, so a bare "tags" strips the working directory itself
+		// from source paths.
+		string directory = Path.GetDirectoryName(Path.GetFullPath(tagfile));
 		BootagsMacro.Traverser traverser = new BootagsMacro.Traverser(directory);
 		base.Context.CompileUnit.Accept(traverser);
 
@@ -97,8 +97,9 @@ public class BootagsMacro : Boo.Lang.Compiler.AbstractAstMacro
 		public Traverser(string _basedir)
 		{
 			basedir = string.Empty;
-			// Makes basedir relative to the working directory and ends it with "/", so stripping
-			// it from file names leaves paths relative to the tag file.
+			// Makes basedir relative to the working directory (the working directory itself stays
+			// whole) and ends it with "/", so stripping it from file names leaves paths relative to
+			// the tag file.
 			string currentDirectory = Boo.Lang.Runtime.RuntimeServices.op_Addition(Directory.GetCurrentDirectory(), "/");
 			basedir = Boo.Lang.Runtime.RuntimeServices.op_Addition(_basedir.Replace(currentDirectory, string.Empty), "/");
 		}

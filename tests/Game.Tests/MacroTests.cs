@@ -35,6 +35,24 @@ public class MacroTests
 		statements[Array.IndexOf(statements.ToArray(), statement)] = macro.Expand(statement);
 	}
 
+	// bootags with no tagfilepath: the tag file "tags" in the working directory lists the unit's classes in
+	// byte order, each with its script's path as the compiler gave it.
+	[Fact]
+	public void BootagsWritesTheUnitsTagsSortedWithTheirPaths()
+	{
+		Module module = new Module(new LexicalInfo("Assets/Scripts/Flow.boo", 1, 1));
+		module.Members.Add(new ClassDefinition(new LexicalInfo("Assets/Scripts/Flow.boo", 3, 1)) { Name = "apple" });
+		module.Members.Add(new ClassDefinition(new LexicalInfo("Assets/Scripts/Flow.boo", 9, 1)) { Name = "Banana" });
+		context.CompileUnit.Modules.Add(module);
+		BootagsMacro bootags = new BootagsMacro();
+		bootags.Initialize(context);
+		BootagsMacro.lines.Clear();
+		bootags.Expand(Macro("bootags"));
+		string[] tags = System.IO.File.ReadAllLines("tags");
+		Assert.StartsWith("Banana\tAssets/Scripts/Flow.boo\t9;\"", tags[0]);
+		Assert.StartsWith("apple\tAssets/Scripts/Flow.boo\t3;\"", tags[1]);
+	}
+
 	[Fact]
 	public void Main2DeclarationBecomesAFlowClassNamedAfterItsFile()
 	{
