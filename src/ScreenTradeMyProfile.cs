@@ -40,10 +40,9 @@ public class ScreenTradeMyProfile : ScreenFriendBase
     // goPrevious does not return here, so the code below still runs with a null td.
     if (td == null) goPrevious();
     ScreenTradeKakunin.SetFromMe(td);
-    // Opens the confirmation screen, then cancelRoutine runs on the next frame.
+    // Opens the confirmation screen, whose withdraw button asks before it cancels.
     gotoSpecifiedScreen("look");
     yield return null;
-    gotoRoutine("cancelRoutine");
   }
 
   IEnumerator onSelectToMe()

@@ -171,6 +171,29 @@ public class SocialTests
 		finally { trades.RemoveAll(t => (int)t["from_id"] == 1); }
 	}
 
+	// An own trade opened from the sent list waits for the withdraw button: nothing is cancelled yet.
+	[Fact]
+	public void OpeningAnOwnTradeDoesNotWithdrawIt()
+	{
+		Device.FreshServer();
+		var trades = Device.ServerData<System.Collections.Generic.List<JsonObject>>("Trades");
+		JsonObject asked = trades.Single();
+		trades.Add(new JsonObject { ["id"] = 100001, ["from_id"] = 1, ["to_id"] = 2,
+			["send_items"] = asked["want_items"].DeepClone(), ["want_items"] = asked["send_items"].DeepClone(), ["c_time"] = asked["c_time"].DeepClone() });
+		try
+		{
+			ToProfile();
+			TapWhen("My_Profile(Clone)/下部ボタン1");
+			TapWhen("ItemSelectRoot(Clone)/tab1");
+			TapWhen("item0/offset/Button0");
+			Device.Until(() => Device.Find<ScreenTradeKakunin>("Program") != null && GameObject.Find("ItemSelectRoot(Clone)/buttonPrevLabel") != null);
+			EngineHost.RunSeconds(3);
+			Assert.Equal("取り下げ", Text("ItemSelectRoot(Clone)/buttonPrevLabel"));
+			Assert.Contains(trades, t => (int)t["id"] == 100001);
+		}
+		finally { trades.RemoveAll(t => (int)t["from_id"] == 1); }
+	}
+
 	const string RequestButton = "ItemSelectRoot(Clone)/compositionRoot/compositionButtonRoot/compositionButton";
 
 	// A trade with player 2 where only the own side holds goods: no request button until the other
