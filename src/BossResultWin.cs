@@ -52,8 +52,7 @@ public class BossResultWin : NMHBehaviour {
 		}
 
 		var json = BossResultWin.LastBossResultResp.Json;
-		// The OK button is added only when playerUpdate is present. Without it the popup has no
-		// button and never leads to nextScene.
+		// The EXP and LB$ lines are added only when playerUpdate is present; the OK button always is.
 		if( ((IDictionary)json).Contains( "playerUpdate" ) == true ) {
 			var  playerUpdate = json["playerUpdate"];
 			int  expAdd       = (int)playerUpdate["exp_add"];
@@ -66,9 +65,9 @@ public class BossResultWin : NMHBehaviour {
 			int  prevGold     = gold - goldAdd;
 			if( expAdd  > 0 ) popup.AddText( "EXP:+" + expAdd + "(" + prevExp + "→" + exp + ")" );
 			if( goldAdd > 0 ) popup.AddText( "LB$:+" + goldAdd + "(" + prevGold + "→" + gold + ")" );
-
-			popup.SetButton( 0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(OnPressed) );
         }
+
+		popup.SetButton( 0, "OK", CompilerGenerated.ObjectActionFromAction.Adapt(OnPressed) );
 
 		yield return null;
 	}

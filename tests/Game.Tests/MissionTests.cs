@@ -200,6 +200,18 @@ public class MissionTests
 		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "world_area_select");
 	}
 
+	// A win's result with no playerUpdate in it still gets its OK, which goes on to the area select.
+	[Fact]
+	public void AWinsResultWithoutAPlayerUpdateStillLeadsOn()
+	{
+		ToMissionSelect("area1");
+		BossResultWin.LastBossResultResp = new SysaTra.APIRespBossResult(LitJson.JsonMapper.ToObject("{\"prizes\":[]}"));
+		SystemProgram.ChangeAlmighty("boss_result_win");
+		Device.Until(() => GameObject.Find("PopupBoardMain(Clone)/タイトルテキスト") != null && Mode() == "STABLE");
+		Assert.True(EngineHost.Tap("PopupBoardMain(Clone)/Button0"));
+		Device.Until(() => AppFlow.FlowBase2.Instance().CurrentScreenName == "world_area_select");
+	}
+
 	[Fact]
 	public void AtTheBossTheFriendIsOfferedAndHelpsAndTheWinReportsItAndGivesTheBossesPrizes()
 	{
